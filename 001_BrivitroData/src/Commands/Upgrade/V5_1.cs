@@ -1,0 +1,51 @@
+using Brivitro.Data.Base.Interfaces.Upgrade.V5_1;
+using Brivitro.Data.Commands.Enums;
+using Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1.Definition;
+using Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1.Manipulation;
+using Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1.Select;
+using Brivitro.Data.Sql.SqlServerCe.Commands.Upgrade.V5_1;
+using System.Data.Common;
+
+namespace Brivitro.Data.Commands.Upgrade
+{
+    public class V5_1<ConnectionType> : V5_1Base
+        where ConnectionType : DbConnection, new()
+    {
+        public V5_1(DatabaseType databaseType, string connectionString)
+        {
+            // Read once and shared by all four command objects, so their settings agree.
+            var configuration = CommandsSetBase.GetConfigutrationData(databaseType, connectionString);
+            // SqlServer, SqlServerCe and both Azure types take the SQL Server variant here. Every
+            // other value gets the generic upgrade.
+            if (databaseType == DatabaseType.SqlServer || databaseType == DatabaseType.SqlServerCe
+                 || databaseType == DatabaseType.AzureSQLDatabase || databaseType == DatabaseType.AzureSQLDataWarehouse)
+            {
+                // This unqualified UpgradeCommandsBase is the SqlServerCe one from the imports.
+                // Unlike the else branch, its update part is the SqlServerCe V5_1 Manipulation
+                // class.
+                Upgrade = new UpgradeCommandsBase<ConnectionType>(
+                    new DefinitionCommandsBase<ConnectionType>(configuration, connectionString),
+                    new GetCommandsBase<ConnectionType>(configuration, connectionString),
+                    new Sql.SqlServerCe.Commands.Upgrade.V5_1.Manipulation.UpdateCommandsBase<ConnectionType>(configuration, connectionString),
+                    configuration, connectionString);
+            }
+            else
+            {
+                Upgrade = new Sql.Base.Commands.Upgrade.V5_1.UpgradeCommandsBase<ConnectionType>(
+                    new DefinitionCommandsBase<ConnectionType>(configuration, connectionString),
+                    new GetCommandsBase<ConnectionType>(configuration, connectionString),
+                    new UpdateCommandsBase<ConnectionType>(configuration, connectionString),
+                    configuration, connectionString);
+            }
+        }
+    }
+
+    public abstract class V5_1Base
+    {
+        /// <summary>
+        /// Both constructor branches assign it, so it is non-null once construction succeeds.
+        /// </summary>
+        public IUpgradeCommands Upgrade { get; protected set; }
+    }
+
+}

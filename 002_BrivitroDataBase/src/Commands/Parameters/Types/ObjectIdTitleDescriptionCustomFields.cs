@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using Brivitro.Model.Data.Objects;
+
+namespace Brivitro.Data.Base.Commands.Parameters.Types {
+    public class ObjectIdTitleDescriptionCustomFields : ObjectIdTypeTitleDescription {
+        public Dictionary<string, BaseWithCustomFields.CustomFieldWithValue> CustomFields { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Data.Common;
+
+namespace Brivitro.Data.Base.Interfaces.Upgrade.V6_0.Manipulation
+{
+    /// <summary>
+    /// Version rows and data fixes for this version.
+    /// </summary>
+    public interface IUpdateCommands
+    {
+        void AddVersionRow(DbTransaction transaction);
+
+        void SetVersionAsStable(DbTransaction transaction);
+
+        /// <summary>
+        /// Sets the join-condition display flag for existing rows.
+        /// </summary>
+        void UpdateShowJoinCondition(DbTransaction transaction = null);
+
+        void UpdateShowLabel(DbTransaction transaction = null);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Data.Common;
+
+namespace Brivitro.Data.Base.Interfaces.Upgrade.V6_1
+{
+    /// <summary>
+    /// Runs the step to this version.
+    /// </summary>
+    public interface IUpgradeCommands
+    {
+        void Upgrade(DbTransaction transaction = null);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Brivitro.Data.Base.Tools
+{
+    /// <summary>
+    /// Supplies the login of the current user.
+    /// </summary>
+    public interface ILoginStrategy
+    {
+        string GetUserLogin();
+    }
+}

@@ -1,0 +1,17 @@
+using Brivitro.Public.Models.Public.v1.Common.Sieve;
+
+namespace Brivitro.Public.Models.Public.v1.Features.DataSources;
+
+/// <summary>
+/// Paging, filtering and sorting input for data source lists, read through ICustomSieveModel.
+/// </summary>
+public class DataSourceQueryParameters : ICustomSieveModel
+{
+    public string Filters { get; init; }
+
+    public int? Page { get; init; }
+
+    public int? PageSize { get; init; }
+
+    public string Sorts { get; init; }
+}

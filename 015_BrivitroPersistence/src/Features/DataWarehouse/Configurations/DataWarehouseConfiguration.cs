@@ -1,0 +1,7 @@
+namespace Brivitro.Persistence.Features.DataWarehouse.Configurations
+{
+    public class DataWarehouseConfiguration
+    {
+        public int UpdatingIntervalInSeconds { get; init; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Brivitro.Persistence.Features.DataWarehouse.Interfaces;
+
+/// <summary>
+/// Refreshes warehouse tables from the catalog.
+/// </summary>
+public interface IDataWarehouseRepository
+{
+	Task UpdateTables(CancellationToken cancellationToken = default);
+}

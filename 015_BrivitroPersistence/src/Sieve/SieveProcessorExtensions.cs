@@ -1,0 +1,58 @@
+using Brivitro.Public.Models.Public.v1.Common.Sieve;
+using Sieve.Models;
+using Sieve.Services;
+
+namespace Brivitro.Persistence.Sieve
+{
+    public static class SieveProcessorExtensions
+    {
+        /// <summary>
+        /// Copies the custom model into Sieve's own model so filtering, sorting and paging run in
+        /// one pass.
+        /// </summary>
+        public static IQueryable<T> Apply<T>(
+            this ISieveProcessor sieveProcessor, ICustomSieveModel sieveModel, IQueryable<T> source)
+        {
+            var coreSieveModel = new SieveModel
+            {
+                Filters = sieveModel.Filters,
+                Sorts = sieveModel.Sorts,
+                Page = sieveModel.Page,
+                PageSize = sieveModel.PageSize
+            };
+            return sieveProcessor.Apply(coreSieveModel, source);
+        }
+
+        /// <summary>
+        /// Sorts and paging are copied but ignored here; only filtering is applied, which suits
+        /// counting totals before paging.
+        /// </summary>
+        public static IQueryable<T> ApplyFiltering<T>(
+            this ISieveProcessor sieveProcessor, ICustomSieveModel sieveModel, IQueryable<T> source)
+        {
+            var coreSieveModel = new SieveModel
+            {
+                Filters = sieveModel.Filters,
+                Sorts = sieveModel.Sorts,
+                Page = sieveModel.Page,
+                PageSize = sieveModel.PageSize
+            };
+            return sieveProcessor.Apply(coreSieveModel, source, applyPagination: false, applySorting: false);
+        }
+        
+        public static IQueryable<T> ApplyFiltering<T>(
+            this ISieveProcessor sieveProcessor, SieveModel sieveModel, IQueryable<T> source)
+        {
+            return sieveProcessor.Apply(sieveModel, source, applyPagination: false, applySorting: false);
+        }
+
+        /// <summary>
+        /// Sorting still applies, only paging is skipped, so callers get the full ordered set.
+        /// </summary>
+        public static IQueryable<T> ApplyWithoutPagination<T>(
+            this ISieveProcessor sieveProcessor, SieveModel sieveModel, IQueryable<T> source)
+        {
+            return sieveProcessor.Apply(sieveModel, source, applyPagination: false);
+        }
+    }
+}

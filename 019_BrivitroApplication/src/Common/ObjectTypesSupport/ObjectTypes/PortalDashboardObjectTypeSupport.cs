@@ -1,0 +1,12 @@
+using Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
+
+namespace Brivitro.Application.Common.ObjectTypesSupport.ObjectTypes
+{
+    /// <summary>
+    /// Portal dashboards implement none of the feedback, dependency, relationship or tree
+    /// interfaces.
+    /// </summary>
+    public class PortalDashboardObjectTypeSupport : PortalDashboardObjectTypeSupportShared
+    {
+    }
+}

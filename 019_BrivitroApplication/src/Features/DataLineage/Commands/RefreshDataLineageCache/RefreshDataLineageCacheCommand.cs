@@ -1,0 +1,5 @@
+using Brivitro.Application.Common.Interfaces.Mediator;
+
+namespace Brivitro.Application.Features.DataLineage.Commands.RefreshDataLineageCache;
+
+public record RefreshDataLineageCacheCommand() : ICommandRequest<RefreshDataLineageCacheResponse>;

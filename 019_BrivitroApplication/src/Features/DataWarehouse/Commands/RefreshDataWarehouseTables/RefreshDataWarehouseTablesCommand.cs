@@ -1,0 +1,12 @@
+using Brivitro.Application.Common.Interfaces.Mediator;
+using Brivitro.Persistence.Common.Constants;
+using MediatR;
+
+namespace Brivitro.Application.Features.DataWarehouse.Commands.RefreshDataWarehouseTables;
+
+/// <summary>
+/// This command carries no input and refreshes all warehouse tables.
+/// </summary>
+public sealed class RefreshDataWarehouseTablesCommand : ICommandRequest
+{
+}

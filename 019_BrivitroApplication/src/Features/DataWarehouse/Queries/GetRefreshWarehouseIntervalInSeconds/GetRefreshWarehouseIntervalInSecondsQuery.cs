@@ -1,0 +1,12 @@
+using Brivitro.Application.Common.Interfaces.Mediator;
+using Brivitro.Persistence.Common.Constants;
+using MediatR;
+
+namespace Brivitro.Application.Features.DataWarehouse.Queries.GetRefreshWarehouseIntervalInSeconds;
+
+/// <summary>
+/// This query carries no input and only reads configuration.
+/// </summary>
+public sealed class GetRefreshWarehouseIntervalInSecondsQuery : IQueryRequest<int>
+{
+ }

@@ -1,0 +1,3 @@
+namespace Brivitro.Application.Features.Reports.Queries.GetReportTabCounters;
+
+public record ReportTabCountersResponse(int ChildrenCount);

@@ -1,0 +1,5 @@
+namespace Brivitro.Repository.Services.DTO;
+public class CollectionPermissionDTO
+{
+    public bool HasDocumentationEdit { get; set; }
+}

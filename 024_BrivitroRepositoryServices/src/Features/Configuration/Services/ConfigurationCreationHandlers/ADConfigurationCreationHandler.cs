@@ -1,0 +1,19 @@
+using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Repository.Services.Features.Configuration.DTO;
+using Brivitro.Repository.Services.Features.Configuration.Interfaces;
+using Brivitro.Repository.Services.Features.Configuration.Tools;
+
+namespace Brivitro.Repository.Services.Features.Configuration.Services.ConfigurationCreationHandlers
+{
+    /// <summary>
+    /// Stores the AD option under "AUTHENTICATION_AD". The key must match the one CodeToEnum reads
+    /// back.
+    /// </summary>
+    public class ADConfigurationCreationHandler : IAuthorizationConfigurationCreationHandler
+    {
+        public RepositoryEntityFrameworkModelConfiguration CreateConfiguration(PostAuthenticationDTO authenticationDTO)
+        {
+            return ConfigurationHelper.CreateConfiguration("AUTHENTICATION_AD", authenticationDTO.AD);
+        }
+    }
+}

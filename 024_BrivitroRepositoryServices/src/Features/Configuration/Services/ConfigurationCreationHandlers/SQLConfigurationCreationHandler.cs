@@ -1,0 +1,19 @@
+using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Repository.Services.Features.Configuration.DTO;
+using Brivitro.Repository.Services.Features.Configuration.Interfaces;
+using Brivitro.Repository.Services.Features.Configuration.Tools;
+
+namespace Brivitro.Repository.Services.Features.Configuration.Services.ConfigurationCreationHandlers
+{
+    /// <summary>
+    /// Stores the SQL option under "AUTHENTICATION_SQL". The key must match the one CodeToEnum
+    /// reads back.
+    /// </summary>
+    public class SQLConfigurationCreationHandler : IAuthorizationConfigurationCreationHandler
+    {
+        public RepositoryEntityFrameworkModelConfiguration CreateConfiguration(PostAuthenticationDTO authenticationDTO)
+        {
+            return ConfigurationHelper.CreateConfiguration("AUTHENTICATION_SQL", authenticationDTO.SQL);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Brivitro.Shared.Enums;
+using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+
+namespace Brivitro.Repository.Services.Features.Following.Interfaces;
+
+public interface INotificationUsersService
+{
+    /// <summary>
+    /// objectIds is params, so a call with no ids is legal.
+    /// </summary>
+    Task<IEnumerable<int>> GetUserIds(FollowingObjectType followingObjectType, params int[] objectIds);
+}

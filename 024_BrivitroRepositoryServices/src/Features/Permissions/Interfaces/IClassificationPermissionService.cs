@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+using Brivitro.Persistence.Common.Enums.RoleActionType;
+
+namespace Brivitro.Repository.Services.Features.Permissions.Interfaces;
+
+/// <summary>
+/// Permission check for classification actions.
+/// </summary>
+public interface IClassificationPermissionService
+{
+    Task<bool> IsUserPermittedAsync(RoleAction roleAction);
+}

@@ -1,0 +1,15 @@
+using Brivitro.Repository.EntityFrameworkModel.Models;
+
+namespace Brivitro.Repository.Services.Features.Permissions.RoleActions.Interfaces.Queries
+{
+	/// <summary>
+	/// Query side for role actions, returned as IQueryable so callers can compose.
+	/// </summary>
+	public interface IRoleActionsQueryService
+	{
+		/// <summary>
+		/// Filters role actions by the role they belong to.
+		/// </summary>
+		IQueryable<RoleActions> GetRoleActionsByRoleId(int roleId);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Brivitro.Repository.Services.Settings;
+
+public class ClientSettings
+{
+    public string? Url { get; set; }
+}

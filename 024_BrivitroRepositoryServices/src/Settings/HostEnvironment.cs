@@ -1,0 +1,6 @@
+namespace Brivitro.Repository.Services.Settings;
+
+public class HostEnvironment
+{
+    public bool IsDocker { get; set; }
+}

@@ -1,0 +1,16 @@
+using Brivitro.Api.Attributes.DocumentationViewPermission;
+using Brivitro.Application.Features.Permissions.Interfaces;
+using Brivitro.Persistence.Common.Enums;
+using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+
+namespace Brivitro.Api.Attributes.CommunityView;
+
+public class AreaCommunityViewPermissionAttribute : BaseViewPermissionAttribute<int>
+{
+    public AreaCommunityViewPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) :
+        base(assetVisibilityCalculator, ObjectType.DomainItem, RoleAction.CommunityView)
+    {
+        // Areas are read from "areaId" and checked as DomainItem objects.
+        base.requestParameter = "areaId";
+    }
+}

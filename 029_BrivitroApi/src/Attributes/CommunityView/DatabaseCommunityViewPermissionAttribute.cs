@@ -1,0 +1,15 @@
+using Brivitro.Application.Features.Permissions.Interfaces.Assets;
+using Brivitro.Api.Attributes.DocumentationViewPermission;
+using Brivitro.Persistence.Common.Enums;
+using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+
+namespace Brivitro.Api.Attributes.CommunityView;
+
+
+public class DatabaseCommunityViewPermissionAttribute : BasePermissionAttribute
+{
+    public DatabaseCommunityViewPermissionAttribute(IDatabasePermissionService databasePermissionService) :
+        base(databasePermissionService, RoleAction.CommunityView)
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Brivitro.Api.Attributes.DocumentationViewPermission;
+using Brivitro.Application.Features.Permissions.Interfaces;
+using Brivitro.Persistence.Common.Enums;
+using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+
+namespace Brivitro.Api.Attributes.CommunityView;
+
+
+public class DomainCommunityViewPermissionAttribute : BaseViewPermissionAttribute<int>
+{
+    public DomainCommunityViewPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) :
+        base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.CommunityView)
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Brivitro.Application.Features.Permissions.Interfaces;
+using Brivitro.Api.Attributes.DocumentationViewPermission;
+using Brivitro.Persistence.Common.Enums;
+using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+
+namespace Brivitro.Api.Attributes.CommunityView;
+
+public class GlossaryEntryCommunityViewPermissionAttribute : BaseViewPermissionAttribute<int>
+{
+    public GlossaryEntryCommunityViewPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator)
+        : base(assetVisibilityCalculator, ObjectType.GlossaryEntry, RoleAction.CommunityView)
+    {
+    }
+}

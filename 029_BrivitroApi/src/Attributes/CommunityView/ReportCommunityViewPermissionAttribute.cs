@@ -1,0 +1,13 @@
+using Brivitro.Application.Features.Permissions.Interfaces.Assets;
+using Brivitro.Api.Attributes.DocumentationViewPermission;
+using Brivitro.Persistence.Common.Enums;
+using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+
+namespace Brivitro.Api.Attributes.CommunityView;
+
+public class ReportCommunityViewPermissionAttribute : BasePermissionAttribute
+{
+    public ReportCommunityViewPermissionAttribute(IReportPermissionService reportPermissionService) : base(reportPermissionService, RoleAction.CommunityView)
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Brivitro.Repository.Settings.User.Options;
+
+namespace Brivitro.Api.Settings
+{
+    public class LoginConfiguration
+    {
+        /// <summary>
+        /// Init-only; stays false unless a value is given at creation.
+        /// </summary>
+        public bool AllowMultipleSessions { get; init; }
+    }
+}

@@ -1,0 +1,34 @@
+using Brivitro.Repository.EntityFrameworkModel.Context;
+using Brivitro.Repository.Services.Features.Following.Interfaces;
+using Brivitro.Repository.Services.Features.Following.Services;
+using Brivitro.Repository.Services.SqlServer.Services;
+using Brivitro.Shared.Enums;
+using Microsoft.EntityFrameworkCore;
+
+namespace Brivitro.Repository.Services.SqlServer.Features.Notifications.Services.FollowingUsers;
+
+public class TableFollowingUsersService : BaseService, ITableFollowingUsersService, INotificationUsersService
+{
+    private readonly IFollowingUsersService followingUsersService;
+
+    public TableFollowingUsersService(RepositoryDbContext repositoryDbContext,
+        IFollowingUsersService followingUsersService) : base(repositoryDbContext)
+    {
+        this.followingUsersService = followingUsersService;
+    }
+
+    public async Task<IEnumerable<int>> GetUserIds(FollowingObjectTypeEnum.FollowingObjectType followingObjectType,
+        params int[] objectIds)
+    {
+        List<int> result = new List<int>();
+        var tableFollowers = await followingUsersService.GetUserIds(followingObjectType, objectIds);
+        var databaseId = await RepositoryContext.Tables.Where(x => objectIds.Contains(x.TableId))
+            .Select(x => x.DatabaseId).FirstOrDefaultAsync();
+        var databaseFollowers =
+            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Database,
+                databaseId);
+        result.AddRange(tableFollowers);
+        result.AddRange(databaseFollowers);
+        return result.Distinct();
+    }
+}

@@ -1,0 +1,92 @@
+using Brivitro.Shared.Functions;
+using Brivitro.Shared.DatabasesSupport.ConnectionStrings;
+using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Interfaces;
+using Brivitro.Shared.Enums;
+using Brivitro.Shared.Support;
+using Parsers.Domain;
+using System;
+using System.Collections.Generic;
+using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
+using static Brivitro.Shared.Enums.FilterObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;
+using static Brivitro.Shared.Enums.SharedImportFolderEnum;
+using DatabaseType = Brivitro.Shared.Enums.SharedDatabaseTypeEnum.DatabaseType;
+using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Common.Interfaces;
+
+namespace Brivitro.Shared.DatabasesSupport.DatabaseTypes
+{
+    /// <summary>
+    /// Descriptor for the Cosmos DB SQL/Core API; the name, type and type code are virtual, so a
+    /// subclass can reuse the rest under another identity.
+    /// </summary>
+    class CosmosDbSqlSupport : DatabaseSupportSharedBase, IDatabaseSupportShared
+    {
+        /// <summary>
+        /// Empty string: no default port is offered.
+        /// </summary>
+        public string DefaultConnectionPort => "";
+
+        /// <summary>
+        /// Virtual so a subclass can change it; TypeValue and SupportedDatabaseType should change
+        /// with it.
+        /// </summary>
+        public virtual string FriendlyDisplayName => "Azure Cosmos DB - SQL/Core API";
+
+        public virtual DatabaseType SupportedDatabaseType => DatabaseType.CosmosDbSQL;
+
+        public DatabaseClass SupportedDatabaseClass => DatabaseClass.Database;
+
+        public virtual string TypeValue => "COSMOS_DB_SQL";
+
+        public List<ImportFolder> ImportFolders => new List<ImportFolder>() { ImportFolder.Databases, ImportFolder.Azure };
+
+        public string DocumentationLink => "https://brivitro.com/docs/azure-cosmos-db?utm_source=App&utm_medium=App";
+
+        public bool HasParentObjects => false;
+
+        public bool CanShowObjectCounter => false;
+
+        public bool HasEnabledProfiling => false;
+
+        public bool SupportsDataQuality => false;
+
+        /// <summary>
+        /// Null even though the display name says SQL; no SQL dialect is attached to this source.
+        /// </summary>
+        public SqlLanguage? SqlDialect => null;
+
+        /// <summary>
+        /// Same kinds as CosmosDbGremlinSupport; keep both in step when one changes.
+        /// </summary>
+        public FilterObjectType[] GetFilterObjectTypes()
+        {
+            return new[]
+            {
+                FilterObjectType.Table,
+                FilterObjectType.Procedure,
+                FilterObjectType.Function,
+            };
+        }
+
+        public FilterObjectType[] GetServerLevelFilterObjectTypes() => new FilterObjectType[] { };
+
+        public FilterObjectType[] GetFilterTypesNotSupportedForCount() => new FilterObjectType[] { };
+
+        /// <summary>
+        /// Throws NotSupportedException, so a caller catching only NotImplementedException misses
+        /// this case.
+        /// </summary>
+        public string GetFilterRuleConcatenation(string schemaFieldName, string nameFieldName)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        /// <summary>
+        /// Throws NotImplementedException; no data-length query is available.
+        /// </summary>
+        public string GetQueryForDataLength(string tableAlias)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brivitro.Model.Data.Common.Interfaces.DragDrop
+{
+    public interface IDraggableTerm
+    {
+        int? TypeId { get; }
+    }
+}

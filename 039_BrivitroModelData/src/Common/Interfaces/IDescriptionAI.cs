@@ -1,0 +1,7 @@
+namespace Brivitro.Model.Data.Common.Interfaces
+{
+    public interface IDescriptionAI
+    {
+        string DescriptionAI { get; }
+    }
+}

@@ -1,0 +1,22 @@
+using Brivitro.Shared.Enums;
+
+namespace Brivitro.Model.Data.Common.Interfaces
+{
+    /// <summary>
+    /// Selectable domain or area row whose selection state is compared with an existing link.
+    /// </summary>
+    public interface IDomainsAreasLinkSelectable
+    {
+        string Title { get; }
+        bool IsSelected { get; set; }
+        /// <summary>
+        /// Selected with no link means add; unselected with a link means remove; otherwise nothing
+        /// changes.
+        /// </summary>
+        bool IsForRemoving => !IsSelected && LinkId.HasValue;
+        bool IsForAdding => IsSelected && !LinkId.HasValue;
+        SharedObjectTypeEnum.ObjectType ObjectType { get; }
+        int Id { get; set; }
+        int? LinkId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brivitro.Model.Data.Domain
+{
+    public interface IDomainConvertible
+    {
+        DomainForMenuObject Domain { get; }
+    }
+}

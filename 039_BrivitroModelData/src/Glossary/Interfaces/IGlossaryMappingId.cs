@@ -1,0 +1,7 @@
+namespace Brivitro.Model.Data.Glossary.Interfaces
+{
+    public interface IGlossaryMappingId
+    {
+        int? MappingId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brivitro.Model.Data.Interfaces
+{
+    public interface IName
+    {
+        string Name { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Brivitro.Model.Data.Interfaces
+{
+    public interface IObjectIdAndType
+    {
+        int ObjectId { get; }
+        string ObjectType { get; }
+    }
+}

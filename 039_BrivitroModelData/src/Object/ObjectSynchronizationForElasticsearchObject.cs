@@ -1,0 +1,33 @@
+using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
+using Brivitro.Shared.Enums;
+
+namespace Brivitro.Model.Data.Object
+{
+    public class ObjectSynchronizationForElasticsearchObject : ObjectSynchronizationObject, IInitializable
+    {
+        public ObjectSynchronizationForElasticsearchObject(string data, string databaseName)
+        {
+            DatabaseName = databaseName;
+            Initialize(data);
+        }
+
+        /// <summary>
+        /// Index objects take their name from the string and are always typed INDEX with subtype
+        /// TABLE. DatabaseName is reset to null, overriding the constructor argument.
+        /// </summary>
+        public void Initialize(string data)
+        {
+            Name = data;
+            Schema = "";
+            DatabaseName = null;
+            Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.INDEX);
+            Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.INDEX, SharedObjectSubtypeEnum.ObjectSubtype.TABLE);
+            Description = null;
+            Definition = null;
+            ModifyDate = default;
+            CreateDate = default;
+            FunctionType = null;
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using Brivitro.Model.Data.Reports;
+
+namespace Brivitro.Model.Data.Tables.Columns
+{
+    /// <summary>
+    /// Synchronization column whose name and title may be cut to fit storage limits.
+    /// </summary>
+    public class ReportColumnSynchronizationObject : ColumnSynchronizationObject
+    {
+        /// <summary>
+        /// Does nothing unless the runtime type also implements IReportTruncateDataObject.
+        /// </summary>
+        protected void TruncateData(bool isDbVersionWith900BytesNonClusteredIndexLimit = false)
+        {
+            IReportTruncateDataObject data = this as IReportTruncateDataObject;
+            if (data == null)
+                return;
+
+            // With the 900-byte index limit the name gets 398 characters when there is no title
+            // and 198 when there is one; without the limit it gets 500.
+            int nameMaxLength = isDbVersionWith900BytesNonClusteredIndexLimit
+                ? data.Title == null ? 398 : 198
+                : 500;
+            int titleMaxLength = isDbVersionWith900BytesNonClusteredIndexLimit
+                ? 200
+                : 250;
+            if (nameMaxLength > 0)
+                if (data.Name?.Length > nameMaxLength)
+                    data.Name = data.Name.Substring(0, nameMaxLength);
+            if (titleMaxLength > 0)
+                if (data.Title?.Length > titleMaxLength)
+                    data.Title = data.Title.Substring(0, titleMaxLength);
+        }
+    }
+}

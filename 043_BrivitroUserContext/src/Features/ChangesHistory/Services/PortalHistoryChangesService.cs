@@ -1,0 +1,15 @@
+using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Shared.Enums;
+using Brivitro.UserContext.Features.ChangesHistory.Services;
+using Brivitro.UserContext.Tools;
+
+namespace Brivitro.UserContext.Features.ChangesHistory.Services
+{
+    /// <summary>
+    /// Stamps history rows created through the portal.
+    /// </summary>
+    public class PortalHistoryChangesService : HistoryChangesService
+    {
+        public override string ProductName => "PORTAL";
+    }
+}

@@ -1,0 +1,19 @@
+using Brivitro.Data.Base.Interfaces.Upgrade.V7_5.Select;
+using Brivitro.Data.Sql.Base.Commands.Common;
+using Brivitro.Data.Sql.Base.Configuration;
+using System.Data.Common;
+
+namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V7_5.Select
+{
+    /// <summary>
+    /// Holds no 7.5 select commands; it exists to satisfy IGetCommands.
+    /// </summary>
+    public class GetCommandsBase<ConnectionType> : CommandsBase<ConnectionType>, IGetCommands
+        where ConnectionType : DbConnection, new()
+    {
+        public GetCommandsBase(ConfigurationDataBase configurationData, string connectionString)
+            : base(configurationData, "Upgrade.V7_5.Select")
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace RecentProjectsLibrary
+{
+    public enum RepositoryType
+    {
+        File,
+        Repository
+    }
+}
