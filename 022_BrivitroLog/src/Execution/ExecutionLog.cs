@@ -231,8 +231,9 @@ namespace Brivitro.Log.Execution
         /// this point.
         /// </summary>
         public static void WriteExecutionLog(Stopwatch stopwatch, DbCommand command, ConnectionState? initialConnectionState = null, ConnectionState? finalConnectionState = null,
-            int skipCallerFrames = 2, int skipFrames = 3, params string[] additionalData)
+            int LogMethodLevel = 2, int CallerMethodLevel = 3, params string[] additionalData)
         {
+            int skipCallerFrames = LogMethodLevel, skipFrames = CallerMethodLevel;
             if (IsLogEnabled)
             {
                 stopwatch?.Stop();

@@ -126,6 +126,112 @@ namespace Brivitro.DataSources.DbConnection.Support.Extensions
         }
 
         /// <summary>
+        /// Executes SQL command and returns its results as DataTable (as the repository-side copy of this class does).
+        /// </summary>
+        public static DataTable Execute(this DbCommand command) =>
+            ExecutePrivate(command);
+
+        /// <summary>
+        /// Async executing SQL command and returning its results as DataTable.
+        /// </summary>
+        public static async Task<DataTable> ExecuteAsync(this DbCommand command, CancellationToken cancellationToken)
+        {
+            System.Diagnostics.Stopwatch executionLogStopWatch = ExecutionLog.StartStopwatch();
+            var initialConnectionState = command.Connection.State;
+            int? resultsCount = null;
+            bool shouldOpenAndClose = IsConectionNotOpened(command);
+            try
+            {
+                if (shouldOpenAndClose)
+                {
+                    await command.Connection.OpenAsync(cancellationToken);
+                }
+
+                cancellationToken.ThrowIfCancellationRequested();
+
+                var dataTable = NewDataTable();
+                using (DbDataReader reader = await command.ExecuteReaderAsync(cancellationToken))
+                {
+                    dataTable.Load(reader);
+                }
+
+                if (ExecutionLog.IsLogEnabled)
+                    resultsCount = dataTable.Rows.Count;
+
+                return dataTable;
+            }
+            catch (OperationCanceledException)
+            {
+                throw;
+            }
+            catch (Exception exc)
+            {
+                ThrowExceptionWithCallerMethodName("Executing SQL command exception.", exc, nesting: 1);
+                throw;
+            }
+            finally
+            {
+                if (shouldOpenAndClose) command.Connection.Close();
+
+                if (ExecutionLog.IsLogEnabled)
+                {
+                    ExecutionLog.WriteExecutionLog(executionLogStopWatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, (ExecutionLog.GetParametersInfo(command, new string[] { "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL") }).ToArray()));
+                }
+            }
+        }
+
+        private static DataTable ExecutePrivate(this DbCommand command)
+        {
+            System.Diagnostics.Stopwatch executionLogStopWatch = ExecutionLog.StartStopwatch();
+            var initialConnectionState = command.Connection.State;
+            int? resultsCount = null;
+            bool shouldOpenAndClose = IsConectionNotOpened(command);
+            try
+            {
+                if (shouldOpenAndClose)
+                    command.Connection.Open();
+
+                var dataTable = NewDataTable();
+                using (DbDataReader reader = command.ExecuteReader())
+                {
+                    dataTable.Load(reader);
+                }
+
+                if (ExecutionLog.IsLogEnabled)
+                    resultsCount = dataTable.Rows.Count;
+
+                return dataTable;
+            }
+            catch (Exception exc)
+            {
+                ThrowExceptionWithCallerMethodName("Executing SQL command exception.", exc, nesting: 1);
+                throw;
+            }
+            finally
+            {
+                if (shouldOpenAndClose) command.Connection.Close();
+
+                if (ExecutionLog.IsLogEnabled)
+                {
+                    ExecutionLog.WriteExecutionLog(executionLogStopWatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, (ExecutionLog.GetParametersInfo(command, new string[] { "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL") }).ToArray()));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The table sits in a DataSet with constraints off, so constraints taken from the reader's
+        /// schema do not make Load throw on rows that break them.
+        /// </summary>
+        private static DataTable NewDataTable()
+        {
+            var dataSet = new DataSet();
+            var dataTable = new DataTable();
+            dataSet.Tables.Add(dataTable);
+            dataSet.EnforceConstraints = false;
+            return dataTable;
+        }
+
+        /// <summary>
         /// Checks if connection is not opened.
         /// </summary>
         public static bool IsConectionNotOpened(this DbCommand command)
