@@ -2,7 +2,7 @@ using System;
 using System.Data.Common;
 using System.Globalization;
 
-namespace Brivitro.Model.Extensions
+namespace Brivitro.Helpers.Extensions
 {
     public static class DbDataReaderExtensions
     {
