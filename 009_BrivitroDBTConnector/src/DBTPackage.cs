@@ -29,11 +29,11 @@ namespace Brivitro.DBTConnector
         public DBTPackage(string packagePath)
         {
             fileFinder = new FilesFinder(packagePath);
+            Manifest = new Manifest(fileFinder.TargetPath);
             if (!string.IsNullOrEmpty(fileFinder.CatalogWarningMessage))
             {
                 warningMessages.Add(fileFinder.CatalogWarningMessage);
             }
-            Manifest = new Manifest(fileFinder.TargetPath);
 
             try
             {

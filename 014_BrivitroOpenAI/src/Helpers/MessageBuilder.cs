@@ -45,11 +45,11 @@ public class MessageBuilder
     /// </summary>
     public static string GetBackupMessage(BaseInputModel objectModel)
     {
-        return $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{objectModel.GetObjectBackupMessage()}\"}}]";
+        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{objectModel.GetObjectBackupMessage()}\"}}]";
     }
 
     public static string GetBackupMessage(ColumnInputModel column)
     {
-        return $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{column.GetColumnBackupMessage()}\"}}]";
+        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{column.GetColumnBackupMessage()}\"}}]";
     }
 }
