@@ -1,8 +1,5 @@
 using System.Security.Cryptography;
 using System.Text;
-using Brivitro.LicenseShared.Common;
-using Brivitro.LicenseShared.Exceptions;
-using Brivitro.LicenseShared.Licenses;
 using Brivitro.LicenseShared.Licenses.Models;
 using Newtonsoft.Json;
 using System.Xml.Serialization;

@@ -23,7 +23,7 @@ namespace Brivitro.Shared.Enums
         /// </summary>
         public static string TypeToString(NotificationTextName notificationTextName)
         {
-            return System.Enum.GetName(notificationTextName);
+            return System.Enum.GetName(typeof(NotificationTextName), notificationTextName);
         }
 
         /// <summary>

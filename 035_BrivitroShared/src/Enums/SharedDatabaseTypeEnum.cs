@@ -531,7 +531,7 @@ namespace Brivitro.Shared.Enums
         /// </summary>
         public static IEnumerable<string> GetTypeStringsSupportsDataQuality()
         {
-            return Enum.GetValues<DatabaseType>()
+            return Enum.GetValues(typeof(DatabaseType)).Cast<DatabaseType>()
                 .Where(type => 
                     DatabaseSupportFactoryShared.GetDatabaseSupport(type)?.SupportsDataQuality ?? false
                 )
@@ -543,7 +543,7 @@ namespace Brivitro.Shared.Enums
         /// </summary>
         public static IEnumerable<string> GetTypeStringsSupportsDataProfiling()
         {
-            return Enum.GetValues<DatabaseType>().Where(type =>
+            return Enum.GetValues(typeof(DatabaseType)).Cast<DatabaseType>().Where(type =>
                     DatabaseSupportFactoryShared.GetDatabaseSupport(type)?.HasEnabledProfiling ?? false)
                 .Select(type => TypeToString(type));
         }
@@ -554,7 +554,7 @@ namespace Brivitro.Shared.Enums
         /// </summary>
         public static IEnumerable<string> GetTypeStringsSupportsImport()
         {
-            return Enum.GetValues<DatabaseType>().Where(type =>
+            return Enum.GetValues(typeof(DatabaseType)).Cast<DatabaseType>().Where(type =>
                     DatabaseSupportFactoryShared.GetDatabaseSupport(type)?.CanCreateImportCommand ?? false)
                 .Select(type => TypeToString(type));
         }

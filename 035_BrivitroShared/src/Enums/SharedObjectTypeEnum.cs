@@ -419,7 +419,7 @@ public static class SharedObjectTypeEnum
         if (objectType == ObjectType.Column || objectType == ObjectType.Parameter) return alsoSubObjects;
         // Enum.IsDefined guards the dictionary indexer against integers cast to ObjectType that
         // have no catalogue entry, which would otherwise throw KeyNotFoundException.
-        if (objectType.HasValue && Enum.IsDefined(objectType.Value))
+        if (objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value))
         {
             return ObjectTypesStrategy.ObjectTypes[objectType.Value].IsTermLinkable ?? false;
         }
@@ -434,7 +434,7 @@ public static class SharedObjectTypeEnum
 
     public static bool IsRegularObject(ObjectType? objectType)
     {
-        if (objectType.HasValue && Enum.IsDefined(objectType.Value))
+        if (objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value))
         {
             return ObjectTypesStrategy.ObjectTypes[objectType.Value].IsRegularObject ?? false;
         }
@@ -444,34 +444,34 @@ public static class SharedObjectTypeEnum
 
     public static bool IsTableLikeObject(ObjectType? objectType)
     {
-        return objectType.HasValue && Enum.IsDefined(objectType.Value) &&
+        return objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value) &&
                ObjectTypesStrategy.ObjectTypes[objectType.Value].SharedObjectTypeSupport is
                    TableLikeObjectTypeSupportShared;
     }
 
     public static bool IsProcedureLikeObject(ObjectType? objectType)
     {
-        return objectType.HasValue && Enum.IsDefined(objectType.Value) &&
+        return objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value) &&
                ObjectTypesStrategy.ObjectTypes[objectType.Value].SharedObjectTypeSupport is
                    ProcedureLikeObjectTypeSupportShared;
     }
 
     public static bool IsReportLikeObject(ObjectType? objectType)
     {
-        return objectType.HasValue && Enum.IsDefined(objectType.Value) &&
+        return objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value) &&
                ObjectTypesStrategy.ObjectTypes[objectType.Value].SharedObjectTypeSupport is
                    ReportLikeObjectTypeSupportShared;
     }
 
     public static bool IsLinkableContainer(ObjectType? objectType)
     {
-        return objectType.HasValue && Enum.IsDefined(objectType.Value) &&
+        return objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value) &&
                ObjectTypesStrategy.ObjectTypes[objectType.Value].SharedObjectTypeSupport.IsLinkableContainer;
     }
 
     public static bool IsContainer(ObjectType? objectType)
     {
-        return objectType.HasValue && Enum.IsDefined(objectType.Value) &&
+        return objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value) &&
                ObjectTypesStrategy.ObjectTypes[objectType.Value].SharedObjectTypeSupport.IsContainer;
     }
 
@@ -657,7 +657,7 @@ public static class SharedObjectTypeEnum
 
     public static bool IsObjectParsable(ObjectType? objectType)
     {
-        return objectType.HasValue && Enum.IsDefined(objectType.Value) &&
+        return objectType.HasValue && Enum.IsDefined(typeof(ObjectType), objectType.Value) &&
                ObjectTypesStrategy.ObjectTypes[objectType.Value].IsParsable;
     }
 }

@@ -98,7 +98,7 @@ namespace Brivitro.Shared.Enums
         }
 
         /// <summary>
-        /// Null or an undefined value maps to null.
+        /// Null or an undefined value maps to null; every term type is a glossary entry (ObjectType.Term).
         /// </summary>
         public static SharedObjectTypeEnum.ObjectType? TermTypeToObjectType(TermType? termType)
         {
@@ -109,11 +109,11 @@ namespace Brivitro.Shared.Enums
                     case TermType.Term:
                         return SharedObjectTypeEnum.ObjectType.Term;
                     case TermType.Category:
-                        return SharedObjectTypeEnum.ObjectType.Category;
+                        return SharedObjectTypeEnum.ObjectType.Term;
                     case TermType.Rule:
-                        return SharedObjectTypeEnum.ObjectType.Rule;
+                        return SharedObjectTypeEnum.ObjectType.Term;
                     case TermType.Policy:
-                        return SharedObjectTypeEnum.ObjectType.Policy;
+                        return SharedObjectTypeEnum.ObjectType.Term;
                 }
             }
 

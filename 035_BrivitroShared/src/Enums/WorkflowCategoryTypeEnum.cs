@@ -1,5 +1,4 @@
 using System;
-using Brivitro.Shared.DataSources;
 
 namespace Brivitro.Shared.Enums
 {
@@ -32,7 +31,7 @@ namespace Brivitro.Shared.Enums
                 WorkflowCategoryType.LinkedSource => "LINKED_SOURCE",
                 WorkflowCategoryType.DataDomain => "DATA_DOMAIN",
                 WorkflowCategoryType.BusinessDomain => "BUSINESS_DOMAIN",
-                _ => Enum.GetName(workFlowObjectType).ToUpper()
+                _ => Enum.GetName(typeof(WorkflowCategoryType), workFlowObjectType).ToUpper()
             };
         }
 
@@ -48,7 +47,7 @@ namespace Brivitro.Shared.Enums
                 "LINKED_SOURCE" => WorkflowCategoryType.LinkedSource,
                 "DATA_DOMAIN" => WorkflowCategoryType.DataDomain,
                 "BUSINESS_DOMAIN" => WorkflowCategoryType.BusinessDomain,
-                not null => Enum.Parse<WorkflowCategoryType>(workFlowObjectTypeString, true)
+                not null => (WorkflowCategoryType)Enum.Parse(typeof(WorkflowCategoryType), workFlowObjectTypeString, true)
             };
         }
 

@@ -352,7 +352,7 @@ public static class ObjectTypeLinkSupport
             .Where(x => !string.IsNullOrEmpty(x))
             .Select(x => x.Trim('/'));
 
-        return string.Join('/', combined);
+        return string.Join("/", combined);
     }
 
     /// <summary>

@@ -1,10 +1,10 @@
 namespace Brivitro.Shared.RecentProjectsLibrary
 {
     /// <summary>
-    /// Implicit values: File is 0 and Repository is 1. Reordering the members changes them.
+    /// Implicit values: Local (written "File") is 0 and Repository is 1. Reordering the members changes them.
     /// </summary>
     public enum RepositoryType
     {
-        File, Repository
+        [System.Xml.Serialization.XmlEnum("File")] Local, Repository
     }
 }

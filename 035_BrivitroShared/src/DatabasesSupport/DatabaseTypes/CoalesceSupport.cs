@@ -1,7 +1,5 @@
-using Brivitro.Shared.DatabasesSupport.ConnectionStrings;
 using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Interfaces;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Server;
 using Parsers.Domain;
 using System.Collections.Generic;
 using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
@@ -9,7 +7,6 @@ using static Brivitro.Shared.Enums.FilterObjectTypeEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;
 using static Brivitro.Shared.Enums.SharedImportFolderEnum;
 using DatabaseType = Brivitro.Shared.Enums.SharedDatabaseTypeEnum.DatabaseType;
-using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Common.Interfaces;
 
 namespace Brivitro.Shared.DatabasesSupport.DatabaseTypes
 {

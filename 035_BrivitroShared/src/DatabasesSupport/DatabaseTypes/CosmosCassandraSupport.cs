@@ -1,8 +1,5 @@
-using Brivitro.Shared.Functions;
-using Brivitro.Shared.DatabasesSupport.ConnectionStrings;
 using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Interfaces;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Support;
 using Parsers.Domain;
 using System;
 using System.Collections.Generic;
@@ -11,7 +8,6 @@ using static Brivitro.Shared.Enums.FilterObjectTypeEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;
 using static Brivitro.Shared.Enums.SharedImportFolderEnum;
 using DatabaseType = Brivitro.Shared.Enums.SharedDatabaseTypeEnum.DatabaseType;
-using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Common.Interfaces;
 
 namespace Brivitro.Shared.DatabasesSupport.DatabaseTypes
 {

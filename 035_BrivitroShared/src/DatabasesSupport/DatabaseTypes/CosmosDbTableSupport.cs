@@ -3,7 +3,6 @@ using Brivitro.Shared.Enums;
 using System;
 using System.Linq;
 using Parsers.Domain;
-using static Brivitro.Shared.Enums.ExportFolderEnum;
 using static Brivitro.Shared.Enums.FilterObjectTypeEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;

@@ -4,7 +4,6 @@ using Brivitro.Shared.Enums;
 using Parsers.Domain;
 using static Brivitro.Shared.Enums.SharedImportFolderEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
-using static Brivitro.Shared.Enums.ExportFolderEnum;
 using static Brivitro.Shared.Enums.FilterObjectTypeEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;
 

@@ -1,5 +1,5 @@
-using Brivitro.Shared.DatabasesSupport.ConnectionStrings.Interfaces;
 using Brivitro.Shared.Enums;
+using System;
 
 namespace Brivitro.Shared.DatabasesSupport.DatabaseTypes
 {
@@ -17,5 +17,19 @@ namespace Brivitro.Shared.DatabasesSupport.DatabaseTypes
         /// On by default.
         /// </summary>
         public virtual bool CanCreateImportCommand => true;
+
+        /// <summary>
+        /// No filterable object types unless a source names them (storage sources filter nothing).
+        /// </summary>
+        public virtual FilterObjectTypeEnum.FilterObjectType[] GetFilterObjectTypes() => Array.Empty<FilterObjectTypeEnum.FilterObjectType>();
+
+        public virtual FilterObjectTypeEnum.FilterObjectType[] GetServerLevelFilterObjectTypes() => Array.Empty<FilterObjectTypeEnum.FilterObjectType>();
+
+        /// <summary>
+        /// Sources without SQL have no schema.name expression and no data length query.
+        /// </summary>
+        public virtual string GetFilterRuleConcatenation(string schemaFieldName, string nameFieldName) => throw new NotSupportedException();
+
+        public virtual string GetQueryForDataLength(string tableAlias) => throw new NotSupportedException();
     }
 }

@@ -2,7 +2,6 @@ using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Interfaces;
 using Brivitro.Shared.Enums;
 using System;
 using System.Linq;
-using static Brivitro.Shared.Enums.ExportFolderEnum;
 using static Brivitro.Shared.Enums.FilterObjectTypeEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;

@@ -1,7 +1,6 @@
 using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Interfaces;
 using Brivitro.Shared.Enums;
 using System.Linq;
-using static Brivitro.Shared.Enums.ExportFolderEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseTypeEnum;
 using static Brivitro.Shared.Enums.SharedImportFolderEnum;
 

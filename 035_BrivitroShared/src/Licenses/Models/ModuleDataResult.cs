@@ -1,7 +1,7 @@
-using Brivitro.Shared.Licenses.Enums;
+using Brivitro.LicenseShared.Licenses.Enums;
 using Newtonsoft.Json;
 
-namespace Brivitro.Shared.Licenses.Models
+namespace Brivitro.LicenseShared.Licenses.Models
 {
     /// <summary>
     /// One licensed module entry as returned by the licence service.

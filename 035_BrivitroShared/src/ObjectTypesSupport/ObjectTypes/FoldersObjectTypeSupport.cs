@@ -1,5 +1,4 @@
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.ModelShared;
 
 #nullable enable
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
-using Brivitro.Shared.Enums.SharedDatabaseClassEnum;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
-using Brivitro.Shared.Enums.SharedObjectTypeGroupEnum;
+using static Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeGroupEnum;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes;

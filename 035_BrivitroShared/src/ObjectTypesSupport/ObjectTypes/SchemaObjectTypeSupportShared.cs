@@ -1,4 +1,4 @@
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
 

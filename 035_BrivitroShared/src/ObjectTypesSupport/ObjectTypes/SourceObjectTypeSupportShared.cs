@@ -1,5 +1,5 @@
-using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
-using Brivitro.Shared.Enums.SharedObjectTypeGroupEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeGroupEnum;
 
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
 

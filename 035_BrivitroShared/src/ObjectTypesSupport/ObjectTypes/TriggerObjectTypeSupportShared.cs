@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.ObjectTypesSupport.Interfaces;
 
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes {
     /// <summary>

@@ -1,5 +1,4 @@
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.ObjectTypesSupport.Interfaces;
 
 namespace Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
 

@@ -20,8 +20,8 @@ namespace Brivitro.Shared.Tools.SSH
         /// </summary>
         public static PrivateKeyFile ConvertToKeyWithSha256Signature(PrivateKeyFile keyFile)
         {
-            ArgumentNullException.ThrowIfNull(keyFile, nameof(keyFile));
-            ArgumentNullException.ThrowIfNull(keyFile.Key);
+            if (keyFile == null) throw new ArgumentNullException(nameof(keyFile));
+            if (keyFile.Key == null) throw new ArgumentNullException(nameof(keyFile.Key));
 
             if (keyFile.Key is not RsaKey rsaKey)
             {

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Brivitro.Shared.DatabasesSupport.DatabaseTypes.Interfaces;
+using Brivitro.Shared.Enums;
+
+namespace Brivitro.Shared.DatabasesSupport
+{
+    /// <summary>
+    /// Gives the support descriptor of a data source type and maps the type keys stored in the
+    /// repository (TypeValue, e.g. "SQLSERVER") back to the enum. The descriptors are the
+    /// non-abstract IDatabaseSupportShared classes of this assembly, created once.
+    /// </summary>
+    public static class DatabaseSupportFactoryShared
+    {
+        private static readonly Lazy<Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>> supports =
+            new Lazy<Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>>(CreateSupports);
+
+        /// <summary>
+        /// A null or unsupported type gives null when returnNullIfNotSupported is true (the
+        /// default) and throws NotSupportedException when it is false.
+        /// </summary>
+        public static IDatabaseSupportShared GetDatabaseSupport(SharedDatabaseTypeEnum.DatabaseType? databaseType, bool returnNullIfNotSupported = true)
+        {
+            if (databaseType.HasValue && supports.Value.TryGetValue(databaseType.Value, out var support))
+            {
+                return support;
+            }
+
+            if (returnNullIfNotSupported)
+            {
+                return null;
+            }
+
+            throw new NotSupportedException($"Database type '{databaseType?.ToString() ?? "null"}' is not supported.");
+        }
+
+        /// <summary>
+        /// Matches the stored type key ignoring case and surrounding spaces; an unknown or blank key
+        /// gives null.
+        /// </summary>
+        public static SharedDatabaseTypeEnum.DatabaseType? GetDatabaseType(string typeValue)
+        {
+            if (string.IsNullOrWhiteSpace(typeValue))
+            {
+                return null;
+            }
+
+            var trimmed = typeValue.Trim();
+            var support = supports.Value.Values.FirstOrDefault(x => string.Equals(x.TypeValue, trimmed, StringComparison.OrdinalIgnoreCase));
+            return support?.SupportedDatabaseType;
+        }
+
+        /// <summary>
+        /// True when the stored type key names a supported data source.
+        /// </summary>
+        public static bool CheckIfTypeIsSupported(string typeValue)
+        {
+            return GetDatabaseType(typeValue).HasValue;
+        }
+
+        private static Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared> CreateSupports()
+        {
+            var result = new Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>();
+            var supportTypes = typeof(DatabaseSupportFactoryShared).Assembly.GetTypes()
+                .Where(x => x.IsClass && !x.IsAbstract && typeof(IDatabaseSupportShared).IsAssignableFrom(x)
+                            && x.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                .OrderBy(x => x.FullName, StringComparer.Ordinal);
+
+            foreach (var supportType in supportTypes)
+            {
+                var support = (IDatabaseSupportShared)Activator.CreateInstance(supportType, true);
+                if (result.ContainsKey(support.SupportedDatabaseType))
+                {
+                    throw new InvalidOperationException($"Two support classes for {support.SupportedDatabaseType}: {result[support.SupportedDatabaseType].GetType().Name} and {supportType.Name}.");
+                }
+
+                result.Add(support.SupportedDatabaseType, support);
+            }
+
+            return result;
+        }
+    }
+}
