@@ -14,7 +14,7 @@ if [ ${#need[@]} -gt 0 ]; then
   apt-get update -q >/dev/null && apt-get install -y -q "${need[@]}" >/dev/null || { echo "apt-get install ${need[*]} failed"; exit 1; }
 fi
 # Services the tests use (each start script is idempotent).
-for s in stubs/*/start.sh; do [ -f "$s" ] && { bash "$s" || { echo "$s failed"; exit 1; }; }; done
+for s in stubs/*/start.sh tests/*/start-*.sh; do [ -f "$s" ] && { bash "$s" || { echo "$s failed"; exit 1; }; }; done
 
 dotnet build Brivitro.slnx -c Release -nologo -clp:ErrorsOnly || { echo "build failed"; exit 1; }
 

@@ -13,7 +13,7 @@ namespace Brivitro.DataSources.DbConnection.AzureSqlDataWarehouse.Commands
         {
             // Views get no clause, so the whole view is read. Math.Round keeps two decimals, so
             // 12.3456 becomes 12.35; maxResults is not used here.
-            return (objectIsView) ? string.Empty : string.Format("TABLESAMPLE({0} PERCENT) WITH (NOLOCK)", System.Math.Round(tablesamplePercent, 2));
+            return (objectIsView) ? string.Empty : string.Format(System.Globalization.CultureInfo.InvariantCulture, "TABLESAMPLE({0} PERCENT) WITH (NOLOCK)", System.Math.Round(tablesamplePercent, 2));
         }
     }
 }

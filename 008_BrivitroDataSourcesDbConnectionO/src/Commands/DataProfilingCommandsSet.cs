@@ -33,7 +33,7 @@ namespace Brivitro.DataSources.DbConnection.Oracle.Commands
                 // numbering in the following query follows that session setting.
                 await SetSessionNlsTerritory(cancellationToken, internalTransaction);
 
-                return await GetCommand(queryName, transaction)
+                return await GetCommand(queryName, internalTransaction)
                         .AddCustomParameter("FIELD_NAME", GetFieldName(fieldName))
                         .AddCustomParameter("OBJECT_NAME", GetObjectName(objectSchema, objectName))
                         .ExecuteForObjectsAsync<InitializableDayOfWeekValueWithCount>(cancellationToken);

@@ -59,7 +59,7 @@ namespace Brivitro.DataSources.DbConnection.Db2.Commands
         {
             // Views get no TABLESAMPLE clause; F6 keeps six decimal places, so 0.5 becomes
             // 0.500000.
-            return objectIsView ? string.Empty : $"TABLESAMPLE SYSTEM({tablesamplePercent:F6})";
+            return objectIsView ? string.Empty : FormattableString.Invariant($"TABLESAMPLE SYSTEM({tablesamplePercent:F6})");
         }
 
         private static string EscapeIdentifier(string identifier)

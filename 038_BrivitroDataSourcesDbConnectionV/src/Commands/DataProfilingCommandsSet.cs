@@ -49,7 +49,7 @@ namespace Brivitro.DataSources.DbConnection.Vertica.Commands
             if (!objectIsView)
             {
                 // The percent is written with six decimal places.
-                return string.Format("TABLESAMPLE({0:F6})", tablesamplePercent);
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, "TABLESAMPLE({0:F6})", tablesamplePercent);
             }
             return string.Empty;
         }

@@ -1,0 +1,77 @@
+// Stands in for Sap.Data.Hana.HanaCommand and HanaTransaction (package not served here): hand their
+// work on to the System.Data.Odbc command and transaction of the HanaConnection.
+using System.Data;
+using System.Data.Common;
+using System.Data.Odbc;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Sap.Data.Hana
+{
+    public sealed class HanaCommand : DbCommand
+    {
+        private readonly OdbcCommand inner = new OdbcCommand();
+        private HanaConnection connection;
+        private HanaTransaction transaction;
+
+        public override string CommandText { get => inner.CommandText; set => inner.CommandText = value; }
+        public override int CommandTimeout { get => inner.CommandTimeout; set => inner.CommandTimeout = value; }
+        public override CommandType CommandType { get => inner.CommandType; set => inner.CommandType = value; }
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get => inner.UpdatedRowSource; set => inner.UpdatedRowSource = value; }
+
+        protected override DbConnection DbConnection
+        {
+            get => connection;
+            set { connection = (HanaConnection)value; inner.Connection = connection?.Inner; }
+        }
+
+        protected override DbTransaction DbTransaction
+        {
+            get => transaction;
+            set { transaction = (HanaTransaction)value; inner.Transaction = transaction?.Inner; }
+        }
+
+        protected override DbParameterCollection DbParameterCollection => inner.Parameters;
+
+        public override void Cancel() => inner.Cancel();
+        public override void Prepare() => inner.Prepare();
+        protected override DbParameter CreateDbParameter() => inner.CreateParameter();
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => inner.ExecuteReader(behavior);
+        protected override Task<DbDataReader> ExecuteDbDataReaderAsync(CommandBehavior behavior, CancellationToken cancellationToken) =>
+            inner.ExecuteReaderAsync(behavior, cancellationToken);
+        public override int ExecuteNonQuery() => inner.ExecuteNonQuery();
+        public override Task<int> ExecuteNonQueryAsync(CancellationToken cancellationToken) => inner.ExecuteNonQueryAsync(cancellationToken);
+        public override object ExecuteScalar() => inner.ExecuteScalar();
+        public override Task<object> ExecuteScalarAsync(CancellationToken cancellationToken) => inner.ExecuteScalarAsync(cancellationToken);
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) inner.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    public sealed class HanaTransaction : DbTransaction
+    {
+        private readonly HanaConnection connection;
+
+        internal HanaTransaction(HanaConnection connection, OdbcTransaction inner)
+        {
+            this.connection = connection;
+            Inner = inner;
+        }
+
+        internal OdbcTransaction Inner { get; }
+        protected override DbConnection DbConnection => connection;
+        public override IsolationLevel IsolationLevel => Inner.IsolationLevel;
+        public override void Commit() => Inner.Commit();
+        public override void Rollback() => Inner.Rollback();
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Inner.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}
