@@ -1,5 +1,5 @@
 using System;
-using Brivitro.Classes;
+using ObjectTypeEnum = Brivitro.Shared.Enums.SharedObjectTypeEnum;
 using System.ComponentModel;
 
 namespace Brivitro.Documentation

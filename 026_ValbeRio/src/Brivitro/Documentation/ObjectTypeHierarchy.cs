@@ -1,4 +1,4 @@
-using Brivitro.Classes;
+using ObjectTypeEnum = Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Documentation
 {
