@@ -5,7 +5,7 @@ using Brivitro.Model.Data.BusinessGlossary.Interfaces;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using Brivitro.Shared.Tools.ERD;
 using Brivitro.Shared.Enums;
 using Brivitro.Model.Data.Common.CustomFields;
@@ -29,13 +29,13 @@ namespace Brivitro.Model.Data.BusinessGlossary
         public string Guid { get; set; }
         public string DescriptionPlain { get; set; }
 
-        int? IBasicData.Id { get => this.DocumentationId; set => this.DocumentationId = value; }
-        string INameSource.Name { get => this.Title; set => this.Title = value; }
-        string IBasicData.Title { get => this.Title; set => this.Title = value; }
+        int? IBasicData.Id { get => this.DocumentationId; }
+        string IName.Name { get => this.Title; }
+        string ITitle.Title { get => this.Title; }
         /// <summary>
         /// Terms have no source: reading gives null, and setting throws.
         /// </summary>
-        string INameSource.Source { get => null; set => throw new NotImplementedException(); }
+        string INameSource.Source { get => null; }
         string IBasicDataExtended.NameFormatted { get => ((INameSource)this).Name; }
 
         public override void Initialize()
@@ -64,8 +64,11 @@ namespace Brivitro.Model.Data.BusinessGlossary
     /// One link between a glossary term and a catalog object, optionally narrowed to an element of
     /// that object, with the name variants used to display it.
     /// </summary>
-    public class DataLinkObject : DataLinkObjectBase, IInitializable, IBasicDataExtended, IGoTo
+    public class DataLinkObject : DataLinkObjectBase, IInitializable, IBasicDataExtended, IGoTo, Common.Interfaces.IBasicIdentification
     {
+        // Go-to navigation: the linked object's documentation is its container.
+        public int? ContainerId => ObjectDocumentationId;
+        public string ContainerClass => null;
         public int? TermIconId { get; set; }
         public int ObjectDocumentationId { get; set; }
         public string ObjectDocumentationName { get; set; }
@@ -238,13 +241,13 @@ namespace Brivitro.Model.Data.BusinessGlossary
         /// The setter throws even after storing a value, so assigning an id through this interface
         /// always fails.
         /// </summary>
-        int? IBasicData.Id { get => this.MappingId; set { if (value.HasValue) this.MappingId = value.Value; throw new NotImplementedException(); } }
-        string INameSource.Name { get => ((IBasicData)this).Title; set => ((IBasicData)this).Title = value; }
+        int? IBasicData.Id { get => this.MappingId; }
+        string IName.Name { get => ((IBasicData)this).Title; }
         /// <summary>
         /// The title through the basic data interface is the computed full name and cannot be set.
         /// </summary>
-        string IBasicData.Title { get => this.FullName; set => throw new NotImplementedException(); }
-        string INameSource.Source { get => null; set => throw new NotImplementedException(); }
+        string ITitle.Title { get => this.FullName; }
+        string INameSource.Source { get => null; }
         string IBasicDataExtended.NameFormatted
         {
             get { return ((INameSource)this).Name; }

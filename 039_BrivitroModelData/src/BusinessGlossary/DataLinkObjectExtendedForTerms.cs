@@ -1,4 +1,3 @@
-using Brivitro.Model.Data.Attributes;
 using Brivitro.Model.Data.Interfaces;
 using System.Data.Common;
 
@@ -9,12 +8,12 @@ namespace Brivitro.Model.Data.BusinessGlossary
         /// <summary>
         /// Go-to navigation targets the linked term, not the object this row describes.
         /// </summary>
-        int? IGoTo.DocumentationId => TermDocumentationId;
+        int? IGoTo.ContainerId => TermDocumentationId;
         /// <summary>
         /// A row with no term id gives -1 as the object id.
         /// </summary>
-        int IGoTo.ObjectId => TermId ?? -1;
-        string IGoTo.ObjectType => LinkedObjectType;
+        int IObjectIdAndType.ObjectId => TermId ?? -1;
+        string IObjectIdAndType.ObjectType => LinkedObjectType;
         string IGoTo.ObjectSubtype => null;
         string IGoTo.ObjectSource => null;
         /// <summary>

@@ -1,6 +1,6 @@
+using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System.Data.Common;
-using static Brivitro.Model.Extensions.DbDataReaderExtensions;
 
 namespace Brivitro.Model.Data.BusinessGlossary
 {

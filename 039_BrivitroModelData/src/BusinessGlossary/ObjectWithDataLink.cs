@@ -1,12 +1,15 @@
+using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System.Data.Common;
-using static Brivitro.Model.Extensions.DbDataReaderExtensions;
 
 namespace Brivitro.Model.Data.BusinessGlossary
 {
     public class ObjectWithDataLink : IInitializable, IGoTo
     {
+        // Go-to navigation: the object's documentation is its container.
+        public int? ContainerId => ObjectDocumentationId;
+        public string ContainerClass => null;
         public string ObjectType { get; set; }
         public string ObjectSubtype { get; set; }
         public string ObjectSource { get; set; }

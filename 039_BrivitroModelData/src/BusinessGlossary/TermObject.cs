@@ -1,8 +1,7 @@
-using Brivitro.Model.Data.Attributes;
 using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Data.Common;
 
@@ -70,23 +69,21 @@ namespace Brivitro.Model.Data.BusinessGlossary
         /// <summary>
         /// IBasicData exposes the nullable id directly, while IId below maps a missing id to -1.
         /// </summary>
-        int? IBasicData.Id { get => TermId; set => TermId = value; }
+        int? IBasicData.Id { get => TermId; }
         int Brivitro.Model.Data.Common.Interfaces.IId.Id
         {
             get => TermId ?? -1;
-            // Setting through IId always stores a value, so the term id is never null afterwards.
-            set => TermId = value;
         }
 
-        string INameSource.Name { get => Title; set => Title = value; }
-        string IBasicData.Title { get => Title; set => Title = value; }
+        string IName.Name { get => Title; }
+        string Common.Interfaces.ITitle.Title { get => Title; }
         /// <summary>
         /// Terms have no source; reading it gives null and setting it throws NotSupportedException.
         /// </summary>
         string INameSource.Source
         {
             get => null;
-            set => throw new NotSupportedException();
+
         }
 
         /// <summary>

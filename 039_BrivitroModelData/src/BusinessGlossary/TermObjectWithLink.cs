@@ -1,6 +1,6 @@
 using Brivitro.Model.Data.BusinessGlossary.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System.Data.Common;
 
 namespace Brivitro.Model.Data.BusinessGlossary

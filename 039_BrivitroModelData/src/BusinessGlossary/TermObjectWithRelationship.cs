@@ -1,6 +1,6 @@
 using Brivitro.Data.Base.Tools;
 using Brivitro.Model.Data.Interfaces;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -66,26 +66,23 @@ namespace Brivitro.Model.Data.BusinessGlossary
         {
             get { return TermId; }
 
-            set { TermId = value; }
+
         }
 
-        string INameSource.Name
+        string IName.Name
         {
             get
             {
                 return Title;
             }
-            set
-            {
-                Title = value;
-            }
+
         }
 
-        string IBasicData.Title
+        string Common.Interfaces.ITitle.Title
         {
             get { return Title; }
 
-            set { Title = value; }
+
         }
 
         string INameSource.Source
@@ -94,12 +91,7 @@ namespace Brivitro.Model.Data.BusinessGlossary
             {
                 return null;
             }
-            set
-            {
-                // Setting the source name is rejected outright, while reading it always gives
-                // null.
-                throw new NotSupportedException();
-            }
+
         }
 
         string IBasicDataExtended.NameFormatted => ((INameSource)this).Name;

@@ -1,9 +1,7 @@
 using Brivitro.Data.Base.Tools;
-using Brivitro.Model.Data.Common.Attributes;
-using Brivitro.Model.Data.Common.Enums;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Interfaces;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -14,7 +12,7 @@ namespace Brivitro.Model.Data.BusinessGlossary
     /// Lightweight view of a relationship as seen from one term, giving the related term as the
     /// navigation target.
     /// </summary>
-    public class TermRelationshipObjectSimple : Interfaces.Initialization.DbDataReader.IInitializable
+    public class TermRelationshipObjectSimple : Data.Interfaces.Initialization.DbDataReader.IInitializable
     {
         public string RelationshipTitle { get; set; }
         public int RelatedTermDatabaseId { get; set; }
@@ -47,6 +45,9 @@ namespace Brivitro.Model.Data.BusinessGlossary
     /// </summary>
     public class TermRelationshipObject : TermRelationshipObjectSimple, IBasicDataExtended, IGoTo, IBasicIdentification
     {
+        // Go-to navigation: the related term's glossary is the container.
+        public int? ContainerId => RelatedTermDatabaseId;
+        public string ContainerClass => Shared.Enums.SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.TermRelationship);
         public int RelationshipId { get; set; }
         public string CurrentTermTitle { get; set; }
         public string CurrentTermType { get; set; }
@@ -74,11 +75,10 @@ namespace Brivitro.Model.Data.BusinessGlossary
         int? IBasicData.Id
         {
             get { return this.RelationshipId; }
-            // Assigning a null id throws, because the relationship id is not nullable.
-            set { this.RelationshipId = value.Value; }
+
         }
 
-        string INameSource.Name
+        string IName.Name
         {
             get
             {
@@ -86,22 +86,19 @@ namespace Brivitro.Model.Data.BusinessGlossary
                 // is put in its place.
                 return this.CurrentTermTitle + " " + (this.RelationshipTitle?.ToLower() ?? " - ") + " " + this.RelatedTermTitle + " relationship";
             }
-            set
-            {
-                throw new NotSupportedException();
-            }
+
         }
 
-        string IBasicData.Title
+        string ITitle.Title
         {
             get { return this.RelationshipTitle; }
-            set { throw new NotSupportedException(); }
+
         }
 
         string INameSource.Source
         {
             get { return null; }
-            set { throw new NotSupportedException(); }
+
         }
 
         /// <summary>

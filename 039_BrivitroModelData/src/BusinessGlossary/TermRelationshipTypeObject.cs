@@ -1,7 +1,5 @@
-using Brivitro.Model.Data.Common.Attributes;
-using Brivitro.Model.Data.Common.Enums;
 using Brivitro.Model.Data.Common.Interfaces;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -13,7 +11,7 @@ namespace Brivitro.Model.Data.BusinessGlossary
     /// Relationship type with a title for each direction; IsReverse picks the direction this
     /// instance stands for.
     /// </summary>
-    public class TermRelationshipTypeObject : Interfaces.Initialization.DbDataReader.IInitializable
+    public class TermRelationshipTypeObject : Data.Interfaces.Initialization.DbDataReader.IInitializable
     {
         public int? TypeId { get; set; }
         public string Title { get; set; }

@@ -1,7 +1,5 @@
-using Brivitro.Model.Data.Common.Attributes;
-using Brivitro.Model.Data.Common.Enums;
 using Brivitro.Model.Data.Common.Interfaces;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -12,7 +10,7 @@ namespace Brivitro.Model.Data.BusinessGlossary
     /// <summary>
     /// Category of a glossary term, with icon and code.
     /// </summary>
-    public class TermTypeObject : Interfaces.Initialization.DbDataReader.IInitializable
+    public class TermTypeObject : Data.Interfaces.Initialization.DbDataReader.IInitializable
     {
         public int? TermTypeId { get; set; }
         public string Title { get; set; }

@@ -1,6 +1,5 @@
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.APIEnums;
 using System.Data.Common;
 
 namespace Brivitro.Model.Data.CustomConnectors;

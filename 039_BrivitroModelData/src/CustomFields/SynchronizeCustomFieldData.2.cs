@@ -1,5 +1,4 @@
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.APIEnums;
 using Newtonsoft.Json.Linq;
 using System;
 
@@ -9,7 +8,7 @@ namespace Brivitro.Model.Data.CustomFields
     /// Represents custom field data used during synchronization processes with external sources.
     /// This class contains the essential information needed to create or update custom field definitions.
     /// </summary>
-    public class SynchronizeCustomFieldData
+    public partial class SynchronizeCustomFieldData
     {
         /// <summary>
         /// Gets or sets the name of the custom field.

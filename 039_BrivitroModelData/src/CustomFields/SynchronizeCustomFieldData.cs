@@ -6,7 +6,7 @@ namespace Brivitro.Model.Data.CustomFields
     /// <summary>
     /// Serialized as XML attributes, one entry per custom field to load during synchronization.
     /// </summary>
-    public class SynchronizeCustomFieldData
+    public partial class SynchronizeCustomFieldData
     {
         [XmlAttribute]
         public string Code { get; set; }

@@ -1,4 +1,3 @@
-using Brivitro.Datamodel.Schema;
 using System.Data.Common;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;

@@ -1,4 +1,3 @@
-using Brivitro.Datamodel.Schema;
 using Brivitro.Helpers.Extensions;
 using System.Data.Common;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;

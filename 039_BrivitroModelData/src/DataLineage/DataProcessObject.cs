@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Diagnostics.CodeAnalysis;
-using Brivitro.Datamodel.Schema;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.Interfaces;
 

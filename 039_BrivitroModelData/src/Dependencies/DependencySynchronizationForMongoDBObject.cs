@@ -1,7 +1,6 @@
 using Cassandra;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.MongoDB;
-using Brivitro.Model.Extensions;
 using Google.Cloud.BigQuery.V2;
 using System.Data.Common;
 

@@ -1,7 +1,7 @@
+using Brivitro.Model.Extensions;
 using Cassandra;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
 using Google.Cloud.BigQuery.V2;
 using System.Data.Common;
 

@@ -1,6 +1,5 @@
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
-using Brivitro.Model.Data.Common.Extensions;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Common.Interfaces.DragDrop;
 using Brivitro.Model.Data.Documentations;

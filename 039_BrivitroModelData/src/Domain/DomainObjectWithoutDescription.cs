@@ -2,7 +2,6 @@ using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Common.Interfaces.DragDrop;
-using Brivitro.Model.Data.Common.Extensions;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Model.Data.OtherObjects;
@@ -16,7 +15,7 @@ namespace Brivitro.Model.Data.Domain
     /// Domain data without description, used for metadata, tooltips and drag and drop; Class is
     /// null when the type maps to no database class.
     /// </summary>
-    public class DomainObjectWithoutDescription : CustomFieldsData, IBaseMetadata, IBasicDataExtended, IInitializable, IObjectWithToolTip, IDraggableDomain
+    public class DomainObjectWithoutDescription : CustomFieldsData, IBaseMetadata, IBasicDataExtended, IInitializable, IObjectWithToolTip, IDraggableDomain, IHistoryReadable, INavigationDraggable
     {
         private readonly Lazy<NodeForHyperLinkEdit> objectNode;
 

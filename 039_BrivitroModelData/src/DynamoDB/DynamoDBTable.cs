@@ -8,7 +8,6 @@ using Amazon.DynamoDBv2.DataModel;
 using Amazon.DynamoDBv2.DocumentModel;
 using Amazon.DynamoDBv2.Model;
 using Amazon.Runtime;
-using Brivitro.Shared.Enums.ObjectSubtype;
 
 namespace Brivitro.Model.Data.DynamoDB
 {

@@ -1,5 +1,4 @@
 using Brivitro.Helpers.Extensions;
-using Brivitro.Model.Data.Common.Enums;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System;

@@ -1,6 +1,6 @@
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System.Data.Common;
 
 namespace Brivitro.Model.Data.Erd

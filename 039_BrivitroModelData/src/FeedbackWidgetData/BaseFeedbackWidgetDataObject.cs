@@ -1,7 +1,6 @@
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Shared.Extensions;
 using System.Data.Common;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Model.Data.FeedbackWidgetData
 {

@@ -1,5 +1,4 @@
 using Brivitro.Helpers.Extensions;
-using Brivitro.Model.Data.Attributes.Aspects;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Glossary.Interfaces;
 using Brivitro.Model.Data.Interfaces;
@@ -12,7 +11,7 @@ using System.Text.Json.Serialization;
 using ColumnNames = Brivitro.Shared.Tools.ERD.ColumnNames;
 
 namespace Brivitro.Model.Data.Glossary;
-public class DataLinkObject : BaseLinkObject, IInitializable, IBasicDataExtended, INameSource, IGoToExtended, IObjectIdAndType, IGlossaryMappingId
+public class DataLinkObject : BaseLinkObject, IInitializable, IBasicDataExtended, INameSource, IGoToExtended, IObjectIdAndType, IGlossaryMappingId, IBasicIdentification
 {
     public bool ContextShowSchema { get; set; }
     public int? MappingId { get; set; }

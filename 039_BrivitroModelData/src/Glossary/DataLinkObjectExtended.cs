@@ -1,4 +1,3 @@
-using Brivitro.Model.Data.Attributes.Aspects;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System.Data.Common;
 using System.Xml.Serialization;
@@ -7,7 +6,6 @@ using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.OtherObjects;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Helpers.Extensions;
-using Brivitro.Model.Data.Attributes;
 
 namespace Brivitro.Model.Data.Glossary
 {

@@ -1,5 +1,4 @@
 using Brivitro.Helpers.Extensions;
-using Brivitro.Model.Data.Attributes.Aspects;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;

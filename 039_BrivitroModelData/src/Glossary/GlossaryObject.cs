@@ -1,7 +1,5 @@
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
-using Brivitro.Model.Data.Attributes;
-using Brivitro.Model.Data.Enums;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Model.Data.OtherObjects;
@@ -17,7 +15,7 @@ namespace Brivitro.Model.Data.Glossary
     /// A glossary treated as a documentation object, so navigation and drag-and-drop see it with
     /// the Documentation type both as itself and as its own container.
     /// </summary>
-    public class GlossaryObject : CustomFieldsData, IInitializable, IBasicDataExtended, INavigationDraggable
+    public class GlossaryObject : CustomFieldsData, IInitializable, IBasicDataExtended, INavigationDraggable, IHistoryReadable, IId
     {
         /// <summary>
         /// Built on first access, so it captures Id and Title as they are at that moment; later

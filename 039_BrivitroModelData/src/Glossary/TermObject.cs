@@ -1,11 +1,8 @@
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
-using Brivitro.Model.Data.Attributes;
-using Brivitro.Model.Data.Enums;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Model.Data.OtherObjects;
-using Brivitro.Model.QueryBuilders.Abstracts.DependingOnConnection;
 using Brivitro.Shared.Enums;
 using System;
 using System.Collections.Generic;
@@ -20,7 +17,7 @@ namespace Brivitro.Model.Data.Glossary
     /// <summary>
     /// A glossary term; its container is the glossary identified by DatabaseId.
     /// </summary>
-    public class TermObject : CustomFieldsData, IInitializable, IBasicDataExtended, ITermDraggable, IDocumentationIconConvertible, IObjectWithNodesForHyperlinkEdit
+    public class TermObject : CustomFieldsData, IInitializable, IBasicDataExtended, ITermDraggable, IDocumentationIconConvertible, IObjectWithNodesForHyperlinkEdit, IHistoryReadable, INavigationDraggable
     {
         private readonly Lazy<NodeForHyperLinkEdit> objectNode;
         private readonly Lazy<NodeForHyperLinkEdit> documentationNode;

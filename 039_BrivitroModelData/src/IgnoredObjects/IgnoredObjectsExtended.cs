@@ -1,4 +1,3 @@
-using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Shared.Enums;
 using System.Drawing;
 

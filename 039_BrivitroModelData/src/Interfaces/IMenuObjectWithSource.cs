@@ -5,9 +5,17 @@ namespace Brivitro.Model.Data.Interfaces
     public interface IMenuObjectWithSource : IMenuObject, IIndexedDictionaryObject
     {
         string Source { get; set; }
+    }
+
+    // net48 has no default interface members: the default property is an extension property.
+    public static class MenuObjectWithSourceExtensions
+    {
+        extension(IMenuObjectWithSource menuObject)
+        {
         /// <summary>
         /// Falls back to Unknown when Source is not recognised, so it is never null.
         /// </summary>
-        UserTypeEnum.UserType SourceEnum => UserTypeEnum.ObjectToType(Source) ?? UserTypeEnum.UserType.Unknown;
+        public UserTypeEnum.UserType SourceEnum => UserTypeEnum.ObjectToType(menuObject.Source) ?? UserTypeEnum.UserType.Unknown;
+        }
     }
 }

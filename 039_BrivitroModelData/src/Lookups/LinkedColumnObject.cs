@@ -13,7 +13,7 @@ namespace Brivitro.Model.Data.Lookups;
 /// BaseDataObject used for displaying lookups linked to columns
 /// It doesn't initialize Lookup data, just lookup link data.
 /// </summary>
-public class LinkedColumnObject : BaseLinkObject, IObjectLinkedToLookup 
+public class LinkedColumnObject : BaseLinkObject, IObjectLinkedToLookup, IGoTo
 {
 	public int? LookupId { get; set; }
 	public DateTime? LastLookupSynchronizationDate { get; set; }

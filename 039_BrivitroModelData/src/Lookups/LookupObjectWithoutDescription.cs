@@ -13,7 +13,7 @@ namespace Brivitro.Model.Data.Lookups;
 /// <summary>
 /// Lookup base object for Lookup module's Item's Lookup's Details that doesn't contain definitions and description 
 /// </summary>
-public class LookupObjectWithoutDescription : BaseDataObjectFromDatabaseWithCustomFields, IId, INavigationDraggable, ITermDraggable, IObjectWithNodesForHyperlinkEdit
+public class LookupObjectWithoutDescription : BaseDataObjectFromDatabaseWithCustomFields, IId, INavigationDraggable, ITermDraggable, IObjectWithNodesForHyperlinkEdit, IHistoryReadable
 {
     /// <summary>
     /// Built lazily, so Id, DatabaseId and the class or type enums must be loaded before the first

@@ -20,7 +20,7 @@ namespace Brivitro.Model.Data.Notifications
         /// null.
         /// </summary>
         public static NotificationObjectDataObject Create(ObjectType? objectType, int? objectId,
-            SharedDatabaseClassEnum.DatabaseClass? databaseClass = SharedDatabaseClassEnum.DatabaseClass.NONE)
+            SharedDatabaseClassEnum.DatabaseClass? databaseClass = null)
         {
             if (objectType == null || objectId == null)
                 return null;

@@ -1,7 +1,7 @@
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System.Linq;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.LanguageType;
+using static Brivitro.Shared.Enums.LanguageType;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Metadata;
 using System;

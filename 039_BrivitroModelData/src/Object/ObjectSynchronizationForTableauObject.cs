@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Data.Repositories;
 using Brivitro.Shared.Enums;
 using System.Data.SqlClient;
 using Brivitro.Model.Data.Tools;

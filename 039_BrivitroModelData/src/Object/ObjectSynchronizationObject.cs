@@ -1,3 +1,4 @@
+using Brivitro.Model.Extensions;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +10,6 @@ using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Model.Data.Tables.Tables;
-using Brivitro.Model.Extensions;
 using Google.Cloud.BigQuery.V2;
 
 namespace Brivitro.Model.Data.Object

@@ -1,4 +1,3 @@
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Desktop;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Model.Data.Progress
@@ -14,12 +13,6 @@ namespace Brivitro.Model.Data.Progress
         string Title { get; set; }
         int Points { get; set; }
         int TotalPoints { get; set; }
-        /// <summary>
-        /// Lookup-value progress is the sum of the approved, for-review and rejected parts, for
-        /// both achieved and total points.
-        /// </summary>
-        public int LookupValuesPoints => ApprovedLookupValuesPoints + ForReviewLookupValuesPoints + RejectedLookupValuesPoints;
-        public int TotalLookupValuesPoints => TotalApprovedLookupValuesPoints + TotalForReviewLookupValuesPoints + TotalRejectedLookupValuesPoints;
         int ColumnsPoints { get; set; }
         int TotalColumnsPoints { get; set; }
         int FKRelationsPoints { get; set; }
@@ -46,6 +39,20 @@ namespace Brivitro.Model.Data.Progress
         void SetEmptyNodeProgress();
         void SetNodeProgress(ProgressObjectBase row);
         void CopyNodeProgress(INavigationObjectWithProgress other);
+    }
+
+    // net48 has no default interface members: the two sums are extension properties.
+    public static class NavigationObjectWithProgressExtensions
+    {
+        extension(INavigationObjectWithProgress node)
+        {
+        /// <summary>
+        /// Lookup-value progress is the sum of the approved, for-review and rejected parts, for
+        /// both achieved and total points.
+        /// </summary>
+        public int LookupValuesPoints => node.ApprovedLookupValuesPoints + node.ForReviewLookupValuesPoints + node.RejectedLookupValuesPoints;
+        public int TotalLookupValuesPoints => node.TotalApprovedLookupValuesPoints + node.TotalForReviewLookupValuesPoints + node.TotalRejectedLookupValuesPoints;
+        }
     }
 
     /// <summary>

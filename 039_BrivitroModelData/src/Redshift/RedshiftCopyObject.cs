@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Text.RegularExpressions;
-using Brivitro.Model.Helpers.Redshift;
 using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Model.Data.Redshift

@@ -1,6 +1,5 @@
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Interfaces;
 using System;
 using System.Data.Common;
 

@@ -1,4 +1,3 @@
-using Brivitro.Shared.CSharpExtensions;
 using System;
 
 namespace Brivitro.Model.Data.SSAS

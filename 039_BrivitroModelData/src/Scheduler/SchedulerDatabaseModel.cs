@@ -1,4 +1,3 @@
-using Brivitro.Model.DbContext;
 using Brivitro.Shared.Enums;
 using System.ComponentModel.DataAnnotations;
 using static Brivitro.Shared.Enums.AuthenticationType;

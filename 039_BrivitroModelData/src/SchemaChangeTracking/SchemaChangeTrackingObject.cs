@@ -1,5 +1,5 @@
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Data.Common;
 

@@ -1,9 +1,9 @@
+using Brivitro.Model.Extensions;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFieldsBase;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
 using Google.Cloud.BigQuery.V2;
 using System;
 using System.Collections.Generic;

@@ -9,14 +9,19 @@ namespace Brivitro.Model.Data.Common.Interfaces
     public interface ICustomFieldsDataAccess
     {
         public Dictionary<string, CustomFieldWithValue> CustomFields { get; set; }
+    }
+
+    // net48 has no default interface members: the two default methods are extension methods.
+    public static class CustomFieldsDataAccessExtensions
+    {
 
         /// <summary>
         /// Throws if CustomFields has not been set, because the dictionary is used without a null
         /// check.
         /// </summary>
-        public string GetField(string fieldName)
+        public static string GetField(this ICustomFieldsDataAccess access, string fieldName)
         {
-            if (this.CustomFields.TryGetValue(fieldName, out CustomFieldWithValue field))
+            if (access.CustomFields.TryGetValue(fieldName, out CustomFieldWithValue field))
             {
                 return field.Value;
             }
@@ -26,9 +31,9 @@ namespace Brivitro.Model.Data.Common.Interfaces
         /// <summary>
         /// Stores the given dictionary reference as is, without copying it.
         /// </summary>
-        public void SetCustomFields(Dictionary<string, CustomFieldWithValue> values)
+        public static void SetCustomFields(this ICustomFieldsDataAccess access, Dictionary<string, CustomFieldWithValue> values)
         {
-            this.CustomFields = values;
+            access.CustomFields = values;
         }
     }
 }

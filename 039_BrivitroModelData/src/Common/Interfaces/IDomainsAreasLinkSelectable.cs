@@ -11,10 +11,10 @@ namespace Brivitro.Model.Data.Common.Interfaces
         bool IsSelected { get; set; }
         /// <summary>
         /// Selected with no link means add; unselected with a link means remove; otherwise nothing
-        /// changes.
+        /// changes (net48 has no default interface members: the implementer computes them).
         /// </summary>
-        bool IsForRemoving => !IsSelected && LinkId.HasValue;
-        bool IsForAdding => IsSelected && !LinkId.HasValue;
+        bool IsForRemoving { get; }
+        bool IsForAdding { get; }
         SharedObjectTypeEnum.ObjectType ObjectType { get; }
         int Id { get; set; }
         int? LinkId { get; }

@@ -9,7 +9,7 @@ namespace Brivitro.Model.Data.Common.Objects
     /// Base record for a documented database object, filled from one result row by fixed column
     /// names.
     /// </summary>
-    public class BaseDataObject : Interfaces.Initialization.DbDataReader.IInitializable, IStatus
+    public class BaseDataObject : Data.Interfaces.Initialization.DbDataReader.IInitializable, IStatus
     {
         public int Id { get; set; }
         public string Schema { get; set; }

@@ -1,6 +1,6 @@
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Documentations;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Model.Data.Common.Objects
 {

@@ -1,5 +1,5 @@
 using Brivitro.Model.Data.Interfaces;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 using System.Data;
 
 namespace Brivitro.Model.Data.Common.Objects

@@ -1,5 +1,4 @@
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.StaticData;
 
 namespace Brivitro.Model.Data.Common.Objects
 {

@@ -1,3 +1,4 @@
+using Brivitro.Model.Extensions;
 using Cassandra;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
@@ -5,7 +6,6 @@ using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System.Collections.Generic;
 using System.Data.Common;
-using Brivitro.Model.Extensions;
 using Google.Cloud.BigQuery.V2;
 using Brivitro.Model.Data.Snowlfake;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Model.Data.Procedures.Parameters
 {

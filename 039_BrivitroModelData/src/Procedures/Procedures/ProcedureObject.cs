@@ -2,8 +2,6 @@ using System.Data.Common;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.Interfaces;
 using Brivitro.Model.Data.Common.Objects;
-using Brivitro.Model.Data.Parameters;
-using Brivitro.Model.Data.Triggers;
 
 namespace Brivitro.Model.Data.Procedures.Procedures;
 

@@ -1,5 +1,4 @@
 using Brivitro.Model.Data.Interfaces;
-using Brivitro.Model.Data.ListOfObjects;
 using Brivitro.Model.Data.Object;
 using Brivitro.Model.Data.OtherObjects;
 using Brivitro.Shared.Enums;

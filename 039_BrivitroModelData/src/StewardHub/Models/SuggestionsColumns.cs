@@ -1,7 +1,6 @@
 using Brivitro.Model.Data.Object;
 using Brivitro.Model.Data.OtherObjects;
 using Brivitro.Shared.Enums;
-using static Brivitro.Model.Data.Interfaces.IObject;
 
 namespace Brivitro.Model.Data.StewardHub.Models
 {

@@ -1,3 +1,4 @@
+using Brivitro.Model.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -7,7 +8,6 @@ using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Model.Data.Common.CustomFields;
-using Brivitro.Model.Extensions;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Model.Data.Tables.Columns

@@ -1,9 +1,7 @@
 using System.Data.Common;
 using Brivitro.Helpers.Extensions;
-using Brivitro.Model.Data.Connections;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Data.Sources;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Model.Data.Tables.Columns

@@ -1,7 +1,8 @@
+using Brivitro.Model.Extensions;
 using Cassandra;
 using System.Data.Common;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Model.Data.Tables.Constraints
 {

@@ -1,7 +1,6 @@
+using Brivitro.Model.Extensions;
 using Cassandra;
 using Brivitro.Model.Data.Common.CustomFields;
-using Brivitro.Model.Extensions;
-using Brivitro.Model.Data.UniqueConstraints;
 using Brivitro.Helpers.Extensions;
 using System.Collections.Generic;
 using System.Data.Common;

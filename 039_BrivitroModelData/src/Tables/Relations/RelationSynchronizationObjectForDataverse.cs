@@ -1,4 +1,3 @@
-using Brivitro.Model.Data.Common.Enums;
 using Brivitro.Model.Data.CustomFields;
 using Microsoft.Xrm.Sdk.Metadata;
 using System.Collections.Generic;

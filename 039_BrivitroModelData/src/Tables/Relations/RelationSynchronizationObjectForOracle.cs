@@ -1,6 +1,5 @@
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.CustomFields;
-using Brivitro.Model.Data.Oracle;
 using System.Collections.Generic;
 using System.Data.Common;
 

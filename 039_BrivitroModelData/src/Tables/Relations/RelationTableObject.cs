@@ -1,5 +1,4 @@
 using Brivitro.Helpers.Extensions;
-using Brivitro.Model.Data.Common.Enums;
 using System.Data.Common;
 
 namespace Brivitro.Model.Data.Tables.Relations

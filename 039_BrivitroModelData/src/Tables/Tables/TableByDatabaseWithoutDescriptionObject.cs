@@ -1,6 +1,6 @@
 using System.Data.Common;
 using Brivitro.Model.Data.Common.Objects;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Model.Data.Tables.Tables
 {

@@ -1,3 +1,4 @@
+using Brivitro.Model.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,7 +9,6 @@ using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
 namespace Brivitro.Model.Data.Tables.Triggers;
 
 /// <summary>

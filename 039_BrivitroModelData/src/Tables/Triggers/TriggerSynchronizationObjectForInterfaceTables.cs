@@ -5,7 +5,6 @@ using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
 namespace Brivitro.Model.Data.Tables.Triggers;
 
 /// <summary>

@@ -1,8 +1,10 @@
+using Brivitro.DBTConnector.Enums;
 using Brivitro.Shared.Enums;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Model.Enums
 {
-    public class ObjectTypeEnum : SharedObjectTypeEnum
+    public static class ObjectTypeEnum
     {
         /// <summary>
         /// Only View maps to View; Table and every other node type map to Table.

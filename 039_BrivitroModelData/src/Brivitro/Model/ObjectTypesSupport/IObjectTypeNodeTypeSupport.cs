@@ -1,3 +1,4 @@
+using Brivitro.DBTConnector.Enums;
 using Brivitro.Model.Enums;
 using Brivitro.Shared.ObjectTypesSupport;
 
