@@ -74,9 +74,10 @@ psql_as_postgres -d "$DB" < "$HERE/sqlserver-builtins.sql"
 
 # 6. Repository schema (issue 6): the schema step, a small net10.0 program, runs here against the
 #    connection string below once it exists.
-# --- schema step: begin ---
-# --- schema step: end ---
-
 CONNECTION_STRING="Data Source=127.0.0.1,$PORT;Initial Catalog=$DB;User ID=$DB_USER;Password=$DB_PASSWORD;TrustServerCertificate=True"
+# --- schema step: begin ---
+# EnsureCreated does nothing once any table exists: after a model change, drop the dbo tables first.
+dotnet run --project "$HERE/SchemaStep" -- "$CONNECTION_STRING" >&2 || { log "schema step failed"; exit 1; }
+# --- schema step: end ---
 log "PostgreSQL $VERSION answers on 127.0.0.1:$PORT, repository database $DB, login $DB_USER"
 echo "$CONNECTION_STRING"

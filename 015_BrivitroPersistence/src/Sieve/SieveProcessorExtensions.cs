@@ -54,5 +54,29 @@ namespace Brivitro.Persistence.Sieve
         {
             return sieveProcessor.Apply(sieveModel, source, applyPagination: false);
         }
+
+        /// <summary>
+        /// Applies only the filtering and counts the filtered rows, so the count is the total of the
+        /// matches before sorting and paging; the filtered query is handed back for the page.
+        /// </summary>
+        public static (IQueryable<T> Query, int Count) ApplyCount<T>(
+            this ISieveProcessor sieveProcessor, SieveModel sieveModel, IQueryable<T> source)
+        {
+            var query = sieveProcessor.ApplyFiltering(sieveModel, source);
+            return (query, query.Count());
+        }
+
+        /// <summary>
+        /// A copy of the model without its filters: sorting and paging stay.
+        /// </summary>
+        public static SieveModel RemoveFiltering(SieveModel sieveModel)
+        {
+            return new SieveModel
+            {
+                Sorts = sieveModel.Sorts,
+                Page = sieveModel.Page,
+                PageSize = sieveModel.PageSize
+            };
+        }
     }
 }

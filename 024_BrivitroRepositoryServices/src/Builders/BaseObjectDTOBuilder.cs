@@ -1,6 +1,6 @@
 using Brivitro.Application.Common.Interfaces;
 using Brivitro.Application.Common.Tools;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;

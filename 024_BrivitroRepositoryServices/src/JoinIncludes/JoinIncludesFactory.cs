@@ -2,7 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using System;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 
 namespace Brivitro.Repository.Services.JoinIncludes
 {

@@ -1,4 +1,4 @@
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Builders;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.KeysJoinsEnum;
+using static Brivitro.Repository.Services.JoinDefinitions.KeysJoinsEnum;
 using Brivitro.Repository.Services.Tools;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,7 @@
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.Services.Features.Databases.Builders;
 using Brivitro.Repository.Services.Features.DatabasesShared.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.Tools;
 using System;
 

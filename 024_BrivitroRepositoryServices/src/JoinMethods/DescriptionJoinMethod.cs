@@ -2,7 +2,7 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.Services.Builders;
 using Brivitro.Repository.Services.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.Tools;
 using System;
 

@@ -1,6 +1,6 @@
 using Brivitro.Application.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.Tools;
 using System;
 

@@ -1,6 +1,6 @@
 using Brivitro.Repository.Services.Builders;
 using Brivitro.Repository.Services.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.Tools;
 using System;
 

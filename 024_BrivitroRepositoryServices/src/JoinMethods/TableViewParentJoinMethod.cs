@@ -1,8 +1,8 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Tables.Builders;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Tables.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
-using Brivitro.Repository.Services.JoinDefinitions.TablesJoinsEnum;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.TablesJoinsEnum;
 using Brivitro.Repository.Services.Tools;
 using System.Collections.Generic;
 using System.Linq;

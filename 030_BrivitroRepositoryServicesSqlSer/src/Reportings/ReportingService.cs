@@ -34,6 +34,7 @@ using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 using static Brivitro.Shared.Enums.SharedDatabaseClassEnum;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Reportings;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 public class ReportingService : BaseDatabaseService, IReportingsService
 {

@@ -16,6 +16,7 @@ using Sieve.Services;
 using System.Threading;
 
 namespace Brivitro.Persistence.Features.Bookmarks;
+using Bookmarks = Brivitro.Repository.EntityFrameworkModel.Models.Bookmarks;
 
 internal class BookmarkRepository : IBookmarksRepository
 {

@@ -12,6 +12,7 @@ using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 
 namespace Brivitro.Persistence.Features.Domains;
+using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
 
 /// <summary>
 /// Builds Domains queries with one of several permission filters (visibility, documentation edit,

@@ -1,6 +1,5 @@
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.SharedRepositories;
 using Brivitro.Shared.Enums;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Microsoft.EntityFrameworkCore;

@@ -6,7 +6,6 @@ using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.SharedRepositories;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.UserContext.Features.User;
 using System.Linq.Expressions;

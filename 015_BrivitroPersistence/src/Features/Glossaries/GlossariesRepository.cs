@@ -1,7 +1,6 @@
 using AutoMapper;
 using Brivitro.Persistence.Features.Glossaries.Cache;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.SharedRepositories;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Persistence.Features.Glossaries;

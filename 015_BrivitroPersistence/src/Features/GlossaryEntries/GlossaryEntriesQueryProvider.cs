@@ -5,7 +5,6 @@ using Brivitro.Persistence.Features.GlossaryEntries;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.RepositoryConnection;

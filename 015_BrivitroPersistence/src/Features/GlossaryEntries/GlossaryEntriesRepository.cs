@@ -12,7 +12,6 @@ using Brivitro.Public.Models.Public.v1.Features.Domains;
 using Brivitro.Public.Models.Public.v1.Features.LinkedObjects;
 using Brivitro.Repository.EntityFrameworkModel.Constants;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
 using Brivitro.Shared.Tools.Extensions;

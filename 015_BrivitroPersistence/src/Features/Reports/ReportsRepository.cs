@@ -24,6 +24,8 @@ using Brivitro.UserContext.Features.RepositoryConnection;
 using Sieve.Services;
 
 namespace Brivitro.Persistence.Features.Reports;
+using Columns = Brivitro.Repository.EntityFrameworkModel.Models.Columns;
+using Parameters = Brivitro.Repository.EntityFrameworkModel.Models.Parameters;
 
 /// <summary>
 /// Repository over reports and the records linked to them. All queries run against the shared

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 
 namespace Brivitro.Persistence.Features.Search;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 public static class SearchGroupEnum
 {

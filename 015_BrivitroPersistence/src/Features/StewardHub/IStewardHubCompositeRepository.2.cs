@@ -3,6 +3,7 @@ using Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Sieve.Models;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Persistence.Features.StewardHub;
 

@@ -2,6 +2,7 @@ using System.Threading;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Sieve.Models;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Persistence.Features.StewardHub;
 

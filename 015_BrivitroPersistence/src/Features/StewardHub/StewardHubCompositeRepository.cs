@@ -42,6 +42,10 @@ using static Brivitro.Shared.Enums.ObjectStatusEnum;
 #endregion
 
 namespace Brivitro.Persistence.Features.StewardHub;
+using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
+using Procedures = Brivitro.Repository.EntityFrameworkModel.Models.Procedures;
+using Reports = Brivitro.Repository.EntityFrameworkModel.Models.Reports;
+using UniqueConstraints = Brivitro.Repository.EntityFrameworkModel.Models.UniqueConstraints;
 
 #nullable enable
 internal class StewardHubCompositeRepository : IStewardHubCompositeRepository

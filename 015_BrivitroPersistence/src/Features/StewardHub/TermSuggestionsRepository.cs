@@ -7,7 +7,6 @@ using Brivitro.Persistence.Features.Repository.Interfaces;
 using Brivitro.Persistence.Features.StewardHub.Interfaces;
 using Brivitro.Persistence.Sieve;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.Models.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 using Brivitro.UserContext.Features.RepositoryConnection;

@@ -3,7 +3,6 @@ using AutoMapper.QueryableExtensions;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.UserContext.Features.User;
@@ -12,6 +11,7 @@ using System.Linq.Expressions;
 using Triggers = Brivitro.Repository.EntityFrameworkModel.Models.Triggers;
 
 namespace Brivitro.Persistence.Features.Triggers;
+using Triggers = Brivitro.Repository.EntityFrameworkModel.Models.Triggers;
 
 /// <summary>
 /// Builds trigger queries for the current user, filtered by view or documentation-edit permissions,

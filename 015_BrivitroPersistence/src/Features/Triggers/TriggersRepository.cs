@@ -4,12 +4,12 @@ using Triggers = Brivitro.Repository.EntityFrameworkModel.Models.Triggers;
 using Microsoft.EntityFrameworkCore;
 using Brivitro.Persistence.Common.Errors;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 using Brivitro.UserContext.Features.User;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.Persistence.Features.Documentations.Information;
 
 namespace Brivitro.Persistence.Features.Triggers;
+using Triggers = Brivitro.Repository.EntityFrameworkModel.Models.Triggers;
 
 internal sealed class TriggersRepository : Repository<Triggers>, ITriggersRepository
 {

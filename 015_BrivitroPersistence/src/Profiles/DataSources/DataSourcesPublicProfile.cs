@@ -6,7 +6,6 @@ using DetailedDataSourceResponse = Brivitro.Public.Models.Public.v1.Features.Dat
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Public.Models.Public.v1.Features.LinkedObjects;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 
 namespace Brivitro.Persistence.Profiles.DataSources
 {

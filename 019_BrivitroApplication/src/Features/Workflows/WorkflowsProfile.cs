@@ -5,6 +5,7 @@ using Brivitro.Persistence.Profiles;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public class WorkflowsProfile : Profile
 {

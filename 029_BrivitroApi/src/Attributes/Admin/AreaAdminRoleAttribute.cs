@@ -1,6 +1,6 @@
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Api.Attributes.Admin;
 

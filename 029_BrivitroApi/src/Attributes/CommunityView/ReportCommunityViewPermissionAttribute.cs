@@ -1,7 +1,7 @@
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Persistence.Common.Enums;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Api.Attributes.CommunityView;
 

@@ -1,6 +1,6 @@
 using Brivitro.Application.Common.ObjectTypesSupport;
 using Brivitro.Application.Features.Permissions.Interfaces;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.Services.Features.Dependencies;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Abstractions;

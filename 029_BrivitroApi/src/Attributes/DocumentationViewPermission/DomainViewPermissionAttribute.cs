@@ -1,5 +1,5 @@
 using Brivitro.Application.Features.Permissions.Interfaces;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Api.Attributes.DocumentationViewPermission;

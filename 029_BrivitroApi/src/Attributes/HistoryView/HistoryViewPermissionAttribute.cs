@@ -1,5 +1,5 @@
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 
 namespace Brivitro.Api.Attributes.HistoryView;
 

@@ -1,7 +1,6 @@
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Extensions;
 using Brivitro.Persistence.Features.CustomFields.Models;
-using Brivitro.Repository.EntityFrameworkModel.Enums.Features.Classification;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Classification.DTO;
 using Brivitro.Repository.Services.Features.Classification.Extensions;

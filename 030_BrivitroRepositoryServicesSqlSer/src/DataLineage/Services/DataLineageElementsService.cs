@@ -10,6 +10,7 @@ using System.Linq.Expressions;
 using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services;
+using Parameters = Brivitro.Repository.EntityFrameworkModel.Models.Parameters;
 
 public class DataLineageElementsService(IBaseAssetQueryService baseAssetQueryService) : IDataLineageElementsService
 {

@@ -2,6 +2,8 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Columns
 {
+    using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
+    using Tables = Brivitro.Repository.EntityFrameworkModel.Models.Tables;
     /// <summary>
     /// Projections are expressions so that Entity Framework turns them into SQL and loads only the
     /// listed columns.

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Linq.Expressions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Projections;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 public static class DatabaseSharedProjections
 {
     public static Expression<Func<Databases, Databases>> GetSpecificProperties

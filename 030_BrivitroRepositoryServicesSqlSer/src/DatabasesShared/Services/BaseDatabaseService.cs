@@ -9,10 +9,6 @@ using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.ColumnsDependencies;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.DatabaseObject;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.Definitions;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.InformationArchitecture;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.DTO;
 using Brivitro.Repository.Services.Features.DatabaseObjects.ForeignKeys.DTO;
 using Brivitro.Repository.Services.Features.DatabaseObjects.ForeignKeys.Models;
@@ -44,6 +40,7 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Services
 {
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
     using global::Brivitro.Application.Features.Badges.Services;
     using global::Brivitro.Application.Features.Permissions.Extensions;
     using global::Brivitro.Application.Features.Permissions.Interfaces;
@@ -53,7 +50,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
     using global::Brivitro.CommonModels.Shared;
     using global::Brivitro.CommonModels.Shared.Helpers.Links;
     using global::Brivitro.Persistence;
-    using global::Brivitro.Persistence.Common.Enums.RoleActionType;
+    using static global::Brivitro.Persistence.Common.Enums.RoleActionType;
     using global::Brivitro.Persistence.Common.Helpers;
     using global::Brivitro.Persistence.Common.Models;
     using global::Brivitro.Persistence.Features.Badges.Models;
@@ -63,9 +60,6 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
     using global::Brivitro.Persistence.Sieve;
     using global::Brivitro.Repository.EntityFrameworkModel.Context;
     using global::Brivitro.Repository.EntityFrameworkModel.Interfaces;
-    using global::Brivitro.Repository.EntityFrameworkModel.Models.Portal.Enums;
-    using global::Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.Lineage;
-    using global::Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.Reporting;
     using global::Brivitro.Repository.Services.Features.Api.Controllers.Databases;
     using global::Brivitro.Repository.Services.Features.Api.Controllers.Databases.Enums;
     using global::Brivitro.Repository.Services.Features.Api.Controllers.Databases.Services;

@@ -7,6 +7,7 @@ using Brivitro.Repository.Services.SqlServer.Services.WriteServices;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Services;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 public abstract class BaseDatabasesWriteService : BaseWriteService, IBaseDatabasesWriteService
 {
     private readonly IFollowingDatabaseObjectWriteService writeService;

@@ -24,6 +24,7 @@ using Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Dependencies.Services
 {
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
     /// <summary>
     /// Looks up both directions of dependency for one catalogued object, optionally appends
     /// foreign-key relations, flags each result that has further links, and maps with the root

@@ -4,6 +4,7 @@ using System;
 using System.Linq.Expressions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Projections;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 public static class FeedbackProjections
 {

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Linq.Expressions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Projections;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 /// <summary>
 /// Holds projection expressions for glossary rows.

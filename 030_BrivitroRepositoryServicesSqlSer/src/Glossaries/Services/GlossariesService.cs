@@ -2,7 +2,7 @@ using Brivitro.Application.Common.Exceptions;
 using Brivitro.Application.Features.Badges.Services;
 using Brivitro.Application.Features.Permissions.Extensions;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Sieve;
 using Brivitro.Persistence.Features.Badges.Models;
@@ -44,6 +44,7 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services
 {
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
     public class GlossariesService : ObjectCustomFieldsService, IGlossariesService
     {
         private readonly IGlossaryEntriesService glossaryEntriesService;

@@ -15,6 +15,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
     /// <summary>
     /// Service used for editing glossaries.

@@ -13,7 +13,6 @@ using Brivitro.Persistence.Features.CustomFields.Models;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Public.Models;
 using Brivitro.Repository.EntityFrameworkModel;
-using Brivitro.Repository.EntityFrameworkModel.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;

@@ -1,5 +1,4 @@
 using Brivitro.Application.Common.Tools;
-using Brivitro.Repository.EntityFrameworkModel.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Exceptions;
 using Brivitro.Repository.Services.Features.Comments.Services;
@@ -44,6 +43,7 @@ using Brivitro.Repository.Services.Extensions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Services
 {
+    using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
     public partial class GlossaryEntriesService : BaseGlossaryEntriesService, IGlossaryEntriesService
     {
         private async Task<IList<LinkedDataAssetDTO>> GetLinkedDataAssetsOnlyAsync(int id, int? userId, int? limitPerPage, int? pageNumber, CancellationToken ct = default)

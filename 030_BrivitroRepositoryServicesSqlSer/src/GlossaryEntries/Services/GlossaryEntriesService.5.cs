@@ -14,7 +14,6 @@ using Brivitro.CommonModels.Models.Glossary;
 using Brivitro.Helpers.Helpers;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Repository;
-using Brivitro.Repository.EntityFrameworkModel.Helpers;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Builders;
@@ -49,6 +48,7 @@ using TaskStatus = System.Threading.Tasks.TaskStatus;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Services
 {
+    using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
     public partial class GlossaryEntriesService : BaseGlossaryEntriesService, IGlossaryEntriesService
     {
         public async Task<DescriptionDTO> GetDescriptionTextAsync(int objectId, CancellationToken ct)

@@ -2,7 +2,7 @@ using System.Linq.Expressions;
 using Brivitro.AccountLicense.Interfaces;
 using Brivitro.CommonModels.Models.DataSources;
 using Brivitro.Persistence;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Persistence.Features.CustomFields.Models;

@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Keys.Projections
 {
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
     /// <summary>
     /// Select shapes for querying keys. Each one builds new entity instances holding only the
     /// listed members, so Entity Framework fetches just those columns and joins and does not track

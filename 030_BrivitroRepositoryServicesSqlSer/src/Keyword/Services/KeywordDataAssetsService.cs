@@ -21,6 +21,7 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
 {
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
     /// <summary>
     /// Runs the keyword searches over columns, tables, reports and report fields, and lists the
     /// sources the current user can search.

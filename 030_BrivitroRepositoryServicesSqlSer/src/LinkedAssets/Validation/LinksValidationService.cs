@@ -2,7 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.Services.Features.LinkedAssets.Interfaces;
 using Brivitro.Repository.Services.Features.LinkedAssets.Models;
 using Brivitro.Repository.Services.Interfaces.Validation;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 using Brivitro.Shared.ObjectTypesSupport;
 using Brivitro.Shared.ObjectTypesSupport.ObjectTypes;
 using System;

@@ -34,6 +34,7 @@ using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.DTO;
 using Brivitro.CommonModels.Models.DataSources;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Lookups.Services;
+using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
 
 public class LookupValueService : ObjectCustomFieldsService, ILookupValueService
 {

@@ -10,6 +10,7 @@ using Brivitro.Repository.Services.Features.Menus.Enums;
 using Brivitro.Repository.Services.Parameters;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Menus.Domains;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 /// <summary>
 /// Builds the query behind the counted folder list; every data source row is projected with the

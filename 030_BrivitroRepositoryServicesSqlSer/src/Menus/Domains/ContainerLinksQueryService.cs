@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
-using Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
+using static Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
 using Brivitro.Repository.Services.Features.InformationArchitecture.Areas.Interfaces;
 using Brivitro.Repository.Services.Features.InformationArchitecture.Domains.Interfaces;
 using Brivitro.Repository.Services.Features.Menus;

@@ -14,6 +14,7 @@ using System.Linq.Expressions;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Menus.Domains;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
 
 using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
 

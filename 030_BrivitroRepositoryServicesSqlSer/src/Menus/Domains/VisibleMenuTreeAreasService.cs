@@ -7,6 +7,7 @@ using Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Menus.Domains;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
 
 public class VisibleMenuTreeAreasService(IAssetVisibilityCalculator assetVisibilityCalculator)
     : IVisibleMenuTreeAreasService

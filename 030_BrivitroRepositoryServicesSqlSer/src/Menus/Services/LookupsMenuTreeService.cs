@@ -3,7 +3,7 @@ using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Menus.DTO;
 using Brivitro.Repository.Services.Features.Menus.Extensions;
 using Brivitro.Repository.Services.Features.Menus.Interfaces;
-using Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
+using static Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
 using Brivitro.Repository.Services.Features.Menus.TreeOptimizing;
 using Brivitro.Repository.Services.Features.Menus.Tools;
 using System.Collections.Generic;

@@ -12,7 +12,7 @@ using Brivitro.Repository.Services.Settings;
 using Brivitro.Persistence;
 using Brivitro.Repository.Services.SqlServer.Services;
 using Brivitro.Repository.Services.SqlServer.Features.Menus.Factories;
-using Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
+using static Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
 using Brivitro.Repository.Services.Features.Menus.TreeOptimizing;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Menus.Services;

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Repository.Services.Features.Menus.Tools;
 using System.Linq;
-using Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
+using static Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
 using Brivitro.Repository.Services.Parameters;
 using Brivitro.Repository.Services.Features.Menus.TreeOptimizing;
 using Brivitro.Application.Features.Menus.Enums;

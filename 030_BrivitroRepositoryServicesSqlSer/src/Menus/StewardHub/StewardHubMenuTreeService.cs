@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.AccountLicense.Interfaces;
-using Brivitro.Application.Features.Menus.Enums.StewardHubRootNodesEnum;
+using static Brivitro.Application.Features.Menus.Enums.StewardHubRootNodesEnum;
 using Brivitro.Application.Features.Menus.Queries.GetStewardHubMenuSubnodeQuery;
 using Brivitro.Application.Features.StewardHub.Queries.GetObjectsWithUnassignedUserCFCount;
 using Brivitro.Application.Features.StewardHub.Queries.GetPKSuggestionsCount;

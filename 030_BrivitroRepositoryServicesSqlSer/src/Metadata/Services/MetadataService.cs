@@ -1,7 +1,6 @@
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
-using Brivitro.Repository.EntityFrameworkModel.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Metadata.Interfaces;
 using Brivitro.Repository.Services.SqlServer.Services;
@@ -13,6 +12,9 @@ using System.Linq;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Metadata.Services
 {
+    using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
+    using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
     public class MetadataService : BaseService, IMetadataQueryService
     {
         public MetadataService(RepositoryDbContext repositoryContext) : base(repositoryContext)

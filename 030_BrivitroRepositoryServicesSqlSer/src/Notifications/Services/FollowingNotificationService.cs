@@ -10,6 +10,7 @@ using Brivitro.Shared.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Notifications.Services;
+using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
 
 /// <summary>
 /// Sends web and email notifications to the followers of the object a feedback is linked to.

@@ -4,7 +4,6 @@ using Brivitro.Persistence;
 using System;
 using Microsoft.EntityFrameworkCore;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
 using System.Collections.Generic;

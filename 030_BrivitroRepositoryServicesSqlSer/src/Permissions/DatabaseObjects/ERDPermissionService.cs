@@ -3,7 +3,6 @@ using Brivitro.Application.Features.Permissions.Services;
 using Brivitro.Persistence;
 using Microsoft.EntityFrameworkCore;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
 using Brivitro.Repository.Services.SqlServer.Services;

@@ -14,6 +14,7 @@ using Brivitro.Repository.Services.Features.Permissions.Services;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Services
 {
+    using Permissions = Brivitro.Repository.EntityFrameworkModel.Models.Permissions;
     public class PermissionsService : SqlServer.Services.BaseService
     {
         private readonly IPermissionsQueryService permissionsQueryService;

@@ -18,6 +18,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 /// <summary>
 /// Lists relationships where either side's table belongs to the given database, filtered by

@@ -1,5 +1,5 @@
 using Brivitro.Persistence;
-using Brivitro.Persistence.Features.Search.SearchGroupEnum;
+using static Brivitro.Persistence.Features.Search.SearchGroupEnum;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Search;
 using Brivitro.Repository.Services.Features.Search.Interfaces;

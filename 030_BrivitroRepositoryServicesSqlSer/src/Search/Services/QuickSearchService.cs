@@ -1,4 +1,4 @@
-using Brivitro.Persistence.Features.Search.SearchGroupEnum;
+using static Brivitro.Persistence.Features.Search.SearchGroupEnum;
 using Brivitro.Repository.Services.Features.Search.DTO;
 using Brivitro.Repository.Services.Features.Search.Interfaces;
 using System.Threading;

@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 
 namespace Brivitro.UserContext.Features.RepositoryConnection
 {
+	using Models = Brivitro.Repository.EntityFrameworkModel.Models;
 	public class CustomRepositoryContext : RepositoryDbContext
 	{
 		private readonly string connectionString;
@@ -110,13 +111,13 @@ namespace Brivitro.UserContext.Features.RepositoryConnection
 		/// </summary>
 		private void ModifyCreatedEntities(List<EntityEntry> addedEntities)
 		{
-			foreach (var entity in addedEntities.Where(x => x.Entity is not Notifications
-				&& x.Entity is not LoginAccessCodes
-				&& x.Entity is not Bookmarks
-				&& x.Entity is not SystemEvents
-				&& x.Entity is not ObjectKeywords
-				&& x.Entity is not Sessions
-				&& x.Entity is not Hash))
+			foreach (var entity in addedEntities.Where(x => x.Entity is not Models.Notifications
+				&& x.Entity is not Models.LoginAccessCodes
+				&& x.Entity is not Models.Bookmarks
+				&& x.Entity is not Models.SystemEvents
+				&& x.Entity is not Models.ObjectKeywords
+				&& x.Entity is not Models.Sessions
+				&& x.Entity is not Models.Hash))
 			{
 				entity.Property("CreatedBy").CurrentValue = currentUserService?.Login;
 				entity.Property("CreatedBy").IsModified = true;
@@ -130,10 +131,10 @@ namespace Brivitro.UserContext.Features.RepositoryConnection
 		private void ModifyUpdatedEntities(List<EntityEntry> updatedEntities)
 		{
 			foreach (var entity in updatedEntities.Where(x => x.Entity is not IBaseSCTChange
-				&& x.Entity is not Notifications
-				&& x.Entity is not LoginAccessCodes
+				&& x.Entity is not Models.Notifications
+				&& x.Entity is not Models.LoginAccessCodes
 				&& x.Entity is not WorkflowStatusHistory
-				&& x.Entity is not SystemEvents))
+				&& x.Entity is not Models.SystemEvents))
 			{
 				entity.Property("ModifiedBy").CurrentValue = currentUserService.Login;
 				entity.Property("ModifiedBy").IsModified = true;
@@ -186,7 +187,7 @@ namespace Brivitro.UserContext.Features.RepositoryConnection
 		{
 			switch (entity.Entity)
 			{
-				case Triggers:
+				case Models.Triggers:
 					return entity.Navigation("Table").LoadAsync();
 				case Columns column:
 					return column.TableId.HasValue

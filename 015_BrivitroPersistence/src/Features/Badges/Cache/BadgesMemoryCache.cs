@@ -6,6 +6,7 @@ using System.Collections.Generic;
 
 namespace Brivitro.Persistence.Features.Badges.Cache
 {
+    using Badges = Brivitro.Repository.EntityFrameworkModel.Models.Badges;
     /// <summary>
     /// Caches the full list of badge definitions under one fixed key; entries expire one day after
     /// they are stored.

@@ -6,6 +6,7 @@ using Brivitro.MemoryCache.Base.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Persistence.Features.CustomFields.Cache;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 /// <summary>
 /// Caches the field definitions under one key for five minutes.

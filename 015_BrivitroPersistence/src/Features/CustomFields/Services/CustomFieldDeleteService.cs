@@ -7,6 +7,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 
 namespace Brivitro.Persistence.Features.CustomFields.Services;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 public class CustomFieldDeleteService : ICustomFieldDeleteService
 {

@@ -1,6 +1,7 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Persistence.Features.CustomFields.Services;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 public static class CustomFieldsCodeGenerator
 {

@@ -17,7 +17,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.Persistence.UnitOfWork;
+using static Brivitro.Persistence.UnitOfWork;
 
 namespace Brivitro.Persistence.Features.CustomFields.Services;
 

@@ -1,4 +1,4 @@
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Persistence.Features.Domains.Models;
 using Brivitro.Persistence.Features.Lineage.Models;

@@ -1,4 +1,4 @@
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Shared.Enums;
 using Brivitro.Persistence.Features.Base;
 using Microsoft.EntityFrameworkCore.Infrastructure;

@@ -4,9 +4,8 @@ using Brivitro.Persistence.Features.Dashboards.Models;
 
 namespace Brivitro.Persistence.Features.Widgets.Models;
 
-public class DashboardDataSetEntity
+public partial class DashboardDataSetEntity
 {
-    public int WidgetDataSetId { get; init; }
     public string Title { get; init; }
     public Guid Guid { get; init; }
     /// <summary>
@@ -18,6 +17,5 @@ public class DashboardDataSetEntity
     public bool Published { get; init; }
     public string RoleAction { get; init; }
     public int? LicenseId { get; init; }
-    public DateTime RefreshedAt { get; init; }
     public IList<DatasetParameter> Parameters { get; init; } = new List<DatasetParameter>();
 }

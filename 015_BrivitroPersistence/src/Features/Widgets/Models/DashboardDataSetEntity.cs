@@ -7,7 +7,7 @@ namespace Brivitro.Persistence.Features.Widgets.Models;
 /// <summary>
 /// Represents a dashboard data entity with metadata information.
 /// </summary>
-public sealed class DashboardDataSetEntity : IMapTo<DashboardsDatasets>
+public sealed partial class DashboardDataSetEntity : IMapTo<DashboardsDatasets>
 {
     /// <summary>
     /// Gets the ID of the dashboard data.
@@ -22,7 +22,7 @@ public sealed class DashboardDataSetEntity : IMapTo<DashboardsDatasets>
     /// <summary>
     /// Gets the time the dashboard data was last refreshed.
     /// </summary>
-    public DateTime? RefreshedAt { get; init; }
+    public DateTime RefreshedAt { get; init; }
 
     /// <summary>
     /// Maps the entity's DashboardDatasetId to WidgetDataSetId; the other members keep their names.

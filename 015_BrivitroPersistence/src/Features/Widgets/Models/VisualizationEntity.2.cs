@@ -1,8 +1,7 @@
 namespace Brivitro.Persistence.Features.Widgets.Models;
 
-public class VisualizationEntity
+public partial class VisualizationEntity
 {
-    public int VisualizationId { get; init; }
     public string Title { get; init; }
     public string Type { get; init; }
     public string Configuration { get; init; }

@@ -4,7 +4,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Persistence.Features.Widgets.Models;
 
-public class VisualizationEntity : IMapTo<DashboardsDatasetsVisualizations>
+public partial class VisualizationEntity : IMapTo<DashboardsDatasetsVisualizations>
 {
     public int VisualizationId { get; init; }
     public string? Name { get; init; }

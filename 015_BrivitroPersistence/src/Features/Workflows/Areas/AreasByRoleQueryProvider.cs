@@ -6,9 +6,11 @@ using Brivitro.Shared.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Persistence.Features.Workflows.Areas
 {
+    using Permissions = Brivitro.Repository.EntityFrameworkModel.Models.Permissions;
     internal class AreasByRoleQueryProvider
     {
         private readonly RepositoryDbContext repositoryDbContext;

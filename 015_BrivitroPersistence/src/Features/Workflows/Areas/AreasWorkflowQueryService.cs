@@ -4,13 +4,13 @@ using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Persistence.Features.Workflows.Projections;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings.Filtering;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Linq.Expressions;
 using Brivitro.CommonModels.Models.Features.Domains;
 using System.Reflection;
 
 namespace Brivitro.Persistence.Features.Workflows.Areas;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
 
 /// <summary>
 /// Builds area workflow queries filtered by domain type; custom fields that are empty on an area

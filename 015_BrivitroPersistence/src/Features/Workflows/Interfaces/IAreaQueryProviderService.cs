@@ -1,6 +1,7 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Persistence.Features.Workflows.Interfaces;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
 
 /// <summary>
 /// Supplies base area queries with a caller filter applied.

@@ -1,5 +1,6 @@
 using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Persistence.Features.Workflows.Interfaces;
 

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Linq.Expressions;
 
 namespace Brivitro.Persistence.Features.Workflows.Projections;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 internal static class AreasInStatusQueryProjections
 {

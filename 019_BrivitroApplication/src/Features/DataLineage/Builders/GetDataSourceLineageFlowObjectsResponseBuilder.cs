@@ -3,6 +3,7 @@ using Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageFlow
 using Brivitro.CommonModels.Models.Features.DataSources;
 using System.Collections.Generic;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
+using DataLineageQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.DataLineageQueryMappings;
 
 namespace Brivitro.Application.Features.DataLineage.Builders
 {

@@ -3,7 +3,6 @@ using Brivitro.Application.Common.Models;
 using Brivitro.Application.Features.DataLineage.Queries.GetElementFlowsDetails;
 using Brivitro.CommonModels.Models.Features.DataSources;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.Models.References;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using System;
 using System.Buffers;
 using System.Collections.Generic;
 using System.Linq;
+using DataLineageQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.DataLineageQueryMappings;
 
 namespace Brivitro.Application.Features.DataLineage.Builders
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brivitro.Application.Features.Permissions.Tools;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 

@@ -6,7 +6,7 @@ using Brivitro.Persistence.Common.Models.StewardHub;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Collections.Generic;
 using System.Linq;
-using static Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
+using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Application.Features.StewardHub.Builders;
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Common.Models.StewardHub;
-using static Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
+using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Application.Features.StewardHub.Builders;
 

@@ -1,6 +1,7 @@
 using Brivitro.Application.Common.Tools;
 using Brivitro.CommonModels.Models.Features.Tables;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Application.Features.StewardHub.Builders;
 

@@ -2,6 +2,7 @@ using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows.Builders;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public static class WorkflowStatusDTOBuilder
 {

@@ -5,6 +5,7 @@ using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows.Extensions;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public static class WorkflowStatusesExtensions
 {

@@ -17,6 +17,7 @@ using Microsoft.EntityFrameworkCore;
 using ObjectType = Brivitro.Shared.Enums.SharedObjectTypeEnum.ObjectType;
 
 namespace Brivitro.Application.Features.Workflows.Services;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Resolves which users satisfy the rules of a workflow status for one rule target, either

@@ -15,6 +15,10 @@ using Brivitro.MaterializedCacheRecalculator.CachePermissions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Application.Features.Workflows.Services;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
+using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
+using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Moves catalog assets to a workflow status. Each asset is checked for edit rights and status

@@ -5,6 +5,7 @@ using Brivitro.SharedExceptions;
 
 namespace Brivitro.Application.Features.Workflows.Services
 {
+    using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
     public static class WorkflowStatusValidator
     {
         /// <summary>

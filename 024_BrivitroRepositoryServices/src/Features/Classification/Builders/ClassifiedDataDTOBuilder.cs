@@ -1,12 +1,13 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Classification.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.JoinMethods;
 using Brivitro.Repository.Services.Tools;
 using System.Collections.Generic;
 
 namespace Brivitro.Repository.Services.Features.Classification.Builders;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 /// <summary>
 /// Builds one classified column DTO; the result lives in a field, so Build must finish before the

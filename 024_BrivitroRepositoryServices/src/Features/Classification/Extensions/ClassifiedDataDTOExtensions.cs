@@ -5,6 +5,7 @@ using Brivitro.Repository.Services.Features.Classification.DTO;
 
 namespace Brivitro.Repository.Services.Features.Classification.Extensions
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     public static class ClassifiedDataDTOExtensions
     {
         /// <summary>

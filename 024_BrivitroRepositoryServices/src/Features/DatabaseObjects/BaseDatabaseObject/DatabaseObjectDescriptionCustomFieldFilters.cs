@@ -8,6 +8,7 @@ using System.Linq.Expressions;
 
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.BaseDatabaseObject
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     public static class DatabaseObjectDescriptionCustomFieldFilters
     {
         /// <summary>

@@ -7,6 +7,7 @@ using Brivitro.Repository.Services.JoinDefinitions;
 using Brivitro.Repository.Services.JoinMethods;
 
 namespace Brivitro.Repository.Services.Features.Databases.Builders;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 

@@ -3,6 +3,7 @@ using Brivitro.Repository.Services.Features.Databases.DTO;
 using Brivitro.Repository.Services.JoinDefinitions;
 
 namespace Brivitro.Repository.Services.Features.Databases.Builders;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 

@@ -6,6 +6,7 @@ using Brivitro.Repository.Services.JoinDefinitions;
 
 namespace Brivitro.Repository.Services.Features.Databases.Extensions
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     public static class DatabaseDTOExtensions
     {
         /// <summary>

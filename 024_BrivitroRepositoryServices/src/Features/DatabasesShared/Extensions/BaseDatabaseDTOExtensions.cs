@@ -6,6 +6,7 @@ using Brivitro.Application.Features.Permissions.Tools;
 using Brivitro.Persistence.Common.Enums;
 
 namespace Brivitro.Repository.Services.Features.DatabasesShared.Extensions;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Linq;
 
 namespace Brivitro.Repository.Services.Features.Dependencies.Extensions;
+using Permissions = Brivitro.Repository.EntityFrameworkModel.Models.Permissions;
 
 public static class TablesRelationsExtensions
 {

@@ -8,6 +8,7 @@ using Brivitro.Repository.Services.JoinDefinitions;
 using Brivitro.Repository.Services.Tools;
 
 namespace Brivitro.Repository.Services.Features.ERD.Builders;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
 
 /// <summary>
 /// Builds one diagram box; Build starts a fresh result each call, so one instance must not serve

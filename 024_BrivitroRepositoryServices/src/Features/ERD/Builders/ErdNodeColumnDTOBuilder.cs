@@ -9,6 +9,7 @@ using Brivitro.Repository.Services.JoinDefinitions;
 using Brivitro.Repository.Services.Tools;
 
 namespace Brivitro.Repository.Services.Features.ERD.Builders;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 /// <summary>
 /// Builds one column row of a diagram box, with optional relationships and keys picked by the join

@@ -1,5 +1,5 @@
 using Brivitro.Repository.Services.Features.Users.DTO;
-using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+using static Brivitro.Shared.Enums.FollowingObjectTypeEnum;
 
 namespace Brivitro.Repository.Services.Features.Following.Services;
 

@@ -1,5 +1,5 @@
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+using static Brivitro.Shared.Enums.FollowingObjectTypeEnum;
 
 namespace Brivitro.Repository.Services.Features.Following.Services;
 

@@ -1,13 +1,15 @@
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.DTO;
 using Brivitro.Repository.Services.Features.Glossaries.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.JoinMethods;
 using System.Collections.Generic;
 
 namespace Brivitro.Repository.Services.Features.Glossaries.Builders;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 /// <summary>
 /// Fluent builder over one Databases row; each Join call fills one part of the same result.

@@ -1,4 +1,4 @@
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.Services.DTO;
 using Brivitro.Repository.Services.Features.CustomFields.Interfaces;

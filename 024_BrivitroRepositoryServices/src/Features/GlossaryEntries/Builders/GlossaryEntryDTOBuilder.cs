@@ -3,7 +3,7 @@ using Brivitro.Application.Features.DataSources.Builders;
 using Brivitro.Application.Features.DataSources.Models;
 using Brivitro.Application.Features.Workflows.Extensions;
 using Brivitro.CommonModels.Models.DataSources;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -20,6 +20,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace Brivitro.Repository.Services.Features.GlossaryEntries.Builders;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 /// <summary>
 /// Fluent builder for one glossary term's DTO; each setter mutates the same instance and returns

@@ -8,6 +8,7 @@ using Brivitro.Repository.Services.JoinMethods;
 
 namespace Brivitro.Repository.Services.Features.InformationArchitecture.Builders
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     /// <summary>
     /// Fluent builder for information-architecture transfer objects. Each step writes into one
     /// shared result object and returns the builder, so later steps overwrite fields set earlier.

@@ -8,6 +8,7 @@ using System.Linq;
 
 namespace Brivitro.Repository.Services.Features.Keys.Builders
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     public class KeyDTOBuilder
     {
         private KeyDTO result;

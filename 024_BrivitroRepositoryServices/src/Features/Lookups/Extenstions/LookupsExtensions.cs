@@ -3,6 +3,7 @@ using System.Linq;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Lookups.Extenstions;
+using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
 
 public static class LookupsExtensions
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Sieve.Models;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.Services.DTO;
 using Brivitro.Repository.Services.Features.CustomFields.Interfaces;

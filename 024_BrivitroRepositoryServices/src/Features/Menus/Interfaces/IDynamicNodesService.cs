@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Brivitro.Repository.Services.Features.Menus.DTO;
 using Brivitro.Repository.Services.Features.Menus.Enums;
 using Brivitro.Repository.Services.Parameters;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Repository.Services.Features.Menus.Interfaces;
 

@@ -1,6 +1,6 @@
 using System.Linq;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Repository.Services.Features.Metadata.Interfaces;
 

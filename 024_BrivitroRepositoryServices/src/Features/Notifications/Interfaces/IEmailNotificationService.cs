@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+using static Brivitro.Shared.Enums.FollowingObjectTypeEnum;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Interfaces;
 

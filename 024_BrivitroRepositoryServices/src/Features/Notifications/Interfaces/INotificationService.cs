@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.NotificationEnum;
+using static Brivitro.Shared.Enums.NotificationEnum;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Interfaces;
 

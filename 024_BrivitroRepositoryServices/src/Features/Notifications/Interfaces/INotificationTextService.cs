@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Brivitro.Shared.Enums.NotificationEnum;
+using static Brivitro.Shared.Enums.NotificationEnum;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Interfaces;
 

@@ -1,5 +1,5 @@
 using Brivitro.Repository.Services.Features.Notifications.DTO;
-using Brivitro.Shared.Enums.FollowingObjectTypeEnum;
+using static Brivitro.Shared.Enums.FollowingObjectTypeEnum;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -12,7 +12,6 @@ using Google.Apis.Oauth2.v2.Data;
 using Google.Apis.Services;
 using Newtonsoft.Json;
 using Brivitro.Repository.EntityFrameworkModel.Models.Extenders.Models.OAuth2.Configurations;
-using Brivitro.Repository.EntityFrameworkModel.Models.Extenders.Models.OAuth2.Secrets;
 
 namespace Brivitro.Repository.Services.Features.OAuth2.Services;
 

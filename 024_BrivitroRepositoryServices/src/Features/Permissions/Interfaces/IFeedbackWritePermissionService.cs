@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 
 namespace Brivitro.Repository.Services.Features.Permissions.Interfaces;
 

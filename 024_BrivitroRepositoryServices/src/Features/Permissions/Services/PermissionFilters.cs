@@ -1,4 +1,3 @@
-using Brivitro.Repository.EntityFrameworkModel.BiModels;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Permissions.DTO;
 

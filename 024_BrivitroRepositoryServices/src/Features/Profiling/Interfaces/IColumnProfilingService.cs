@@ -4,6 +4,7 @@ using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.DTO;
 
 namespace Brivitro.Repository.Services.Features.Profiling.Interfaces
 {
+	using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 	/// <summary>
 	/// Adds profiling data to column DTOs, filtered by the given permissions and custom fields.
 	/// </summary>

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Profiling.Interfaces
 {
+	using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 	/// <summary>
 	/// Tells which classifiers are turned off for a column.
 	/// </summary>

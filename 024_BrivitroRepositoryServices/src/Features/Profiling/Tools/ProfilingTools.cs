@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Brivitro.Application.Features.Permissions.Tools;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
 

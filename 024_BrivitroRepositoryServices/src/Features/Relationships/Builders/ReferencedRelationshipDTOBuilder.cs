@@ -4,9 +4,9 @@ using Brivitro.Repository.Services.Tools;
 using Brivitro.Repository.Services.Features.Relationships.DTO;
 using Brivitro.Repository.Services.JoinDefinitions;
 using CustomField = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
-using Brivitro.Repository.Services.JoinDefinitions.RelationshipsJoinsEnum;
+using static Brivitro.Repository.Services.JoinDefinitions.RelationshipsJoinsEnum;
 using Brivitro.Application.Common.Tools;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 
 namespace Brivitro.Repository.Services.Features.Relationships.Builders
 {

@@ -2,11 +2,11 @@ using System.Linq;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Relationships.DTO;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Builders;
-using Brivitro.Repository.Services.JoinDefinitions.ColumnsJoinsEnum;
-using Brivitro.Repository.Services.JoinDefinitions.RelationshipsJoinsEnum;
+using static Brivitro.Repository.Services.JoinDefinitions.ColumnsJoinsEnum;
+using static Brivitro.Repository.Services.JoinDefinitions.RelationshipsJoinsEnum;
 using Brivitro.Repository.Services.JoinMethods;
 using Brivitro.Repository.Services.Tools;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Application.Common.Tools;
 
 namespace Brivitro.Repository.Services.Features.Relationships.Builders

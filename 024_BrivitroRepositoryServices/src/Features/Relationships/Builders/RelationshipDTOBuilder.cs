@@ -10,6 +10,7 @@ using System.Linq;
 
 namespace Brivitro.Repository.Services.Features.Relationships.Builders
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     /// <summary>
     /// Builds one RelationshipDTO from a stored relationship by running a fixed chain of join
     /// steps. The builder keeps the result in a field, so one instance must not build two

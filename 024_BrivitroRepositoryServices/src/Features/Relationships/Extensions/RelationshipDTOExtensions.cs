@@ -8,6 +8,7 @@ using System.Linq.Expressions;
 
 
 namespace Brivitro.Repository.Services.Features.Relationships.Extensions;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 public static class RelationshipDTOExtensions
 {
     public static IEnumerable<RelationshipDTO> SelectReferencedDTO(this IEnumerable<TablesRelations> source,

@@ -1,6 +1,6 @@
 using Brivitro.Application.Features.DataSources.Builders;
 using Brivitro.CommonModels.Models.DataSources;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -16,6 +16,7 @@ using System.Linq;
 
 namespace Brivitro.Repository.Services.Features.ReportingObjects.Builders
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     /// <summary>
     /// Fluent builder that fills a single ReportDTO; every setter returns this builder so the calls
     /// can be chained.

@@ -4,6 +4,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
 
 namespace Brivitro.Repository.Services.Features.Search.DTO;
+using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
 
 /// <summary>
 /// Custom field offered as a filter, with value counts keyed by field value.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.Persistence.Features.Search.SearchGroupEnum;
+using static Brivitro.Persistence.Features.Search.SearchGroupEnum;
 using Brivitro.Repository.Services.Features.Search.DTO;
 using Brivitro.Repository.Services.Parameters;
 using Sieve.Models;

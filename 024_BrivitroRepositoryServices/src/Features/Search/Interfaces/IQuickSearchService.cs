@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.Persistence.Features.Search.SearchGroupEnum;
+using static Brivitro.Persistence.Features.Search.SearchGroupEnum;
 using Brivitro.Repository.Services.Features.Search.DTO;
 
 namespace Brivitro.Repository.Services.Features.Search.Interfaces;

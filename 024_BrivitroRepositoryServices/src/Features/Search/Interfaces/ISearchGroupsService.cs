@@ -1,4 +1,4 @@
-using Brivitro.Persistence.Features.Search.SearchGroupEnum;
+using static Brivitro.Persistence.Features.Search.SearchGroupEnum;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,6 +1,6 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Users.DTO;
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.JoinMethods;
 
 namespace Brivitro.Repository.Services.Features.Users.Builders;

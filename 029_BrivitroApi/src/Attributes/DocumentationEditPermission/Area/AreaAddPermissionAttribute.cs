@@ -1,7 +1,7 @@
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.Services.Features.Areas.Models.DTO;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 using MvcFilters = Microsoft.AspNetCore.Mvc.Filters;

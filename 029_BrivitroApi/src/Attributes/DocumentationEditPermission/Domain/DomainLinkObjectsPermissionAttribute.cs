@@ -2,7 +2,7 @@ using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.Services.Features.InformationArchitecture.Models.Command;
-using Brivitro.Shared.Enums.SharedObjectTypeEnum;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 using System;
 
 namespace Brivitro.Api.Attributes.DocumentationEditPermission.Domain;

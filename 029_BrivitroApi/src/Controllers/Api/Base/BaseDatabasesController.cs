@@ -5,7 +5,7 @@ using Brivitro.Api.Attributes.DocumentationEditPermission;
 using Brivitro.Api.Attributes.DocumentationViewPermission.Database;
 using Brivitro.Api.Attributes.SchemaChangesView;
 using Brivitro.Api.Controllers.Base;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.Services.Features.CustomFields.Interfaces;
 using Brivitro.Repository.Services.Features.Databases.DTO;

@@ -1,4 +1,4 @@
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.Services.Features.Keyword.Interfaces;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
 using Microsoft.AspNetCore.Authorization;

@@ -7,7 +7,7 @@ using Brivitro.Api.Extensions;
 using Brivitro.Application.Features.Reports.Queries.GetTabCounters;
 using Brivitro.Application.UseCases.GetChildrenList;
 using Brivitro.Application.UseCases.GetChildrenListCount;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Interfaces;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Parameters.DTO;

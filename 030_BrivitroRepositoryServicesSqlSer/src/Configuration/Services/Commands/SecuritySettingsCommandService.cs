@@ -7,7 +7,6 @@ using Brivitro.Repository.Services.Features.Configuration.Enums;
 using Brivitro.Repository.Services.Features.Configuration.Interfaces;
 using Brivitro.Repository.Services.Features.Configuration.Interfaces.Commands;
 using Brivitro.Repository.Services.SqlServer.Services;
-using Brivitro.Repository.EntityFrameworkModel.Models.Extenders.Models.OAuth2.Secrets;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 

@@ -66,6 +66,8 @@ using Sieve.Services;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Columns.Services
 {
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
+    using Tables = Brivitro.Repository.EntityFrameworkModel.Models.Tables;
     using Columns = Brivitro.Repository.EntityFrameworkModel.Models.Columns;
 
     public sealed class ColumnsService : ObjectCustomFieldsService, IColumnsService

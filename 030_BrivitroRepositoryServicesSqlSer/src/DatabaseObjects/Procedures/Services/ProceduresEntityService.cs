@@ -29,7 +29,7 @@ using Brivitro.Repository.Services.Features.Feedback;
 using Brivitro.Repository.Services.Features.Feedback.DTO;
 using Brivitro.Repository.Services.Features.Feedback.Interfaces;
 using Brivitro.Repository.Services.Features.GlossaryEntries.DTO;
-using Brivitro.Repository.Services.Features.GlossaryEntries.GlossaryEntryFiltersEnum;
+using static Brivitro.Repository.Services.Features.GlossaryEntries.GlossaryEntryFiltersEnum;
 using Brivitro.Repository.Services.Features.GlossaryEntries.Interfaces;
 using Brivitro.Repository.Services.Features.GlossaryEntryMappings.Services;
 using Brivitro.Repository.Services.Features.InformationArchitecture.LinkedContainers.Interfaces;

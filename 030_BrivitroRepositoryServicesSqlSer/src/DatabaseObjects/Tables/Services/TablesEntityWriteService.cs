@@ -16,6 +16,7 @@ using RoleActionType=Brivitro.Persistence.Common.Enums.RoleActionType;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Tables.Services
 {
+    using Tables = Brivitro.Repository.EntityFrameworkModel.Models.Tables;
     /// <summary>
     /// Write service for table records of one object class; SetObjectClass must be called before
     /// any update, since every lookup and write passes ObjectClass.

@@ -11,9 +11,6 @@ using Brivitro.CommonModels.Models.Dependencies;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.CustomFields.Models;
-using Brivitro.Repository.EntityFrameworkModel.Common.Mappings.CustomFields.Definitions;
-using Brivitro.Repository.EntityFrameworkModel.Common.Mappings.PermissionsExtensions;
-using Brivitro.Repository.EntityFrameworkModel.Common.Queries.Portal.KnowledgeBase;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -46,10 +43,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Persistence.Features.Badges.Models;
-using Brivitro.Repository.EntityFrameworkModel.Models.BadgeLinks;
+using static Brivitro.Repository.EntityFrameworkModel.Models.BadgeLinks;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Triggers.Services
 {
+    using Tables = Brivitro.Repository.EntityFrameworkModel.Models.Tables;
     public class TriggersService : ObjectCustomFieldsService, ITriggersService
     {
         private readonly IDependenciesService dependenciesService;

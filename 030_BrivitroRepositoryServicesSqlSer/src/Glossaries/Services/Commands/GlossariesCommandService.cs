@@ -7,6 +7,7 @@ using Brivitro.Shared.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services.Commands;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 /// <summary>
 /// Creates glossary rows together with their default permissions.

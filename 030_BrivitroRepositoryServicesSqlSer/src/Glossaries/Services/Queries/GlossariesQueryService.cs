@@ -10,6 +10,7 @@ using Brivitro.Repository.Services.Settings;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services.Queries;
+using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
 /// <summary>
 /// Builds deferred queries over glossary rows. Permission data is loaded up front, but rows are

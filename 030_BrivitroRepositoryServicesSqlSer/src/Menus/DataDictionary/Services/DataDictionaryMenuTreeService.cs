@@ -1,6 +1,5 @@
 using Brivitro.Application.Features.Menus.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Menus.DataDictionary.DTO;
 using Brivitro.Repository.Services.Features.Menus.DTO;

@@ -16,7 +16,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Queries.Metadata.Tree;
 using Brivitro.Shared.Enums;
 using Brivitro.Repository.Services.Extensions;
 using Microsoft.EntityFrameworkCore;

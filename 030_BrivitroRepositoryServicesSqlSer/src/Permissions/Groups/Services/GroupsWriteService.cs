@@ -13,6 +13,7 @@ using Brivitro.Repository.Services.SqlServer.Services;
 using Brivitro.SharedExceptions;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Groups.Services;
+using UserGroups = Brivitro.Repository.EntityFrameworkModel.Models.UserGroups;
 
 /// <summary>
 /// Writes user groups: create, rename and delete, with validation before each write and cache and

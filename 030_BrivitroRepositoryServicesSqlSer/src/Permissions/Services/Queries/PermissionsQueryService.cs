@@ -10,6 +10,9 @@ using System.Linq;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Services.Queries
 {
+    using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
+    using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
+    using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
     /// <summary>
     /// All members return composable queries, so nothing runs against the database until the caller
     /// enumerates them.

@@ -22,7 +22,7 @@ namespace Brivitro.UserContext.Features.ChangesHistory.Services
 			EntityEntry entityEntry,
 			HistoryChangesService changesHistoryService)
 			: base(currentUserService,
-				  SharedObjectTypeEnum.ObjectType.DocumentationArea,
+				  SharedObjectTypeEnum.ObjectType.Area,
 				  changesHistoryService)
 		{
 			this.entityEntry = entityEntry;

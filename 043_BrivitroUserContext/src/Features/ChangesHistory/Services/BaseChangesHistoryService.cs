@@ -74,7 +74,7 @@ namespace Brivitro.UserContext.Features.ChangesHistory.Services
 				}
 
 				string value = GetValue(entityEntry, customFieldDataProperty.Name);
-				changes.Add(changesHistoryService.OnBaseChange(tableName, value, property: customFieldDataProperty.Name.ToLower(), objectId: objectId, databaseId: databaseId, currentUserService.Id));
+				changes.Add(changesHistoryService.OnBaseChange(tableName, value, columnName: customFieldDataProperty.Name.ToLower(), rowId: objectId, databaseId: databaseId, currentUserService.Id));
 			}
 
 			return changes;

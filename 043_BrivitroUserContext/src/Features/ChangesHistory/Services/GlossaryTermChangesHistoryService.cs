@@ -19,7 +19,7 @@ namespace Brivitro.UserContext.Features.ChangesHistory.Services
         private readonly EntityEntry entityEntry;
 
         public GlossaryTermChangesHistoryService(IBaseCurrentUserService currentUserService, EntityEntry entityEntry, HistoryChangesService changesHistoryService)
-            : base(currentUserService, SharedObjectTypeEnum.ObjectType.GlossaryTerm, changesHistoryService)
+            : base(currentUserService, SharedObjectTypeEnum.ObjectType.Term, changesHistoryService)
         {
             this.entityEntry = entityEntry;
             this.entity = this.entityEntry.Entity as GlossaryTerms;

@@ -1,7 +1,6 @@
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
-using Brivitro.UserContext.Features.Shared.Services;
 using Brivitro.UserContext.Features.User;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using System.Collections.Generic;

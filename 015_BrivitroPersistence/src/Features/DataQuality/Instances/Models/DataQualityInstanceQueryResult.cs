@@ -1,6 +1,7 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Persistence.Features.DataQuality.Instances.Models;
+using Columns = Brivitro.Repository.EntityFrameworkModel.Models.Columns;
 
 /// <summary>
 /// One instance with its column and table. LastRun is null when the instance has no run.

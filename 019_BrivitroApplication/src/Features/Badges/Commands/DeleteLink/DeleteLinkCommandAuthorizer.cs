@@ -4,7 +4,6 @@ using Brivitro.LicenseShared.Licenses.Enums;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Features.Base;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Badges;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using JetBrains.Annotations;
 

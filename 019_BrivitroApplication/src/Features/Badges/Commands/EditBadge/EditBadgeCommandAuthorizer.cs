@@ -3,7 +3,6 @@ using Brivitro.Application.Features.Badges.Dtos;
 using Brivitro.LicenseShared.Licenses.Enums;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Enums;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Badges;
 using JetBrains.Annotations;
 
 namespace Brivitro.Application.Features.Badges.Commands.EditBadge;

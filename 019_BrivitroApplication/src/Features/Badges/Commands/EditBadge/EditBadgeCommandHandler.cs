@@ -5,7 +5,6 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Badges.Cache;
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Badges;
 using MediatR;
 using JetBrains.Annotations;
 

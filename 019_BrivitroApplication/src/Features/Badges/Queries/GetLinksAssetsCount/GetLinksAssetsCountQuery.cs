@@ -2,7 +2,6 @@ using Brivitro.Application.Authorizers;
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Badges.Constants;
-using Brivitro.Repository.EntityFrameworkModel.Models.DataqualityApi.Enums;
 using Microsoft.AspNetCore.Mvc;
 using Sieve.Models;
 

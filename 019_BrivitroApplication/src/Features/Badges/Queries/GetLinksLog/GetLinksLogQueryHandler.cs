@@ -13,7 +13,6 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Public.Models.Public.v1.Features.Domains;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;

@@ -5,7 +5,7 @@ using Brivitro.Persistence.Features.CustomFields.Models;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Common.Models;
 using FluentValidation;
-using Brivitro.Shared.Enums.CustomFieldChangeTypeEnum;
+using static Brivitro.Shared.Enums.CustomFieldChangeTypeEnum;
 using Brivitro.Application.Common.Exceptions;
 using AutoMapper;
 using Brivitro.Persistence.Features.CustomFields.Cache;

@@ -3,7 +3,7 @@ using Brivitro.Application.Common.Exceptions;
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Shared.Enums.CustomFieldChangeTypeEnum;
+using static Brivitro.Shared.Enums.CustomFieldChangeTypeEnum;
 using static Brivitro.Shared.Enums.CustomFieldTypeEnum;
 using Microsoft.Extensions.DependencyInjection;
 using Brivitro.Application.Features.CustomFields.Errors;

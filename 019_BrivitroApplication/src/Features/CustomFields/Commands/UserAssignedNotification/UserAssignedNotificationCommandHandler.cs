@@ -3,7 +3,7 @@ using Brivitro.Application.Features.Notifications.Interfaces;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
 using static Brivitro.Shared.Enums.CustomFieldTypeEnum;
-using Brivitro.Shared.Enums.NotificationEnum;
+using static Brivitro.Shared.Enums.NotificationEnum;
 using Brivitro.UserContext.Features.User;
 using Microsoft.Extensions.DependencyInjection;
 

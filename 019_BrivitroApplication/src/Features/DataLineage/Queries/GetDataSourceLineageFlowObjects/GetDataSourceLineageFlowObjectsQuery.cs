@@ -9,7 +9,7 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataLineage.Interfaces;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
-using static Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.DataLineageQueryMappings;
+using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.DataLineageQueryMappings;
 
 namespace Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageFlowObjects;
 

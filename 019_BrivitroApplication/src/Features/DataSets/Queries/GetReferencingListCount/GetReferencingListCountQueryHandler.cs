@@ -4,8 +4,6 @@ using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Application.Common.Validations;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Repository.EntityFrameworkModel.ExtensionMethodModels;
-using Brivitro.Repository.EntityFrameworkModel.Helpers;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using System;
 using System.Threading.Tasks;

@@ -15,7 +15,6 @@ using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Application.Features.DataSources.Extensions;
 using Brivitro.Persistence;
 using Brivitro.Repository.EntityFrameworkModel.Context;
-using Brivitro.Repository.EntityFrameworkModel.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;

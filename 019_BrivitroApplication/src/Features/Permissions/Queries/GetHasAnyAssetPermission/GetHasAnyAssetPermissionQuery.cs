@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using MediatR;
 using Microsoft.Extensions.DependencyInjection;

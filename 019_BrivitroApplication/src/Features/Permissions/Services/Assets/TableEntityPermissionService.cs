@@ -1,8 +1,9 @@
 using Brivitro.Application.Features.Permissions.Extensions;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
 using Brivitro.Persistence;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
+using Brivitro.Persistence.Common.Enums;
 
 namespace Brivitro.Application.Features.Permissions.Services.Assets
 {

@@ -1,10 +1,11 @@
 using Brivitro.Application.Features.Permissions.Extensions;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
 using Brivitro.Persistence;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Microsoft.EntityFrameworkCore;
+using Brivitro.Persistence.Common.Enums;
 
 namespace Brivitro.Application.Features.Permissions.Services.Assets
 {

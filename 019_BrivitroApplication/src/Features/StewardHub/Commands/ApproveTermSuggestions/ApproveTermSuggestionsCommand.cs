@@ -19,6 +19,7 @@ using FluentValidation;
 using MediatR;
 
 namespace Brivitro.Application.Features.StewardHub.Commands.ApproveTermSuggestions;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Approves one term suggestion by creating a glossary term under the given glossary and linking it

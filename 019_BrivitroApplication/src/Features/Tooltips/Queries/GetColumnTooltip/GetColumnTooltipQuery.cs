@@ -2,7 +2,6 @@ using MediatR;
 using System;
 using FluentValidation;
 using Brivitro.Persistence;
-using Brivitro.Repository.EntityFrameworkModel.Databases.Brivitro.Tables;
 using Brivitro.Application.Features.Columns.Errors;
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Application.Common.MediatorAuthorizer;

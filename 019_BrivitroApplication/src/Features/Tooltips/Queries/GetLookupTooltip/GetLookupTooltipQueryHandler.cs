@@ -10,6 +10,7 @@ using MediatR;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.Tooltips.Queries.GetLookupTooltip;
+using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
 
 internal sealed class GetLookupTooltipQueryHandler(IUnitOfWork unitOfWork, IMediator mediator) : IQueryRequestHandler<GetLookupTooltipQuery, GetLookupTooltipQueryResponse>
 {

@@ -1,5 +1,5 @@
 using Brivitro.Application.Common.Interfaces.Mediator;
-using Brivitro.Application.Features.Menus.Enums.StewardHubRootNodesEnum;
+using static Brivitro.Application.Features.Menus.Enums.StewardHubRootNodesEnum;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Workflows.Models;
 

@@ -1,5 +1,5 @@
 using Brivitro.Application.Common.Interfaces.Mediator;
-using Brivitro.Application.Features.Menus.Enums.StewardHubRootNodesEnum;
+using static Brivitro.Application.Features.Menus.Enums.StewardHubRootNodesEnum;
 using Brivitro.Application.Features.StewardHub.Queries.GetObjectsInWorkflowStatus;
 using Brivitro.Application.Features.Workflows.AssetsInStatus;
 using Brivitro.CommonModels.Models.Features.Domains;

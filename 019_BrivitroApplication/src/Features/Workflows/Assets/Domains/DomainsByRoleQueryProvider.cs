@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace Brivitro.Application.Features.Workflows.Assets.Domains;
+using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
 
 internal class DomainsByRoleQueryProvider
 {

@@ -11,6 +11,7 @@ using Microsoft.EntityFrameworkCore;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Repository.EntityFrameworkModel.QueryMappings.Portal;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 /// <summary>
 /// The base queries filter by domain subtype, so business and data domains are returned separately

@@ -6,9 +6,12 @@ using Brivitro.Shared.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Application.Features.Workflows.Assets.Lookups
 {
+    using Lookups = Brivitro.Repository.EntityFrameworkModel.Models.Lookups;
+    using Permissions = Brivitro.Repository.EntityFrameworkModel.Models.Permissions;
     public class LookupsByRoleQueryProvider
     {
         private readonly RepositoryDbContext repositoryDbContext;

@@ -9,6 +9,7 @@ using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.Workflows.Assets.Terms
 {
+    using Permissions = Brivitro.Repository.EntityFrameworkModel.Models.Permissions;
     internal class TermsByRoleQueryProvider
     {
         private readonly RepositoryDbContext repositoryDbContext;

@@ -3,6 +3,7 @@ using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Application.Features.Workflows.Assets.Terms;
 

@@ -7,9 +7,8 @@ using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Application.Features.Workflows.AssetsInStatus;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.AssetQueryMappings;
 using Brivitro.Persistence.Features.Workflows.Models;
-using Brivitro.Repository.EntityFrameworkModel.Models.LookupTables;
+using StewardHubQueryMappings = Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 
 namespace Brivitro.Application.Features.Workflows.Assets.Terms;
 

@@ -5,6 +5,7 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows.Commands.AddWorkflow;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public class AddWorkflowCommandHandler: ICommandRequestHandler<AddWorkflowCommand>
 {

@@ -3,6 +3,7 @@ using Brivitro.Shared.Enums;
 using System.Threading.Tasks;
 
 namespace Brivitro.Application.Features.Workflows.Interfaces.Commands;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public interface IWorkflowStatusHistoryCommandService
 {

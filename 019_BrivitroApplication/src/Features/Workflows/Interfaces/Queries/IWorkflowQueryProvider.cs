@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.Workflows.Interfaces.Queries;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public interface IWorkflowQueryProvider
 { 

@@ -2,6 +2,7 @@ using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows.Interfaces.Queries;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 public interface IWorkflowStatusQueryService
 {

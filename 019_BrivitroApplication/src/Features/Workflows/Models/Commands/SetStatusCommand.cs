@@ -11,6 +11,7 @@ using Brivitro.Application.Common.Exceptions;
 using Brivitro.Application.Common.Interfaces.Mediator;
 
 namespace Brivitro.Application.Features.Workflows.Models.Commands;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Request to set one workflow status on many objects of one type; ObjectSubtype is optional and

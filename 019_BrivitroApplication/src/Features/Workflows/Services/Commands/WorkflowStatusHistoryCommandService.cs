@@ -6,6 +6,7 @@ using Brivitro.Shared.Enums;
 using Brivitro.UserContext.Features.User;
 
 namespace Brivitro.Application.Features.Workflows.Services.Commands;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Service responsible for creating and managing workflow status history records.

@@ -5,6 +5,7 @@ using Brivitro.Persistence;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows.Services.Commands;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Service responsible for updating, adding, and deleting workflow statuses and their associated rules

@@ -6,6 +6,8 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Application.Features.Workflows.Services.Queries
 {
+    using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
+    using Workflows = Brivitro.Repository.EntityFrameworkModel.Models.Workflows;
     public class WorkflowQueryProvider : IWorkflowQueryProvider
     {
         private readonly RepositoryDbContext repositoryContext;

@@ -9,6 +9,7 @@ using Brivitro.Persistence.Features.Workflows.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Application.Features.Workflows.Services.Queries;
+using WorkflowStatuses = Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses;
 
 /// <summary>
 /// Exposes workflow statuses, gated on the licence having the workflows module.

@@ -3,6 +3,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models.Extenders.Models.OAuth2.Co
 using Brivitro.Repository.Services.Features.Configuration.DTO;
 using Brivitro.Repository.Services.Features.Configuration.Interfaces;
 using Newtonsoft.Json;
+using RepositoryEntityFrameworkModelConfiguration = Brivitro.Repository.EntityFrameworkModel.Models.Configuration;
 
 namespace Brivitro.Repository.Services.Features.Configuration.Services.ConfigurationCreationHandlers
 {

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Configuration.DTO;
 using Brivitro.Repository.Services.Features.Configuration.Interfaces;
 using Brivitro.Repository.Services.Features.Configuration.Tools;
+using RepositoryEntityFrameworkModelConfiguration = Brivitro.Repository.EntityFrameworkModel.Models.Configuration;
 
 namespace Brivitro.Repository.Services.Features.Configuration.Services.ConfigurationCreationHandlers
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Brivitro.Application.Features.DataLineage.Access.Models;
 using Brivitro.Application.Features.DataLineage.Access.Services.LightModels;
 using Brivitro.Application.Services.User.ObjectLevel.Access;
-using Brivitro.Repository.EntityFrameworkModel.Mapping.Databases;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
 using Brivitro.Repository.Services.Features.DataLineage.ObjectLevel.Tools;
 using Brivitro.Shared.Enums;

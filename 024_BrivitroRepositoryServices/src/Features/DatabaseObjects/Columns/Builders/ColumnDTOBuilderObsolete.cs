@@ -17,6 +17,7 @@ using Brivitro.Application.Common.Tools;
 
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Builders
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     /// <summary>
     /// Builds one ColumnDTO from a stored column. A fresh result is created per Build call, so an
     /// instance is reused only sequentially; nested parent and child columns each get their own

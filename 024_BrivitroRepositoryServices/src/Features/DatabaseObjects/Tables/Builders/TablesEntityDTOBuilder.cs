@@ -4,7 +4,7 @@ using Brivitro.Application.Common.Tools;
 using Brivitro.Application.Features.DataSources.Builders;
 using Brivitro.CommonModels.Models.DataSources;
 using Brivitro.Helpers.Extensions.CollectionExtension;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;

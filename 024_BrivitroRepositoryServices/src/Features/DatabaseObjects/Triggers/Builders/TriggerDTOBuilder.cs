@@ -14,6 +14,7 @@ using System.Linq;
 
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.Triggers.Builders
 {
+    using CustomFields = Brivitro.Repository.EntityFrameworkModel.Models.CustomFields;
     /// <summary>
     /// Fluent builder: each Set step fills its own members and returns this, so steps chain in any
     /// order; Build returns the same instance every time.

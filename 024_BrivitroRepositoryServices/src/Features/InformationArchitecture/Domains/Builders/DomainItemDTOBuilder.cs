@@ -4,6 +4,7 @@ using Brivitro.Repository.Services.Features.InformationArchitecture.Models.DTO;
 using Brivitro.Repository.Services.Services;
 
 namespace Brivitro.Repository.Services.Features.InformationArchitecture.Domains.Builders;
+using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
 
 public static class DomainItemDTOBuilder
 {

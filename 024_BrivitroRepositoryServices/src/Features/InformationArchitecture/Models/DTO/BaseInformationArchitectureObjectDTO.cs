@@ -4,6 +4,7 @@ using Brivitro.Repository.EntityFrameworkModel.QueryMappings.LinkedAssetsQueryMa
 using System;
 
 namespace Brivitro.Repository.Services.Features.InformationArchitecture.Models.DTO;
+using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
 
 public class BaseInformationArchitectureObjectDTO
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
-using Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
+using static Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
 
 namespace Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 

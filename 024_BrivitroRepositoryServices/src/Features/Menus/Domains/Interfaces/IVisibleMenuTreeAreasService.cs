@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
+using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
 
 /// <summary>
 /// Filters menu areas by visibility under the current permissions.

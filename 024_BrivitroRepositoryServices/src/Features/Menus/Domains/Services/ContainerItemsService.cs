@@ -3,7 +3,7 @@ using Brivitro.Helpers.Extensions.CollectionExtension;
 using Brivitro.Persistence.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
-using Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
+using static Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
 using Brivitro.Repository.Services.Features.GlossaryEntryType.Interfaces;
 using Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 using Brivitro.Repository.Services.Features.Menus.Domains.Tools;

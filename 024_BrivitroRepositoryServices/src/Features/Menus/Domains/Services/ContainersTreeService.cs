@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.CommonModels.Models.Features.Domains.DomainType;
-using Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
+using static Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
 using Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 using Brivitro.Repository.Services.Features.Menus.Domains.Tools;
 using Brivitro.Repository.Services.Features.Menus.DTO;

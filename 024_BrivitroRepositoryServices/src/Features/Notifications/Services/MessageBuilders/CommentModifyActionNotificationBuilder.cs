@@ -4,6 +4,7 @@ using Brivitro.Repository.Services.Features.Notifications.Interfaces.EmailMessag
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Services.MessageBuilders;
+using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
 
 /// <summary>
 /// Fills the comment-change template, choosing the {Action} wording from the following action

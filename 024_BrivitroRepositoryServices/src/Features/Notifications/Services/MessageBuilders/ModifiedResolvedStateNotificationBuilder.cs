@@ -4,6 +4,7 @@ using Brivitro.Repository.Services.Features.Notifications.Interfaces.EmailMessag
 
 namespace Brivitro.Repository.Services.Features.Notifications.Services.MessageBuilders
 {
+    using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
     /// <summary>
     /// Fills the resolved-state template with the new resolved wording and the feedback type.
     /// </summary>

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Services.MessageBuilders;
+using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
 
 /// <summary>
 /// Builds a rating notification, which also includes the star rating.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Services.MessageBuilders;
+using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
 
 /// <summary>
 /// Builds a rating notification for a newly added subcomment, listing the latest comments.

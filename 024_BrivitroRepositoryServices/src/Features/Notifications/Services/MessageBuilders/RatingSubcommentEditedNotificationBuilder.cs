@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Services.MessageBuilders;
+using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
 
 /// <summary>
 /// Subclass of the subcomment-edited builder, adding the star rating to the same output.

@@ -3,6 +3,7 @@ using Brivitro.Repository.Services.Features.Notifications.Interfaces.EmailMessag
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.Features.Notifications.Services.MessageBuilders;
+using Feedback = Brivitro.Repository.EntityFrameworkModel.Models.Feedback;
 
 /// <summary>
 /// Builds a notification for an edited subcomment, showing the original and the edited text.

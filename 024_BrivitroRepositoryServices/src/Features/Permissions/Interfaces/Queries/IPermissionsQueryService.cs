@@ -2,6 +2,10 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Permissions.Interfaces.Queries
 {
+	using Areas = Brivitro.Repository.EntityFrameworkModel.Models.Areas;
+	using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
+	using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
+	using Permissions = Brivitro.Repository.EntityFrameworkModel.Models.Permissions;
 	/// <summary>
 	/// Exposes IQueryable so callers can compose filters before EF Core runs the SQL.
 	/// </summary>

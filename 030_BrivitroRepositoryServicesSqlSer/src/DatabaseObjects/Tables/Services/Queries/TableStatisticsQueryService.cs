@@ -2,7 +2,7 @@ using Brivitro.Application.Common.Tools;
 using Brivitro.Application.Features.Permissions.Extensions;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
 using Brivitro.AccountLicense.Interfaces;
-using Brivitro.Persistence.Common.Enums.RoleActionType;
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Permissions.Tools;
 using Brivitro.Repository.EntityFrameworkModel.Context;

@@ -7,6 +7,7 @@ using Brivitro.Repository.Services.SqlServer.Services;
 using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Groups.Services.Queries;
+using UserGroups = Brivitro.Repository.EntityFrameworkModel.Models.UserGroups;
 
 /// <summary>
 /// Builds queries over user groups; results stay IQueryable so callers can filter further before

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.Tables.Services.Queries;
+using BaseDatabaseObject = Brivitro.Repository.EntityFrameworkModel.Customization.BaseDatabaseObject;
 
 /// <summary>
 /// Data access beneath ITablesEntityService; gives entities, not DTOs.

@@ -3,6 +3,7 @@ using System.Linq;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Permissions.Groups.Interfaces.Queries;
+using UserGroups = Brivitro.Repository.EntityFrameworkModel.Models.UserGroups;
 
 /// <summary>
 /// Deferred group queries that callers compose further.

@@ -2,6 +2,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Permissions.RoleActions.Interfaces.Queries
 {
+	using RoleActions = Brivitro.Repository.EntityFrameworkModel.Models.RoleActions;
 	/// <summary>
 	/// Query side for role actions, returned as IQueryable so callers can compose.
 	/// </summary>

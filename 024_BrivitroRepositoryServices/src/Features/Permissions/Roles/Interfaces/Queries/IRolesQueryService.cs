@@ -1,6 +1,8 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.Features.Permissions.Roles.Interfaces.Queries;
+using RoleActions = Brivitro.Repository.EntityFrameworkModel.Models.RoleActions;
+using Roles = Brivitro.Repository.EntityFrameworkModel.Models.Roles;
 
 /// <summary>
 /// Role queries return IQueryable so callers can compose them before execution.

@@ -1,4 +1,4 @@
-using Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
+using static Brivitro.Repository.Services.JoinDefinitions.BaseObjectJoins;
 using Brivitro.Repository.Services.JoinIncludes;
 using Brivitro.Repository.Services.Tools;
 using Microsoft.EntityFrameworkCore;

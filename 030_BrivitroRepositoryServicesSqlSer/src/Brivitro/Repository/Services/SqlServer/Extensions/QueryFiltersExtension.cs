@@ -1,6 +1,6 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Filters;
-using Brivitro.Repository.Services.Filters.QueryFiltersEnum;
+using static Brivitro.Repository.Services.Filters.QueryFiltersEnum;
 using Brivitro.Repository.Services.Tools;
 using System.Collections.Generic;
 using System.Linq;

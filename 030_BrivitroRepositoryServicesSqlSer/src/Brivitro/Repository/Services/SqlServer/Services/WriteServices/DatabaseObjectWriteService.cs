@@ -9,7 +9,7 @@ using Brivitro.Repository.Services.Features.AI.DTO;
 using Brivitro.Repository.Services.Interfaces;
 using Brivitro.Repository.Services.Services;
 using Brivitro.Repository.Services.SqlServer.Factories;
-using Brivitro.Shared.Enums.CustomFieldTypeEnum;
+using static Brivitro.Shared.Enums.CustomFieldTypeEnum;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System;

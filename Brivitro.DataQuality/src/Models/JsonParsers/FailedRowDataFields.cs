@@ -1,0 +1,9 @@
+namespace Brivitro.DataQuality.Models.JsonParsers;
+
+/// <summary>
+/// The columns whose values are saved with each failed row.
+/// </summary>
+public class FailedRowDataFields
+{
+    public IReadOnlyList<int> ColumnIds { get; init; } = Array.Empty<int>();
+}

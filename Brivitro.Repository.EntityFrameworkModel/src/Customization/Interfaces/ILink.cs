@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces
+{
+    public interface ILink
+    {
+        string ObjectType { get; set; }
+        int ObjectId { get; set; }
+    }
+}

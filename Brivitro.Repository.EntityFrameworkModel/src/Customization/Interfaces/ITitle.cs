@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces
+{
+    public interface ITitle
+    {
+        string Title { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class ColumnValues
+    {
+        public int RowCount { get; set; }
+        public string Value { get; set; }
+    }
+}

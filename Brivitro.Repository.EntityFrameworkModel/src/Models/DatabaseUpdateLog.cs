@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class DatabaseUpdateLog
+    {
+        public int? Stable { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class DqFailedRows
+    {
+        public int RuleInstanceId { get; set; }
+        public string LastSeen { get; set; }
+        public string RowValues { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class DqRuleRuns
+    {
+        public DateTime CreationDate { get; set; }
+        public int RuleInstanceId { get; set; }
+        public string Status { get; set; }
+        public string TestedRows { get; set; }
+        public string FailedRows { get; set; }
+        public DateTime StartDate { get; set; }
+        public string Errors { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class DwhUserSessionsV
+    {
+        public long? DesktopSessions { get; set; }
+        public long? WebSessions { get; set; }
+        public DateTime LoginDate { get; set; }
+        public int LoginDateId { get; set; }
+        public string UserLogin { get; set; }
+    }
+}

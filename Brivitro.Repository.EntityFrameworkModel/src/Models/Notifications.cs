@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class Notifications
+    {
+        public int NotificationId { get; set; }
+        public int NotifiedUserId { get; set; }
+        public string Show { get; set; }
+        public int InitiatorUserId { get; set; }
+        public int ObjectId { get; set; }
+        public string ObjectType { get; set; }
+        public int NotificationTextId { get; set; }
+        public string FromApi { get; set; }
+        public NotificationTexts NotificationText { get; set; }
+    }
+}

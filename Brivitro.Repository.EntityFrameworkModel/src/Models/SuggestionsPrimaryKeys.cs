@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class SuggestionsPrimaryKeys : ApprovableSuggestion
+    {
+        public double? Probability { get; set; }
+        public int TableId { get; set; }
+        public int SuggestionId { get; set; }
+        public string PkName { get; set; }
+        public int ColumnId { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class UserDetails
+    {
+        public string LastName { get; set; }
+        public string FirstName { get; set; }
+        public string Company { get; set; }
+        public string Consent { get; set; }
+        public Roles Role { get; set; }
+        public int LicenseId { get; set; }
+        public Licenses License { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.Models
+{
+    public class UserNotificationsConfigurations
+    {
+        public int UserId { get; set; }
+        public string DisabledNotificationGroup { get; set; }
+    }
+}

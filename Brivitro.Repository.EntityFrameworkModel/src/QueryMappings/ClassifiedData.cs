@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using Brivitro.Repository.EntityFrameworkModel.Customization;
+using Brivitro.Repository.EntityFrameworkModel.Models;
+
+namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
+{
+    public class ClassifiedData : CustomFieldsData
+    {
+        public string Name { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public string DatabaseTitle { get; set; }
+        public string TableName { get; set; }
+        public string CustomFieldCategories { get; set; }
+        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
+        public string TableObjectType { get; set; }
+        public int ColumnId { get; set; }
+        public int? OrdinalPosition { get; set; }
+        public int Sort { get; set; }
+        public string Source { get; set; }
+        public string Status { get; set; }
+        public string Datatype { get; set; }
+        public string DataLength { get; set; }
+        public string Nullable { get; set; }
+        public string DefaultValue { get; set; }
+        public bool IsIdentity { get; set; }
+        public bool IsComputed { get; set; }
+        public string ComputedFormula { get; set; }
+        public int DatabaseId { get; set; }
+        public string DatabaseType { get; set; }
+        public string DatabaseClass { get; set; }
+        public int TableId { get; set; }
+        public string TableSchema { get; set; }
+        public string TableSubtype { get; set; }
+        public string TableSource { get; set; }
+    }
+}

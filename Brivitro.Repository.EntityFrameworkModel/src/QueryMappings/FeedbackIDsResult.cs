@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
+{
+    public class FeedbackIDsResult
+    {
+        public int FeedbackID { get; set; }
+    }
+}
