@@ -43,7 +43,7 @@ namespace Brivitro.Data.Commands
             // This list must stay in step with the Select and Synchronization sets, which pick
             // implementations for the same four database types; the upgrade classes use a shorter
             // list.
-            if (databaseType == DatabaseType.Postgres ||
+            if (databaseType == DatabaseType.PostgreSQL ||
                 databaseType == DatabaseType.SqlServerCe
                 || databaseType == DatabaseType.AzureSQLDatabase || databaseType == DatabaseType.AzureSQLDataWarehouse)
             {

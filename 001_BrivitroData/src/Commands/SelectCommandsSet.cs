@@ -24,7 +24,7 @@ namespace Brivitro.Data.Commands
             ConfigurationData = configurationData;
             // Both branches create the same types, imported from the SqlServerCe namespaces, so
             // every database type currently gets the compact Search and BusinessGlossaries.
-            if (databaseType == DatabaseType.Postgres ||
+            if (databaseType == DatabaseType.PostgreSQL ||
                 databaseType == DatabaseType.SqlServerCe ||
                 databaseType == DatabaseType.AzureSQLDatabase ||
                 databaseType == DatabaseType.AzureSQLDataWarehouse)

@@ -59,7 +59,7 @@ namespace Brivitro.Data.Commands
             // implementations of Tables and Procedures; every other type gets the general SQL
             // versions. A new database type falls into the general branch unless it is listed
             // here.
-            if (databaseType == DatabaseType.Postgres ||
+            if (databaseType == DatabaseType.PostgreSQL ||
                 databaseType == DatabaseType.SqlServerCe ||
                 databaseType == DatabaseType.AzureSQLDatabase ||
                 databaseType == DatabaseType.AzureSQLDataWarehouse)

@@ -36,6 +36,7 @@ namespace Brivitro.Data.Odbc
         public const short SQL_NULLABLE_UNKNOWN = 2;
 
         public const Int16 SQL_ATTR_ODBC_VERSION = 200;
+        public const Int16 SQL_OV_ODBC3 = 3;
         public const Int16 SQL_ATTR_CONNECTION_POOLING = 201;
         public const Int16 SQL_ATTR_CP_MATCH = 202;
 

@@ -661,3 +661,12 @@ public static class SharedObjectTypeEnum
                ObjectTypesStrategy.ObjectTypes[objectType.Value].IsParsable;
     }
 }
+
+/// <summary>
+/// Lets callers write objectType.TypeToString() for SharedObjectTypeEnum.TypeToString(objectType).
+/// </summary>
+public static class SharedObjectTypeEnumExtensions
+{
+    public static string TypeToString(this SharedObjectTypeEnum.ObjectType objectType)
+        => SharedObjectTypeEnum.TypeToString(objectType);
+}

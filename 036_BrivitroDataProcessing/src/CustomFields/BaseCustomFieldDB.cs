@@ -5,7 +5,7 @@ using Brivitro.Data;
 using Brivitro.DataProcessing.Synchronize.Classes;
 using Brivitro.Shared.Enums;
 using Brivitro.Data.Base.Commands.Parameters.Types;
-using Brivitro.Data.Base.Commands.Parameters.Delegates.ProgressSupport;
+using static Brivitro.Data.Base.Commands.Parameters.Delegates.ProgressSupport;
 using CustomField = Brivitro.Data.Base.Commands.Parameters.Types.CustomField;
 using System;
 using Brivitro.Data.Commands;
@@ -67,11 +67,11 @@ namespace Brivitro.DataProcessing.CustomFields
             SuggestedCustomFields = new SuggestedCustomField[]{
                 new SuggestedCustomField
                 {
-                    // A suggestion with no Definition leaves Definition null. Only the Dictionary
+                    // A suggestion with no Definition leaves Definition null. Only the ListClosed
                     // entries "Sensitive data" and "Status" ship with a comma-separated list of
                     // values.
                     Title = "Lookup values",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     ColumnVisibility = true,
                     ParameterVisibility = true,
                     CustomFieldClassId = 7,
@@ -80,7 +80,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Format",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     ColumnVisibility = true,
                     ParameterVisibility = true,
                     CustomFieldClassId = 7,
@@ -89,7 +89,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Sample values",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     ColumnVisibility = true,
                     ParameterVisibility = true,
                     CustomFieldClassId = 7,
@@ -99,7 +99,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 {
                     Title = "Sensitive data",
                     Definition = "Non-sensitive data, Sensitive data, Highly sensitive data",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     TableVisibility = true,
                     ColumnVisibility = true,
                     TermVisibility = true,
@@ -110,7 +110,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 {
                     Title = "Status",
                     Definition = "Active, Planned, Proposed, Deprecated, Deleted, Canceled, Unknown",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     TableVisibility = true,
                     ProcedureVisibility = true,
                     ColumnVisibility = true,
@@ -123,7 +123,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Owner",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     TableVisibility = true,
                     ColumnVisibility = true,
                     ModuleVisibility = true,
@@ -135,7 +135,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Data Steward",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     TableVisibility = true,
                     ColumnVisibility = true,
                     ModuleVisibility = true,
@@ -147,7 +147,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Data Custodian",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     TableVisibility = true,
                     ColumnVisibility = true,
                     ModuleVisibility = true,
@@ -159,7 +159,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Source system",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     TableVisibility = true,
                     ColumnVisibility = true,
                     CustomFieldClassId = 8,
@@ -168,7 +168,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Source table",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     TableVisibility = true,
                     ColumnVisibility = true,
                     CustomFieldClassId = 8,
@@ -177,7 +177,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Source column",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     ColumnVisibility = true,
                     CustomFieldClassId = 8,
                     CustomFieldClassName = "Mapping"
@@ -185,7 +185,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Transformation",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     ColumnVisibility = true,
                     CustomFieldClassId = 8,
                     CustomFieldClassName = "Mapping"
@@ -193,7 +193,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Label",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     IsHiddenOnSuggestedList = true,
                     ColumnVisibility = true,
                     ParameterVisibility = true,
@@ -203,7 +203,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Author",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     IsHiddenOnSuggestedList = true,
                     DocumentationVisibility = true,
                     ModuleVisibility = true,
@@ -217,7 +217,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Expert",
-                    Type = CustomFieldTypeEnum.CustomFieldType.Dictionary,
+                    Type = CustomFieldTypeEnum.CustomFieldType.ListClosed,
                     IsHiddenOnSuggestedList = true,
                     DocumentationVisibility = true,
                     ModuleVisibility = true,
@@ -230,7 +230,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Form",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     IsHiddenOnSuggestedList = true,
                     TableVisibility = true,
                     ProcedureVisibility = true,
@@ -242,7 +242,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Form field",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     IsHiddenOnSuggestedList = true,
                     ColumnVisibility = true,
                     ParameterVisibility = true,
@@ -252,7 +252,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Class",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     IsHiddenOnSuggestedList = true,
                     TableVisibility = true,
                     CustomFieldClassId = 8,
@@ -261,7 +261,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Class property",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     IsHiddenOnSuggestedList = true,
                     ColumnVisibility = true,
                     CustomFieldClassId = 8,
@@ -280,7 +280,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 new SuggestedCustomField
                 {
                     Title = "Also known as",
-                    Type = CustomFieldTypeEnum.CustomFieldType.MultiValue,
+                    Type = CustomFieldTypeEnum.CustomFieldType.TagsOpen,
                     IsHiddenOnSuggestedList = true,
                     TermVisibility = true,
                     CustomFieldClassId = 2,
@@ -301,13 +301,13 @@ namespace Brivitro.DataProcessing.CustomFields
             {
                 // Converted with toRemove false, so none of these records is marked for deletion.
                 CustomField convertedCustomField = ConvertToCustomField(openTypeCustomField, false);
-                if (openTypeCustomField.Type == CustomFieldTypeEnum.CustomFieldType.Boolean)
+                if (openTypeCustomField.Type == CustomFieldTypeEnum.CustomFieldType.Checkbox)
                 {
-                    convertedCustomField.GeneralTypeChange = GeneralTypeChangeEnum.SetNodefinition;
+                    convertedCustomField.GeneralTypeChange = GeneralTypeChangeEnum.None;
                 }
                 else
                 {
-                    convertedCustomField.GeneralTypeChange = GeneralTypeChangeEnum.SetDictionary;
+                    convertedCustomField.GeneralTypeChange = GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition;
                 }
 
                 resultCustomFields.Add(convertedCustomField);
@@ -362,14 +362,14 @@ namespace Brivitro.DataProcessing.CustomFields
                         // cleared.
                         if (field.IsOpenDefinitionType && !customFieldRow.IsOpenDefinitionType)
                         {
-                            convertedCustomField.GeneralTypeChange = GeneralTypeChangeEnum.RemoveDefinitions;
+                            convertedCustomField.GeneralTypeChange = GeneralTypeChangeEnum.OpenDefinitonToNormal;
                         }
                         else if (!field.IsOpenDefinitionType && customFieldRow.IsOpenDefinitionType)
                         {
                             // The field was closed and is now open. This uses the same Boolean
                             // versus other rule as
                             // GetConvertedCustomFieldWithOpenGeneralTypeChange.
-                            convertedCustomField.GeneralTypeChange = customFieldRow.Type == CustomFieldTypeEnum.CustomFieldType.Boolean ? GeneralTypeChangeEnum.SetNodefinition : GeneralTypeChangeEnum.SetDictionary;
+                            convertedCustomField.GeneralTypeChange = customFieldRow.Type == CustomFieldTypeEnum.CustomFieldType.Checkbox ? GeneralTypeChangeEnum.None : GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition;
                         }
                     }
                 }
@@ -513,13 +513,13 @@ namespace Brivitro.DataProcessing.CustomFields
                 new BaseWithCustomFields.CustomFieldWithValue(ConvertToCustomField(customField, false), value);
             if (customField.IsOpenDefinitionType)
             {
-                if (customField.Type == CustomFieldTypeEnum.CustomFieldType.Boolean)
+                if (customField.Type == CustomFieldTypeEnum.CustomFieldType.Checkbox)
                 {
-                    cfwv.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.SetNodefinition;
+                    cfwv.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.None;
                 }
                 else
                 {
-                    cfwv.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.SetDictionary;
+                    cfwv.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition;
                 }
             }
 

@@ -179,7 +179,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 {
                     // Multiple-choice values are deduplicated and sorted. Other non-tag definition
                     // types are only deduplicated, keeping their order.
-                    return customField.Type == CustomFieldType.MultipleChoice ? GetUniqueValuesString(value, true) : GetValuesString(value);
+                    return customField.Type == CustomFieldType.MultiValueListClosed ? GetUniqueValuesString(value, true) : GetValuesString(value);
                 }
                 // Tag values are deduplicated but keep the order they were entered in.
                 return GetUniqueValuesString(value);

@@ -1,4 +1,4 @@
-using Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
+using static Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
 using Brivitro.Data.Base.Commands.Results.Base;
 using Brivitro.DataProcessing.Classes;
 using Brivitro.DataProcessing.Synchronize.Classes;
@@ -221,7 +221,7 @@ namespace Brivitro.DataProcessing.CustomFields
         /// </summary>
         public void UpdateCustomFieldDefinitionValues(SharedObjectTypeEnum.ObjectType? objectType, UpdateCustomFieldValuesDelegate updateCustomFieldValuesDelegate)
         {
-            if (ObjectId == null || ObjectId == 0 || ObjectType == SharedObjectTypeEnum.ObjectType.Unknown)
+            if (ObjectId == null || ObjectId == 0 || ObjectType == SharedObjectTypeEnum.ObjectType.UnresolvedEntity)
                 return;
 
             // CustomFieldsData must have been retrieved first, and every entry must have a

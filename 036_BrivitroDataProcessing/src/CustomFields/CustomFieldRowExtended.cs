@@ -5,6 +5,7 @@ using System.Linq;
 using Brivitro.DataProcessing.Synchronize.Classes;
 using Brivitro.Shared.Enums;
 using Brivitro.Model.Data.Interfaces;
+using Brivitro.Model.Data.Common.Interfaces;
 
 namespace Brivitro.DataProcessing.CustomFields
 {
@@ -112,7 +113,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 // For a multiple-choice field, "a, b" is split on commas and each trimmed part
                 // must be an allowed value. A value of only spaces falls through to the
                 // single-value check.
-                if (Type == CustomFieldTypeEnum.CustomFieldType.MultipleChoice && !string.IsNullOrWhiteSpace(value))
+                if (Type == CustomFieldTypeEnum.CustomFieldType.MultiValueListClosed && !string.IsNullOrWhiteSpace(value))
                 {
                     return BaseCustomFieldsSupport.SplitDefinitionValues(new[] { value })
                         .All(x => definitionValues.Contains(x));
@@ -131,7 +132,7 @@ namespace Brivitro.DataProcessing.CustomFields
                     return true;
                 }
             }
-            if (Type == CustomFieldTypeEnum.CustomFieldType.Number)
+            if (Type == CustomFieldTypeEnum.CustomFieldType.Integer)
             {
                 // Only whole numbers within the int range pass. "3.5" and "99999999999" are both
                 // rejected.
@@ -154,7 +155,7 @@ namespace Brivitro.DataProcessing.CustomFields
                 // the checkbox is stored as unset.
                 return null;
             }
-            else if (Type == CustomFieldTypeEnum.CustomFieldType.Number)
+            else if (Type == CustomFieldTypeEnum.CustomFieldType.Integer)
             {
                 if (int.TryParse(value?.ToString(), out int number))
                     return number;

@@ -290,47 +290,28 @@ namespace Brivitro.DataProcessing.Synchronize
             {
                 return Id;
             }
-
-            set
-            {
-                // The nullable interface Id is unwrapped here, so a caller setting IBasicData.Id
-                // to null gets an InvalidOperationException. Callers must only set it with a
-                // value; reading always yields a non-null int.
-                Id = value.Value;
-            }
         }
 
         /// <summary>
-        /// This is a pass-through to the public Name, so INameSource callers and direct callers
-        /// always share one value. Writing through either one changes both.
+        /// This is a pass-through to the public Name, so IName callers and direct callers
+        /// always see one value.
         /// </summary>
-        string INameSource.Name
+        string IName.Name
         {
             get
             {
                 return Name;
             }
-
-            set
-            {
-                Name = value;
-            }
         }
 
         /// <summary>
-        /// This is a pass-through to the public Title. Writes here also change what DisplayName
-        /// shows.
+        /// This is a pass-through to the public Title.
         /// </summary>
-        string IBasicData.Title
+        string Brivitro.Model.Data.Common.Interfaces.ITitle.Title
         {
             get
             {
                 return Title;
-            }
-
-            set
-            {
-                Title = value;
             }
         }
 
@@ -344,19 +325,8 @@ namespace Brivitro.DataProcessing.Synchronize
         {
             get
             {
-                // The interface exposes Source as text, while the class keeps the enum. This
-                // getter and the setter below must stay symmetric, so a value read here and
-                // written back through the setter maps to the same enum member.
+                // The interface exposes Source as text, while the class keeps the enum.
                 return UserTypeEnum.TypeToString(Source);
-            }
-
-            set
-            {
-                // An unrecognised or unparsable source string makes ObjectToType yield no value,
-                // and GetValueOrDefault then stores the enum's default member instead of failing.
-                // The string side is therefore lossy: reading back after such a set returns the
-                // default member's text, not what was written.
-                Source = UserTypeEnum.ObjectToType(value).GetValueOrDefault();
             }
         }
 

@@ -43,10 +43,10 @@ namespace Brivitro.Model.Data.Areas
         public string ParentName => DomainTitle;
 
         /// <summary>
-        /// Falls back to base_class_area when the composed type string is not recognized, so menu
+        /// Falls back to DataArea when the composed type string is not recognized, so menu
         /// nodes always get a class.
         /// </summary>
-        public SharedDatabaseClassEnum.DatabaseClass DatabaseClass => SharedDatabaseClassEnum.StringToType(FullType, true).GetValueOrDefault(SharedDatabaseClassEnum.DatabaseClass.base_class_area);
+        public SharedDatabaseClassEnum.DatabaseClass DatabaseClass => SharedDatabaseClassEnum.StringToType(FullType, true).GetValueOrDefault(SharedDatabaseClassEnum.DatabaseClass.DataArea);
 
         public SharedObjectTypeEnum.ObjectType ObjectTypeEnum => SharedObjectTypeEnum.ObjectType.Area;
 

@@ -37,6 +37,7 @@ namespace Brivitro.Model.Data.Classificator
 
         public IEnumerable<string> ProfilingValuesDisabledSplitted =>
             ProfilingValuesDisabled?.Split(',')?.Select(customField => customField?.Trim()) ?? Enumerable.Empty<string>();
+        public string IdFieldName { get; set; }
         public string ValueFieldName { get; set; }
         public int? CustomFieldClassId { get; set; }
         public string CustomFieldFieldName { get; set; }

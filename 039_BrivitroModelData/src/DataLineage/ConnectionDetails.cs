@@ -78,10 +78,10 @@ public class ConnectionDetails
     /// </summary>
     public override int GetHashCode()
     {
-        int hostHash = Host?.GetHashCode(StringComparison.OrdinalIgnoreCase) ?? 0;
-        int databaseNameHash = DatabaseName?.GetHashCode(StringComparison.OrdinalIgnoreCase) ?? 0;
-        int portHash = Port?.GetHashCode(StringComparison.OrdinalIgnoreCase) ?? 0;
-        int databaseTypeHash = DatabaseType?.GetHashCode(StringComparison.OrdinalIgnoreCase) ?? 0;
+        int hostHash = (Host == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(Host));
+        int databaseNameHash = (DatabaseName == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(DatabaseName));
+        int portHash = (Port == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(Port));
+        int databaseTypeHash = (DatabaseType == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(DatabaseType));
 
         return hostHash ^ databaseNameHash ^ portHash ^ databaseTypeHash;
     }

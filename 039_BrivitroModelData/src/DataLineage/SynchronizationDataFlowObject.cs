@@ -40,7 +40,7 @@ public class SynchronizationDataFlowObject : BaseDataFlowObject
         // "object_type" column.
         ObjectType = SharedObjectTypeEnum.TypeToString(objectRow.Type);
         ObjectId = objectRow.ObjectId;
-        Source = UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+        Source = UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
         ObjectSchema = objectRow.Schema;
         ObjectName = objectRow.Name;
         ObjectExternalId = objectRow.ExternalId;
@@ -59,7 +59,7 @@ public class SynchronizationDataFlowObject : BaseDataFlowObject
         // the enum conversion the row constructor uses.
         ObjectType = tableObject.ObjectType;
         ObjectId = tableObject.Id;
-        Source = UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+        Source = UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
         ObjectSchema = tableObject.Schema;
         ObjectName = tableObject.Name;
         ObjectExternalId = tableObject.ExternalId;

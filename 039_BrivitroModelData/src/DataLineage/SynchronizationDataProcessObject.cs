@@ -29,7 +29,7 @@ public class SynchronizationDataProcessObject : BaseDataProcessObject, IInitiali
         ProcessorExternalId = objectRow.ExternalId;
         ProcessorType = SharedObjectTypeEnum.TypeToString(objectRow.Type);
         // Source is always the User type here. Only Initialize takes Source from data.
-        Source = UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+        Source = UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
         // The row's Definition becomes the process Script.
         Script = objectRow.Definition;
     }

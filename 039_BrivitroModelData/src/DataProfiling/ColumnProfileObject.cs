@@ -23,7 +23,7 @@ namespace Brivitro.Model.Data.DataProfiling
         { 
             get 
             {
-                var labels = GroupLabel?.Split(Environment.NewLine);
+                var labels = GroupLabel?.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                 if (labels == null)
                 {
                     return null;

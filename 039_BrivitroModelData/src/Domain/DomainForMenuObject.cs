@@ -34,7 +34,7 @@ namespace Brivitro.Model.Data.Domain
         public SharedDatabaseClassEnum.DatabaseClass DatabaseClass
             => SharedDatabaseClassEnum.StringToType(FullType, true).Value;
         public SharedObjectTypeEnum.ObjectType ObjectTypeEnum
-            => SharedObjectTypeEnum.ObjectType.DomainArea;
+            => SharedObjectTypeEnum.ObjectType.Area;
         public string DescriptionPlain { get; set; }
         public int? WorkflowStatusId { get; set; }
 

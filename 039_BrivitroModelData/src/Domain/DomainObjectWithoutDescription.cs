@@ -57,13 +57,13 @@ namespace Brivitro.Model.Data.Domain
 
         public bool? ShowSchemaOverride => null;
 
-        public SharedObjectTypeEnum.ObjectType ContainerObjectType => SharedObjectTypeEnum.ObjectType.DomainArea;
+        public SharedObjectTypeEnum.ObjectType ContainerObjectType => SharedObjectTypeEnum.ObjectType.Area;
         #endregion
 
         #region IDraggableDomain
 
-        SharedObjectTypeEnum.ObjectType INavigationDraggable.ObjectType => SharedObjectTypeEnum.ObjectType.DomainArea;
-        public string ObjectType => SharedObjectTypeEnum.ObjectType.DomainArea.TypeToString();
+        SharedObjectTypeEnum.ObjectType INavigationDraggable.ObjectType => SharedObjectTypeEnum.ObjectType.Area;
+        public string ObjectType => SharedObjectTypeEnum.ObjectType.Area.TypeToString();
         public string Subtype => null;
         public int? TypeIconId => null;
 

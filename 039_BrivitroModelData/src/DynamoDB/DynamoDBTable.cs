@@ -34,12 +34,12 @@ namespace Brivitro.Model.Data.DynamoDB
             this.DatabaseName = databaseName;
             // CreationDate is clamped to 1 Jan 1753 at the earliest, so an unset or older table
             // date is stored as 1753-01-01 rather than DateTime.MinValue.
-            CreationDate = tableDescription.CreationDateTime > new DateTime(1753, 1, 1) ? tableDescription.CreationDateTime : new DateTime(1753, 1, 1);
+            CreationDate = tableDescription.CreationDateTime > new DateTime(1753, 1, 1) ? tableDescription.CreationDateTime.Value : new DateTime(1753, 1, 1);
             Table = null;
-            Count = tableDescription.ItemCount;
+            Count = tableDescription.ItemCount ?? 0;
             TableKeys = tableDescription.KeySchema;
             TableStatus = tableDescription.TableStatus;
-            TableSizeBytes = tableDescription.TableSizeBytes;
+            TableSizeBytes = tableDescription.TableSizeBytes ?? 0;
             Columns = new List<DynamoDBColumn>();
             columnPosition = 1;
         }
@@ -49,12 +49,12 @@ namespace Brivitro.Model.Data.DynamoDB
             this.DatabaseName = databaseName;
             Name = tableDescription.TableName;
             this.DatabaseName = databaseName;
-            CreationDate = tableDescription.CreationDateTime > new DateTime(1753, 1, 1) ? tableDescription.CreationDateTime : new DateTime(1753, 1, 1);
+            CreationDate = tableDescription.CreationDateTime > new DateTime(1753, 1, 1) ? tableDescription.CreationDateTime.Value : new DateTime(1753, 1, 1);
             Table = amazonTable;
-            Count = tableDescription.ItemCount;
+            Count = tableDescription.ItemCount ?? 0;
             TableKeys = tableDescription.KeySchema;
             TableStatus = tableDescription.TableStatus;
-            TableSizeBytes = tableDescription.TableSizeBytes;
+            TableSizeBytes = tableDescription.TableSizeBytes ?? 0;
             Columns = new List<DynamoDBColumn>();
             columnPosition = 1;
         }
@@ -89,7 +89,7 @@ namespace Brivitro.Model.Data.DynamoDB
                 TableName = this.Name,
                 Position = position,
                 Level = 1,
-                Type = ColumnSubtype.Generic,
+                Type = SharedObjectSubtypeEnum.ObjectSubtype.Column,
                 Path = String.Empty,
                 Nullable = !this.TableKeys.Any(x => x.AttributeName == columnName)
             };
@@ -114,7 +114,7 @@ namespace Brivitro.Model.Data.DynamoDB
             }
             else if (columnDBEntry is PrimitiveList)
             {
-                column.Type = ColumnSubtype.TableCollection;
+                column.Type = SharedObjectSubtypeEnum.ObjectSubtype.Array;
                 column.DataType = columnDBEntry.AsPrimitiveList().Type.ToString() + "[]";
                 Columns.Add(column);
             }
@@ -125,7 +125,7 @@ namespace Brivitro.Model.Data.DynamoDB
             }
             else if (columnDBEntry is DynamoDBList)
             {
-                column.Type = ColumnSubtype.TableCollection;
+                column.Type = SharedObjectSubtypeEnum.ObjectSubtype.Array;
                 column.DataType = "List";
                 Columns.Add(column);
                 int listPosition = 1;
@@ -140,7 +140,7 @@ namespace Brivitro.Model.Data.DynamoDB
             }
             else if (columnDBEntry is Document)
             {
-                column.Type = ColumnSubtype.TableComplexType;
+                column.Type = SharedObjectSubtypeEnum.ObjectSubtype.Map;
                 column.DataType = "Map";
                 Columns.Add(column);
                 int docPosition = 1;
@@ -193,7 +193,7 @@ namespace Brivitro.Model.Data.DynamoDB
                     TableName = this.Name,
                     Position = position++,
                     Level = 1,
-                    Type = ColumnSubtype.Generic,
+                    Type = SharedObjectSubtypeEnum.ObjectSubtype.Column,
                     Path = string.Empty,
                     DataType = string.Empty
                 });

@@ -60,7 +60,7 @@ namespace Brivitro.Model.Data.Erd
         /// callers always get an enum value.
         /// </summary>
         public SharedObjectTypeEnum.ObjectType ObjectTypeEnum =>
-            SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.Unknown;
+            SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity;
 
         public string Subtype { get; set; }
 

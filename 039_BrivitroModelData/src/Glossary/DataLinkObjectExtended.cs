@@ -62,7 +62,7 @@ namespace Brivitro.Model.Data.Glossary
                     Id = this.ObjectId,
                     Type = this.ObjectTypeEnum.Value,
                     ContainerId = this.ObjectDocumentationId,
-                    ContainerType = SharedObjectTypeEnum.ObjectType.Documentation,
+                    ContainerType = SharedObjectTypeEnum.ObjectType.Database,
                     ContainerClass = documentationClass,
                     CustomInfo = new ObjectImageInfo(this.ObjectType, this.ObjectSubtype, this.ObjectSource, this.ObjectStatus)
                 };

@@ -20,7 +20,7 @@ namespace Brivitro.Model.Data.Glossary
         /// -1 stands for a missing term, because this interface needs a non-null id.
         /// </summary>
         int IObjectIdAndType.ObjectId => this.TermId ?? -1;
-        string IObjectIdAndType.ObjectType => SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryEntry);
+        string IObjectIdAndType.ObjectType => SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
         string IGoTo.ObjectSubtype => null;
         string IGoTo.ObjectSource => null;
         string IGoTo.FullName => TermTypeObject.GetTitleAsSuffixWord(this.TermType) + " " + this.TermTitle;

@@ -62,12 +62,12 @@ namespace Brivitro.Model.Data.Glossary
         public int ContainerId { get { return Id; } }
 
         #region INavigationDraggable
-        SharedObjectTypeEnum.ObjectType INavigationDraggable.ObjectType => SharedObjectTypeEnum.ObjectType.Documentation;
+        SharedObjectTypeEnum.ObjectType INavigationDraggable.ObjectType => SharedObjectTypeEnum.ObjectType.Database;
         public SharedObjectTypeEnum.ObjectType ContainerObjectType
-            => SharedObjectTypeEnum.ObjectType.Documentation;
+            => SharedObjectTypeEnum.ObjectType.Database;
         #endregion
 
-        public string ObjectType { get { return SharedObjectTypeEnum.ObjectType.Documentation.TypeToString(); } }
+        public string ObjectType { get { return SharedObjectTypeEnum.ObjectType.Database.TypeToString(); } }
         public string Subtype { get { return null; } }
         public string Source { get { return null; } }
         public string Schema { get { return null; } }

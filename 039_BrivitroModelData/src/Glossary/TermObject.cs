@@ -80,14 +80,14 @@ namespace Brivitro.Model.Data.Glossary
         /// </summary>
         public int ContainerId => DatabaseId ?? -1;
         SharedObjectTypeEnum.ObjectType INavigationDraggable.ObjectType
-            => SharedObjectTypeEnum.ObjectType.GlossaryEntry;
+            => SharedObjectTypeEnum.ObjectType.Term;
         public SharedObjectTypeEnum.ObjectType ContainerObjectType
-            => SharedObjectTypeEnum.ObjectType.Documentation;
+            => SharedObjectTypeEnum.ObjectType.Database;
         #endregion
 
         public string ObjectType
         {
-            get { return SharedObjectTypeEnum.TypeToString((SharedObjectTypeEnum.ObjectType?)SharedObjectTypeEnum.ObjectType.GlossaryEntry); }
+            get { return SharedObjectTypeEnum.TypeToString((SharedObjectTypeEnum.ObjectType?)SharedObjectTypeEnum.ObjectType.Term); }
         }
 
         public IEnumerable<IDomainsAreasLinkSelectable> UpdatedLinkedDomainsAndAreas { get; set; }
@@ -134,7 +134,7 @@ namespace Brivitro.Model.Data.Glossary
             SourceId = dataRow.Field<int?>("source_id");
             // The column is optional in queries; when it is absent the id stays null, but a
             // present column is read as a non-nullable int.
-            WorkflowStatusId = dataRow.HasColumn("workflow_status_id", StringComparison.InvariantCultureIgnoreCase) ? dataRow.Field<int>("workflow_status_id") : (int?)null;
+            WorkflowStatusId = dataRow.HasColumn("workflow_status_id") ? dataRow.Field<int>("workflow_status_id") : (int?)null;
 
             base.Initialize(dataRow);
         }

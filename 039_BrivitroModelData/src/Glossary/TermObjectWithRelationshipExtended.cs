@@ -4,6 +4,7 @@ using Brivitro.Model.Data.Common.CustomFields;
 using Brivitro.Model.Data.Interfaces;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using Brivitro.Model.Tools;
+using Brivitro.Data.Base.Tools;
 
 namespace Brivitro.Model.Data.Glossary
 {

@@ -15,7 +15,7 @@ namespace Brivitro.Model.Data.Interfaces
         /// <summary>
         /// Falls back to Unknown when Source is not recognised, so it is never null.
         /// </summary>
-        public UserTypeEnum.UserType SourceEnum => UserTypeEnum.ObjectToType(menuObject.Source) ?? UserTypeEnum.UserType.Unknown;
+        public UserTypeEnum.UserType SourceEnum => UserTypeEnum.ObjectToType(menuObject.Source) ?? UserTypeEnum.UserType.NotSet;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Brivitro.Model.Data.Notifications
             if (objectType == null || objectId == null)
                 return null;
 
-            if (objectType == SharedObjectTypeEnum.ObjectType.TABLE)
+            if (objectType == SharedObjectTypeEnum.ObjectType.Table)
                 return new NotificationObjectDataObject(SharedDatabaseClassEnum.TypeToString(databaseClass), objectId);
 
             if (TryGetValidObjectTypeName(objectType, out var name))

@@ -89,10 +89,10 @@ namespace Brivitro.Model.Data.Object
             get
             {
                 var enumValue = ObjectTypeEnum;
-                return (enumValue == SharedObjectTypeEnum.ObjectType.DATABASE ||
-                    enumValue == SharedObjectTypeEnum.ObjectType.DOMAIN ||
-                    enumValue == SharedObjectTypeEnum.ObjectType.TERM ||
-                    enumValue == SharedObjectTypeEnum.ObjectType.BUSINESS_GLOSSARY) ?
+                return (enumValue == SharedObjectTypeEnum.ObjectType.Database ||
+                    enumValue == SharedObjectTypeEnum.ObjectType.Domain ||
+                    enumValue == SharedObjectTypeEnum.ObjectType.Term ||
+                    enumValue == SharedObjectTypeEnum.ObjectType.Glossary) ?
                     ObjectTitle
                     : string.IsNullOrEmpty(ObjectTitle) ? ObjectName : ObjectName + " (" + ObjectTitle + ")";
             }
@@ -117,15 +117,15 @@ namespace Brivitro.Model.Data.Object
                 new NodeData
                 {
                     Id = ObjectId,
-                    Type = ObjectTypeEnum ?? SharedObjectTypeEnum.ObjectType.UNKNOWN,
+                    Type = ObjectTypeEnum ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity,
                     ContainerId = ObjectDocumentationId,
                     ContainerType = SharedDatabaseClassEnum.GetDatabaseClassObjectType(ObjectDocumentationClassEnum),
                     ContainerClass = ObjectDocumentationClassEnum,
                     CustomInfo =
-                        (ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.TERM) ? ObjectSubtype :
-                        (ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.DATABASE || ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.BUSINESS_GLOSSARY) ? 
-                        ObjectDocumentationTypeEnum ?? SharedDatabaseTypeEnum.DatabaseType.UNKNOWN :
-                        ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.REPORT ? new LinkedSourceImageInfo(SourceDatabaseType, ObjectSource) :
+                        (ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.Term) ? ObjectSubtype :
+                        (ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.Database || ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.Glossary) ? 
+                        ObjectDocumentationTypeEnum ?? SharedDatabaseTypeEnum.DatabaseType.Manual :
+                        ObjectTypeEnum == SharedObjectTypeEnum.ObjectType.Report ? new LinkedSourceImageInfo(SourceDatabaseType, ObjectSource) :
                         (object)new ObjectImageInfo(ObjectType, ObjectSubtype, ObjectSource, ObjectStatus)
                 },
                     ObjectNameWithSchemaAndTitle);
@@ -137,7 +137,7 @@ namespace Brivitro.Model.Data.Object
             new NodeForHyperLinkEdit(
                 NodeData.Factory.GetDocumentationNodeData(
                     ObjectDocumentationId,
-                    SharedDatabaseClassEnum.GetDatabaseClassObjectType(ObjectDocumentationClassEnum) ?? SharedObjectTypeEnum.ObjectType.DATABASE,
+                    SharedDatabaseClassEnum.GetDatabaseClassObjectType(ObjectDocumentationClassEnum) ?? SharedObjectTypeEnum.ObjectType.Database,
                     ObjectDocumentationTypeEnum,
                     ObjectDocumentationClassEnum),
                     ObjectDocumentationTitle);

@@ -25,11 +25,11 @@ namespace Brivitro.Model.Data.Object
         public void Initialize(DataverseObjectWrapper data)
         {
             BaseInitialize();
-            if (data.ObjectType == SharedObjectTypeEnum.ObjectType.DATAVERSE_FORM)
+            if (data.ObjectType == SharedObjectTypeEnum.ObjectType.Form)
             {
                 InitializeForm(data.Entity);
             }
-            else if (data.ObjectType == SharedObjectTypeEnum.ObjectType.VIEW)
+            else if (data.ObjectType == SharedObjectTypeEnum.ObjectType.View)
             {
                 Initialize(data.Entity);
             }
@@ -53,12 +53,12 @@ namespace Brivitro.Model.Data.Object
             ExternalId = data.SchemaName.ToString();
 
             // With any other language setting, Description and Title are left unset.
-            if (languageSetting == LanguageTypeEnum.UserLocalized)
+            if (languageSetting == LanguageTypeEnum.UserLocalizedLangauage)
             {
                 Description = data.Description?.UserLocalizedLabel?.Label;
                 Title = data.DisplayName?.UserLocalizedLabel?.Label;
             }
-            else if (languageSetting == LanguageTypeEnum.FirstAvailable)
+            else if (languageSetting == LanguageTypeEnum.OrganizationBaseLanguage)
             {
                 // Uses the first localized label, or null when the list is empty.
                 Description = data.Description?.LocalizedLabels.ElementAtOrDefault(0)?.Label;

@@ -20,8 +20,8 @@ namespace Brivitro.Model.Data.Object
             Name = data;
             Schema = "";
             DatabaseName = null;
-            Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.INDEX);
-            Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.INDEX, SharedObjectSubtypeEnum.ObjectSubtype.TABLE);
+            Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.SearchIndex);
+            Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.SearchIndex, SharedObjectSubtypeEnum.ObjectSubtype.Table);
             Description = null;
             Definition = null;
             ModifyDate = default;

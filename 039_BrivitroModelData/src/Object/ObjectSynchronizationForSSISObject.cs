@@ -21,7 +21,7 @@ namespace Brivitro.Model.Data.Object
         {
             Name = package.Name;
             CreateDate = null;
-            Type = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Module, SharedObjectSubtypeEnum.ObjectSubtype.Module_SSIS);
+            Type = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Module, SharedObjectSubtypeEnum.ObjectSubtype.EtlPackage);
             Schema = string.Empty;
             DatabaseName = null;
             Description = null;

@@ -26,7 +26,7 @@ namespace Brivitro.Model.Data.Object
             Name = data.Name;
             Title = data.Label;
             Type = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Table,
-                data.Custom ? SharedObjectSubtypeEnum.ObjectSubtype.Table_Custom : SharedObjectSubtypeEnum.ObjectSubtype.Table_Standard);
+                data.Custom ? SharedObjectSubtypeEnum.ObjectSubtype.CustomObject : SharedObjectSubtypeEnum.ObjectSubtype.StandardObject);
             base.Initialize();
         }
     }

@@ -50,8 +50,8 @@ namespace Brivitro.Model.Data.Object
                 ModifyDate = cubeData.LastSchemaUpdate;
                 FunctionType = null;
                 Language = null;
-                Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.OlapCube);
-                Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.OlapCube, SharedObjectSubtypeEnum.ObjectSubtype.OlapCube);
+                Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Cube);
+                Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Cube, SharedObjectSubtypeEnum.ObjectSubtype.Cube);
             }
             else if(data is Dimension dimensionData)
             {
@@ -64,8 +64,8 @@ namespace Brivitro.Model.Data.Object
                 ModifyDate = dimensionData.LastSchemaUpdate;
                 FunctionType = null;
                 Language = null;
-                Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.OlapDimension);
-                Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.OlapDimension, SharedObjectSubtypeEnum.ObjectSubtype.OlapDimension);
+                Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dimension);
+                Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dimension, SharedObjectSubtypeEnum.ObjectSubtype.Dimension);
             }
             base.Initialize();
         }
@@ -109,8 +109,8 @@ namespace Brivitro.Model.Data.Object
             this.FunctionType = null;
 
             this.Language = null;
-            this.Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DataSourceView);
-            this.Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DataSourceView, SharedObjectSubtypeEnum.ObjectSubtype.DataSourceView);
+            this.Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dataset);
+            this.Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dataset, SharedObjectSubtypeEnum.ObjectSubtype.Dataset);
             base.Initialize();
         }
 

@@ -38,8 +38,8 @@ namespace Brivitro.Model.Data.Object
             ModifyDate = data.Model.ModifiedTime;
             FunctionType = null;
             Language = null;
-            Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Model);
-            Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Model, SharedObjectSubtypeEnum.ObjectSubtype.TabularModel);
+            Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Cube);
+            Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Cube, SharedObjectSubtypeEnum.ObjectSubtype.Cube);
             base.Initialize();
         }
 

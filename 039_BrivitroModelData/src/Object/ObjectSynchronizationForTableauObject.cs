@@ -29,7 +29,7 @@ namespace Brivitro.Model.Data.Object
             this.Name = data["name"].Value<string>();
             this.Schema = data["databaseName"].Value<string>();
             this.Description = data["description"].Value<string>();
-            this.Type = Brivitro.Shared.Enums.SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.ANALYTIC, SharedObjectSubtypeEnum.ObjectSubtype.DASHBOARD);
+            this.Type = Brivitro.Shared.Enums.SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dashboard, SharedObjectSubtypeEnum.ObjectSubtype.Dashboard);
 
             // The base initializer runs before the loops, which write into Fields by index.
             base.Initialize();

@@ -15,7 +15,7 @@ namespace Brivitro.Model.Data.Object
         /// Type and subtype are fixed for every Snowflake job and are computed once.
         /// </summary>
         private static readonly string type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Job);
-        private static readonly string subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Job, SharedObjectSubtypeEnum.ObjectSubtype.AzureSqlManagedInstanceJob);
+        private static readonly string subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Job, SharedObjectSubtypeEnum.ObjectSubtype.Job);
         
         #region ------ CONSTRUCTOR --------
         public ObjectSynchronizationObjectForSnowflakeJobs(DbDataReader data, IEnumerable<SynchronizeCustomFieldData> objectsToLoadCustomFields)
@@ -38,7 +38,7 @@ namespace Brivitro.Model.Data.Object
 
             // created_on arrives as text; when the column is missing or does not parse, CreateDate
             // stays null.
-            if (data.HasColumn("created_on", StringComparison.InvariantCultureIgnoreCase) && DateTime.TryParse(data.Field<string>("created_on"), out var tempDate))
+            if (data.HasColumn("created_on") && DateTime.TryParse(data.Field<string>("created_on"), out var tempDate))
             {
                 // A parsed date before the SQL datetime minimum is dropped to null.
                 CreateDate = ObjectSynchronizationObject.CheckMinimumDateTime(tempDate);

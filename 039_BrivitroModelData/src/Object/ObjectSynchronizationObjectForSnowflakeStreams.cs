@@ -14,8 +14,8 @@ namespace Brivitro.Model.Data.Object
     /// </summary>
     public class ObjectSynchronizationObjectForSnowflakeStreams : ObjectSynchronizationObject
     {
-        private static readonly string type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.SnowflakeStream);
-        private static readonly string subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.SnowflakeStream, SharedObjectSubtypeEnum.ObjectSubtype.SnowflakeStream);
+        private static readonly string type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Table);
+        private static readonly string subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Table, SharedObjectSubtypeEnum.ObjectSubtype.Stream);
 
         public string SourceObjectName { get; set; }
         public string SourceObjectType { get; set; }
@@ -39,7 +39,7 @@ namespace Brivitro.Model.Data.Object
             this.Subtype = subtype;
 
             // When created_on is missing or cannot be parsed, CreateDate stays unset.
-            if (data.HasColumn("created_on", StringComparison.InvariantCultureIgnoreCase) && DateTime.TryParse(data.Field<string>("created_on"), out var tempDate))
+            if (data.HasColumn("created_on") && DateTime.TryParse(data.Field<string>("created_on"), out var tempDate))
             {
                 CreateDate = ObjectSynchronizationObject.CheckMinimumDateTime(tempDate);
             }

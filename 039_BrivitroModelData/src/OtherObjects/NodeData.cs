@@ -14,7 +14,7 @@ namespace Brivitro.Model.Data.OtherObjects
         public static class Factory
         {
             public static NodeData GetGlossaryNodeData(int glossaryId)
-                => new NodeData(glossaryId, SharedObjectTypeEnum.ObjectType.Glossary, SharedDatabaseClassEnum.DatabaseClass.General, null);
+                => new NodeData(glossaryId, SharedObjectTypeEnum.ObjectType.Glossary, SharedDatabaseClassEnum.DatabaseClass.Glossary, null);
             /// <summary>
             /// The database type is kept in CustomInfo, not in a typed property.
             /// </summary>
@@ -41,19 +41,19 @@ namespace Brivitro.Model.Data.OtherObjects
             /// in CustomInfo.
             /// </summary>
             public static NodeData GetGlossaryEntryNodeData(int entryId, int glossaryId, int? parentObjectId, string termTypeTitle)
-                => new NodeData(entryId, SharedObjectTypeEnum.ObjectType.BusinessTerm, null, glossaryId, SharedObjectTypeEnum.ObjectType.Glossary, SharedDatabaseClassEnum.DatabaseClass.General, null, parentObjectId, termTypeTitle);
+                => new NodeData(entryId, SharedObjectTypeEnum.ObjectType.Term, null, glossaryId, SharedObjectTypeEnum.ObjectType.Glossary, SharedDatabaseClassEnum.DatabaseClass.Glossary, null, parentObjectId, termTypeTitle);
 
             public static NodeData GetDomainNodeData(int domainId, SharedDatabaseClassEnum.DatabaseClass domainClass)
                 => new NodeData(domainId, SharedObjectTypeEnum.ObjectType.Domain, domainClass, null);
 
             public static NodeData GetAreaNodeData(int areaId, int? parentAreaId, SharedDatabaseClassEnum.DatabaseClass areaClass, int domainId)
             {
-                // Staging area classes get their non-staging domain class as container class, e.g.
-                // DomainSqlStaging gives DomainSql; any other class leaves it null.
+                // Area classes get their domain class as container class, e.g.
+                // DataArea gives DataDomain; any other class leaves it null.
                 var containerClass = areaClass switch
                 {
-                    SharedDatabaseClassEnum.DatabaseClass.DomainNoSqlStaging => SharedDatabaseClassEnum.DatabaseClass.DomainNoSql,
-                    SharedDatabaseClassEnum.DatabaseClass.DomainSqlStaging => SharedDatabaseClassEnum.DatabaseClass.DomainSql,
+                    SharedDatabaseClassEnum.DatabaseClass.BusinessArea => SharedDatabaseClassEnum.DatabaseClass.BusinessDomain,
+                    SharedDatabaseClassEnum.DatabaseClass.DataArea => SharedDatabaseClassEnum.DatabaseClass.DataDomain,
                     _ => (SharedDatabaseClassEnum.DatabaseClass?)null
                 };
                 // The domain is the plain container, not the linkable one, and parentAreaId gives

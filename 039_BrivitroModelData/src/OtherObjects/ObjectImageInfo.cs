@@ -15,7 +15,7 @@ namespace Brivitro.Model.Data.OtherObjects
         /// <summary>
         /// Falls back to Unknown when the string is not a recognised type, so it is never null.
         /// </summary>
-        public SharedObjectTypeEnum.ObjectType ObjectTypeEnum => SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.Unknown;
+        public SharedObjectTypeEnum.ObjectType ObjectTypeEnum => SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity;
     }
     public record struct LinkedSourceImageInfo(string SourceDatabaseType, string Source)
     {

@@ -209,7 +209,7 @@ namespace Brivitro.Model.Data.Redshift
         /// </summary>
         private static bool IsNumberOfBackslashesOdd(string sourceText)
         {
-            if (string.IsNullOrEmpty(sourceText) || !sourceText.EndsWith('\\'))
+            if (string.IsNullOrEmpty(sourceText) || !sourceText.EndsWith("\\"))
             {
                 return false;
             }

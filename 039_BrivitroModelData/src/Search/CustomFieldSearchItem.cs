@@ -10,7 +10,7 @@ namespace Brivitro.Model.Data.Search
         /// Calls IsUserType on the nullable type value, so it is also evaluated when no field type
         /// was given.
         /// </summary>
-        public bool IsUserType => CustomFieldType.IsUserType();
+        public bool IsUserType => Brivitro.Shared.Enums.CustomFieldTypeEnum.IsUserType(CustomFieldType);
         public string[] SearchWords { get; set; }
 
         public CustomFieldSearchItem(string customField, CustomFieldType? type)

@@ -26,6 +26,7 @@ namespace Brivitro.Model.Data.Search
         public string IsPrimaryKey { get; private set; }
         public string Status { get; private set; }
         public int DocumentationId { get; set; }
+        public int? ModuleId { get; set; }
         public string DocumentationName { get; set; }
         public string DocumentationType { get; private set; }
         public string DocumentationClass { get; private set; }

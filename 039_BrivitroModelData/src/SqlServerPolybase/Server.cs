@@ -118,7 +118,7 @@ namespace Brivitro.Model.Data.SqlServerPolybase
             {
                 if (Host != null)
                 {
-                    string[] names = Host.Split(".");
+                    string[] names = Host.Split('.');
                     if (names.Length > 0)
                     {
                         // Keeps the first host label, so "acct.blob.core.windows.net" becomes
@@ -134,7 +134,7 @@ namespace Brivitro.Model.Data.SqlServerPolybase
         {
             // The scheme is always rewritten to https, whatever the server's own scheme was.
             string serverLocation = "https://" + (LocationUrl ?? string.Empty);
-            string tableName = location?.Split("*")?.FirstOrDefault()?.TrimStart('/');
+            string tableName = location?.Split('*')?.FirstOrDefault()?.TrimStart('/');
             if (tableName == null)
                 tableName = string.Empty;
 

@@ -1,4 +1,3 @@
-using Brivitro.Data.Base.Repositories;
 
 namespace Brivitro.Data.Commands.Enums
 {

@@ -13,7 +13,7 @@ namespace Brivitro.Data.Commands.Upgrade
         public V10_1(DatabaseType databaseType, string connectionString)
         {
             var configurationData = CommandsSetBase.GetConfigutrationData(databaseType, connectionString);
-            if (databaseType == DatabaseType.Postgres ||
+            if (databaseType == DatabaseType.PostgreSQL ||
                 databaseType == DatabaseType.SqlServerCe)
             {
                 // Only Postgres and SQL Server Compact use the compact upgrade; Azure types take

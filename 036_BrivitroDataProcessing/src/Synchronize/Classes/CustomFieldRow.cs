@@ -1,9 +1,10 @@
-using Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
+using static Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
 using Brivitro.Data.Base.Commands.Results.Base;
 using Brivitro.DataProcessing.CustomFields;
 using Brivitro.Model.Data.CustomFields;
 using Brivitro.Model.Data.OtherObjects;
 using Brivitro.Shared.Enums;
+using CustomFieldWithValue = Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields.CustomFieldWithValue;
 
 namespace Brivitro.DataProcessing.Synchronize.Classes
 {
@@ -81,9 +82,9 @@ namespace Brivitro.DataProcessing.Synchronize.Classes
             get
             {
                 return IsClosedDefinitionType ||
-                       Type == CustomFieldTypeEnum.CustomFieldType.CheckBox ||
+                       Type == CustomFieldTypeEnum.CustomFieldType.Checkbox ||
                        Type == CustomFieldTypeEnum.CustomFieldType.Integer ||
-                       Type == CustomFieldTypeEnum.CustomFieldType.Decimal;
+                       Type == CustomFieldTypeEnum.CustomFieldType.Integer;
             }
         }
         public string TypeForDisplay => CustomFieldTypeEnum.TypeToDisplayString(Type);
@@ -187,7 +188,7 @@ namespace Brivitro.DataProcessing.Synchronize.Classes
             KeyVisibility = row.KeyVisibility;
             TriggerVisibility = row.TriggerVisibility;
             ParameterVisibility = row.ParameterVisibility;
-            ModuleVisibility = row.ModuleVisibility;
+            ModuleVisibility = row.AreaVisibility;
             DocumentationVisibility = row.DocumentationVisibility;
             TermVisibility = row.TermVisibility;
             // The stored type is text and becomes the nullable enum here.
@@ -195,7 +196,7 @@ namespace Brivitro.DataProcessing.Synchronize.Classes
             Definition = row.Definition;
             // Any nonzero ClassificatorCf marks the field as a classificator field.
             IsClassificatorField = row.ClassificatorCf != 0;
-            CustomFieldClassId = row.CustomFieldClassId;
+            CustomFieldClassId = row.CustomFieldClassId ?? 0;
             CustomFieldClassName = row.CustomFieldClassName;
         }
 
@@ -216,17 +217,17 @@ namespace Brivitro.DataProcessing.Synchronize.Classes
             return 
                 (TableVisibility && (
                     objectType == SharedObjectTypeEnum.ObjectType.Table ||
-                    objectType == SharedObjectTypeEnum.ObjectType.UserTable ||
-                    objectType == SharedObjectTypeEnum.ObjectType.ExternalTable)) ||
+                    objectType == SharedObjectTypeEnum.ObjectType.Table ||
+                    objectType == SharedObjectTypeEnum.ObjectType.Table)) ||
                 (ProcedureVisibility && (
                     objectType == SharedObjectTypeEnum.ObjectType.Procedure||
                     objectType == SharedObjectTypeEnum.ObjectType.Function)) ||
                 (ColumnVisibility && (
-                    objectType == SharedObjectTypeEnum.ObjectType.TableColumn)) ||
+                    objectType == SharedObjectTypeEnum.ObjectType.Column)) ||
                 (RelationVisibility && (
                     objectType == SharedObjectTypeEnum.ObjectType.Relation)) ||
                 (KeyVisibility && (
-                    objectType == SharedObjectTypeEnum.ObjectType.UniqueKey)) ||
+                    objectType == SharedObjectTypeEnum.ObjectType.Key)) ||
                 (TriggerVisibility && (
                     objectType == SharedObjectTypeEnum.ObjectType.Trigger)) ||
                 (ParameterVisibility && (
@@ -234,9 +235,9 @@ namespace Brivitro.DataProcessing.Synchronize.Classes
                 (ModuleVisibility && (
                     objectType == SharedObjectTypeEnum.ObjectType.Source)) ||
                 (DocumentationVisibility && (
-                    objectType == SharedObjectTypeEnum.ObjectType.Documentation)) ||
+                    objectType == SharedObjectTypeEnum.ObjectType.Database)) ||
                 (TermVisibility && (
-                    objectType == SharedObjectTypeEnum.ObjectType.GlossaryTerm));
+                    objectType == SharedObjectTypeEnum.ObjectType.Term));
         }
 
         public override string ToString()

@@ -21,6 +21,9 @@ namespace Brivitro.Model.Data.Common.CustomFields
 
         protected Dictionary<int, string> FieldsToLoadCodes { get; set; }
 
+        /// <summary>Ids (one-based) of the custom fields to read; null reads them all.</summary>
+        protected IEnumerable<int> FieldsToLoadIds { get; set; }
+
         public virtual void Initialize(DbDataReader data)
         {
             Initialize();

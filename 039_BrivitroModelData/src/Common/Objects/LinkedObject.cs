@@ -21,7 +21,7 @@ namespace Brivitro.Model.Data.Common.Objects
                 // to Object when neither matches.
                 return SharedObjectTypeEnum.StringToType(ParentObjectType)
                     ?? SharedDatabaseClassEnum.GetDatabaseClassObjectType(SharedDatabaseClassEnum.StringToType(ParentObjectType, true))
-                    ?? SharedObjectTypeEnum.ObjectType.Object;
+                    ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity;
             }
         }
         public int LinkedObjectId { get; set; }
@@ -37,10 +37,10 @@ namespace Brivitro.Model.Data.Common.Objects
                 {
                     return SharedObjectTypeEnum.StringToType(LinkedObjectType)
                     ?? SharedDatabaseClassEnum.GetDatabaseClassObjectType(SharedDatabaseClassEnum.StringToType(LinkedObjectType, true))
-                    ?? SharedObjectTypeEnum.ObjectType.Object;
+                    ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity;
                 }catch
                 {
-                    return SharedObjectTypeEnum.ObjectType.Object;
+                    return SharedObjectTypeEnum.ObjectType.UnresolvedEntity;
                 }
             }
         }

@@ -14,6 +14,9 @@ namespace Brivitro.Model.Data.Common.Objects
     {
         public int Id { get; set; }
         public int DatabaseId { get; set; }
+        public string DatabaseTitle { get; set; }
+        public string DatabaseType { get; set; }
+        public string DatabaseClass { get; set; }
         public string Schema { get; set; }
         public string Name { get; set; }
         public string Title { get; set; }
@@ -46,6 +49,9 @@ namespace Brivitro.Model.Data.Common.Objects
         {
             Id = data.Field<int>("id");
             DatabaseId = data.FieldOrDefault<int>("database_id");
+            DatabaseTitle = data.FieldOrDefault<string>("database_title");
+            DatabaseType = data.FieldOrDefault<string>("database_type");
+            DatabaseClass = data.FieldOrDefault<string>("database_class");
             Schema = data.Field<string>("schema");
             Name = data.Field<string>("name");
             Title = data.Field<string>("title");
@@ -63,6 +69,9 @@ namespace Brivitro.Model.Data.Common.Objects
             if (!(inputObject is ObjectForMenuObject input) || input.Id != Id)
                 throw new ArgumentException($"Wrong object passed for reloading the object with id {Id}");
             DatabaseId = input.DatabaseId;
+            DatabaseTitle = input.DatabaseTitle;
+            DatabaseType = input.DatabaseType;
+            DatabaseClass = input.DatabaseClass;
             Schema = input.Schema;
             Name = input.Name;
             Title = input.Title;

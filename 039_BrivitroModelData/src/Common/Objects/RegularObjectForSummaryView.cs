@@ -71,11 +71,11 @@ namespace Brivitro.Model.Data.Common.Objects
             }
             // The four nulls leave the optional node details empty; the linkable container type is
             // set later by SetLinkableContainerData.
-            var objectNodeData = new OtherObjects.NodeData(Id, ObjectTypeEnum, null, null, null, null,
+            var objectNodeData = new OtherObjects.NodeData(Id, ObjectTypeEnum, null, null, containerClass: null, containedObjectsObjectType: null,
                    containerId: ContainerId,
                    containerType: ContainerObjectType,
                    linkableContainerClass: DatabaseClassEnum, linkableContainerType: null,
-                   objectImageInfo: new OtherObjects.ObjectImageInfo(ObjectType, Subtype, Source, Status));
+                   customInfo: new OtherObjects.ObjectImageInfo(ObjectType, Subtype, Source, Status));
             ObjectNode = new OtherObjects.NodeForHyperLinkEdit(objectNodeData, Name);
             var documentationNodeData = OtherObjects.NodeData.Factory.GetDocumentationNodeData(ContainerId, ContainerObjectType, DatabaseTypeEnum, DatabaseClassEnum);
             DocumentationNode = new OtherObjects.NodeForHyperLinkEdit(documentationNodeData, DatabaseTitle);

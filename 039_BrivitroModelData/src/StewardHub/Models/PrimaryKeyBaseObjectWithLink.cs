@@ -11,7 +11,7 @@ namespace Brivitro.Model.Data.StewardHub.Models
         public long? StatsRowCount { get; set; }
 
         /// <summary>
-        /// An unparsed ObjectType falls back to ObjectType.Object, so the node always has a type.
+        /// An unparsed ObjectType falls back to ObjectType.UnresolvedEntity, so the node always has a type.
         /// Container type and class get no such fallback.
         /// </summary>
         public override NodeForHyperLinkEdit CreateObjectNode()
@@ -19,7 +19,7 @@ namespace Brivitro.Model.Data.StewardHub.Models
             return new NodeForHyperLinkEdit(new NodeData()
             {
                 Id = ObjectId,
-                Type = SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.Object,
+                Type = SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity,
                 ContainerId = ObjectDocumentationId,
                 ContainerType = SharedObjectTypeEnum.StringToType(ObjectDocumentationType),
                 ContainerClass = SharedDatabaseClassEnum.StringToType(ObjectDocumentationClass, true),

@@ -29,12 +29,12 @@ namespace Brivitro.Model.Data.StewardHub.Models
 
         public override NodeForHyperLinkEdit CreateObjectNode()
         {
-            // An unparsed ObjectType falls back to ObjectType.Object. The container type and class
+            // An unparsed ObjectType falls back to ObjectType.UnresolvedEntity. The container type and class
             // are not defaulted.
             return new NodeForHyperLinkEdit(new NodeData()
             {
                 Id = ObjectId,
-                Type = SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.Object,
+                Type = SharedObjectTypeEnum.StringToType(ObjectType) ?? SharedObjectTypeEnum.ObjectType.UnresolvedEntity,
                 ContainerId = ObjectDocumentationId,
                 ContainerType = SharedObjectTypeEnum.StringToType(ObjectDocumentationType),
                 ContainerClass = SharedDatabaseClassEnum.StringToType(ObjectDocumentationClass, true),

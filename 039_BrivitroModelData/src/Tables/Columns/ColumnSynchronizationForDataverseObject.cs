@@ -59,12 +59,12 @@ namespace Brivitro.Model.Data.Tables.Columns
                 TableName = data.Column.EntityLogicalName;
 
                 // Descriptions
-                if (data.LanguageSetting == LanguageType.LanguageTypeEnum.MasterLanguage)
+                if (data.LanguageSetting == LanguageType.LanguageTypeEnum.UserLocalizedLangauage)
                 {
                     Description = data.Column.Description?.UserLocalizedLabel?.Label;
                     Title = data.Column.DisplayName?.UserLocalizedLabel?.Label;
                 }
-                else if (data.LanguageSetting == LanguageType.LanguageTypeEnum.LocalizedLabel)
+                else if (data.LanguageSetting == LanguageType.LanguageTypeEnum.OrganizationBaseLanguage)
                 {
                     Description = data.Column.Description?.LocalizedLabels?.ElementAtOrDefault(0)?.Label;
                     Title = data.Column.DisplayName?.LocalizedLabels?.ElementAtOrDefault(0)?.Label;
@@ -88,7 +88,7 @@ namespace Brivitro.Model.Data.Tables.Columns
                 // If attribute is added as the first (and probably only) column to the object
                 if (data.ParentObjectType == SharedObjectTypeEnum.ObjectType.Table ||
                     data.ParentObjectType == SharedObjectTypeEnum.ObjectType.Dataset ||
-                    data.ParentObjectType == SharedObjectTypeEnum.ObjectType.StoredProcedure)
+                    data.ParentObjectType == SharedObjectTypeEnum.ObjectType.Procedure)
                 {
                     TableName = data.ParentName;
                     Position = data.ColumnPosition;

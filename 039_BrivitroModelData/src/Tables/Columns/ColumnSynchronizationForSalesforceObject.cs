@@ -42,12 +42,12 @@ namespace Brivitro.Model.Data.Tables.Columns
                 if (!string.IsNullOrEmpty(ComputedFormula))
                 {
                     Type = Shared.Enums.SharedObjectSubtypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.Column,
-                        Shared.Enums.SharedObjectSubtypeEnum.ObjectSubtype.Column_Computed);
+                        Shared.Enums.SharedObjectSubtypeEnum.ObjectSubtype.Computed);
                 }
                 else
                 {
                     Type = Shared.Enums.SharedObjectSubtypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.Column,
-                        Shared.Enums.SharedObjectSubtypeEnum.ObjectSubtype.Column_Plain);
+                        Shared.Enums.SharedObjectSubtypeEnum.ObjectSubtype.Column);
                 }
             }
 

@@ -92,7 +92,7 @@ public class ColumnSynchronizationForSsasMultidimensionalObject : ColumnSynchron
         Description = measureGroup.Description;
         Type =
             SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column,
-                SharedObjectSubtypeEnum.ObjectSubtype.MeasureGroup);
+                SharedObjectSubtypeEnum.ObjectSubtype.MesureGroup);
         ExternalId = BuildExternalId(measureGroup.ParentDatabase?.Name, measureGroup.Parent?.Name, measureGroup.Name);
         Initialize();
     }
@@ -190,7 +190,7 @@ public class ColumnSynchronizationForSsasMultidimensionalObject : ColumnSynchron
             IsIdentity = true;
             Type =
                 SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column,
-                    SharedObjectSubtypeEnum.ObjectSubtype.Key);
+                    SharedObjectSubtypeEnum.ObjectSubtype.Id);
         }
         else
         {
@@ -217,7 +217,7 @@ public class ColumnSynchronizationForSsasMultidimensionalObject : ColumnSynchron
             IsIdentity = true;
             Type =
                 SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column,
-                    SharedObjectSubtypeEnum.ObjectSubtype.Key);
+                    SharedObjectSubtypeEnum.ObjectSubtype.Id);
         }
         else
         {

@@ -61,7 +61,7 @@ public class ColumnSynchronizationForSsasObject : ColumnSynchronizationObject
                 ComputedFormula = calculatedColumn.Expression;
             IsComputed = true;
             Type = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column,
-                SharedObjectSubtypeEnum.ObjectSubtype.ComputedColumn);
+                SharedObjectSubtypeEnum.ObjectSubtype.Computed);
         }
         else
         {
@@ -96,7 +96,7 @@ public class ColumnSynchronizationForSsasObject : ColumnSynchronizationObject
         {
             IsComputed = true;
             Type = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column,
-                SharedObjectSubtypeEnum.ObjectSubtype.ComputedColumn);
+                SharedObjectSubtypeEnum.ObjectSubtype.Computed);
 
             if (perspectiveColumn.Column is CalculatedColumn calculatedColumn) ComputedFormula = calculatedColumn.Expression;
         }

@@ -61,7 +61,7 @@ namespace Brivitro.Model.Data.Tables.Columns
             // Set before initializing so the base custom-field loading sees the list to load.
             ObjectsToLoadCustomFields = objectsToLoadCustomFields;
 
-            if (databaseType == SharedDatabaseTypeEnum.DatabaseType.Cassandra || databaseType == SharedDatabaseTypeEnum.DatabaseType.CassandraCustom)
+            if (databaseType == SharedDatabaseTypeEnum.DatabaseType.Cassandra || databaseType == SharedDatabaseTypeEnum.DatabaseType.CosmosDbCassandra)
             {
                 InitializeForCassandra(data);
             }

@@ -789,9 +789,9 @@ namespace Brivitro.Data.Sql.Base.Commands.Common
             return results;
         }
 
-        protected void RunTransactionally<T>(Action<T, DbTransaction> action, object[] items, DbTransaction transaction)
+        protected void RunTransactionally<T>(Action<T, DbTransaction> action, T[] items, DbTransaction transaction)
         {
-            RunTransactionally(transaction, new ActionData<T>(action, items));
+            RunTransactionally(transaction, new ActionData<T>(action, items?.Cast<object>().ToArray()));
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                     if (shouldOpenAndClose)
                         command.Connection.Close();
                     if (Log.Execution.ExecutionLog.IsLogEnabled)
-                        Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.ToString() : "NULL")).ToArray());
+                        Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.ToString() : "NULL")).ToArray());
                 }
             
         }
@@ -161,7 +161,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                     if (shouldOpenAndClose)
                         command.Connection.Close();
                     if (Log.Execution.ExecutionLog.IsLogEnabled)
-                        Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.ToString() : "NULL")).ToArray());
+                        Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.ToString() : "NULL")).ToArray());
                 }
             
         }
@@ -272,7 +272,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                 if (shouldOpenAndClose)
                     command.Connection.Close();
                 if (Log.Execution.ExecutionLog.IsLogEnabled)
-                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL")).ToArray());
+                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL")).ToArray());
             }
         }
 
@@ -303,7 +303,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                 if (shouldOpenAndClose)
                     command.Connection.Close();
                 if (Log.Execution.ExecutionLog.IsLogEnabled)
-                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.Value.ToString() : "NULL")).ToArray());
+                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.Value.ToString() : "NULL")).ToArray());
             }
         }
 
@@ -340,7 +340,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                 if (shouldOpenAndClose)
                     command.Connection.Close();
                 if (Log.Execution.ExecutionLog.IsLogEnabled)
-                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.Value.ToString() : "NULL")).ToArray());
+                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Result: " + (result != null ? result.Value.ToString() : "NULL")).ToArray());
             }
         }
 

@@ -31,12 +31,12 @@ public class CustomField
         this.KeyVisibility = row.KeyVisibility;
         this.TriggerVisibility = row.TriggerVisibility;
         this.ParameterVisibility = row.ParameterVisibility;
-        this.ModuleVisibility = row.ModuleVisibility;
+        this.ModuleVisibility = row.AreaVisibility;
         this.DocumentationVisibility = row.DocumentationVisibility;
         this.TermVisibility = row.TermVisibility;
         this.Type = row.Type;
         this.Definition = row.Definition;
-        this.CustomFieldClassId = row.CustomFieldClassId;
+        this.CustomFieldClassId = row.CustomFieldClassId ?? 0;
         this.CustomFieldClassName = row.CustomFieldClassName;
     }
 

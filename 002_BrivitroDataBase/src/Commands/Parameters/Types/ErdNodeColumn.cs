@@ -1,6 +1,6 @@
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
 using System.Data.Common;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Data.Base.Commands.Parameters.Types;
 

@@ -1,7 +1,7 @@
 using System.Data.Common;
 using Brivitro.Data.Base.Commands.Results.Base;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Data.Base.Commands.Parameters.Types {
     /// <summary>

@@ -1,4 +1,4 @@
-using Brivitro.Shared.Enums.UserTypeEnum;
+using static Brivitro.Shared.Enums.UserTypeEnum;
 
 namespace Brivitro.Data.Base.Commands.Parameters.Types {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Brivitro.Model.Data.Objects;
 
 namespace Brivitro.Data.Base.Commands.Parameters.Types {
     public class ObjectIdTitleDescriptionCustomFields : ObjectIdTypeTitleDescription {

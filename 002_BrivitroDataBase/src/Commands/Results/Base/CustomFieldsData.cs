@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Model.Extensions;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Data.Base.Commands.Results.Base {
     /// <summary>
@@ -195,6 +195,17 @@ namespace Brivitro.Data.Base.Commands.Results.Base {
             Initialize();
             for(int i = 0; i < fieldsCount; i++) {
                 Fields[i] = dataRow.Field<string>( $"field{i + 1}" );
+            }
+        }
+        /// <summary>
+        /// The DataRow counterpart of the reader overload: reads columns field1 to field100 where the row has
+        /// them; no field is marked active here.
+        /// </summary>
+        public virtual void Initialize(System.Data.DataRow dataRow) {
+            Initialize();
+            for(int i = 0; i < fieldsCount; i++) {
+                if(dataRow.Table.Columns.Contains( $"field{i + 1}" ))
+                    Fields[i] = System.Data.DataRowExtensions.Field<string>( dataRow, $"field{i + 1}" );
             }
         }
     }

@@ -17,7 +17,7 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
         /// <summary>
         /// The display name is the term type's suffix word followed by the term title.
         /// </summary>
-        string IGoTo.FullName => $"{Shared.Enums.TermTypeObject.GetTitleAsSuffixWord(TermType)} {TermTitle}";
+        string IGoTo.FullName => $"{TermTypeObject.GetTitleAsSuffixWord(TermType)} {TermTitle}";
 
 
         public string TypeForIcon => LinkedObjectType;

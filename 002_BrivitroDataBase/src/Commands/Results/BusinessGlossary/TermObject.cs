@@ -61,7 +61,7 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
         /// The row must contain every column read below. Field&lt;T&gt; throws when a column is
         /// missing or its type does not match.
         /// </summary>
-        public new void Initialize(System.Data.DataRow dataRow)
+        public override void Initialize(System.Data.DataRow dataRow)
         {
             // The row is kept so callers can reach columns that are not copied into properties.
             DataRow = dataRow;

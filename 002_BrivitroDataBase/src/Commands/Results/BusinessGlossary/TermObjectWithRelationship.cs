@@ -64,9 +64,9 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
         /// </summary>
         public string DescriptionPlainWithoutNewLines => DescriptionPlain?.Replace("\r\n", " ")?.Replace("\r", " ")?.Replace("\n", " ");
         public string ShortDescriptionFormatted => DataLinkObject.CreateShortDescriptionFormatted(
-                    objectType: TypeTitle,
-                    objectName: Title,
-                    descriptionPlain: DescriptionPlainWithoutNewLines
+                    type: TypeTitle,
+                    title: Title,
+                    description: DescriptionPlainWithoutNewLines
                     );
         #endregion
 

@@ -155,9 +155,9 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
         #region Custom props
         public string RelatedTermDescriptionPlainWithoutNewLines => RelatedTermDescriptionPlain?.Replace("\r\n", " ")?.Replace("\r", " ")?.Replace("\n", " ");
         public string RelatedTermShortDescriptionFormatted => DataLinkObject.CreateShortDescriptionFormatted(
-                    objectType: RelatedTermType,
-                    objectName: RelatedTermTitle,
-                    descriptionPlain: RelatedTermDescriptionPlainWithoutNewLines
+                    type: RelatedTermType,
+                    title: RelatedTermTitle,
+                    description: RelatedTermDescriptionPlainWithoutNewLines
                     );
         #endregion
 

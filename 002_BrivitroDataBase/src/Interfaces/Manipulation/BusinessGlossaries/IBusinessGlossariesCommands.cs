@@ -1,4 +1,4 @@
-using Brivitro.Data.Base.Commands.Parameters.Delegates.ProgressSupport;
+using static Brivitro.Data.Base.Commands.Parameters.Delegates.ProgressSupport;
 using Brivitro.Model.Data.BusinessGlossary;
 using System.Collections.Generic;
 using System.Data.Common;

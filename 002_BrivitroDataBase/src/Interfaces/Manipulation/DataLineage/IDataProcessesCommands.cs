@@ -1,4 +1,3 @@
-using Brivitro.Model.Data.Databases;
 using Brivitro.Model.Data.DataLineage;
 using Brivitro.Shared.Enums;
 using System.Data.Common;

@@ -1,6 +1,5 @@
 using Brivitro.Data.Base.Interfaces.Manipulation.Documentations;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Documentations;
-using Brivitro.Data.Sql.Base.Commands.Parameters;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System.Data.Common;
@@ -20,7 +19,7 @@ namespace Brivitro.Data.Sql.Oracle.Commands.Manipulation.Documentations
         /// Stores a documentation record with its connection details and returns the new id from
         /// result_value.
         /// </summary>
-        public override int? InsertDocumentation(string name, string title, string host, string user, string password, string type, int? port, string serviceName, string description, string descriptionSearch, bool windowsAuthentication, bool? differentSchema, DbTransaction transaction = null)
+        public int? InsertDocumentation(string name, string title, string host, string user, string password, string type, int? port, string serviceName, string description, string descriptionSearch, bool windowsAuthentication, bool? differentSchema, DbTransaction transaction = null)
         {
             DbParameter parameter = null;
             GetCommand(MethodBase.GetCurrentMethod(), transaction)

@@ -1,6 +1,5 @@
 using Brivitro.Data.Base.Interfaces.Manipulation.Modules;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Modules;
-using Brivitro.Data.Sql.Base.Commands.Parameters;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System.Data.Common;
@@ -18,7 +17,7 @@ namespace Brivitro.Data.Sql.Oracle.Commands.Manipulation.Modules
         /// <summary>
         /// Adds a module under databaseId and returns its id, or null if the script sets none.
         /// </summary>
-        public override int? InsertModule(int databaseId, string title, string description, string descriptionSearch, string erdLinkStyle, bool erdShowTypes, DbTransaction transaction = null)
+        public int? InsertModule(int databaseId, string title, string description, string descriptionSearch, string erdLinkStyle, bool erdShowTypes, DbTransaction transaction = null)
         {
             DbParameter resultValue = null;
             // The script is found by this method's name, so renaming the method breaks the lookup.

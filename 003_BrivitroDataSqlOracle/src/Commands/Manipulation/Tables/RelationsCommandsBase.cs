@@ -1,11 +1,7 @@
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Base.Interfaces.Manipulation.Tables;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Tables;
-using Brivitro.Data.Sql.Base.Commands.Parameters;
-using Brivitro.Data.Sql.Base.Commands.Parameters.Types;
-using Brivitro.Data.Sql.Base.Commands.Selectors.Tables;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.Support.Eqs.Expressions.Binary;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System.Data.Common;
 using System.Reflection;

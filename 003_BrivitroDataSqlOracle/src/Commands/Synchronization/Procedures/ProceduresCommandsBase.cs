@@ -20,7 +20,7 @@ namespace Brivitro.Data.Sql.Oracle.Commands.Synchronization.Procedures
         /// Same shape as the table insert plus function_type; the new id comes back through
         /// result_value.
         /// </summary>
-        public override int? InsertProcedure(string name, string schema, int databaseId, string objectType, string description, string descriptionSearch, string definition, string functionType, DateTime? dbmsCreationDate, DateTime? dbmsModificationDate, DbTransaction transaction = null)
+        public int? InsertProcedure(string name, string schema, int databaseId, string objectType, string description, string descriptionSearch, string definition, string functionType, DateTime? dbmsCreationDate, DateTime? dbmsModificationDate, DbTransaction transaction = null)
         {
             DbParameter parameter = null;
             // The script is chosen from the method name, so the method name and the script name

@@ -20,7 +20,7 @@ namespace Brivitro.Data.Sql.Oracle.Commands.Synchronization.Tables
         /// Runs the script named after this method and returns the id written to result_value, or
         /// null when the output holds no integer.
         /// </summary>
-        public override int? InsertTable(string name, string schema, int databaseId, string objectType, string description, string descriptionSearch, string definition, DateTime? dbmsCreationDate, DateTime? dbmsModificationDate, DbTransaction transaction = null)
+        public int? InsertTable(string name, string schema, int databaseId, string objectType, string description, string descriptionSearch, string definition, DateTime? dbmsCreationDate, DateTime? dbmsModificationDate, DbTransaction transaction = null)
         {
             DbParameter parameter = null;
             // The script is looked up by the current method's name, so renaming this method breaks

@@ -65,7 +65,7 @@ namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.CustomFields
                 // missing callback or result never cancels.
                 if (executionParameters?.UpdateProgressAction?.Invoke(0, singleValues.Length, "Loading field " + customField.Title + " values")?.Cancel == true)
                 {
-                    executionParameters.TransactionStatus = ITransactionStatus.Cancelled;
+                    executionParameters.TransactionStatus = TransactionStatusEnum.Rollback;
                     return;
                 }
 
@@ -93,14 +93,14 @@ namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.CustomFields
                     // of Length.
                     if (executionParameters?.UpdateProgressAction?.Invoke(index, singleValues.Length, "Loading field " + customField.Title + " values")?.Cancel == true)
                     {
-                        executionParameters.TransactionStatus = ITransactionStatus.Cancelled;
+                        executionParameters.TransactionStatus = TransactionStatusEnum.Rollback;
                         return;
                     }
                 }
 
                 if (executionParameters?.UpdateProgressAction?.Invoke(0, dataTable.Rows.Count, "Saving field " + customField.Title + " values")?.Cancel == true)
                 {
-                    executionParameters.TransactionStatus = ITransactionStatus.Cancelled;
+                    executionParameters.TransactionStatus = TransactionStatusEnum.Rollback;
                     return;
                 }
 
@@ -124,7 +124,7 @@ namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.CustomFields
                 {
                     if (executionParameters?.UpdateProgressAction?.Invoke(e.RowsCopied, dataTable.Rows.Count, "Saving field " + customField.Title + " values")?.Cancel == true)
                     {
-                        executionParameters.TransactionStatus = ITransactionStatus.Cancelled;
+                        executionParameters.TransactionStatus = TransactionStatusEnum.Rollback;
                         // Abort stops WriteToServer, which then throws OperationAbortedException.
                         e.Abort = true;
                         return;

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Reflection;
 using Brivitro.Data.Sql.Base.Configuration;
+using Module = Brivitro.Data.Base.Commands.Parameters.Types.Module;
 
 namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.Modules
 {

@@ -5,11 +5,10 @@ using System.Data.SqlServerCe;
 using System.Threading.Tasks;
 using Brivitro.Data.Base.Commands.Executing;
 using Brivitro.Data.Base.Interfaces.Select.BusinessGlossaries;
-using Brivitro.Data.Base.Models.Select;
 using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.SqlServerCe.Helpers;
-using Brivitro.Model.Data.BusinessGlossaries;
+using Brivitro.Model.Data.BusinessGlossary;
 using Microsoft.Data.SqlClient;
 
 namespace Brivitro.Data.Sql.SqlServerCe.Commands.Select.BusinessGlossaries

@@ -1,7 +1,6 @@
 using System.Data.Common;
 using Brivitro.Data.Base.Interfaces;
 using Brivitro.Data.Base.Interfaces.Upgrade.V6_0_3;
-using Brivitro.Data.Base.Models;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_3.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_3.Manipulation;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_3.Select;

@@ -1,7 +1,6 @@
 using System.Data.Common;
 using Brivitro.Data.Base.Interfaces;
 using Brivitro.Data.Base.Interfaces.Upgrade.V7_1;
-using Brivitro.Data.Base.Models;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V7_1.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V7_1.Manipulation;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V7_1.Select;

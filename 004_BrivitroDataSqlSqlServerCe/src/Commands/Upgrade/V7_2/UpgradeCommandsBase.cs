@@ -1,7 +1,6 @@
 using System.Data.Common;
 using Brivitro.Data.Base.Interfaces;
 using Brivitro.Data.Base.Interfaces.Upgrade.V7_2;
-using Brivitro.Data.Base.Models;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V7_2.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V7_2.Manipulation;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V7_2.Select;

@@ -315,7 +315,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.BusinessGlossaries
             RunTransactionally(internalTransaction =>
             {
                 RunTransactionally(DeleteDataLink, itemsToDelete.Cast<TermObjectWithLink>().ToArray(), internalTransaction);
-                RunTransactionally(InsertDataLink, itemsToAdd.Cast<TermObjectWithLink>().ToArray(), internalTransaction);
+                RunTransactionally(InsertDataLink, itemsToAdd.Cast<TermObjectWithLinkExtended>().ToArray(), internalTransaction);
             }, transaction);
         }
 

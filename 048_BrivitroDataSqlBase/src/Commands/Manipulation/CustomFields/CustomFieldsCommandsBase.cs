@@ -6,6 +6,7 @@ using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Support.Actions;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Model.Data.CustomFields;
+using CustomField = Brivitro.Data.Base.Commands.Parameters.Types.CustomField;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -50,10 +51,10 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.CustomFields
         protected ValueOfCustomField[] PrepareSingleValues(CustomField customField, IEnumerable<ObjectTypeIdValue> customFieldValues)
         {
             ValueOfCustomField[] result = null;
-            // For TopSharedCustomField one stored value can hold several entries separated by
+            // For NormalToOpenMultipleValuesDefinition one stored value can hold several entries separated by
             // commas. For example, "a, b,,c " yields "a", "b" and "c". Empty and whitespace-only
             // pieces are dropped.
-            if (customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.TopSharedCustomField)
+            if (customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.NormalToOpenMultipleValuesDefinition)
             {
                 result = customFieldValues.SelectMany(x =>
                 {
@@ -311,8 +312,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.CustomFields
         }
         internal void DeleteCustomFieldObjectValues(int? customFieldId, string objectType, int? objectId, DbTransaction transaction = null)
         {
-            // The delete runs with executeInLock set.
-            GetCommand(MethodBase.GetCurrentMethod(), transaction, executeInLock: true)
+            GetCommand(MethodBase.GetCurrentMethod(), transaction)
                .AddParameter("custom_field_id", customFieldId)
                .AddParameter("object_type", objectType)
                .AddParameter("object_id", objectId)
@@ -490,18 +490,18 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.CustomFields
             {
                 // do update definition in transaction
                 UpdateCustomField(executionParameters, customField, internalTransaction);
-                // The lookup list is rebuilt only when asked. Table and TopSharedCustomField
-                // reload all values, Clear only deletes them, and any other change leaves the list
+                // The lookup list is rebuilt only when asked. A change to an open single or multiple values definition
+                // reloads all values, a change back to normal only deletes them, and any other change leaves the list
                 // as it is.
                 if (executionParameters.RebuildDictionaryIfNecessary)
                 {
                     // recalculate dictionary values
-                    if (customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.Table
-                        || customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.TopSharedCustomField)
+                    if (customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition
+                        || customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.NormalToOpenMultipleValuesDefinition)
                     {
                         LoadAndInsertAllCustomFieldValues(executionParameters, customField, internalTransaction);
                     }
-                    else if (customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.Clear)// clear dictionary values
+                    else if (customField.GeneralTypeChange == CustomField.GeneralTypeChangeEnum.OpenDefinitonToNormal)// clear dictionary values
                     {
                         DeleteCustomFieldDictionaryValues(executionParameters, customField, internalTransaction);
                     }

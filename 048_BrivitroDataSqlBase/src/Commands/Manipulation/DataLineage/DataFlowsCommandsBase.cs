@@ -1,13 +1,10 @@
 using Brivitro.Data.Base.Commands.Parameters.Types;
-using Brivitro.Data.Base.DatabaseDefinition.Models;
 using Brivitro.Data.Base.Interfaces.Manipulation.DataLineage;
-using Brivitro.Data.Base.Models;
 using Brivitro.Data.Base.Tools;
-using Brivitro.Data.Base.Tools.Helpers;
 using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Model.Data.DataLineage;
 using Brivitro.Shared.Enums;

@@ -272,7 +272,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.DataProfiling
             GetCommand(MethodBase.GetCurrentMethod(), transaction)
                 .AddParameter("columnIdVar", columnValue.ColumnId)
                 .AddParameter("valueVar", columnValue.Value)
-                .AddParameter("typeVar", columnValue.ValuesListType)
+                .AddParameter("typeVar", columnValue.Type)
                 .AddParameter("rowCountVar", columnValue.RowCount)
                 .AddParameter("created_by", LoginStrategy.GetUserName())
                 .AddParameter("modified_by", LoginStrategy.GetUserName())

@@ -467,13 +467,13 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Documentations
                 // The command is kept in a variable because SetCustomFieldsForUpdate adds
                 // parameters to it before execution.
                 var firstCommand = GetCommand(method, internalTransaction, useSuffix);
-                (firstCommand
+                firstCommand
                     .AddParameter("database_id", item.Id)
                     .AddParameter("name", item.Name)
                     .AddParameter("title", item.Title)
                     .AddParameter("description", item.Description)
                     .AddParameter("description_plain", item.DescriptionPlain)
-                    .AddParameter("modified_by", LoginStrategy.GetUserName()));
+                    .AddParameter("modified_by", LoginStrategy.GetUserName());
                 // Custom field parameters must be added before execution; adding them afterwards
                 // would leave the statement without them.
                 SetCustomFieldsForUpdate(firstCommand, item, true);

@@ -1,8 +1,7 @@
 using Brivitro.Data.Base.Commands.Parameters.Types;
-using Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
+using static Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
 using Brivitro.Data.Base.Commands.Parameters.Types.Enums;
 using Brivitro.Data.Base.Commands.Results;
-using Brivitro.Data.Base.Identifiers;
 using Brivitro.Data.Base.Interfaces.Manipulation.Modules;
 using Brivitro.Data.Base.Tools;
 using Brivitro.Data.Sql.Base.Commands.Common;

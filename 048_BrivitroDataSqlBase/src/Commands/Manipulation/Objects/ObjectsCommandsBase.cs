@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Reflection;
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Base.Commands.Parameters.Types.Enums;
-using Brivitro.Data.Base.Commands.Parameters.Types.Enums.Common;
 using Brivitro.Data.Base.Interfaces.Manipulation.Objects;
 using Brivitro.Data.Base.Tools;
 using Brivitro.Data.Sql.Base.Commands.Common;

@@ -6,7 +6,7 @@ using Brivitro.Data.Base.Interfaces.Manipulation.Procedures;
 using System.Data.Common;
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Sql.Base.Support.Extensions;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Brivitro.Data.Base.Tools;
 
 namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Procedures
@@ -16,7 +16,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Procedures
         where ConnectionType : DbConnection, new()
     {
         public ParametersCommandsBase(ConfigurationDataBase configurationData, string connectionString)
-            : base(configurationData: configurationData, name: "Manipulation.Procedures.Parameters")
+            : base(configurationData: configurationData, commandsPrefix: "Manipulation.Procedures.Parameters")
         {
         }
 

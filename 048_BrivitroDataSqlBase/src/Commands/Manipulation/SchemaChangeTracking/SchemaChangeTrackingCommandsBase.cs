@@ -1,7 +1,7 @@
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System;
 using System.Data.Common;

@@ -7,7 +7,7 @@ using Brivitro.Data.Base.Tools;
 using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.CustomFields;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Manipulation.SchemaImportsAndChanges

@@ -11,7 +11,7 @@ using Brivitro.Data.Base.Interfaces.Manipulation.Tables;
 using Brivitro.Data.Sql.Base.Support.Actions;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Data.Base.Tools;
-using Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
+using static Brivitro.Data.Base.Commands.Parameters.Types.BaseWithCustomFields;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.DatabaseDefinition;
 using Brivitro.Shared.Enums;

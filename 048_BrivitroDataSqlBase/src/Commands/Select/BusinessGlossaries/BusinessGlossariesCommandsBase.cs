@@ -188,7 +188,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Select.BusinessGlossaries
         }
 
         public BusinessGlossariesCommandsBase(ConfigurationDataBase configurationData, string connectionString)
-            : base(configurationData: configurationData, name: "Select.BusinessGlossaries")
+            : base(configurationData: configurationData, commandsPrefix: "Select.BusinessGlossaries")
         {
         }
 

@@ -3,7 +3,6 @@ using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Model.Data.Search;
-using Brivitro.Model.Data.User;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -37,7 +37,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Common
         public int? GetProcedureId(ObjectNameSchemaId item, DbTransaction transaction = null)
             => GetProcedureId(item.BaseName, item.BaseSchema, item.BaseId, null, transaction);
 
-        public int? GetTableId(string name, string schema, int databaseId, string objectType, DbTransaction transaction = null)
+        public int? GetTableId(string name, string schema, int databaseId, string objectType = null, DbTransaction transaction = null)
         {
             // Shares the command key with GetTableIdFromDatabaseByDatabaseName; the calling method
             // picks the actual statement.
@@ -60,7 +60,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Common
         /// ids are returned; the list may be empty.
         /// </summary>
         public List<int?> GetTableIdFromDatabaseByDatabaseName(string name, string schema, string databaseName, 
-            string databaseHost, string objectType, DbTransaction transaction = null)
+            string databaseHost, string objectType = null, DbTransaction transaction = null)
         {
             return GetCommand("Synchronization.Tables.Tables", MethodBase.GetCurrentMethod(), transaction)
                 .AddParameter("name", name)

@@ -1,15 +1,12 @@
 using Brivitro.Data.Base.Commands.Parameters.Types.Enums;
 using Brivitro.Data.Base.Tools;
-using Brivitro.Data.Model.Models;
 using Brivitro.Data.Sql.Base.Commands.Common;
-using Brivitro.Data.Sql.Base.Commands.SyncBatches;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System;
 using System.Data.Common;
 using Brivitro.Data.Base.Interfaces.Synchronization.Objects;
 using System.Reflection;
-using Brivitro.Data.Base.Commands.Parameters.Types.Strings;
 
 namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Objects
 {

@@ -6,10 +6,9 @@ using Brivitro.Data.Sql.Base.Commands;
 using Brivitro.Data.Sql.Base.Commands.Synchronization.Common;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.DatabaseDefinition;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Log;
-using Brivitro.Model.Data.Synchronization.Common;
 using System.Data.Common;
 
 namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Procedures
@@ -138,7 +137,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Procedures
                     // custom field values need it as their key.
                     var insertedId = GetIdentity(
                         internalTransaction,
-                        Objects.Procedures.ObjectName,
+                        DatabaseHelper.Objects.Procedures.ObjectName,
                         isProjectFile);
                     InsertAllCustomFieldValues(insertedId, item.ObjectType, item.CustomFields, internalTransaction);
 

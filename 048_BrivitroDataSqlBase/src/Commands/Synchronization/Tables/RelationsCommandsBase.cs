@@ -1,10 +1,7 @@
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Base.Commands.Results;
-using Brivitro.Data.Base.Commands.Results.Errors;
-using Brivitro.Data.Base.Commands.Settings.Types;
 using Brivitro.Data.Base.Interfaces.Synchronization.Tables;
 using Brivitro.Data.Sql.Base.Commands.Synchronization.Common;
-using Brivitro.Data.Sql.Base.DataConnections;
 using Brivitro.Data.Sql.Base.Support.Actions;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System.Collections.Generic;

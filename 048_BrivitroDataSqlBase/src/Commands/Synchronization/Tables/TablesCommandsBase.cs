@@ -1,9 +1,8 @@
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Base.Interfaces.Synchronization.Tables;
 using Brivitro.Data.Sql.Base.Commands.Common;
-using Brivitro.Data.Sql.Base.Commands.Synchronization.Tables.Parameters.Argument;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Brivitro.Data.Sql.Base.Support.Actions;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Shared.Enums;

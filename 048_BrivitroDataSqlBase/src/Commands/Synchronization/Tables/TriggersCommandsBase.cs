@@ -2,12 +2,12 @@ using Brivitro.Data.Base;
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Base.Interfaces.Synchronization.Tables;
 using Brivitro.Data.Sql.Base.Commands.Synchronization.Common;
-using Brivitro.Data.Sql.Base.Commands.Synchronization.Tables.Parameters.Argument;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.Support.Actions;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System.Data.Common;
 using System.Reflection;
+using Tools = Brivitro.Data.Base.Tools;
 
 namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
 {

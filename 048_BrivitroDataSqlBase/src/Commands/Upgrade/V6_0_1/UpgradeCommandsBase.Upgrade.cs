@@ -14,7 +14,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_1
     /// Runs the 6.0.1 upgrade: a version row for 6.0.1 is written first and marked stable last, all
     /// in one transaction, so a failure in any step leaves no stable 6.0.1 row.
     /// </summary>
-    public class UpgradeCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IUpgradeCommands
+    public class UpgradeCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IUpgradeCommands
         where ConnectionType : System.Data.Common.DbConnection, new()
     {
         public UpgradeCommandsBase(DefinitionCommandsBase<ConnectionType> definitionCommands, GetCommandsBase<ConnectionType> getCommands, UpdateCommandsBase<ConnectionType> updateCommands,

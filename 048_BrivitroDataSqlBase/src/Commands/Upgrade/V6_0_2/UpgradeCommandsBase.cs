@@ -13,7 +13,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_2
     /// Runs the 6.0.2 upgrade: the version row, then the source_id columns, then the stable mark,
     /// in one transaction.
     /// </summary>
-    public class UpgradeCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IUpgradeCommands
+    public class UpgradeCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IUpgradeCommands
         where ConnectionType : System.Data.Common.DbConnection, new()
     {
         public UpgradeCommandsBase(DefinitionCommandsBase<ConnectionType> definitionCommands, GetCommandsBase<ConnectionType> getCommands, UpdateCommandsBase<ConnectionType> updateCommands,

@@ -13,7 +13,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_3
     /// Runs the 6.0.3 upgrade: relation type columns and the DBMS version column between the
     /// version row and the stable mark.
     /// </summary>
-    public class UpgradeCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IUpgradeCommands
+    public class UpgradeCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IUpgradeCommands
         where ConnectionType : System.Data.Common.DbConnection, new()
     {
         public UpgradeCommandsBase(DefinitionCommandsBase<ConnectionType> definitionCommands, GetCommandsBase<ConnectionType> getCommands, UpdateCommandsBase<ConnectionType> updateCommands,

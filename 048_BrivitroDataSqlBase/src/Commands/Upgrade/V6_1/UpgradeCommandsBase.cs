@@ -12,7 +12,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_1
     /// <summary>
     /// Runs the 6.1 upgrade, which changes no schema and only records version 6.1 as stable.
     /// </summary>
-    public class UpgradeCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IUpgradeCommands
+    public class UpgradeCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IUpgradeCommands
         where ConnectionType : System.Data.Common.DbConnection, new()
     {
         public UpgradeCommandsBase(DefinitionCommandsBase<ConnectionType> definitionCommands, GetCommandsBase<ConnectionType> getCommands, UpdateCommandsBase<ConnectionType> updateCommands,

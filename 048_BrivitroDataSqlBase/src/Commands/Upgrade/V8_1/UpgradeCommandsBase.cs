@@ -7,8 +7,7 @@ using Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1.Manipulation;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1.Select;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Table;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1
@@ -17,7 +16,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1
     /// Runs the 8.1 upgrade steps in order against one shared connection, so every step sees the
     /// schema changes made by the steps before it.
     /// </summary>
-    public class UpgradeCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IUpgradeCommands
+    public class UpgradeCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IUpgradeCommands
         where ConnectionType : DbConnection, new()
     {
         public UpgradeCommandsBase(DefinitionCommandsBase<ConnectionType> definitionCommands,

@@ -13,7 +13,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2
     /// <summary>
     /// Runs the 8.2 upgrade steps in order against one shared connection and one transaction.
     /// </summary>
-    public class UpgradeCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IUpgradeCommands
+    public class UpgradeCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IUpgradeCommands
         where ConnectionType : DbConnection, new()
     {
         public UpgradeCommandsBase(DefinitionCommandsBase<ConnectionType> definitionCommands,

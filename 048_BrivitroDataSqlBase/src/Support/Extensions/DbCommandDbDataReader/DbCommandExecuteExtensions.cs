@@ -48,7 +48,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions.DbCommandDbDataReader
                 if (shouldOpenAndClose)
                     command.Connection.Close();
                 if (Log.Execution.ExecutionLog.IsLogEnabled)
-                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL")).ToArray());
+                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL")).ToArray());
             }
             return models;
         }
@@ -100,7 +100,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions.DbCommandDbDataReader
                 if (shouldOpenAndClose)
                     command.Connection.Close();
                 if (Log.Execution.ExecutionLog.IsLogEnabled)
-                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: new string[0]);
+                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: new string[0]);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions.DbCommandDbDataReader
                 if (shouldOpenAndClose)
                     command.Connection.Close();
                 if (Log.Execution.ExecutionLog.IsLogEnabled)
-                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, indexOfNumberOfResults: 2, indexOfPageNumber: 3, parametersInfo: Log.Execution.ExecutionLog.GetParametersInfo(command, "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL")).ToArray());
+                    Log.Execution.ExecutionLog.WriteExecutionLog(stopwatch, command, initialConnectionState, command.Connection.State, LogMethodLevel: 2, CallerMethodLevel: 3, additionalData: Log.Execution.ExecutionLog.GetParametersInfo(command, "Count of results: " + (resultsCount.HasValue ? resultsCount.Value.ToString() : "NULL")).ToArray());
             }
             return results;
         }

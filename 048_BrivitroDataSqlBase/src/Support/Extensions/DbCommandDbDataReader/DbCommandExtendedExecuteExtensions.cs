@@ -1,7 +1,6 @@
 using Brivitro.Data.Sql.Base.Commands.Executing;
 using Brivitro.Model.Data.Interfaces.Initialization.DataRow;
 using Brivitro.Model.Data.Interfaces.Initialization.DbDataReader;
-using Brivitro.Shared.Data.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -35,7 +35,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_0.Definition
                 {
                     // This step uses the managed execute call; the other table creation steps use
                     // plain ExecuteNonQuery.
-                    GetCommand(method, internalTransaction, down:false).ExecuteNonQueryManaged();
+                    GetCommand(method, internalTransaction, useSuffix:false).ExecuteNonQueryManaged();
                     CreateNonclusteredIndexIfNotExists("IX_column_values_column_id", tableName, "column_id asc", internalTransaction);
                     CreateNonclusteredIndexIfNotExists("IX_column_values_row_count_desc", tableName, "row_count desc", internalTransaction);
                 }
@@ -55,7 +55,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_0.Definition
             {
                 if (!CheckIfTableExists(tableName, internalTransaction))
                 {
-                    GetCommand(method, internalTransaction, down:false).ExecuteNonQuery();
+                    GetCommand(method, internalTransaction, useSuffix:false).ExecuteNonQuery();
                 }
                 CreateNonclusteredIndexIfNotExists("IX_tables_stats_table_id", tableName, "table_id", internalTransaction);
             }, transaction);
@@ -73,7 +73,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_0.Definition
                 string tableName = Objects.Configuration.ObjectName;
                 if (!CheckIfTableExists(tableName, internalTransaction))
                 {
-                    GetCommand(method, internalTransaction, down: false).ExecuteNonQuery();
+                    GetCommand(method, internalTransaction, useSuffix: false).ExecuteNonQuery();
                 }
             }, transaction);
         }
@@ -223,7 +223,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_0.Definition
             {
                 if (!CheckIfTableExists(tableName, internalTransaction))
                 {
-                    GetCommand(method, internalTransaction, down:false).ExecuteNonQuery();
+                    GetCommand(method, internalTransaction, useSuffix:false).ExecuteNonQuery();
                     CreateNonclusteredIndexIfNotExists("IX_sessions_login", tableName, "login asc", internalTransaction);
                     CreateNonclusteredIndexIfNotExists("IX_sessions_user_id", tableName, "user_id asc", internalTransaction);
                 }

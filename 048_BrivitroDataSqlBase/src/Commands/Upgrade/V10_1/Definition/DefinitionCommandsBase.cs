@@ -4,7 +4,7 @@ using System;
 using System.Data.Common;
 using Brivitro.Data.Sql.Base.Configuration;
 using System.Reflection;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using System.Text.RegularExpressions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition

@@ -1,7 +1,7 @@
 using Brivitro.Data.Base.Interfaces.Upgrade.V10_2.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using System.Data.Common;
 using System.Reflection;
 using Brivitro.Data.Sql.Base.Support.Extensions;

@@ -2,7 +2,7 @@ using System.Data.Common;
 
 using Brivitro.Data.Base.Interfaces.Upgrade.V5_2.Definition;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_2.Definition

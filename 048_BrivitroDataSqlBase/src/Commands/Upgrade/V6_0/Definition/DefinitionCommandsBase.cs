@@ -3,7 +3,7 @@ using System.Data.Common;
 using Brivitro.Data.Base.Interfaces.Upgrade.V6_0.Definition;
 using Brivitro.Data.Sql.Base.Configuration;
 using System.Reflection;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 

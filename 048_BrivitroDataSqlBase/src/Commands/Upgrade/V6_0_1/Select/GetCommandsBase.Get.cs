@@ -8,7 +8,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_1.Select
     /// Read commands for the 6.0.1 upgrade. The SQL for each method is looked up by the calling
     /// method, so a method name must match its configured command.
     /// </summary>
-    public class GetCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IGetCommands
+    public class GetCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IGetCommands
         where ConnectionType : System.Data.Common.DbConnection, new()
     {
         public GetCommandsBase(ConfigurationDataBase configurationData, string connectionString) : base(configurationData, "Upgrade.V6_0_1.Select")

@@ -1,7 +1,7 @@
 using Brivitro.Data.Base.Interfaces.Upgrade.V6_0_2.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Objects = Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_2.Definition

@@ -7,7 +7,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V6_0_2.Select
     /// <summary>
     /// Has no queries of its own; 6.0.2 needs no reads.
     /// </summary>
-    public class GetCommandsBase<ConnectionType> : Common.CommandsBase<ConnectionType>, IGetCommands
+    public class GetCommandsBase<ConnectionType> : Commands.Common.CommandsBase<ConnectionType>, IGetCommands
         where ConnectionType : System.Data.Common.DbConnection, new()
     {
         public GetCommandsBase(ConfigurationDataBase configurationData, string connectionString) : base(configurationData, "Upgrade.V6_0_2.Select")

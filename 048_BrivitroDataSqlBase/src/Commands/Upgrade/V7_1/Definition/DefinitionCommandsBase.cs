@@ -1,7 +1,7 @@
 using Brivitro.Data.Base.Interfaces.Upgrade.V7_1.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Objects;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using System.Data.Common;
 using System.Reflection;

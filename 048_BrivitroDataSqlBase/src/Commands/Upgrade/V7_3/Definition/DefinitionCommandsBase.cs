@@ -1,6 +1,7 @@
 using System.Data.Common;
 using Brivitro.Data.Base.Interfaces.Upgrade.V7_3.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
+using DatabaseHelper = Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.DatabaseDefinition;
 

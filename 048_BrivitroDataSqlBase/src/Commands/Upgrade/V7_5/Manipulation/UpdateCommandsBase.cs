@@ -3,6 +3,7 @@ using System.Reflection;
 
 using Brivitro.Data.Base.Interfaces.Upgrade.V7_5.Manipulation;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
+using DatabaseHelper = Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.DatabaseDefinition;
 using Brivitro.Data.Sql.Base.Support.Extensions;

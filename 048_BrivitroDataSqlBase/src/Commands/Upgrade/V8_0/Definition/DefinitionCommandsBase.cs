@@ -1,5 +1,6 @@
 using Brivitro.Data.Base.Interfaces.Upgrade.V8_0.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
+using DatabaseHelper = Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.DatabaseDefinition;
 using System.Data.Common;

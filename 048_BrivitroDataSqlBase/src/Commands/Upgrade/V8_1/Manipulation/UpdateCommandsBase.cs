@@ -2,8 +2,7 @@ using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 using System.Data.Common;
 using System.Reflection;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Table;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1.Manipulation

@@ -1,11 +1,9 @@
 using System.Data.Common;
 using System.Reflection;
-using Brivitro.Data.Base.Model;
 using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
-using Brivitro.Model.Data.SQLServer.Objects;
 using Brivitro.Model.Extensions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_1.Select

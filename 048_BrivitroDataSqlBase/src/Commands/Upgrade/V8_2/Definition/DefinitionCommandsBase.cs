@@ -2,8 +2,7 @@ using System.Data.Common;
 using Brivitro.Data.Base.Interfaces.Upgrade.V8_2.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Table;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using DatatypesDefinition = Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Datatypes;
 

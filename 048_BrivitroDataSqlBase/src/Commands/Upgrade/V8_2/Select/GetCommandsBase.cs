@@ -3,14 +3,10 @@ using System.Data.Common;
 using System.Linq;
 using System.Reflection;
 using Brivitro.Data.Base.Commands.Results;
-using Brivitro.Data.Base.Model;
 using Brivitro.Data.Sql.Base.Commands.Common;
 using Brivitro.Data.Sql.Base.Configuration;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Column;
-using Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper.Table;
+using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Support.Extensions;
-using Brivitro.Model.Data.SQLServer.Objects;
 using Brivitro.Model.Extensions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2.Select

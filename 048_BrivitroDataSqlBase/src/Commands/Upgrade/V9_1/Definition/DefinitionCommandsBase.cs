@@ -1,6 +1,7 @@
 using System.Data.Common;
 using Brivitro.Data.Base.Interfaces.Upgrade.V9_1.Definition;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.Common;
+using DatabaseHelper = Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.DatabaseDefinition;
 using Brivitro.Data.Sql.Base.Support.Extensions;

@@ -1,0 +1,10 @@
+namespace Brivitro.Data.Base.Interfaces.Upgrade.V7_1.Select
+{
+    /// <summary>
+    /// The read queries of this upgrade step: it has none of its own (its GetCommandsBase only fixes the
+    /// "Upgrade.V7_1.Select" resource key).
+    /// </summary>
+    public interface IGetCommands
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Brivitro.Data.Base.Interfaces.Upgrade.V7_2_2.Definition
+{
+    /// <summary>
+    /// The schema changes of this upgrade step: it has none of its own (its DefinitionCommandsBase only fixes the
+    /// "Upgrade.V7_2_2.Definition" resource key).
+    /// </summary>
+    public interface IDefinitionCommands
+    {
+    }
+}
