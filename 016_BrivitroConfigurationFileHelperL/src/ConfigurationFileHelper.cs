@@ -128,7 +128,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
         /// Rebuilds the whole file from loginInfo, starting from the blank template. Any value not
         /// set below therefore ends up empty.
         /// </summary>
-        public static bool CreateConfFile(LoginInfo loginInfo, bool saveLicenseInformation)
+        public static bool CreateConfFile(LoginInfo loginInfo, bool saveLicenseInformation = true)
         {
             try
             {
@@ -183,6 +183,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
 
                 //folder path
                 SetLoginValue(doc, "path", "documentation", loginInfo.DocumentationPath);
+                SetLoginValue(doc, "path", "file_repository", loginInfo.FileRepositoryPath);
 
                 //screen
                 SetLoginValue(doc, "screen", "window_location", loginInfo.WindowLocation.ToString());
@@ -289,6 +290,78 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             catch (Exception)
             {
                 return false;
+            }
+        }
+        #endregion
+        #region Repository Creator (joined from 025)
+        /// <summary>
+        /// Saves connection with repository informations to configuration file.
+        /// </summary>
+        /// 
+        /// <param name="repositoryExists">If repository exists</param>
+        public static void SaveLoginValuesInRepositoryCreator(
+            bool repositoryExists,
+            string host,
+            string database,
+            string adminLogin,
+            string adminAuthenticationType,
+            string adminConnectionMode,
+            string brivitroLogin,
+            string brivitroAuthenticationType,
+            string brivitroConnectionMode)
+        {
+            // Login values are read before the file may be recreated, so Windows-authentication
+            // entries keep the login that was stored earlier.
+            try
+            {
+                if (File.Exists(GetConfPath()) == false)
+                {
+                    CreateConfFile();
+                }
+                XmlDocument emptDoc = new XmlDocument();
+                emptDoc.Load(GetConfPath());
+
+                string confAdminLogin = GetLoginValue(emptDoc, "admin_panel", "login");
+                string confBrivitroLogin = GetLoginValue(emptDoc, "brivitro", "login");
+
+                // When the repository does not exist the file on disk is reset to blank. The edits
+                // below still apply to the document already loaded in memory, and each
+                // SetLoginValue saves it back over the reset file.
+                if (!repositoryExists && !CreateConfFile())
+                {
+                    return;
+                }
+
+                SetLoginValue(emptDoc, "admin_panel", "host", host);
+                SetLoginValue(emptDoc, "admin_panel", "database", database);
+                // Equals throws on a null authentication type, and the outer catch silently ends
+                // the method.
+                if (adminAuthenticationType.Equals("WINDOWS_AUTHENTICATION"))
+                {
+                    SetLoginValue(emptDoc, "admin_panel", "login", confAdminLogin);
+                }
+                else
+                {
+                    SetLoginValue(emptDoc, "admin_panel", "login", adminLogin);
+                }
+                SetLoginValue(emptDoc, "admin_panel", "authentication_type", adminAuthenticationType.ToString());
+                SetLoginValue(emptDoc, "admin_panel", "connection_mode", adminConnectionMode.ToString());
+
+                SetLoginValue(emptDoc, "brivitro", "host", host);
+                SetLoginValue(emptDoc, "brivitro", "database", database);
+                if (brivitroAuthenticationType.Equals("WINDOWS_AUTHENTICATION"))
+                {
+                    SetLoginValue(emptDoc, "brivitro", "login", confBrivitroLogin);
+                }
+                else
+                {
+                    SetLoginValue(emptDoc, "brivitro", "login", brivitroLogin);
+                }
+                SetLoginValue(emptDoc, "brivitro", "authentication_type", brivitroAuthenticationType);
+                SetLoginValue(emptDoc, "brivitro", "connection_mode", brivitroConnectionMode);
+            }
+            catch (Exception)
+            {
             }
         }
         #endregion

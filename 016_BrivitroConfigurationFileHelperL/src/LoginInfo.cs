@@ -77,6 +77,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
 
         #region Path
         public string DocumentationPath { get; set; }
+        public string FileRepositoryPath { get; set; }
         #endregion
 
         #region Main window properties
@@ -92,6 +93,10 @@ namespace Brivitro.ConfigurationFileHelperLibrary
 
         #region Settings
         public bool AutoAddToArea { get; set; } = true;
+        /// <summary>
+        /// The older name of AutoAddToArea (user_settings/auto_add_to_module), kept for its callers.
+        /// </summary>
+        public bool AutoAddToModule { get => AutoAddToArea; set => AutoAddToArea = value; }
         public bool Autosave { get; set; }
         public bool ShowRunProfilingQuestion { get; set; } = true;
         public bool SchedulerMigrationInfoShown { get; set; }
@@ -230,6 +235,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             ProjectFilePath = string.Empty;
             ProjectFileLicenseKey = string.Empty;
             DocumentationPath = string.Empty;
+            FileRepositoryPath = string.Empty;
             // The default is a 1024x680 window at the origin, but it opens maximized.
             WindowLocation = new Point(0, 0);
             WindowSize = new Size(1024, 680);
@@ -372,6 +378,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             ProjectFileLicenseKey = ConfigurationFileHelper.GetLoginValue(document, "file", "license_key");
 
             DocumentationPath = ConfigurationFileHelper.GetLoginValue(document, "path", "documentation");
+            FileRepositoryPath = ConfigurationFileHelper.GetLoginValue(document, "path", "file_repository");
 
             // Window location and size come from ConfigurationFileHelper, not from the document
             // loaded here.

@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 using System.Text;
 using System.Xml;
 using System.Windows.Forms;
-using CustomMessageBox;
+using Brivitro.CustomMessageBox;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using System.Reflection;

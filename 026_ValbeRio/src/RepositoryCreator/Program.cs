@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
-using CustomMessageBox;
-using LicenseHelperLibrary;
-using RepositoryCreator.Forms;
-using RepositoryCreator.Helpers;
+using Brivitro.CustomMessageBox;
+using Brivitro.LicenseHelperLibrary;
+using Brivitro.RepositoryCreator.Forms;
+using Brivitro.RepositoryCreator.Helpers;
 
 namespace RepositoryCreator
 {

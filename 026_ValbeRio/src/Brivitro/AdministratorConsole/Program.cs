@@ -14,6 +14,7 @@ using DevExpress.Utils.Frames;
 using ValbeRio.Tools;
 using Brivitro.CustomMessageBox;
 using Brivitro.ConfigurationFileHelperLibrary;
+using Brivitro.Helpers;
 
 namespace Brivitro.AdministratorConsole
 {

@@ -10,6 +10,7 @@ namespace ValbeRio.Licences
         ForPro = 1,
         ForLite = 2,
         ForProPlus = 3,
-        ForEnterprise = 4
+        ForEnterprise = 4,
+        ForStandardOrPro = 5
     }
 }

@@ -155,18 +155,18 @@ namespace ValbeRio.Search
         /// Only tables, views, procedures and functions have a general counterpart; every other
         /// kind, and null, maps to null.
         /// </summary>
-        public static Enums.ObjectTypeEnum.ObjectType? ToObjectType(ObjectType? objectType)
+        public static ObjectTypeEnum.ObjectType? ToObjectType(ObjectType? objectType)
         {
             switch (objectType)
             {
                 case ObjectType.Table:
-                    return Enums.ObjectTypeEnum.ObjectType.Table;
+                    return ObjectTypeEnum.ObjectType.Table;
                 case ObjectType.View:
-                    return Enums.ObjectTypeEnum.ObjectType.View;
+                    return ObjectTypeEnum.ObjectType.View;
                 case ObjectType.Procedure:
-                    return Enums.ObjectTypeEnum.ObjectType.Procedure;
+                    return ObjectTypeEnum.ObjectType.Procedure;
                 case ObjectType.Function:
-                    return Enums.ObjectTypeEnum.ObjectType.Function;
+                    return ObjectTypeEnum.ObjectType.Function;
                 default:
                     return null;
             }

@@ -1,4 +1,6 @@
 using System;
+using Brivitro.LicenseHelperLibrary.Enums;
+using Brivitro.LicenseHelperLibrary.License;
 
 namespace Brivitro.LicenseHelperLibrary
 {

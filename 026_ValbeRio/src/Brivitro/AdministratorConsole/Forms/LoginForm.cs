@@ -14,6 +14,7 @@ using Brivitro.CustomMessageBox;
 using Brivitro.LicenseHelperLibrary.Repository;
 using Brivitro.Data.Commands.Enums;
 using Brivitro.ConfigurationFileHelperLibrary;
+using Brivitro.Helpers;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -31,7 +32,7 @@ namespace Brivitro.AdministratorConsole.Forms
 
 		public LoginForm()
 		{
-			App.Tools.UI.SkinsManager.SetSkin();
+			ValbeRio.Tools.UI.SkinsManager.SetSkin();
 
 			this.InitializeComponent();
 

@@ -13,7 +13,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Brivitro.ConfigurationFileHelperLibrary;
 using Brivitro.CustomMessageBox;
-using Brivitro.Enums;
+using Brivitro.LicenseHelperLibrary.License;
+using Brivitro.LicenseHelperLibrary.Repository;
 using Brivitro.LicenseHelperLibrary;
 using Brivitro.RepositoryCreator.Data;
 using Brivitro.RepositoryCreator.Helpers;
@@ -553,9 +554,9 @@ namespace Brivitro.RepositoryCreator.Forms
             string userLogin = newUserLoginTextEdit.Text;
             bool publicDocumentation = authenticationRadioGroup.SelectedIndex == 0;
 
-            ConfigurationFileHelper.SaveLoginValuesInRepositoryCreator(repositoryExists, host, database, login, windowsLogin, userLogin, publicDocumentation);
+            ConfigurationFileHelper.SaveLoginValuesInRepositoryCreator(repositoryExists, host, database, login, windowsLogin ? "WINDOWS_AUTHENTICATION" : "SQL_SERVER_AUTHENTICATION", string.Empty, userLogin, publicDocumentation ? "WINDOWS_AUTHENTICATION" : "SQL_SERVER_AUTHENTICATION", string.Empty);
 
-            RecentProjectsLibrary.RecentProject recentProject = new RecentProjectsLibrary.RecentProject(database, host, userLogin, publicDocumentation);
+            RecentProjectsLibrary.RecentProject recentProject = new RecentProjectsLibrary.RecentProject(database, host, userLogin, publicDocumentation ? "WINDOWS_AUTHENTICATION" : "SQL_SERVER_AUTHENTICATION", string.Empty, null, null);
             try
             {
                 RecentProjectsLibrary.RecentProjectsHelper.Add(recentProject);

@@ -5,12 +5,13 @@ namespace Brivitro.RepositoryCreator.Forms
 {
     public partial class MainForm : DevExpress.XtraEditors.XtraForm
     {
-        private System.ComponentModel.IContainer components;
-        private DevExpress.XtraLayout.LayoutControlItem passwordUserLayoutControlItem;
-        private DevExpress.XtraLayout.LayoutControlItem confirmPasswordUserLayoutControlItem;
-        private DevExpress.XtraWizard.WizardPage upgradeWizardPage;
-        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem2;
-        private DevExpress.XtraEditors.RadioGroup authenticationRadioGroup;
+        // These six fields are declared in MainForm.cs (the same partial class):
+        // private System.ComponentModel.IContainer components;
+        // private DevExpress.XtraLayout.LayoutControlItem passwordUserLayoutControlItem;
+        // private DevExpress.XtraLayout.LayoutControlItem confirmPasswordUserLayoutControlItem;
+        // private DevExpress.XtraWizard.WizardPage upgradeWizardPage;
+        // private DevExpress.XtraLayout.LayoutControlItem layoutControlItem2;
+        // private DevExpress.XtraEditors.RadioGroup authenticationRadioGroup;
         private void authenticationRadioGroup_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The chained assignment gives all three items the same visibility, shown only for the

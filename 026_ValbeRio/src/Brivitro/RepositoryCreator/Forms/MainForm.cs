@@ -11,7 +11,7 @@ using DevExpress.LookAndFeel;
 using DevExpress.XtraWizard;
 using Brivitro.RepositoryCreator.Data;
 using Brivitro.RepositoryCreator.Helpers;
-using Brivitro.LicenseHelperLibrary;
+using Brivitro.LicenseHelperLibrary.Repository;
 
 namespace Brivitro.RepositoryCreator.Forms
 {
@@ -479,12 +479,12 @@ namespace Brivitro.RepositoryCreator.Forms
         private void SetLastLoginData()
         {
             // Without a configuration file the login fields keep their designer defaults.
-            if (!File.Exists(ConfigurationFileHelperLibrary.ConfigurationFileHelper.CONF_PATH))
+            if (!File.Exists(ConfigurationFileHelperLibrary.ConfigurationFileHelper.GetConfPath()))
             {
                 return;
             }
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-            doc.Load(ConfigurationFileHelperLibrary.ConfigurationFileHelper.CONF_PATH);
+            doc.Load(ConfigurationFileHelperLibrary.ConfigurationFileHelper.GetConfPath());
 
             bool winAuth = false;
             bool.TryParse(ConfigurationFileHelperLibrary.ConfigurationFileHelper.GetLoginValue(doc, "admin_panel", "windows_auth"), out winAuth);

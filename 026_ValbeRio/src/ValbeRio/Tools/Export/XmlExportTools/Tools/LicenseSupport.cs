@@ -3,6 +3,7 @@ using Brivitro.LicenseHelperLibrary;
 using System;
 using System.Xml.Linq;
 using ValbeRio.Classes;
+using ValbeRio.Enums;
 using System.Windows.Forms;
 
 namespace ValbeRio.Tools.Export.XmlExportTools.Tools
