@@ -11,6 +11,7 @@ using System.IO;
 
 namespace Brivitro.Web.Installer.Services
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     public static class ConfigFilesManager
     {
         public const string API_URL_CONFIG = "apiUrl";

@@ -52,7 +52,8 @@ namespace Brivitro.Web.Installer.Services
             while (!cancellation.IsCancellationRequested)
             {
                 if(!listener.Pending()) {
-                    task.Wait(1000);
+                    // Waits a second or until stopped; the task field may not be assigned yet when this loop starts.
+                    cancellation.Token.WaitHandle.WaitOne(1000);
                     continue;
                 }
 

@@ -57,7 +57,7 @@ internal class ConfigureApiAppTask : BaseTask
         var startActionModel = tasksResults.Get(typeof(ChooseStartActionTask)).Model as ChooseStartActionTask.Model;
         // New token key, issuer and audience are made only for these install kinds; other actions
         // keep the existing values.
-        if (startActionModel.Action is ActionType.OnlineInstall or ActionType.OfflineInstall)
+        if (startActionModel.Action is ActionType.Install or ActionType.OnlineInstall or ActionType.OfflineInstall)
         {
             ConfigFilesManager.SetApiConfig("TokensKey", Guid.NewGuid().ToString());
             ConfigFilesManager.SetApiConfig("ValidIssuer", Guid.NewGuid().ToString());

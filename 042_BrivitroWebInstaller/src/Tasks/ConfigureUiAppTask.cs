@@ -7,6 +7,8 @@ using Brivitro.Web.Installer.Views.Progress;
 
 namespace Brivitro.Web.Installer.Tasks;
 
+using Settings = Brivitro.Web.Installer.Properties.Settings;
+
 class ConfigureUiAppTask : BaseTask
 {
     public MainFormService MainFormService { get; }

@@ -12,6 +12,8 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Web.Installer.Tasks;
 
+using Settings = Brivitro.Web.Installer.Properties.Settings;
+
 class CreateBackupTask : BaseTask
 {
     public MainFormService MainFormService { get; }

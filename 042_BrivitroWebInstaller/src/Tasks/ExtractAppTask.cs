@@ -11,6 +11,8 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Web.Installer.Tasks;
 
+using Settings = Brivitro.Web.Installer.Properties.Settings;
+
 class ExtractAppTask : BaseTask
 {
     public MainFormService MainFormService { get; }

@@ -120,7 +120,7 @@ namespace Brivitro.Web.Installer.Tasks
 
 					if(!string.IsNullOrWhiteSpace(output))
 					{
-						var outputLines = output.Split(new[] { Environment.NewLine, "\n" }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+						var outputLines = output.Split(new[] { Environment.NewLine, "\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).Where(x => x.Length > 0); // TrimEntries is .NET 5+
 						runtimesList.AddRange(outputLines);
 					}
 					return runtimesList;
@@ -225,7 +225,7 @@ namespace Brivitro.Web.Installer.Tasks
 			}
 		}
 
-		public static async Task<(bool? RuntimeAndModuleAreInstalled, Version RuntimeInstalledVersion)> IsExactHostingBundleVersionInstalledAsync()
+		public static async Task<(bool? RuntimeAndModuleAreInstalled, Version version)> IsExactHostingBundleVersionInstalledAsync()
 		{
 			try
 			{

@@ -15,6 +15,7 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     class PublishAppTask : BaseTask
     {
         public MainFormService MainFormService { get; }
@@ -91,6 +92,8 @@ namespace Brivitro.Web.Installer.Tasks
 
         void AllowAccess(string dir)
         {
+            // IIS's users and NTFS rights exist only on Windows; on the stand-in host (Mono) there is nothing to grant.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             string[] users = { "IUSR", "IIS_IUSRS" };
             foreach (string user in users)
             {

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Helpers = Brivitro.Web.Installer.Tools.Helpers;
     class ResetRepositoryConnectionSummaryTask : BaseTask
     {
         public override Cancellable IsCancellable => Cancellable.WithoutReverting;

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     class StartServerSitesTask : BaseTask
     {
         public MainFormService MainFormService { get; }

@@ -15,6 +15,7 @@ using System.Reflection;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     /// <summary>
     /// Makes the portal's application pool running again after install, upgrade or clearing the API
     /// connection string.

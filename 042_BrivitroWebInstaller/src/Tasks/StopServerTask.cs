@@ -16,6 +16,7 @@ using Microsoft.Web.Administration;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
 	/// <summary>
 	/// Stops the portal's application pool before uninstall, upgrade or clearing the API connection
 	/// string, and starts the web server service again on revert.

@@ -11,6 +11,7 @@ using Brivitro.Web.Installer.Properties;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
 	/// <summary>
 	/// Removes the site, then its pool, then the installation folder; revert does nothing, so these
 	/// removals are never undone.

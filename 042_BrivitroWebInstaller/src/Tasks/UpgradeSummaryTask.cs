@@ -14,6 +14,8 @@ using Microsoft.VisualStudio.Threading;
 
 namespace Brivitro.Web.Installer.Tasks
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
+    using Helpers = Brivitro.Web.Installer.Tools.Helpers;
 	/// <summary>
 	/// Shows the upgrade summary with the portal address and version, and waits until the user
 	/// closes it.

@@ -10,6 +10,7 @@ using System.Linq;
 
 namespace Brivitro.Web.Installer.Tools
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     public static class Helpers
     {
         public enum AccessMode { LocalNetwork, Custom };

@@ -5,8 +5,12 @@ namespace Brivitro.Web.Installer.Tools;
 
 public interface IInstallFeatureTask
 {
+}
 
-    public void ShowInstallationFailMessage(Exception ex)
+// .NET Framework has no default interface methods: the interface's method is an extension method of it.
+public static class InstallFeatureTaskExtensions
+{
+    public static void ShowInstallationFailMessage(this IInstallFeatureTask task, Exception ex)
     {
         // AllowHtmlText is a global setting; it is turned on only so the br tags line-break, then
         // put back.

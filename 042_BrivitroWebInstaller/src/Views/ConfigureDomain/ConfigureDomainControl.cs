@@ -3,11 +3,15 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
+using DXErrorProvider = DevExpress.XtraEditors.DXErrorProvider;
 using Brivitro.Web.Installer.Tools;
 using static Brivitro.Web.Installer.Tools.Helpers;
 using Settings = Brivitro.Web.Installer.Properties.Settings;
 
 namespace Brivitro.Web.Installer.Views.ConfigureDomain;
+
+using Settings = Brivitro.Web.Installer.Properties.Settings;
+using Helpers = Brivitro.Web.Installer.Tools.Helpers;
 
 public partial class ConfigureDomainControl : XtraUserControl
 {

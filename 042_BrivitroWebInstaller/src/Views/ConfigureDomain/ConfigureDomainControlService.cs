@@ -1,4 +1,4 @@
-using Brivitro.Web.Installer.Enums;
+using static Brivitro.Web.Installer.Tools.Helpers;
 using Brivitro.Web.Installer.Exceptions;
 using Brivitro.Web.Installer.Interfaces.DataModels;
 using Brivitro.Web.Installer.Properties;
@@ -13,6 +13,8 @@ using System.Windows.Forms;
 
 namespace Brivitro.Web.Installer.Views.ConfigureDomain
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
+    using Helpers = Brivitro.Web.Installer.Tools.Helpers;
     public class ConfigureDomainControlService
     {
         public event EventHandler<InstallerTaskResult.StatusCode> Configured;

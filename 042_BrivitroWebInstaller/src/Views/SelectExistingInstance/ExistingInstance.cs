@@ -9,6 +9,7 @@ using System.IO;
 
 namespace Brivitro.Web.Installer.Views.SelectExistingInstance
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     /// <summary>
     /// One row in the existing-instance grid. GetPropertyError flags broken instances per column
     /// through the DevExpress error provider.

@@ -15,6 +15,7 @@ using System.Windows.Forms;
 
 namespace Brivitro.Web.Installer.Views.SelectInstance
 {
+    using Settings = Brivitro.Web.Installer.Properties.Settings;
     /// <summary>
     /// Drives the instance-selection step: resolves the install path and IIS site for the chosen
     /// action, writes them to Settings.Default, and raises Configured to move the wizard on.

@@ -1,0 +1,42 @@
+using Brivitro.Web.Installer.Base;
+using Brivitro.Web.Installer.Interfaces.DataModels;
+using System;
+using System.Windows.Forms;
+
+namespace Brivitro.Web.Installer.Views.UpgradeWarning;
+
+/// <summary>Shows the warning that comes with this version (Resources.UpgradeWarning) before an upgrade.</summary>
+public class ShowUpgradeWarningControl : InstallerStepControl
+{
+    private readonly SimpleButtonHolder holder;
+
+    public ShowUpgradeWarningControl(ShowUpgradeWarningControlService viewService)
+    {
+        ViewService = viewService;
+        Title = "Before you upgrade";
+        var text = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical, Text = Properties.Resources.UpgradeWarning ?? string.Empty };
+        Body.Controls.Add(text);
+        holder = new SimpleButtonHolder(AddButton("Continue", (s, e) => ViewService.Accept()));
+        AddButton("Back", (s, e) => ViewService.Back());
+    }
+
+    public ShowUpgradeWarningControlService ViewService { get; }
+
+    public bool IsWarningEmpty() => string.IsNullOrWhiteSpace(Properties.Resources.UpgradeWarning);
+
+    public void AfterNavigating() => holder.Button.Focus();
+
+    private sealed class SimpleButtonHolder(DevExpress.XtraEditors.SimpleButton button)
+    {
+        public DevExpress.XtraEditors.SimpleButton Button { get; } = button;
+    }
+}
+
+public class ShowUpgradeWarningControlService
+{
+    public event EventHandler<InstallerTaskResult.StatusCode> Accepted;
+
+    public void Accept() => Accepted?.Invoke(this, InstallerTaskResult.StatusCode.Success);
+
+    public void Back() => Accepted?.Invoke(this, InstallerTaskResult.StatusCode.Back);
+}
