@@ -76,8 +76,9 @@ psql_as_postgres -d "$DB" < "$HERE/sqlserver-builtins.sql"
 #    connection string below once it exists.
 CONNECTION_STRING="Data Source=127.0.0.1,$PORT;Initial Catalog=$DB;User ID=$DB_USER;Password=$DB_PASSWORD;TrustServerCertificate=True"
 # --- schema step: begin ---
-# The step makes the tables anew when the EF model has changed since they were made.
-dotnet run --project "$HERE/SchemaStep" -- "$CONNECTION_STRING" >&2 || { log "schema step failed"; exit 1; }
+# The step makes the tables anew when the EF model or the views (views/*.sql) have changed since they were
+# made, then makes the views (CREATE OR REPLACE, in name order).
+dotnet run --project "$HERE/SchemaStep" -- "$CONNECTION_STRING" "$HERE/views" >&2 || { log "schema step failed"; exit 1; }
 # --- schema step: end ---
 log "PostgreSQL $VERSION answers on 127.0.0.1:$PORT, repository database $DB, login $DB_USER"
 echo "$CONNECTION_STRING"
