@@ -101,6 +101,6 @@ internal class GetGlobalLineageDiagramQueryAuthorizer : PermissionAuthorizer<Get
     public GetGlobalLineageDiagramQueryAuthorizer()
     {
         Require()
-            .License(FunctionalityEnum.Functionality.CanSeeDataLineage);
+            .License(FunctionalityEnum.Functionality.DataLineage);
     }
 }

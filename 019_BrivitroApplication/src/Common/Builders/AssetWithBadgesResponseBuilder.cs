@@ -64,9 +64,9 @@ internal class AssetWithBadgesResponseBuilder
         // Assets without a data source id, and repository, unident and portal types, get no data
         // source.
         if (!model.DataSourceId.HasValue ||
-            model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Repository) ||
-            model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Unident) ||
-            model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Portal))
+            model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database) ||
+            model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Reporting) ||
+            model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Glossary))
         {
             return this;
         }

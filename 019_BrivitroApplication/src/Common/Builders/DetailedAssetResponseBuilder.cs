@@ -94,16 +94,16 @@ namespace Brivitro.Application.Common.Builders
         public DetailedAssetResponseBuilder SetDataSource(BaseAssetModel model, IEnumerable<SimpleDataSourceDTO> dataSources, IEnumerable<SimpleDomainResponse> simpleDomains)
         {
             if (!model.DataSourceId.HasValue
-                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.DATABASE)
-                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.DIRECTORY)
-                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.SERVER))
+                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database)
+                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Reporting)
+                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Glossary))
             {
                 return this;
             }
 
             // For business areas DataSourceId holds a domain id, so it is looked up among the
             // domains instead of the data sources.
-            if (model.Type == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.BUSINESS_AREA))
+            if (model.Type == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area))
             {
                 SetAreaDataSource(model.DataSourceId.Value, simpleDomains);
                 return this;
@@ -149,7 +149,7 @@ namespace Brivitro.Application.Common.Builders
                     Name = area.Title,
                     Type = area.Type,
                     // cannot use SharedDataSourceClassEnum, because of cycle dependencies
-                    Class = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.AREADATASET)
+                    Class = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dataset)
                 };
             }
         }

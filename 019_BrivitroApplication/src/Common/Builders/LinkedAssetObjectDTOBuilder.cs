@@ -19,7 +19,7 @@ namespace Brivitro.Application.Common.Builders
         protected readonly BaseAssetQueryModel queryModel;
         protected readonly BaseAssetContainerQueryModel containerQueryModel;
         protected LinkedAssetObjectDTO result = new LinkedAssetObjectDTO();
-        readonly string[] typesWithDbms = new string[] { SharedObjectTypeEnum.ObjectType.OBJECT.TypeToString(), SharedObjectTypeEnum.ObjectType.FILE.TypeToString() };
+        readonly string[] typesWithDbms = new string[] { SharedObjectTypeEnum.ObjectType.Database.TypeToString(), SharedObjectTypeEnum.ObjectType.Reporting.TypeToString() };
 
         readonly private BuilderMode mode;
         private enum BuilderMode { Object = 1, Container = 2 }
@@ -48,7 +48,7 @@ namespace Brivitro.Application.Common.Builders
         public virtual LinkedAssetObjectDTOBuilder BuildDefault()
         {
             SetSource(UserTypeEnum.UserType.USER);
-            result.Status = StatusService.GetStatus(ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.DRAFT));
+            result.Status = StatusService.GetStatus(ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual));
             switch (mode)
             {
                 case BuilderMode.Object:

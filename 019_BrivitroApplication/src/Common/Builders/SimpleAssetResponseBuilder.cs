@@ -50,14 +50,14 @@ namespace Brivitro.Application.Common.Builders
         public SimpleAssetResponseBuilder SetDataSource(BaseAssetModel model, IEnumerable<SimpleDataSourceDTO> dataSources, IEnumerable<SimpleDomainResponse> simpleDomains)
         {
             if (!model.DataSourceId.HasValue
-                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.DATABASE)
-                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.DIRECTORY)
-                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.SERVER))
+                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database)
+                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Reporting)
+                || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Glossary))
             {
                 return this;
             }
 
-            if (model.Type == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.BUSINESS_AREA))
+            if (model.Type == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area))
             {
                 SetAreaDataSource(model.DataSourceId.Value, simpleDomains);
                 return this;
@@ -98,7 +98,7 @@ namespace Brivitro.Application.Common.Builders
                     Name = area.Title,
                     Type = area.Type,
                     // cannot use SharedDataSourceClassEnum, because of cycle dependencies
-                    Class = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.AREADATASET)
+                    Class = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Dataset)
                 };
             }
         }

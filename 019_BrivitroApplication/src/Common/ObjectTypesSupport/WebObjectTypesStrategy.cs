@@ -39,15 +39,15 @@ public class WebObjectTypesStrategy : DefaultObjectTypesStrategy
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Parameter, new ParameterObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Glossary, new GlossaryObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Term, new TermObjectTypeSupport());
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.SQLQuery, new SqlQueryObjectTypeSupport());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.SqlQuery, new SqlQueryObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Report, new ReportObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Dataset, new DatasetObjectTypeSupport());
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Lookups, new LookupObjectTypeSupport());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Lookup, new LookupObjectTypeSupport());
         // LookupValue, Folder, Relationship, Key, ColumnPK and the entries through Schema use
         // Shared classes directly, so they expose none of the web capability interfaces.
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.LookupValue, new LookupValueObjectTypeSupportShared());
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Folder, new FolderDatabaseObjectTypeSupportShared());
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Relationship, new RelationObjectTypeSupportShared());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Folder_Database, new FolderDatabaseObjectTypeSupportShared());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Relation, new RelationObjectTypeSupportShared());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Key, new KeyObjectTypeSupportShared());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.ColumnPK, new ColumnPKObjectTypeSupportShared());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.UnresolvedEntity, new UnresolvedEntityObjectTypeSupportShared());
@@ -81,12 +81,12 @@ public class WebObjectTypesStrategy : DefaultObjectTypesStrategy
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Domain, new DomainObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Area, new AreaObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.PortalDashboard, new PortalDashboardObjectTypeSupport());
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.DashboardVisualization, new DashboardVisualizationObjectTypeSupport());
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.DashboardDataset, new DashboardDatasetObjectTypeSupport());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.PortalDashboardVisualization, new DashboardVisualizationObjectTypeSupport());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.PortalDashboardDataset, new DashboardDatasetObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.DataChangeTracking, new DataChangeTrackingObjectTypeSupport());
         ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.ColumnDataFlow, new ColumnDataFlowObjectTypeSupportShared());
         // DataReporting is served by ReportingObjectTypeSupport, not a class named after the enum
         // member.
-        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.DataReporting, new ReportingObjectTypeSupport());
+        ObjectTypes.Add(SharedObjectTypeEnum.ObjectType.Reporting, new ReportingObjectTypeSupport());
     }
 }

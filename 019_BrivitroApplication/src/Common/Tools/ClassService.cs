@@ -19,7 +19,7 @@ public class ClassService
         // Database and object classes take their display name from the class enum; every other
         // value is treated as an object type.
         if (objectClass.Equals(SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database))
-            || objectClass.Equals(SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Object)))
+            || objectClass.Equals(SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Reporting)))
         {
             classForResponse.Value = objectClass;
             classForResponse.DisplayName = SharedDatabaseClassEnum.TypeToStringForDisplay(SharedDatabaseClassEnum.StringToType(objectClass, true));

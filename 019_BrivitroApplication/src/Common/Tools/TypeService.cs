@@ -9,17 +9,17 @@ namespace Brivitro.Application.Common.Tools
         {
             // Database and application objects take their value and name from the DBMS lookup on
             // the subtype, not from the object type enums.
-            if (objectType == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.DATABASE) ||
-                objectType == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.APPLICATION))
+            if (objectType == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database) ||
+                objectType == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Reporting))
                 return DbmsService.GetDbms(objectSubType);
-            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.AREA))
+            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area))
                 return new ValueNameDTO(objectSubType, CreateAreaTypeDisplayName(objectType));
-            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DOMAIN))
+            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain))
                 return new ValueNameDTO(objectSubType, CreateDomainTypeDisplayName(objectType, objectSubType));
-            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DATABASE_COLUMN))
+            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column))
                 return new ValueNameDTO(objectSubType, objectSubtypeName ?? objectSubType);
-            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.REFERENCE))
-                return new ValueNameDTO(objectSubType, SharedObjectSubtypeEnum.TypeToStringForSingle(SharedObjectTypeEnum.ObjectType.REFERENCE));
+            else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Lookup))
+                return new ValueNameDTO(objectSubType, SharedObjectSubtypeEnum.TypeToStringForSingle(SharedObjectTypeEnum.ObjectType.Lookup));
 
             // Types not matched above go through the enum lookup; both parsed values may be null,
             // and are passed on as they are.

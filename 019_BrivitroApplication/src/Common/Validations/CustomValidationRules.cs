@@ -1,4 +1,4 @@
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using FluentValidation;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Errors;

@@ -64,8 +64,8 @@ namespace Brivitro.Application.UseCases.GetDefaultWorkflowStatus
             RuleFor(query => query.DomainSubtype)
                 .NotNull()
                 .When(query =>
-                    query.ObjectType == SharedObjectTypeEnum.ObjectType.DomainAttributes ||
-                    query.ObjectType == SharedObjectTypeEnum.ObjectType.DomainObjectAttributes);
+                    query.ObjectType == SharedObjectTypeEnum.ObjectType.Domain ||
+                    query.ObjectType == SharedObjectTypeEnum.ObjectType.Area);
         }
     }
 }

@@ -118,7 +118,7 @@ public class BadgeLinkAssetDTOBuilder
             DisplayName = source.Title,
             Name = source.Title,
             Type = source.Type,
-            Class = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DataSource)
+            Class = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Database)
         } : null;
     }
 }

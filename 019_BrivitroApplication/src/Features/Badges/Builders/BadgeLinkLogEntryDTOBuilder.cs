@@ -61,7 +61,7 @@ public class BadgeLinkLogEntryDTOBuilder
         SharedObjectTypeEnum.ObjectType? assetType = SharedObjectTypeEnum.StringToType(asset.Type);
         // Containers other than areas stop here, so they never carry a data source even when
         // DataSourceId is set.
-        if (SharedObjectTypeEnum.IsContainer(assetType) && assetType != SharedObjectTypeEnum.ObjectType.BriviTroArea)
+        if (SharedObjectTypeEnum.IsContainer(assetType) && assetType != SharedObjectTypeEnum.ObjectType.Area)
         {
             return this;
         }
@@ -73,7 +73,7 @@ public class BadgeLinkLogEntryDTOBuilder
             return this;
         }
 
-        dto.DataSource = assetType == SharedObjectTypeEnum.ObjectType.BriviTroArea
+        dto.DataSource = assetType == SharedObjectTypeEnum.ObjectType.Area
                              ? GetAreaDataSource(dataSourceId, domains)
                              : databases.FirstOrDefault(db => db.Id == dataSourceId);
 

@@ -5,7 +5,6 @@ using Brivitro.CommonModels.Enums;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Features.Badges.Models;
-using Brivitro.Persistence.Features.Badges.Services;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
@@ -216,7 +215,7 @@ internal class BadgeLinksQueryService : IBadgeLinksQueryService
         var result = await _objectPermissionFactory
             .GetService(objectType)
             .IsUserPermittedToSpecificActionsAsync(objectId,
-                RoleActionType.RoleAction.BadgesEdit
+                RoleActionType.RoleAction.Badge
         );
 
         return result;

@@ -52,10 +52,10 @@ public static class CustomFieldCustomValidators
                     .NotEmpty()
                     .Must(format => CustomFieldDateHelper.CustomFieldDateFormats.Contains(format))
                     .WithErrorCode(CustomFieldErrors.format.Code).WithMessage(CustomFieldErrors.format.Description)
-                    .When(a => a.TypeEnum == CustomFieldTypeEnum.CustomFieldType.DateTime,
+                    .When(a => a.TypeEnum == CustomFieldTypeEnum.CustomFieldType.Date,
                         ApplyConditionTo.AllValidators)
                     .Empty()
-                    .When(c => c.TypeEnum != CustomFieldTypeEnum.CustomFieldType.DateTime,
+                    .When(c => c.TypeEnum != CustomFieldTypeEnum.CustomFieldType.Date,
                         ApplyConditionTo.CurrentValidator);
             }
         );

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Brivitro.Persistence.Features.Dashboards.Models;
 using Brivitro.Application.Features.Dashboards.Queries.GetDashboards;
+using DashboardParameter = Brivitro.Persistence.Features.Dashboards.Models.DashboardParameter;
 
 namespace Brivitro.Application.Features.Dashboards.Queries;
 

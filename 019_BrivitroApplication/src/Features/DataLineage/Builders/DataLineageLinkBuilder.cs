@@ -16,7 +16,7 @@ public class DataLineageLinkBuilder
     /// <summary>
     /// A link counts as manual when any of its sources equals this user-type string.
     /// </summary>
-    private static readonly string userSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+    private static readonly string userSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
 
     public DataLineageLink Build()
     {

@@ -12,7 +12,7 @@ namespace Brivitro.Application.Features.DataLineage.Builders;
 /// </summary>
 public class DataLineagePortLinkBuilder
 {
-    private static readonly string userSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+    private static readonly string userSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
     private readonly DataLineagePortLink dto = new();
 
     public DataLineagePortLink Build()

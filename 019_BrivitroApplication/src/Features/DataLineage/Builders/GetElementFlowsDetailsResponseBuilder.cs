@@ -41,7 +41,7 @@ namespace Brivitro.Application.Features.DataLineage.Builders
             dto.Description = data.Description;
             // A flow counts as manual only when its Source equals the string form of the User user
             // type; any other source, including null, gives false.
-            dto.IsManual = data.Source == UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+            dto.IsManual = data.Source == UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
             return this;
         }
 

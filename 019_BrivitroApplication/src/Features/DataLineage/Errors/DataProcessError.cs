@@ -8,5 +8,5 @@ public static class DataProcessError
     /// Shared instance, so every not-found result for a data process carries the same code and
     /// description.
     /// </summary>
-    public static readonly ApplicationError notFound = new ApplicationError(code: "NOT_FOUND", description: "Data process not found.");
+    public static readonly ApplicationError notFound = new ApplicationError(Code: "NOT_FOUND", Description: "Data process not found.");
 }

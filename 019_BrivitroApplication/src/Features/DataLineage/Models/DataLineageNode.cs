@@ -57,7 +57,7 @@ public class DataLineageNode : BaseDataLineageObject
         InFlowCount = data.Count;
         OutFlowCount = null;
         IsContextNode = false;
-        Ports = GetPorts(Shared.Enums.FlowDirectionEnum.Direction.InFlow);
+        Ports = GetPorts(Shared.Enums.FlowDirectionEnum.Direction.IN);
 
         SetIsProcessor();
 
@@ -69,7 +69,7 @@ public class DataLineageNode : BaseDataLineageObject
         OutFlowCount = data.Count;
         InFlowCount = null;
         IsContextNode = false;
-        Ports = GetPorts(Shared.Enums.FlowDirectionEnum.Direction.OutFlow);
+        Ports = GetPorts(Shared.Enums.FlowDirectionEnum.Direction.OUT);
 
         SetIsProcessor();
 

@@ -18,14 +18,14 @@ namespace Brivitro.Application.Features.DataSources.Extensions
         {
             foreach (DatabaseGridQueryDTO databaseGridDto in databaseGridDtos)
             {
-                if (!PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.BROWSE, permissionsFullObjects,
+                if (!PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.DocumentationView, permissionsFullObjects,
                         databaseGridDto.Id))
                 {
                     databaseGridDto.DescriptionPlain = "No permissions to view this content";
                     databaseGridDto.Badges = null;
                 }
 
-                if (!PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.VIEW_DETAILS, permissionsFullObjects,
+                if (!PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.HistoryView, permissionsFullObjects,
                         databaseGridDto.Id))
                 {
                     databaseGridDto.LastImported = null;

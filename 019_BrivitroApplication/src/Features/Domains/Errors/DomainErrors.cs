@@ -5,12 +5,12 @@ namespace Brivitro.Application.Features.Domains.Errors;
 public static class DomainErrors
 {
     public static readonly ApplicationError notFound = new ApplicationError(
-        code: "NOT_FOUND",
-        description: $"Domain not found."
+        Code: "NOT_FOUND",
+        Description: $"Domain not found."
     );
     
     public static readonly ApplicationError deleteError = new ApplicationError(
-        code: "DELETE_ERROR",
-        description: $"Error while deleting domain."
+        Code: "DELETE_ERROR",
+        Description: $"Error while deleting domain."
     );
 }

@@ -42,9 +42,7 @@ public static class PermissionFullExtensions
         AddActionIfGranted(permissionsFull.ProfilingViewData, RoleAction.ProfilingViewData);
         AddActionIfGranted(permissionsFull.ScriptsView, RoleAction.ScriptsView);
         AddActionIfGranted(permissionsFull.SchemaChangesView, RoleAction.SchemaChangesView);
-        // The AiDescriptionGenerate level maps to the AiGenerate action despite the differing
-        // names.
-        AddActionIfGranted(permissionsFull.AiDescriptionGenerate, RoleAction.AiGenerate);
+        AddActionIfGranted(permissionsFull.AiDescriptionGenerate, RoleAction.AIDescriptionGenerate);
         AddActionIfGranted(permissionsFull.Admin, RoleAction.Admin);
         AddActionIfGranted(permissionsFull.HistoryView, RoleAction.HistoryView);
         AddActionIfGranted(permissionsFull.Badge, RoleAction.Badge);

@@ -35,9 +35,9 @@ public class AssetViewableCalculator : IAssetViewableCalculator
         {
             SharedObjectTypeEnum.ObjectType.Area => unitOfWork.AreaPermissionsRepository,
             SharedObjectTypeEnum.ObjectType.Domain => unitOfWork.DomainPermissionsRepository,
-            SharedObjectTypeEnum.ObjectType.Folder => unitOfWork.GlossaryPermissionsRepository,
-            SharedObjectTypeEnum.ObjectType.DataSource => unitOfWork.DataSourcePermissionsRepository,
-            SharedObjectTypeEnum.ObjectType.Data_product => unitOfWork.ReportingPermissionsRepository,
+            SharedObjectTypeEnum.ObjectType.Glossary => unitOfWork.GlossaryPermissionsRepository,
+            SharedObjectTypeEnum.ObjectType.Database => unitOfWork.DataSourcePermissionsRepository,
+            SharedObjectTypeEnum.ObjectType.Reporting => unitOfWork.ReportingPermissionsRepository,
 
             _ => throw new BrivitroArgumentException(),
         };

@@ -65,13 +65,13 @@ internal class ObjectPermissionFactory : IObjectPermissionFactory
     public IObjectPermissionService GetService(SharedObjectTypeEnum.ObjectType objectType)
     {
         // Schemas, databases and server entries all share the data source permission service.
-        if (objectType == SharedObjectTypeEnum.ObjectType.DatabaseSchema ||
+        if (objectType == SharedObjectTypeEnum.ObjectType.Schema ||
             objectType == SharedObjectTypeEnum.ObjectType.Database ||
-            objectType == SharedObjectTypeEnum.ObjectType.SQLServer)
+            objectType == SharedObjectTypeEnum.ObjectType.Folder_DataSources)
         {
             return databasePermissionService;
         }
-        if (objectType == SharedObjectTypeEnum.ObjectType.GlossaryTerm)
+        if (objectType == SharedObjectTypeEnum.ObjectType.Term)
         {
             return glossaryEntriesPermissionService;
         }

@@ -18,21 +18,21 @@ public class RoleActionPermissionChecker
     private static readonly Dictionary<RoleActionType.RoleAction, Func<IPermissionsFull, int?>> permissionMap =
         new Dictionary<RoleActionType.RoleAction, Func<IPermissionsFull, int?>>
         {
-            { RoleActionType.RoleAction.View, p => p.WebAccess },
+            { RoleActionType.RoleAction.WebAccess, p => p.WebAccess },
             { RoleActionType.RoleAction.DocumentationView, p => p.DocumentationView },
             { RoleActionType.RoleAction.DocumentationEdit, p => p.DocumentationEdit },
             { RoleActionType.RoleAction.CommunityView, p => p.CommunityView },
             { RoleActionType.RoleAction.CommunityEdit, p => p.CommunityEdit },
-            { RoleActionType.RoleAction.ConnectionView, p => p.SourceConnectionView },
-            { RoleActionType.RoleAction.ValueDistributionView, p => p.ProfilingViewDistribution },
-            { RoleActionType.RoleAction.DataPreviewView, p => p.ProfilingViewData },
+            { RoleActionType.RoleAction.SourceConnectionView, p => p.SourceConnectionView },
+            { RoleActionType.RoleAction.ProfilingViewDistribution, p => p.ProfilingViewDistribution },
+            { RoleActionType.RoleAction.ProfilingViewData, p => p.ProfilingViewData },
             { RoleActionType.RoleAction.ScriptsView, p => p.ScriptsView },
-            { RoleActionType.RoleAction.ChangesView, p => p.SchemaChangesView },
-            { RoleActionType.RoleAction.AiDescriptionGenerate, p => p.AiDescriptionGenerate },
+            { RoleActionType.RoleAction.SchemaChangesView, p => p.SchemaChangesView },
+            { RoleActionType.RoleAction.AIDescriptionGenerate, p => p.AiDescriptionGenerate },
             { RoleActionType.RoleAction.Admin, p => p.Admin },
             { RoleActionType.RoleAction.HistoryView, p => p.HistoryView },
-            { RoleActionType.RoleAction.Badges, p => p.Badge },
-            { RoleActionType.RoleAction.ExternalQueriesManage, p => p.ManageExternalQueries }
+            { RoleActionType.RoleAction.Badge, p => p.Badge },
+            { RoleActionType.RoleAction.ManageExternalQueries, p => p.ManageExternalQueries }
         };
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace Brivitro.Application.Features.WorkflowStatuses.Tools;
 
 using Brivitro.Application.Features.Menus.Enums;
-using Brivitro.Public.Models.Public.v1.Portal;
 using Brivitro.Shared.Enums;
 
 public static class WorkflowCategoryTools
@@ -17,7 +16,7 @@ public static class WorkflowCategoryTools
         {
             case StewardHubRootNodesEnum.StewardHubRootNodes.Glossary:
                 workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.Term);
-                workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.DataElement);
+                workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.Glossary);
                 break;
             case StewardHubRootNodesEnum.StewardHubRootNodes.BusinessDomain:
                 workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.BusinessDomain);
@@ -26,7 +25,7 @@ public static class WorkflowCategoryTools
                 workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.DataDomain);
                 break;
             case StewardHubRootNodesEnum.StewardHubRootNodes.ReferenceData:
-                workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.ValueList);
+                workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.Lookup);
                 break;
             // Any section with no workflow categories throws instead of returning an empty list.
             default:

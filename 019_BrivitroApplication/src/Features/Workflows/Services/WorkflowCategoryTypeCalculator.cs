@@ -36,29 +36,29 @@ public static class WorkflowCategoryTypeCalculator
     {
         switch (objectType)
         {
-            case SharedObjectTypeEnum.ObjectType.Function:
-                // Only a QualityIssue subtype maps to the issue class; any other parsed subtype
-                // maps to the score class, and an unparsable one yields null.
+            case SharedObjectTypeEnum.ObjectType.Domain:
+                // A business subtype maps to the business class; any other parsed subtype maps to
+                // the data class, and an unparsable one yields null.
                 return DomainType.StringToTypeWithDefault(objectSubtype) switch
                 {
-                    DomainType.DomainTypeEnum.QualityIssue => SharedDatabaseClassEnum.DatabaseClass.FunctionIssue,
+                    DomainType.DomainTypeEnum.Business => SharedDatabaseClassEnum.DatabaseClass.BusinessDomain,
                     null => null,
-                    _ => SharedDatabaseClassEnum.DatabaseClass.FunctionScore
+                    _ => SharedDatabaseClassEnum.DatabaseClass.DataDomain
                 };
-            case SharedObjectTypeEnum.ObjectType.StoredProcedure:
+            case SharedObjectTypeEnum.ObjectType.Area:
                 return DomainType.StringToTypeWithDefault(objectSubtype) switch
                 {
-                    DomainType.DomainTypeEnum.QualityIssue =>
-                        SharedDatabaseClassEnum.DatabaseClass.ProcedureIssue,
+                    DomainType.DomainTypeEnum.Business =>
+                        SharedDatabaseClassEnum.DatabaseClass.BusinessArea,
                     null => null,
-                    _ => SharedDatabaseClassEnum.DatabaseClass.ProcedureScore
+                    _ => SharedDatabaseClassEnum.DatabaseClass.DataArea
                 };
-            case SharedObjectTypeEnum.ObjectType.Table:
-                return SharedDatabaseClassEnum.DatabaseClass.Table;
-            case SharedObjectTypeEnum.ObjectType.View:
-                return SharedDatabaseClassEnum.DatabaseClass.View;
-            case SharedObjectTypeEnum.ObjectType.DatabaseRule:
-                return SharedDatabaseClassEnum.DatabaseClass.DatabaseRule;
+            case SharedObjectTypeEnum.ObjectType.Database:
+                return SharedDatabaseClassEnum.DatabaseClass.Database;
+            case SharedObjectTypeEnum.ObjectType.Reporting:
+                return SharedDatabaseClassEnum.DatabaseClass.Reporting;
+            case SharedObjectTypeEnum.ObjectType.Glossary:
+                return SharedDatabaseClassEnum.DatabaseClass.Glossary;
             // Object types without a mapped database class return null and are resolved by object
             // type alone.
             default:

@@ -133,7 +133,7 @@ public class WorkflowStatusCommandAssigningService : IWorkflowStatusCommandAssig
 
     private bool CheckEditPermission(IEnumerable<PermissionsObjectFullModel> permissions, int objectId)
     {
-        return PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.ASSET_ACTION_EDIT, permissions, objectId);
+        return PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.DocumentationEdit, permissions, objectId);
     }
 
     /// <summary>
@@ -179,13 +179,13 @@ public class WorkflowStatusCommandAssigningService : IWorkflowStatusCommandAssig
             SharedObjectTypeEnum.ObjectType.Lookup => FindOrAttachObject(
                 repositoryDbContext.Lookups.Find(objectId),
                 new Lookups { LookupId = objectId }),
-            SharedObjectTypeEnum.ObjectType.GlossaryTerm => FindOrAttachObject(
+            SharedObjectTypeEnum.ObjectType.Term => FindOrAttachObject(
                 repositoryDbContext.GlossaryTerms.Find(objectId),
                 new GlossaryTerms { TermId = objectId }),
-            SharedObjectTypeEnum.ObjectType.OutputArea => FindOrAttachObject(
+            SharedObjectTypeEnum.ObjectType.Area => FindOrAttachObject(
                 repositoryDbContext.Areas.Find(objectId),
                 new Areas { AreaId = objectId }),
-            SharedObjectTypeEnum.ObjectType.OutputDomain => FindOrAttachObject(
+            SharedObjectTypeEnum.ObjectType.Domain => FindOrAttachObject(
                 repositoryDbContext.Domains.Find(objectId),
                 new Domains { DomainId = objectId }),
             _ => throw new BrivitroInvalidValueException()

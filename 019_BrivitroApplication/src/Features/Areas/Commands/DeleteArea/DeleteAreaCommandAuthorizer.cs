@@ -14,6 +14,6 @@ internal class DeleteAreaCommandAuthorizer : PermissionAuthorizer<DeleteAreaComm
     {
         var areaType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area)!;
         // The object is built from the command alone, so the check needs no database call.
-        RequireFor(command => Task.FromResult(new ObjectIdWithType(command.AreaId, areaType))).Role(RoleActionType.RoleAction.Edit);
+        RequireFor(command => Task.FromResult(new ObjectIdWithType(command.AreaId, areaType))).Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

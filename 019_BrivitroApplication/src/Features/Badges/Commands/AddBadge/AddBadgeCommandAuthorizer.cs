@@ -14,6 +14,6 @@ public class AddBadgeCommandAuthorizer : PermissionAuthorizer<AddBadgeCommand>
         Require()
             .License(FunctionalityEnum.Functionality.DataCatalog);
         Require()
-            .Role(RoleActionType.RoleAction.AdministrateSchema);
+            .Role(RoleActionType.RoleAction.Admin);
     }
 }

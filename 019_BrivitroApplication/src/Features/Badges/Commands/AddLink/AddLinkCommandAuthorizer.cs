@@ -14,7 +14,7 @@ public class AddLinkCommandAuthorizer : PermissionAuthorizer<AddLinkCommand>
     {
         Require().License(FunctionalityEnum.Functionality.FullPortalEdition);
         // Role checks use the object id and type taken from the command.
-        RequireFor(GetObjectIdAndTypeFromCommand).Role(RoleActionType.RoleAction.PortalAddBadgeLink);
+        RequireFor(GetObjectIdAndTypeFromCommand).Role(RoleActionType.RoleAction.Badge);
     }
 
     private static Task<ObjectIdWithType> GetObjectIdAndTypeFromCommand(AddLinkCommand command)

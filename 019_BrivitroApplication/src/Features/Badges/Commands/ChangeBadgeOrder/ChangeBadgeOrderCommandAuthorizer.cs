@@ -12,6 +12,6 @@ public class ChangeBadgeOrderCommandAuthorizer : PermissionAuthorizer<ChangeBadg
     public ChangeBadgeOrderCommandAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.FullPortalEdition);
-        Require().Role(RoleActionType.RoleAction.PortalEditBadgeLink);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

@@ -12,6 +12,6 @@ public class DeleteBadgeCommandAuthorizer : PermissionAuthorizer<DeleteBadgeComm
     public DeleteBadgeCommandAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.FullPortalEdition);
-        Require().Role(RoleActionType.RoleAction.PortalEditBadgeLink);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

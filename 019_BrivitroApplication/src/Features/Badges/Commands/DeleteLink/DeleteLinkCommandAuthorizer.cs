@@ -26,6 +26,6 @@ public class DeleteLinkCommandAuthorizer : PermissionAuthorizer<DeleteLinkComman
 		{
 			var link = await unitOfWork.BadgeLinksRepository.GetLinkById(command.BadgeLinkId, CancellationToken.None);
 			return new ObjectIdWithType(link.ObjectId, link.ObjectType);
-		}).Role(RoleActionType.RoleAction.Edit);
+		}).Role(RoleActionType.RoleAction.Badge);
 	}
 }

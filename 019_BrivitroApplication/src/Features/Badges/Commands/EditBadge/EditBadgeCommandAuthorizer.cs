@@ -19,6 +19,6 @@ public class EditBadgeCommandAuthorizer : PermissionAuthorizer<EditBadgeCommand>
 			.License(FunctionalityEnum.Functionality.Badges);
 
 		Require()
-			.Role(RoleActionType.RoleAction.BadgesAdmin);
+			.Role(RoleActionType.RoleAction.Admin);
 	}
 }

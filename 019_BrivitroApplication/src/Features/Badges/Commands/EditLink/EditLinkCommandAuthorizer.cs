@@ -28,6 +28,6 @@ public class EditLinkCommandAuthorizer : PermissionAuthorizer<EditLinkCommand>
 		{
 			var link = await unitOfWork.BadgeLinksRepository.GetLinkById(command.BadgeLinkId, CancellationToken.None);
 			return new ObjectIdWithType(link.ObjectId, link.ObjectType);
-		}).Role(RoleActionType.RoleAction.Badges);
+		}).Role(RoleActionType.RoleAction.Badge);
 	}
 }

@@ -13,6 +13,6 @@ public class GetAllDefinitionsWithLinkCountQueryAuthorizer : PermissionAuthorize
     public GetAllDefinitionsWithLinkCountQueryAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.BadgesAssetsLinks);
-        Require().Role(RoleActionType.RoleAction.BadgesAssetsLinksRead);
+        Require().Role(RoleActionType.RoleAction.DocumentationView);
     }
 }

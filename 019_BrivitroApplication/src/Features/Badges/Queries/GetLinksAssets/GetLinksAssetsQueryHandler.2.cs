@@ -6,7 +6,6 @@ using Brivitro.CommonModels.Models.Features.DataSources;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Persistence.Features.Badges.Constants;
 using Brivitro.Persistence.Features.Badges.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Public.Models.Public.v1.Features.Domains;

@@ -1,11 +1,10 @@
 using FluentValidation;
-using Brivitro.Persistence.Features.Badges.Constants;
 using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.Badges.Queries.GetLinksAssets;
 
 /// <summary>
-/// The group must be non-empty and parse to a real group. NoGroup and Other are both rejected.
+/// The group must be non-empty and parse to a real group. A group that parses to None is rejected.
 /// </summary>
 public class GetLinksAssetsQueryValidator : AbstractValidator<GetLinksAssetsQuery>
 {
@@ -17,8 +16,7 @@ public class GetLinksAssetsQueryValidator : AbstractValidator<GetLinksAssetsQuer
             {
                 SharedObjectTypeGroupEnum.ObjectTypeGroup group = SharedObjectTypeGroupEnum.StringToType(groupString);
 
-                if (group is SharedObjectTypeGroupEnum.ObjectTypeGroup.NoGroup or SharedObjectTypeGroupEnum.ObjectTypeGroup
-                        .Other)
+                if (group is SharedObjectTypeGroupEnum.ObjectTypeGroup.None)
                 {
                     return false;
                 }

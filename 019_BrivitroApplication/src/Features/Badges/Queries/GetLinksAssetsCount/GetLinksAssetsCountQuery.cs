@@ -1,7 +1,6 @@
 using Brivitro.Application.Authorizers;
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Persistence.Features.Badges.Constants;
 using Microsoft.AspNetCore.Mvc;
 using Sieve.Models;
 

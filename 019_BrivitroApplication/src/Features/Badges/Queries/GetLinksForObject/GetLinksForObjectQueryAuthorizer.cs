@@ -22,6 +22,6 @@ public class GetLinksForObjectQueryAuthorizer : PermissionAuthorizer<GetLinksFor
         {
             return Task.FromResult(new ObjectIdWithType(request.Id, request.ObjectType));
         })
-        .Role(RoleActionType.RoleAction.OpenDetailsView);
+        .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }

@@ -10,4 +10,4 @@ namespace Brivitro.Application.Features.Columns.Commands.PutColumnCustomFields;
 public sealed record PutColumnCustomFieldsCommand(
     int ColumnId,
     CustomFieldCollection CustomFields)
-    : ICommandRequest<Result>;
+    : ICommandRequest;

@@ -34,7 +34,7 @@ internal class PutColumnCustomFieldsCommandHandler : ICommandRequestHandler<PutC
         // The same column id and type string identify the object for all three follow-up commands.
         var idWithType = new ObjectIdWithType(
             request.ColumnId,
-            SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.COLUMN));
+            SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column));
 
         // This send is given no cancellation token, so cancelling the request does not stop it.
         await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(idWithType, request.CustomFields));

@@ -9,4 +9,4 @@ namespace Brivitro.Application.Features.Columns.Commands.UpdateDescriptionComman
 public record UpdateDescriptionCommand(
     int Id,
     string Description)
-    : ICommandRequest<Result>;
+    : ICommandRequest;

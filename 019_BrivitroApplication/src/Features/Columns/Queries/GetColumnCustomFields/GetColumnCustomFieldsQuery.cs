@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Brivitro.Application.Common.MediatorAuthorizer;
-using Brivitro.CommonModels.Features.Swagger.Schemas;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Brivitro.Application.Common.MediatorAuthorizer;
-using Brivitro.CommonModels.Features.Swagger.Schemas;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Brivitro.Application.Common.MediatorAuthorizer;
-using Brivitro.CommonModels.Features.Swagger.Schemas;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
@@ -25,8 +24,8 @@ public class GetReferencedListCountQueryAuthorizer : PermissionAuthorizer<GetRef
 {
     public GetReferencedListCountQueryAuthorizer()
     {
-        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.COLUMN)))
-            .Role(RoleActionType.RoleAction.READ);
+        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.Column)))
+            .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

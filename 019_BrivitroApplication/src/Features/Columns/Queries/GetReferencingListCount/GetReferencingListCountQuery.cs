@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Brivitro.Application.Common.MediatorAuthorizer;
-using Brivitro.CommonModels.Features.Swagger.Schemas;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
@@ -27,8 +26,8 @@ public class GetReferencingListCountQueryAuthorizer : PermissionAuthorizer<GetRe
 {
     public GetReferencingListCountQueryAuthorizer()
     {
-        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.COLUMN)))
-            .Role(RoleActionType.RoleAction.READ);
+        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.Column)))
+            .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

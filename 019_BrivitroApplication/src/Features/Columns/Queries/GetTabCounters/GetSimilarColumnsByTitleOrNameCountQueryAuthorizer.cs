@@ -13,6 +13,6 @@ public class GetSimilarColumnsByTitleOrNameCountQueryAuthorizer : PermissionAuth
 {
     public GetSimilarColumnsByTitleOrNameCountQueryAuthorizer()
     {
-        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.Column))).Role(RoleActionType.RoleAction.ReadingDocumentation);
+        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.Column))).Role(RoleActionType.RoleAction.DocumentationView);
     }
 }

@@ -9,4 +9,4 @@ namespace Brivitro.Application.Features.CustomFields.Commands.AddCustomField;
 /// On success the response carries the id of the new custom field.
 /// </summary>
 public record AddCustomFieldCommand(CustomFieldCommandModel CustomField) : ICommandRequest<AddCustomFieldCommandResponse>;
-public record AddCustomFieldCommandResponse(int Id);
+// AddCustomFieldCommandResponse stands in AddCustomFieldCommandResponse.cs, whose CustomFieldId the handler sets.

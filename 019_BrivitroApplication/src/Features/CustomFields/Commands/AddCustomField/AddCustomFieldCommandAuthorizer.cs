@@ -10,6 +10,6 @@ public class AddCustomFieldCommandAuthorizer : PermissionAuthorizer<AddCustomFie
 {
     public AddCustomFieldCommandAuthorizer()
     {
-        Require().Role(RoleActionType.RoleAction.ManageCustomFields);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

@@ -10,6 +10,6 @@ public class DeleteCustomFieldCommandAuthorizer : PermissionAuthorizer<DeleteCus
 {
     public DeleteCustomFieldCommandAuthorizer()
     {
-        Require().Role(RoleActionType.RoleAction.ManageCustomFields);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

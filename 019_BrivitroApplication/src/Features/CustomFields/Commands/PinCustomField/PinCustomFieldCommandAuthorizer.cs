@@ -10,6 +10,6 @@ public class PinCustomFieldCommandAuthorizer:PermissionAuthorizer<PinCustomField
 {
     public PinCustomFieldCommandAuthorizer()
     {
-        Require().Role(RoleActionType.RoleAction.ManageCustomFields);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

@@ -27,7 +27,7 @@ namespace Brivitro.Application.Features.CustomFields.Commands.UpdateCustomField
         {
             // Editing is gated by the Insert permission on custom fields, the same one that
             // creation uses.
-            Require().Role(RoleActionType.CustomFields.Insert);
+            Require().Role(RoleActionType.RoleAction.Admin);
         }
     }
 }

@@ -109,11 +109,11 @@ namespace Brivitro.Application.Features.CustomFields.Commands.UpdateCustomField
             var isExistingCFIsOpenCustom = IsOpenDefinitionType(existingCFTypeEnum);
             var isNewCFTypeIsOpenCustom = IsOpenDefinitionType(newTypeEnum);
 
-            if (isExistingCFIsOpenCustom && !isNewCFTypeIsOpenCustom) return GeneralTypeChangeEnum.OpenCustomFieldTypeChange;
+            if (isExistingCFIsOpenCustom && !isNewCFTypeIsOpenCustom) return GeneralTypeChangeEnum.OpenDefinitonToNormal;
 
             if (!isExistingCFIsOpenCustom && isNewCFTypeIsOpenCustom) return 
-                    newTypeEnum == CustomFieldType.Users ? GeneralTypeChangeEnum.UserTypeChange : 
-                    GeneralTypeChangeEnum.RegularTypeChange;
+                    newTypeEnum == CustomFieldType.User ? GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition : 
+                    GeneralTypeChangeEnum.NormalToOpenMultipleValuesDefinition;
 
             return GeneralTypeChangeEnum.None;
         }

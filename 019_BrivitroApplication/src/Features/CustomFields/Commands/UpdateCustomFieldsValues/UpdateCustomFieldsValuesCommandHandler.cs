@@ -33,11 +33,11 @@ internal sealed class UpdateCustomFieldsValuesCommandHandler :
         // Open types other than these two fall through and also return success.
         switch (request.CustomFieldType)
         {
-            case CustomFieldTypeEnum.CustomFieldType.LIST_OPEN:
+            case CustomFieldTypeEnum.CustomFieldType.ListOpen:
                 await HandleListOpen(request, cancellationToken, values);
                 break;
 
-            case CustomFieldTypeEnum.CustomFieldType.TAGS_OPEN:
+            case CustomFieldTypeEnum.CustomFieldType.TagsOpen:
                 await HandleTagsOpen(request, cancellationToken, values);
                 break;
 

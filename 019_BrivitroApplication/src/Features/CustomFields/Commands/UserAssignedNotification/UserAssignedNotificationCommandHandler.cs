@@ -28,7 +28,7 @@ public class UserAssignedNotificationCommandHandler : ICommandRequestHandler<Use
         var customFields = (await unitOfWork.CustomFieldsRepository.GetByFieldNamesAsync(new[] { request.FieldName }, cancellationToken)).FirstOrDefault();
         // A missing field or a field that is not a Users type is not an error; the handler
         // succeeds without notifying anyone.
-        if (customFields == null || customFields.Type != TypeToString(CustomFieldType.Users))
+        if (customFields == null || customFields.Type != TypeToString(CustomFieldType.User))
         {
             return Result.Success();
         }
@@ -41,13 +41,13 @@ public class UserAssignedNotificationCommandHandler : ICommandRequestHandler<Use
         }
 
         // Respects the recipient's notification preference for ASSIGNED_TO before sending.
-        if (!await webNotificationService.CheckIfUserWantNotificationByType(userId, NotificationTextName.ASSIGNED_TO))
+        if (!await webNotificationService.CheckIfUserWantNotificationByType(userId, NotificationTextName.ASSIGN_TO_CF))
         {
             return Result.Success();
         }
 
         // A current user id of 0 is passed as null, so the notification carries no sender.
-        await webNotificationService.SendNotificationAsync(currentUserService.Id != 0 ? currentUserService.Id : null, userId, NotificationTextName.ASSIGNED_TO, request.ObjectId, request.ObjectType);
+        await webNotificationService.SendNotificationAsync(currentUserService.Id != 0 ? currentUserService.Id : null, userId, NotificationTextName.ASSIGN_TO_CF, request.ObjectId, request.ObjectType);
         return Result.Success();
     }
 }

@@ -23,7 +23,7 @@ namespace Brivitro.Application.Features.CustomFields.Queries.GetAllCustomFieldDe
     {
         public GetAllCustomFieldDefinitionsQueryAuthorizer()
         {
-            Require().Role(RoleActionType.RoleAction.CustomFieldsManage);
+            Require().Role(RoleActionType.RoleAction.Admin);
         }
     }
 

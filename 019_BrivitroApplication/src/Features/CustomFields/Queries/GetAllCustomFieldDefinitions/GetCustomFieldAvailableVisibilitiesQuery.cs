@@ -19,7 +19,7 @@ namespace Brivitro.Application.Features.CustomFields.Queries.GetAllCustomFieldDe
     {
         public GetCustomFieldAvailableVisibilitiesQueryAuthorizer()
         {
-            Require().Role(RoleActionType.RoleAction.CustomFieldsManage);
+            Require().Role(RoleActionType.RoleAction.Admin);
         }
     }
 

@@ -25,17 +25,17 @@ namespace Brivitro.Application.Features.CustomFields.Services.CustomFieldValue
         {
             return type switch
             {
-                CustomFieldType.Open => new AlwaysValidCustomFieldValidator(),
+                CustomFieldType.Text => new AlwaysValidCustomFieldValidator(),
                 CustomFieldType.ListClosed => new ListClosedCustomFieldValueValidator(definition),
-                CustomFieldType.ListMultiValueClosed => new MultiValueListClosedCustomFieldValueValidator(definition),
+                CustomFieldType.MultiValueListClosed => new MultiValueListClosedCustomFieldValueValidator(definition),
                 CustomFieldType.Color => new ColorCustomFieldValidator(),
                 CustomFieldType.Integer => new IntegerCustomFieldValueValidator(),
                 CustomFieldType.Checkbox => new CheckboxCustomFieldValueValidator(),
                 CustomFieldType.Date => new DateCustomFieldValidator(),
-                CustomFieldType.ListMultiValueOpen => new MaxSizeCustomFieldOpenValidator(),
+                CustomFieldType.TagsOpen => new MaxSizeCustomFieldOpenValidator(),
                 CustomFieldType.ListOpen => new MaxSizeCustomFieldOpenValidator(),
                 CustomFieldType.User => new UserCustomFieldValidator(_unitOfWork.UsersRepository),
-                CustomFieldType.Markdown => new AlwaysValidCustomFieldValidator(),
+                CustomFieldType.Format => new AlwaysValidCustomFieldValidator(),
                 _ => throw new CustomFieldValidationException($"Unknown custom field type: {type}")
             };
         }

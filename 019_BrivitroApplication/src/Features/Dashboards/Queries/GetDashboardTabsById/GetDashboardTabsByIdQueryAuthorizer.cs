@@ -12,13 +12,13 @@ public class GetDashboardTabsByIdQueryAuthorizer: PermissionAuthorizer<GetDashbo
         // The PublishDashboard role is demanded only when the condition below holds, so
         // non-corporate dashboards need no such role.
         Require()
-            .Role(RoleActionType.RoleAction.PublishDashboard)
+            .Role(RoleActionType.RoleAction.Admin)
             .WhenAsync(async (query, cancellationToken) =>
             {
                 // Assumes the dashboard exists; a null here would throw, which relies on the
                 // not-found check running beforehand.
                 Repository.EntityFrameworkModel.Models.Dashboards dashboard = await unitOfWork.DashboardsRepository.GetByIdAsync(query.DashboardId, cancellationToken);
-                string dashboardCorpRoleAction = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Corporate);
+                string dashboardCorpRoleAction = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Admin);
 
                 // Corporate dashboards are those whose RoleAction equals the string form of the
                 // Corporate enum value.

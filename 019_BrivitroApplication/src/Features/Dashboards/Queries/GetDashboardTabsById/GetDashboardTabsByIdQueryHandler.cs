@@ -3,6 +3,7 @@ using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Dashboards.Models;
 using Brivitro.Application.Features.Dashboards.Queries.GetDashboards;
+using DashboardParameter = Brivitro.Persistence.Features.Dashboards.Models.DashboardParameter;
 
 namespace Brivitro.Application.Features.Dashboards.Queries.GetDashboardTabsById;
 

@@ -8,7 +8,6 @@ using Brivitro.Application.Features.DataLineage.Tools;
 using Brivitro.CommonModels.Attributes;
 using Brivitro.CommonModels.Models.Features.DataSources;
 using Brivitro.Persistence;
-using Brivitro.Persistence.Common.Extensions;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using System;

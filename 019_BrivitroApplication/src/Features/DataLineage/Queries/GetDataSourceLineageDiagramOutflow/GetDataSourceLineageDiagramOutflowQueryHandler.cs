@@ -8,7 +8,6 @@ using Brivitro.Application.Features.DataLineage.Services;
 using Brivitro.Application.Features.DataLineage.Tools;
 using Brivitro.CommonModels.Models.Features.DataSources;
 using Brivitro.Persistence;
-using Brivitro.Persistence.Common.Extensions;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;

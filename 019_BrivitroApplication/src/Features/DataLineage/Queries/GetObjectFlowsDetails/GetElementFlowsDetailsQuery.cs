@@ -13,7 +13,7 @@ internal class GetObjectFlowsDetailsQueryAuthorizer : PermissionAuthorizer<GetOb
 {
     public GetObjectFlowsDetailsQueryAuthorizer()
     {
-        Require().License(FunctionalityEnum.Functionality.DATA_LINEAGE);
+        Require().License(FunctionalityEnum.Functionality.DataLineage);
     }
 }
 

@@ -11,6 +11,6 @@ internal class GetElementFlowsDetailsQueryAuthorizer : PermissionAuthorizer<GetE
 {
     public GetElementFlowsDetailsQueryAuthorizer()
     {
-        Require().License(FunctionalityEnum.Functionality.DATA_LINEAGE);
+        Require().License(FunctionalityEnum.Functionality.DataLineage);
     }
 }

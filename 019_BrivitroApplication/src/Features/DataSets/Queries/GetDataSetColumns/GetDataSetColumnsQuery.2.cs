@@ -2,7 +2,7 @@ using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Public.Models.Public.v1.Features.Columns.Responses;
-using Brivitro.Public.Models.Public.v1.Features.Columns.Requests;
+using Brivitro.Public.Models.Public.v1.Features.Columns;
 
 using Brivitro.Shared.Enums;
 

@@ -18,6 +18,6 @@ public class GetReferencedListCountQueryAuthorizer : PermissionAuthorizer<GetRef
         // The List permission is checked against the object named by the route id and class, not
         // against the relationships being counted.
         RequireFor((request) => Task.FromResult(new ObjectIdWithType(request.ObjectId, request.ObjectClass!)))
-        .Role(RoleActionType.RoleAction.List);
+        .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }

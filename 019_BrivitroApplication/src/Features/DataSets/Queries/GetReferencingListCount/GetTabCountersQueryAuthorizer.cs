@@ -12,6 +12,6 @@ public class GetTabCountersQueryAuthorizer : PermissionAuthorizer<GetReferencing
         // The view role is checked against the object named by ObjectId and ObjectClass from the
         // route.
         RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ObjectId, request.ObjectClass)))
-            .Role(RoleActionType.RoleAction.view);
+            .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }

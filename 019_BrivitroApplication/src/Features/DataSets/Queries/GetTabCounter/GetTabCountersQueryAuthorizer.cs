@@ -11,6 +11,6 @@ public class GetTabCountersQueryAuthorizer : PermissionAuthorizer<GetTabCounters
     {
         // The view role is checked against the specific object named by the route id and type.
         RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ObjectId, request.ObjectType)))
-            .Role(RoleActionType.RoleAction.view);
+            .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Brivitro.DataQuality.Models.QualityProblems;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -28,11 +27,7 @@ using Brivitro.Application.Features.Badges.Services;
 using Brivitro.Application.Features.CheckIn.Services;
 using Brivitro.Persistence.Extensions;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Persistence.Common.Models.Errors;
-using Brivitro.Persistence.Features.ColumnProblemsCounter.Services;
 using Brivitro.Persistence.Features.Permissions.Extensions;
-using Brivitro.Persistence.Features.QualityProblemsModules.Databases.Models;
-using Brivitro.Persistence.Features.TableColumnsCounter.Services;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 
 namespace Brivitro.Application.Features.DataSources.Queries.GetDatabaseGrid;

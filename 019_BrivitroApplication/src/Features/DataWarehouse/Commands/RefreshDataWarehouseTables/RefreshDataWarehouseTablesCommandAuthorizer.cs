@@ -11,7 +11,7 @@ public class RefreshDataWarehouseTablesCommandAuthorizer : PermissionAuthorizer<
         // The updating_data role is checked only for user requests. When the command runs inside a
         // background service, the role is not required.
         Require()
-            .Role(RoleActionType.RoleAction.updating_data)
+            .Role(RoleActionType.RoleAction.Admin)
             .When(_ => !backgroundServiceContext.IsBackgroundService);
     }
 }

@@ -1,5 +1,4 @@
 using Brivitro.Application.Common.Interfaces.Mediator;
-using Brivitro.Persistence.Common.Constants;
 using MediatR;
 
 namespace Brivitro.Application.Features.DataWarehouse.Queries.GetRefreshWarehouseIntervalInSeconds;

@@ -9,6 +9,6 @@ public class GetRefreshWarehouseIntervalInSecondsQueryAuthorizer : PermissionAut
     {
         // Reading the interval requires the same updating_data role that a user-triggered refresh
         // requires.
-        Require().Role(RoleActionType.RoleAction.updating_data);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

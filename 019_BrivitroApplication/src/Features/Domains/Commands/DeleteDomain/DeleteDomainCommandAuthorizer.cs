@@ -13,7 +13,7 @@ internal class DeleteDomainCommandAuthorizer : PermissionAuthorizer<DeleteDomain
         {
             string domainType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain);
             RequireFor(command => Task.FromResult(new ObjectIdWithType(command.DomainId, domainType)))
-                .Role(RoleActionType.RoleAction.Edit);
+                .Role(RoleActionType.RoleAction.DocumentationEdit);
         }
     }
 }

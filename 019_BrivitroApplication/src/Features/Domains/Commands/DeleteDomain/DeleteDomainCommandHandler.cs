@@ -87,10 +87,10 @@ public class DeleteDomainCommandHandler : ICommandRequestHandler<DeleteDomainCom
 
     private async Task RemoveFeedback(int domainId, List<int> areaIds, CancellationToken cancellationToken)
     {
-        await _unitOfWork.FeedbackRepository.DeleteFeedback([domainId], FeedbackObjectType.DomainObjectType, cancellationToken);
+        await _unitOfWork.FeedbackRepository.DeleteFeedback([domainId], FeedbackObjectType.Domain, cancellationToken);
         if (areaIds.Count > 0)
         {
-            await _unitOfWork.FeedbackRepository.DeleteFeedback(areaIds, FeedbackObjectType.AreaObjectType, cancellationToken);
+            await _unitOfWork.FeedbackRepository.DeleteFeedback(areaIds, FeedbackObjectType.Area, cancellationToken);
         }
     }
 

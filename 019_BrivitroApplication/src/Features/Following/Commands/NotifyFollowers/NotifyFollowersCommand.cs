@@ -42,7 +42,7 @@ public class NotifyFollowersCommandHandler : ICommandRequestHandler<NotifyFollow
             {
                 // A user id of 0 is passed on as null, so the notification carries no sender.
                 await webNotificationService.SendNotificationsAsync(currentUserService.Id != 0 ? currentUserService.Id : null, followers,
-                    NotificationEnum.NotificationTextName.HasBeenModified, request.ObjectIdWithType.ObjectId, request.ObjectIdWithType.ObjectType);
+                    NotificationEnum.NotificationTextName.EDIT_WATCH_OBJ, request.ObjectIdWithType.ObjectId, request.ObjectIdWithType.ObjectType);
             }
         }
 

@@ -1,9 +1,7 @@
 using Brivitro.Application.Common.Interfaces.Mediator;
-using Brivitro.CommonModels.DbRecords;
 using Brivitro.CommonModels.Models.Features.DataSources;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Glossaries;
-using Brivitro.Persistence.Features.Glossaries.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using System.Threading.Tasks;
 using System.Threading;

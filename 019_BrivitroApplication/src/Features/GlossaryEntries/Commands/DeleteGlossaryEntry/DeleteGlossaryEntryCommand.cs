@@ -25,7 +25,7 @@ internal class DeleteGlossaryEntryCommandAuthorizer : PermissionAuthorizer<Delet
         var termType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
 
         RequireFor(command => Task.FromResult(new ObjectIdWithType(command.TermId, termType)))
-            .Role(RoleActionType.RoleAction.Owner);
+            .Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }
 
@@ -89,13 +89,13 @@ public class DeleteGlossaryEntryCommandHandler : ICommandRequestHandler<DeleteGl
     {
         // The repository takes a list of ids, so this single term is wrapped in a one-item list.
         // Feedback uses its own object type enum, not termType.
-        return unitOfWork.FeedbackRepository.DeleteFeedback(new List<int> { termId }, FeedbackObjectType.Term, cancellationToken);
+        return unitOfWork.FeedbackRepository.DeleteFeedback(new List<int> { termId }, FeedbackObjectType.Glossary_Entry, cancellationToken);
     }
     
     private Task RemoveFollowing(int termId, CancellationToken cancellationToken)
     {
         // Following has its own object type enum too, so termType is not used here.
-        return unitOfWork.FollowingRepository.DeleteFollowing(new List<int> { termId }, FollowingObjectTypeEnum.FollowingObjectType.Term, cancellationToken);
+        return unitOfWork.FollowingRepository.DeleteFollowing(new List<int> { termId }, FollowingObjectTypeEnum.FollowingObjectType.Glossary_Entry, cancellationToken);
     }
 
     private Task RemoveCustomFieldValues(int termId, CancellationToken cancellationToken)

@@ -150,7 +150,7 @@ internal sealed class GetApplicationMenuQueryHandler : IQueryRequestHandler<GetA
             return true;
 
         // Any single asset with Edit rights is enough to count as having object edit permissions.
-        var hasAnyAssetPermission = await mediator.Send(new GetHasAnyAssetPermissionQuery(Persistence.Common.Enums.RoleActionType.RoleAction.Edit), cancellationToken);
+        var hasAnyAssetPermission = await mediator.Send(new GetHasAnyAssetPermissionQuery(Persistence.Common.Enums.RoleActionType.RoleAction.DocumentationEdit), cancellationToken);
         return hasAnyAssetPermission.Value;
     }
 

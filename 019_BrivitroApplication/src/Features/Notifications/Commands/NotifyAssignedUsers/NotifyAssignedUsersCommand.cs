@@ -46,7 +46,7 @@ namespace Brivitro.Application.Features.Notifications.Commands.NotifyAssignedUse
                     .FirstOrDefault(definition => definition.FieldName == field.Name);
 
                 if (currentCustomFieldDefinition != null && 
-                    currentCustomFieldDefinition.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.UserPickList))
+                    currentCustomFieldDefinition.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.User))
                 {
                     // The send is not awaited, so notification failures never reach this result,
                     // and the handler can return before the sends finish.

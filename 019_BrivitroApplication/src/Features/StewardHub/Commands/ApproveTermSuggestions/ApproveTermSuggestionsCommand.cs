@@ -10,8 +10,6 @@ using Brivitro.LicenseShared.Licenses.Enums;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Persistence.Common.Repositories.Commands;
-using Brivitro.Persistence.Common.Repositories.Queries;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
@@ -85,12 +83,12 @@ public class ApproveTermSuggestionsCommandAuthorizer : PermissionAuthorizer<Appr
         // Editing the target glossary needs the EditEntry role on that glossary.
         RequireFor(request =>
             Task.FromResult(new ObjectIdWithType(request.GlossaryId,
-                SharedObjectTypeEnum.ObjectType.Glossary))).Role(RoleActionType.RoleAction.EditEntry);
+                SharedObjectTypeEnum.ObjectType.Glossary))).Role(RoleActionType.RoleAction.DocumentationEdit);
 
         // A parent term adds an EditEntry check on that term; the null-forgiving read is guarded
         // by the When that follows.
         RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ParentTermId!.Value,
-            SharedObjectTypeEnum.ObjectType.GlossaryTerm))).Role(RoleActionType.RoleAction.EditEntry)
+            SharedObjectTypeEnum.ObjectType.Term))).Role(RoleActionType.RoleAction.DocumentationEdit)
             .When(request => request.ParentTermId.HasValue);
     }
 }
@@ -193,7 +191,7 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
         var insertedTerm = await unitOfWork.GlossaryEntriesRepository.AddAsync(term, cancellationToken);
         await unitOfWork.SaveChangesAsync(cancellationToken);
 
-        await workflowStatusHistoryCommandService.Add(SharedObjectTypeEnum.ObjectType.GlossaryTerm,
+        await workflowStatusHistoryCommandService.Add(SharedObjectTypeEnum.ObjectType.Term,
             insertedTerm.TermId,
             defaultGlossaryTermStatus);
         return insertedTerm;
@@ -214,7 +212,7 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
     {
         var query = new GetDefaultWorkflowStatusQuery
         {
-            ObjectType = SharedObjectTypeEnum.ObjectType.GlossaryTerm
+            ObjectType = SharedObjectTypeEnum.ObjectType.Term
         };
         // Value is taken without checking the query result, so a failed lookup is not handled
         // here.

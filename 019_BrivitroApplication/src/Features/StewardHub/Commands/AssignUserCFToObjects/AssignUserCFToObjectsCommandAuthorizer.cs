@@ -8,6 +8,6 @@ public class AssignUserCFToObjectsCommandAuthorizer : PermissionAuthorizer<Assig
     public AssignUserCFToObjectsCommandAuthorizer()
     {
         // Licence check only; per-object rights are left to the repository.
-        Require().License(LicenseShared.FunctionalityEnum.Functionality.StewardHubFeature);
+        Require().License(LicenseShared.Licenses.Enums.FunctionalityEnum.Functionality.StewardHub);
     }
 }

@@ -9,7 +9,7 @@ namespace Brivitro.Application.Features.StewardHub.Commands.LinkObjectsToDomains
         public LinkObjectsToDomainsCommandAuthorizer()
         {
             // Licence check only; domain-level edit rights are enforced by the validator.
-            Require().License(LicenseShared.FunctionalityEnum.Functionality.StewardHubFeature);
+            Require().License(LicenseShared.Licenses.Enums.FunctionalityEnum.Functionality.StewardHub);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Brivitro.Application.Features.StewardHub.Commands.RefreshSuggestions
         public RefreshSuggestionsCommandAuthorizer()
         {
             // Licence-gated like the other steward hub commands.
-            Require().License(LicenseShared.FunctionalityEnum.Functionality.StewardHubFeature);
+            Require().License(LicenseShared.Licenses.Enums.FunctionalityEnum.Functionality.StewardHub);
         }
     }
 }

@@ -8,6 +8,6 @@ public class RejectPKSuggestionsCommandAuthorizer : PermissionAuthorizer<RejectP
     public RejectPKSuggestionsCommandAuthorizer()
     {
         // Only runs when the licence enables the steward hub feature.
-        Require().License(LicenseShared.FunctionalityEnum.Functionality.StewardHubFeature);
+        Require().License(LicenseShared.Licenses.Enums.FunctionalityEnum.Functionality.StewardHub);
     }
 }

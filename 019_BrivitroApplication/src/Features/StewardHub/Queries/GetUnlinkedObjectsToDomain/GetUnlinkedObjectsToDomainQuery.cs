@@ -1,6 +1,6 @@
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Application.Common.MediatorAuthorizer;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.LicenseShared.Licenses.Enums;
 using Brivitro.Persistence.Common.Models.StewardHub;
 using Brivitro.Public.Models.Public.v1.Common;

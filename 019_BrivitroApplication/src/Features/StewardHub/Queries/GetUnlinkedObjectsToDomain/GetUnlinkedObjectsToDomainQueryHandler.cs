@@ -5,7 +5,7 @@ using Brivitro.Application.Common.Validations;
 using Brivitro.Application.Features.StewardHub.Builders;
 using Brivitro.Application.Features.StewardHub.Extensions;
 using Brivitro.CommonModels.Models.Features.DataSources;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.LicenseShared.Licenses.Enums;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;

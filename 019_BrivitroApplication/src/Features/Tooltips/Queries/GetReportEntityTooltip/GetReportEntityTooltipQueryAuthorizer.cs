@@ -14,6 +14,6 @@ public class GetReportEntityTooltipQueryAuthorizer : PermissionAuthorizer<GetRep
     public GetReportEntityTooltipQueryAuthorizer()
     {
         // The id is paired with the REPORT type, so visibility is checked against reports only.
-        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ObjectId, SharedObjectTypeEnum.ObjectType.REPORT))).Visible();
+        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ObjectId, SharedObjectTypeEnum.ObjectType.Report))).Visible();
     }
 }

@@ -36,7 +36,7 @@ internal sealed class GetReportEntityTooltipQueryHandler : IQueryRequestHandler<
         ReportEntity report = await UnitOfWork.ReportsRepository.GetWithDataSourceByIdAsync(request.ObjectId, cancellationToken);
         // A failed badge lookup does not fail the tooltip; Badges falls back to an empty array
         // below.
-        Result<IEnumerable<BadgeTooltipItemDTO>> badgesResponse = await Mediator.Send(new GetBadgesForObjectTooltipQuery(ObjectId: request.ObjectId, ObjectType: Shared.Enums.SharedObjectTypeEnum.ObjectType.REPORT), cancellationToken);
+        Result<IEnumerable<BadgeTooltipItemDTO>> badgesResponse = await Mediator.Send(new GetBadgesForObjectTooltipQuery(ObjectId: request.ObjectId, ObjectType: Shared.Enums.SharedObjectTypeEnum.ObjectType.Report), cancellationToken);
         TooltipObjectReference dataSource = GetDataSource(report);
 
         return new GetReportEntityTooltipQueryResponse()

@@ -15,6 +15,6 @@ public class GetTablesEntityTooltipQueryAuthorizer : PermissionAuthorizer<GetTab
     {
         // The id is paired with the TABLE type, so a report or another object type sharing the
         // same numeric id is not checked.
-        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ObjectId, SharedObjectTypeEnum.ObjectType.TABLE))).Visible();
+        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.ObjectId, SharedObjectTypeEnum.ObjectType.Table))).Visible();
     }
 }

@@ -35,7 +35,7 @@ internal sealed class GetTablesEntityTooltipQueryHandler : IQueryRequestHandler<
         Tables table = await UnitOfWork.DataSetsRepository.GetWithDatabaseByIdAsync(request.ObjectId, cancellationToken);
         // A failed badge lookup does not fail the tooltip; Badges falls back to an empty array
         // below.
-        Result<IEnumerable<BadgeTooltipItemDTO>> badgesResponse = await Mediator.Send(new GetBadgesForObjectTooltipQuery(ObjectId: request.ObjectId, ObjectType: Shared.Enums.SharedObjectTypeEnum.ObjectType.TABLE), cancellationToken);
+        Result<IEnumerable<BadgeTooltipItemDTO>> badgesResponse = await Mediator.Send(new GetBadgesForObjectTooltipQuery(ObjectId: request.ObjectId, ObjectType: Shared.Enums.SharedObjectTypeEnum.ObjectType.Table), cancellationToken);
         TooltipObjectReference dataSource = GetDataSource(table);
 
         return new GetTablesEntityTooltipQueryResponse()

@@ -68,10 +68,10 @@ internal sealed class GetAssetsInStatusCountQueryHandler : IQueryRequestHandler<
 
         IList<GetAssetsInStatusCountResponse> assetsInStatusCount = workflowCategory switch
         {
-            StewardHubRootNodes.BusinessDomain => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DOMAIN), DomainType.TypeToString(DomainType.DomainTypeEnum.Business), ct),
-            StewardHubRootNodes.DataDomain => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DOMAIN), DomainType.TypeToString(DomainType.DomainTypeEnum.Datadomain), ct),
-            StewardHubRootNodes.Glossary => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.TERM), null, ct),
-            StewardHubRootNodes.ReferenceData => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.REFERENCE_DATA), null, ct),
+            StewardHubRootNodes.BusinessDomain => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain), DomainType.TypeToString(DomainType.DomainTypeEnum.Business), ct),
+            StewardHubRootNodes.DataDomain => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain), DomainType.TypeToString(DomainType.DomainTypeEnum.Datadomain), ct),
+            StewardHubRootNodes.Glossary => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term), null, ct),
+            StewardHubRootNodes.ReferenceData => await GetAssetsInStatusCountCollectionResponse(statuses, SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Lookup), null, ct),
             _ => new List<GetAssetsInStatusCountResponse>()
         };
         return new RefreshableCollectionResponse<GetAssetsInStatusCountResponse>(assetsInStatusCount);

@@ -12,9 +12,9 @@ using Domains = Brivitro.Repository.EntityFrameworkModel.Models.Domains;
 
 internal class DomainsByRoleQueryProvider
 {
-    private static readonly string domainTypeString = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domains);
+    private static readonly string domainTypeString = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain);
     private static readonly string userType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.User);
-    private static readonly string groupType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.UserGroup);
+    private static readonly string groupType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.Group);
 
     private readonly RepositoryDbContext repositoryDbContext;
     /// <summary>

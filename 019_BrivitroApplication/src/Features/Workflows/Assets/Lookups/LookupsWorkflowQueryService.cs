@@ -1,11 +1,8 @@
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
-using Brivitro.Repository.QueryProviders.Functions;
 using Brivitro.Application.Features.Workflows.Helpers;
 using Brivitro.Persistence.Features.Workflows.Builders;
-using Brivitro.Persistence.Features.Projects;
-using Brivitro.Persistence.Features.Tables;
 using Brivitro.Shared.Helpers;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;

@@ -37,7 +37,7 @@ public class AssetWorkflowServiceFactory: IAssetWorkflowServiceFactory
             SharedObjectTypeEnum.ObjectType.Term => termsInStatusQueryService,
             SharedObjectTypeEnum.ObjectType.Lookup => lookupsInStatusQueryService,
             SharedObjectTypeEnum.ObjectType.Domain => domainsInStatusQueryService,
-            SharedObjectTypeEnum.ObjectType.Portal_area => areasInStatusQueryService,
+            SharedObjectTypeEnum.ObjectType.Area => areasInStatusQueryService,
             _ => throw new BrivitroArgumentException($"Object type: '{objectType}' not support workflow status.")
         };
     }

@@ -51,8 +51,8 @@ namespace Brivitro.Application.Features.Workflows.Assets.Terms
         private static readonly string glossaryTypeString = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Glossary);
         private static readonly string domainTypeString = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain);
         private static readonly string areaTypeString = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area);
-        private static readonly string userType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.user);
-        private static readonly string groupType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.group);
+        private static readonly string userType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.User);
+        private static readonly string groupType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.Group);
 
         /// <summary>
         /// Expands group permissions into individual users. The GroupJoin followed by SelectMany

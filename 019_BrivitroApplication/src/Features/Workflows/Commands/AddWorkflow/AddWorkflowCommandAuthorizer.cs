@@ -8,6 +8,6 @@ public class AddWorkflowCommandAuthorizer : PermissionAuthorizer<AddWorkflowComm
     {
         // Both the license and the role must be present.
         Require().License(Brivitro.LicenseShared.Licenses.Enums.FunctionalityEnum.Functionality.StewardHub);
-        Require().Role(Brivitro.Persistence.Common.Enums.RoleActionType.RoleAction.StewardHubEdit);
+        Require().Role(Brivitro.Persistence.Common.Enums.RoleActionType.RoleAction.Admin);
     }
 }

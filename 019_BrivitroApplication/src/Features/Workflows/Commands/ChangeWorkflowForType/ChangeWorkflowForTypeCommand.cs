@@ -7,7 +7,7 @@ namespace Brivitro.Application.Features.Workflows.Commands.ChangeWorkflowForType
 /// Moves every object of one category type to another workflow, mapping each old status id to a new
 /// one.
 /// </summary>
-public class ChangeWorkflowForTypeCommand : ICommandRequest<Result>
+public class ChangeWorkflowForTypeCommand : ICommandRequest
 {
     public string WorkflowCategoryTypeName { get; init; }
     public int WorkflowId { get; init; }

@@ -12,6 +12,6 @@ public class ChangeWorkflowForTypeCommandAuthorizer : PermissionAuthorizer<Chang
     public ChangeWorkflowForTypeCommandAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.WorkflowFunctionality);
-        Require().Role(RoleActionType.RoleAction.ManageWorkflow);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

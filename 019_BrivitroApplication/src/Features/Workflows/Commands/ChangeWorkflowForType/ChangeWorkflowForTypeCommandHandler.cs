@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Application.Common.Interfaces.Mediator;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Errors;
@@ -36,20 +36,20 @@ public class ChangeWorkflowForTypeCommandHandler : ICommandRequestHandler<Change
         var oldStatusIds = statusIdsMap.Select(dic => dic.Key).ToList();
         switch (WorkflowCategoryTypeEnum.StringToType(request.WorkflowCategoryTypeName))
         {
-            case WorkflowCategoryTypeEnum.WorkflowCategoryType.Terms:
+            case WorkflowCategoryTypeEnum.WorkflowCategoryType.Term:
                 (await _unitOfWork.GlossaryEntriesRepository.GetByWorkflowStatusIds(oldStatusIds, cancellationToken))
                     .ForEach(term => term.WorkflowStatusId =
                         statusIdsMap[term.WorkflowStatusId]);
                 break;
-            case WorkflowCategoryTypeEnum.WorkflowCategoryType.Domains:
+            case WorkflowCategoryTypeEnum.WorkflowCategoryType.DataDomain:
                 // Domains and subject areas share one code path and are told apart by
                 // DomainTypeEnum.
                 await UpdateDomains(statusIdsMap, DomainTypeEnum.Domain, cancellationToken);
                 break;
-            case WorkflowCategoryTypeEnum.WorkflowCategoryType.SubjectAreas:
+            case WorkflowCategoryTypeEnum.WorkflowCategoryType.BusinessDomain:
                 await UpdateDomains(statusIdsMap, DomainTypeEnum.SubjectArea, cancellationToken);
                 break;
-            case WorkflowCategoryTypeEnum.WorkflowCategoryType.Lookups:
+            case WorkflowCategoryTypeEnum.WorkflowCategoryType.Lookup:
                 (await _unitOfWork.LookupsRepository.GetByWorkflowStatusIds(oldStatusIds, cancellationToken))
                     .ForEach(lookup =>
                         lookup.WorkflowStatusId = statusIdsMap[lookup.WorkflowStatusId]);

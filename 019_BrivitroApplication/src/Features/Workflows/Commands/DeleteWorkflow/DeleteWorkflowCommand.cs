@@ -5,4 +5,4 @@ namespace Brivitro.Application.Features.Workflows.Commands.DeleteWorkflow;
 /// <summary>
 /// Deletes the workflow with this id together with its statuses and their rules.
 /// </summary>
-public record DeleteWorkflowCommand(int WorkflowId) : ICommandRequest<Result>;
+public record DeleteWorkflowCommand(int WorkflowId) : ICommandRequest;

@@ -12,6 +12,6 @@ public class DeleteWorkflowCommandAuthorizer : PermissionAuthorizer<DeleteWorkfl
     public DeleteWorkflowCommandAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.WorkflowFunctionality);
-        Require().Role(RoleActionType.RoleAction.ManageWorkflow);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

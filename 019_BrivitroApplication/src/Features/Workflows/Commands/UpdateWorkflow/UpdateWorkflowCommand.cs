@@ -9,7 +9,7 @@ namespace Brivitro.Application.Features.Workflows.Commands.UpdateWorkflow;
 /// <summary>
 /// Renames a workflow and replaces its status set in one request.
 /// </summary>
-public class UpdateWorkflowCommand : ICommandRequest<Result>
+public class UpdateWorkflowCommand : ICommandRequest
 {
     public int WorkflowId { get; set; }
     public string Name { get; set; }

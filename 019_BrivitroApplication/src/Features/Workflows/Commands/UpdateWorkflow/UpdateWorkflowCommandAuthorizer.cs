@@ -12,6 +12,6 @@ public class UpdateWorkflowCommandAuthorizer : PermissionAuthorizer<UpdateWorkfl
     public UpdateWorkflowCommandAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.WorkflowFunctionality);
-        Require().Role(RoleActionType.RoleAction.ManageWorkflow);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }

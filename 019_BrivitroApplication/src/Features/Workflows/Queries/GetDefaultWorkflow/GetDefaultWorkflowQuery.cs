@@ -2,7 +2,6 @@ using Brivitro.Application.Common.Interfaces;
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Application.Features.Workflows.Models.DTO;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Persistence.Factories;
 using MediatR;
 
 namespace Brivitro.Application.Features.Workflows.Queries.GetDefaultWorkflow

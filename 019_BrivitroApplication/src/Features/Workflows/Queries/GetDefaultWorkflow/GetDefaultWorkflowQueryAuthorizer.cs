@@ -13,7 +13,7 @@ namespace Brivitro.Application.Features.Workflows.Queries.GetDefaultWorkflow
         public GetDefaultWorkflowQueryAuthorizer()
         {
             Require().License(FunctionalityEnum.Functionality.SystemSettings);
-            Require().Role(RoleActionType.RoleAction.ViewLicenses);
+            Require().Role(RoleActionType.RoleAction.Admin);
         }
     }
 }

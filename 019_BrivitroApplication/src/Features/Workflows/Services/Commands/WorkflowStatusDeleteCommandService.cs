@@ -40,15 +40,15 @@ public class WorkflowStatusDeleteCommandService : IWorkflowStatusDeleteCommandSe
     public async Task DeleteStatus(DeleteStatusCommand deleteStatusCommand, CancellationToken ct)
     {
         // Domain Table
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.DomainTable, DomainType.TypeToString(DomainType.DomainTypeEnum.Text));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Domain, DomainType.TypeToString(DomainType.DomainTypeEnum.Text));
         // Domain tables and fields are handled once for each subtype, Text and Html, because the
         // lookup request carries the subtype.
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.DomainTable, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.DomainTableField, DomainType.TypeToString(DomainType.DomainTypeEnum.Text));
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.DomainTableField, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Domain, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Text));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
         
         // Objects
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Object);
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Table);
         // Glossary terms are moved too, so deleting a status also relabels terms held in it.
         await MapObjectsStatus(deleteStatusCommand, ObjectType.Glossary);
         

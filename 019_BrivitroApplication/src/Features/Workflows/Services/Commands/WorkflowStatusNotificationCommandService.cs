@@ -81,7 +81,7 @@ namespace Brivitro.Application.Features.Workflows.Services.Commands
                         Assets.Tools.AssigneeUsersCollector.Collect(asset, ruleProcessorContext);
 
                     await notificationService.SendNotificationsAsync(command.UserId, availableUserIds.ToList(),
-                        NotificationEnum.NotificationTextName.AssetAssigneeUpdate,
+                        NotificationEnum.NotificationTextName.ASSIGN_TO_CF,
                         objectId, SharedObjectTypeEnum.TypeToString(command.ObjectType));
                 }
             }

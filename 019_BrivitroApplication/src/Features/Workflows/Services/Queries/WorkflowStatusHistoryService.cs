@@ -80,6 +80,22 @@ public class WorkflowStatusHistoryService : IWorkflowStatusHistoryService
         repositoryDbContext.WorkflowStatusHistories.UpdateRange(workflowStatusHistories);
         return repositoryDbContext.SaveChangesAsync();
     }
+
+    /// <summary>
+    /// Marks the given history rows as notified in one update; null or empty ids do nothing.
+    /// </summary>
+    public async Task SetUserWasNotified(IEnumerable<int> workflowStatusHistoryIds)
+    {
+        List<int> ids = workflowStatusHistoryIds?.ToList();
+        if (ids is null || ids.Count == 0)
+        {
+            return;
+        }
+
+        await repositoryDbContext.WorkflowStatusHistories
+            .Where(workflowHistory => ids.Contains(workflowHistory.WorkflowStatusHistoryId))
+            .ExecuteUpdateAsync(setters => setters.SetProperty(workflowHistory => workflowHistory.UsersNotified, true));
+    }
     
     /// <summary>
     /// One filtered query per object type is built and the queries are concatenated, so each object

@@ -11,13 +11,13 @@ public class GetDashboardTabsByGuidQueryAuthorizer : PermissionAuthorizer<GetDas
     {
         // The role requirement applies only when the dashboard's role action is the advanced one;
         // other dashboards skip this role check.
-        Require().Role(RoleActionType.RoleAction.IncludeAdvanced)
+        Require().Role(RoleActionType.RoleAction.Admin)
             .WhenAsync(async (query, cancellationToken) =>
             {
                 var getDashboardTabsByGuid = await unitOfWork.DashboardsRepository
                     .GetDashboardByGuidAsync(query.Guid, cancellationToken);
 
-                var advancedRoleAction = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Advanced);
+                var advancedRoleAction = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Admin);
 
                 // The lookup result is dereferenced directly, so this relies on the validator
                 // having already confirmed the dashboard exists.

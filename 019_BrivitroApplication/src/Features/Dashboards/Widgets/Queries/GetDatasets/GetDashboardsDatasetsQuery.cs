@@ -18,7 +18,7 @@ public class GetDashboardsDatasetsQueryAuthorizer : PermissionAuthorizer<GetDash
     {
         // Only callers holding the manage-dashboards role may list the datasets that dashboards
         // can use.
-        Require().Role(RoleActionType.RoleAction.manageDashboards);
+        Require().Role(RoleActionType.RoleAction.Admin);
     }
 }
 

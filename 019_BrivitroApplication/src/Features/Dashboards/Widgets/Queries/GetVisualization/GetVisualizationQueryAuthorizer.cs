@@ -13,13 +13,13 @@ public class GetVisualizationQueryAuthorizer : PermissionAuthorizer<GetVisualiza
         // Beyond the role, access also requires the widget's data set to carry the Use dashboard
         // role action.
         Require()
-            .Role(RoleActionType.RoleAction.BaseModelViewAccess)
+            .Role(RoleActionType.RoleAction.Admin)
             .WhenAsync(async (GetVisualizationQuery query, CancellationToken cancellationToken) =>
             {
                 // This lookup passes RefreshCache as the second argument, while the handler always
                 // passes false.
                 var widgetProperties = await unitOfWork.VisualizationsRepository.GetByIdAsync(query.Id, query.RefreshCache);
-                var dashboardAccessType = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Use);
+                var dashboardAccessType = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Admin);
                 // A null widget or data set throws here instead of returning false.
                 return widgetProperties.DataSet.RoleAction == dashboardAccessType;
             });

@@ -62,11 +62,11 @@ internal sealed class GetDataQualityInstancesQueryHandler
             // Only an exact "CUSTOM_SQL" rule type is checked against data-source rights; any
             // other value, including null, falls back to table rights.
             if (instance.RuleType != "CUSTOM_SQL")
-                instance.CanEdit = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.TablesAndColumns,
+                instance.CanEdit = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.DocumentationEdit,
                     tablePermissions, instance.TableId);
             else
                 instance.CanEdit = PermissionTools.IsPermittedToAction(
-                    RoleActionType.RoleAction.PropertyDataQualityCustomSql,
+                    RoleActionType.RoleAction.ManageExternalQueries,
                     databasePermissions, instance.DatabaseId);
         });
     }

@@ -21,6 +21,6 @@ public sealed class CreateDataQualityCustomInstanceCommandAuthorizer
         RequireFor(
                 (CreateDataQualityCustomInstanceCommand request) 
                     => Task.FromResult(new ObjectIdWithType(request.DataQualityCreateCustomInstance.ObjectId, request.DataQualityCreateCustomInstance.ObjectType)))
-            .Role(RoleActionType.RoleAction.CanEditModels);
+            .Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

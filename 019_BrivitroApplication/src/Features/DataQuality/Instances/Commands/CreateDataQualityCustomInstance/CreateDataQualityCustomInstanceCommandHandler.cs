@@ -2,7 +2,6 @@ using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Errors;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Persistence.Features.DataQuality.Rules.Repositories;
 using Brivitro.SharedExceptions;
 using Brivitro.UserContext.Features.User;
 using Microsoft.Extensions.Logging;

@@ -15,6 +15,6 @@ public sealed class CreateDataQualityInstanceCommandAuthorizer : PermissionAutho
         Require().License(FunctionalityEnum.Functionality.ExternalApi);
 
         RequireFor(request => Task.FromResult(new Repository.EntityFrameworkModel.QueryMappings.Portal.ObjectIdWithType(request.ObjectId, request.ObjectType)))
-            .Role(RoleActionType.RoleAction.ModifyCatalog);
+            .Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

@@ -159,7 +159,7 @@ public class CreateDataQualityInstanceCommandValidator : AbstractValidator<Creat
         // An attribute must sit under the stated table, so its parent is compared. Any other type
         // must be the table itself. Example: an attribute with ParentId 12 passes only when
         // TableId is 12.
-        return command.ObjectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Attribute)
+        return command.ObjectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column)
             ? command.TableId == asset.ParentId
             : command.TableId == asset.Id;
     }

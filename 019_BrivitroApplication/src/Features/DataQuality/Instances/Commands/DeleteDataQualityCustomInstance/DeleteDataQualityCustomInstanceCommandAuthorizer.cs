@@ -22,6 +22,6 @@ public sealed class DeleteDataQualityCustomInstanceCommandAuthorizer :
         {
             var instance = await unitOfWork.DataQualityInstancesRepository.ProjectToFirstOrDefaultAsync<DatabaseIdWithType>(request.InstanceId, default);
             return new ObjectIdWithType(instance.Id, instance.Type);
-        }).Role(RoleActionType.RoleAction.CrudCatalogObject);
+        }).Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

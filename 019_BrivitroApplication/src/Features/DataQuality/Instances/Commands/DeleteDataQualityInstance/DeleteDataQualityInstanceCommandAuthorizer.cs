@@ -23,6 +23,6 @@ public sealed class DeleteDataQualityInstanceCommandAuthorizer :
             // object, not on its database.
             var instance = await unitOfWork.DataQualityInstancesRepository.ProjectToFirstOrDefaultAsync<ObjectIdWithType>(request.InstanceId, default);
             return new ObjectIdWithType(instance.ObjectId, instance.ObjectType);
-        }).Role(RoleActionType.RoleAction.ModifyCatalog);
+        }).Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

@@ -24,6 +24,6 @@ public sealed class EnableDataQualityCustomInstanceCommandAuthorizer :
             // database rather than on a catalog object.
             var instance = await unitOfWork.DataQualityInstancesRepository.ProjectToFirstOrDefaultAsync<DatabaseIdWithType>(request.InstanceId, default);
             return new ObjectIdWithType(instance.Id, instance.Type);
-        }).Role(RoleActionType.RoleAction.CrudCatalogObject);
+        }).Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

@@ -30,7 +30,7 @@ namespace Brivitro.Application.Features.DataQuality.Instances.Commands.EnableDat
         public EnableDataQualityInstanceCommandAuthorizer(IUnitOfWork unitOfWork)
         {
             Require()
-                .License(FunctionalityEnum.Functionality.DATA_QUALITY);
+                .License(FunctionalityEnum.Functionality.DataQuality);
 
             RequireFor(async request =>
                 {
@@ -41,7 +41,7 @@ namespace Brivitro.Application.Features.DataQuality.Instances.Commands.EnableDat
                     
                     return new ObjectIdWithType(result.ObjectId, result.ObjectType);
                 })
-                .Role(RoleActionType.RoleAction.DataQualityEdit);
+                .Role(RoleActionType.RoleAction.DocumentationEdit);
         }
     }
 

@@ -20,6 +20,6 @@ public sealed class UpdateDataQualityCustomInstanceCommandAuthorizer : Permissio
 			var instance = await unitOfWork.DataQualityInstancesRepository.ProjectToFirstOrDefaultAsync<DatabaseIdWithType>(request.DataQualityCustomInstanceUpdate.Id);
 			return new ObjectIdWithType(instance.Id, instance.Type);
 		})
-		.Role(RoleActionType.RoleAction.CustomType);
+		.Role(RoleActionType.RoleAction.DocumentationEdit);
 	}
 }

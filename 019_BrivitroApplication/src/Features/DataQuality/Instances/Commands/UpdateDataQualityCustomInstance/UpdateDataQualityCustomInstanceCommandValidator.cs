@@ -122,7 +122,7 @@ namespace Brivitro.Application.Features.DataQuality.Instances.Commands.UpdateDat
 
         private static bool IsNotManualDatabase(string databaseType)
         {
-            return DatabaseSupportFactoryShared.GetDatabaseType(databaseType) != SharedDatabaseTypeEnum.DatabaseType.MANUAL;
+            return DatabaseSupportFactoryShared.GetDatabaseType(databaseType) != SharedDatabaseTypeEnum.DatabaseType.Manual;
         }
 
         #region Validation of relations between object Id and given data source
@@ -172,7 +172,7 @@ namespace Brivitro.Application.Features.DataQuality.Instances.Commands.UpdateDat
 
             // For a table the object is the table itself; for a column its parent must be the
             // table. Any type other than COLUMN takes the table branch.
-            var isTableWithoutParentId = newInstance.ObjectType != SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.COLUMN);
+            var isTableWithoutParentId = newInstance.ObjectType != SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column);
 
             return isTableWithoutParentId 
                 ? newInstance.TableId == asset.Id 

@@ -16,6 +16,6 @@ public sealed class UpdateDataQualityInstanceCommandAuthorizer: PermissionAuthor
 				var instance = await unitOfWork.DataQualityInstancesRepository.ProjectToFirstOrDefaultAsync<ObjectIdWithType>(request.InstanceId);
 				return new ObjectIdWithType(instance.ObjectId, instance.ObjectType);
 			})
-			.Role(RoleActionType.RoleAction.Update);
+			.Role(RoleActionType.RoleAction.DocumentationEdit);
 	}
 }

@@ -21,6 +21,6 @@ public class GetDataQualityFailedRowCountQueryAuthorizer: PermissionAuthorizer<G
 				// This dereferences the lookup result, so the instance must exist when this runs.
 				return new ObjectIdWithType(instance.ObjectId, instance.ObjectType);
 			})
-			.Role(RoleActionType.RoleAction.Update);
+			.Role(RoleActionType.RoleAction.DocumentationEdit);
 	}
 }

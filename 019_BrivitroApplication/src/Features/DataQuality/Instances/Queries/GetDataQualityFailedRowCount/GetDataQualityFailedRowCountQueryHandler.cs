@@ -3,7 +3,6 @@ using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataQuality.Instances.Models;
-using Brivitro.Shared.Extensions;
 
 namespace Brivitro.Application.Features.DataQuality.Instances.Queries.GetDataQualityFailedRowCount;
 

@@ -14,7 +14,7 @@ public class GetDataQualityFailedRowsQueryAuthorizer : PermissionAuthorizer<GetD
     public GetDataQualityFailedRowsQueryAuthorizer(IUnitOfWork unitOfWork)
         : base()
     {
-        Require().License(FunctionalityEnum.Functionality.DQ);
+        Require().License(FunctionalityEnum.Functionality.DataQuality);
         // The role is checked against the instance's object, not the instance itself; if no
         // instance matches the id, objectData is null and this dereference throws.
         RequireFor(async (GetDataQualityFailedRowsQuery request) =>
@@ -24,6 +24,6 @@ public class GetDataQualityFailedRowsQueryAuthorizer : PermissionAuthorizer<GetD
 
             return new ObjectIdWithType(objectData.ObjectId, objectData.ObjectType);
 
-        }).Role(RoleActionType.RoleAction.DataQualityOwned);
+        }).Role(RoleActionType.RoleAction.ProfilingViewData);
     }
 }

@@ -4,7 +4,6 @@ using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataQuality.Instances.Models;
 using Brivitro.Public.Models.Public.v1.Common;
-using Brivitro.Shared.Extensions;
 
 namespace Brivitro.Application.Features.DataQuality.Instances.Queries.GetDataQualityFailedRows;
 

@@ -30,7 +30,7 @@ public class GetDataQualityFieldNameQueryAuthorizer
     public GetDataQualityFieldNameQueryAuthorizer()
     {
         Require()
-            .License(FunctionalityEnum.DataQuality);
+            .License(FunctionalityEnum.Functionality.DataQuality);
     }
 }
 

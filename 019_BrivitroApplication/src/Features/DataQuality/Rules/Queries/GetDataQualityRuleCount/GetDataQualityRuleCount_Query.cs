@@ -20,7 +20,7 @@ public class GetDataQualityRuleCountQueryAuthorizer : PermissionAuthorizer<GetDa
     public GetDataQualityRuleCountQueryAuthorizer()
     {
         Require()
-            .License(FunctionalityEnum.DataQuality);
+            .License(FunctionalityEnum.Functionality.DataQuality);
     }
 }
 

@@ -25,7 +25,7 @@ public class GetDataQualityFieldNameQueryAuthorizer
     public GetDataQualityFieldNameQueryAuthorizer()
     {
         Require()
-            .License(FunctionalityEnum.DataQuality);
+            .License(FunctionalityEnum.Functionality.DataQuality);
     }
 }
 

@@ -24,7 +24,7 @@ public class GetDataQualityRuleLibrariesQueryAuthorizer : PermissionAuthorizer<G
     public GetDataQualityRuleLibrariesQueryAuthorizer()
     {
         Require()
-            .License(FunctionalityEnum.DataQuality);
+            .License(FunctionalityEnum.Functionality.DataQuality);
     }
 }
 

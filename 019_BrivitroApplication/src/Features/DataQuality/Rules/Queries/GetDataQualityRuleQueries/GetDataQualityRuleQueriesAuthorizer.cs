@@ -13,12 +13,12 @@ public sealed class GetDataQualityRuleQueriesAuthorizer
         // Two gates apply: the data quality license, and the data quality role on the object the
         // rule is checked against.
         Require()
-            .License(FunctionalityEnum.DataQuality);
+            .License(FunctionalityEnum.Functionality.DataQuality);
         
         // The role is checked for the same object id and type the handler later loads without
         // permission checks.
         RequireFor(
             request => Task.FromResult(new ObjectIdWithType(request.ObjectId, request.ObjectType)))
-            .Role(RoleActionType.DataQuality);
+            .Role(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

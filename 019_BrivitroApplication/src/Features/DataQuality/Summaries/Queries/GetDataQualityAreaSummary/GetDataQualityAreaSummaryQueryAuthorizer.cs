@@ -14,7 +14,7 @@ namespace Brivitro.Application.Features.DataQuality.Summaries.Queries.GetDataQua
         {
             Require().License(FunctionalityEnum.Functionality.DataBrowser);
             RequireFor(request => Task.FromResult(new ObjectIdWithType(request.AreaId, Shared.Enums.SharedObjectTypeEnum.ObjectType.Area)))
-                .Role(RoleActionType.RoleAction.Read);
+                .Role(RoleActionType.RoleAction.DocumentationView);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Brivitro.Application.Features.DataQuality.Summaries.Queries.GetDataQua
         {
             Require().License(FunctionalityEnum.Functionality.DataBrowser);
             RequireFor(request => Task.FromResult(new ObjectIdWithType(request.DatabaseId, Shared.Enums.SharedObjectTypeEnum.ObjectType.Database)))
-                .Role(RoleActionType.RoleAction.Read);
+                .Role(RoleActionType.RoleAction.DocumentationView);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Brivitro.Application.Features.DataQuality.Summaries.Queries.GetDataQua
             // Permission is checked against the domain itself, so the id is wrapped with the
             // domain object type.
             RequireFor(query => Task.FromResult(new ObjectIdWithType(query.DomainId, Shared.Enums.SharedObjectTypeEnum.ObjectType.Domain)))
-                .Role(RoleActionType.RoleAction.Read);
+                .Role(RoleActionType.RoleAction.DocumentationView);
         }
     }
 }

@@ -31,7 +31,7 @@ public class GetDataQualityTableSummaryQueryAuthorizer : PermissionAuthorizer<Ge
     public GetDataQualityTableSummaryQueryAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.DataQuality);
-        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.TableId, SharedObjectTypeEnum.ObjectType.Table))).Role(RoleActionType.RoleAction.Read);
+        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.TableId, SharedObjectTypeEnum.ObjectType.Table))).Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

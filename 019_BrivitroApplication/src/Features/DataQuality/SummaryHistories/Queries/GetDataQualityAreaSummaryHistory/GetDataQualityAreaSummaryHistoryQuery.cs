@@ -34,7 +34,7 @@ internal class GetDataQualityAreaSummaryHistoryQueryAuthorizer : PermissionAutho
     public GetDataQualityAreaSummaryHistoryQueryAuthorizer()
     {
         Require().License(FunctionalityEnum.Functionality.DataQuality);
-        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.AreaId, SharedObjectTypeEnum.ObjectType.Area))).Role(RoleActionType.RoleAction.Read);
+        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.AreaId, SharedObjectTypeEnum.ObjectType.Area))).Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

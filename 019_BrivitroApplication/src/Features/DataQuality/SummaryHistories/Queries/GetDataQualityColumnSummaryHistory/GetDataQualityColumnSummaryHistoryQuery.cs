@@ -32,7 +32,7 @@ public class GetDataQualityColumnSummaryHistoryQueryAuthorizer : PermissionAutho
         Require().License(FunctionalityEnum.Functionality.DataQuality);
         // Task.FromResult only adapts the known column id to the asynchronous RequireFor
         // signature.
-        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.Column))).Role(RoleActionType.RoleAction.Read);
+        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.ColumnId, SharedObjectTypeEnum.ObjectType.Column))).Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

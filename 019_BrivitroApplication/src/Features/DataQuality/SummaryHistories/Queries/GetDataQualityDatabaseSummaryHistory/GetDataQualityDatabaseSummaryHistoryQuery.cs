@@ -38,7 +38,7 @@ public class GetDataQualityDatabaseSummaryHistoryQueryAuthorizer : PermissionAut
         Require().License(FunctionalityEnum.Functionality.DataQuality);
         // The object id is already known, so Task.FromResult wraps it to fit the asynchronous
         // RequireFor signature without any lookup.
-        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.DatabaseId, SharedObjectTypeEnum.ObjectType.Database))).Role(RoleActionType.RoleAction.Read);
+        RequireFor(async request => await Task.FromResult(new ObjectIdWithType(request.DatabaseId, SharedObjectTypeEnum.ObjectType.Database))).Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

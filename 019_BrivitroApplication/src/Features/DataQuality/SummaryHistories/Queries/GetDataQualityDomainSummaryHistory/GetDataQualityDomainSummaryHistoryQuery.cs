@@ -42,7 +42,7 @@ internal class GetDataQualityDomainSummaryHistoryQueryAuthorizer
                     var objectId = new ObjectIdWithType(query.DomainId, type);
                     return Task.FromResult(objectId);
                 })
-            .Role(RoleActionType.RoleAction.GlossaryBrowse);
+            .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

@@ -48,7 +48,7 @@ public class GetDataQualityTableSummaryHistoryQueryAuthorizer
                 var objectId = new ObjectIdWithType(request.TableId, type);
                 return Task.FromResult(objectId);
             })
-            .Role(RoleActionType.RoleAction.GlossaryBrowse);
+            .Role(RoleActionType.RoleAction.DocumentationView);
     }
 }
 

@@ -28,7 +28,7 @@ internal class PutGlossaryEntryCustomFieldsCommandHandler : ICommandRequestHandl
 
         ObjectIdWithType objectIdWithType = new(
             objectId: request.GlossaryEntryId,
-            objectType: SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryTerm));
+            objectType: SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term));
 
         // The follow-up commands get CancellationToken.None, so cancelling the request does not
         // stop them once the fields are stored.

@@ -1,7 +1,6 @@
 using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Public.Models.Public.v1.Features.Folders;
 using Brivitro.Public.Models.Public.v1.Features.GlossaryEntries;
 using FluentValidation;
 using Brivitro.Application.Common.Validations;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Dynamic;
 using Brivitro.Application.Features.Widgets.Queries.GetVisualization.Models;
-using Brivitro.Persistence.Common.Attributes;
 using Brivitro.Shared.Enums;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;

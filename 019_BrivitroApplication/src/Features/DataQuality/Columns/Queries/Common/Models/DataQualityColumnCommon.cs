@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Brivitro.Application.Features.DataQuality._Common.Models;
 using Brivitro.DataQuality.Models.JsonParsers;
-using Brivitro.Shared.Enums.DataQualityEnums;
 using Brivitro.Persistence.Features.DataQuality.Common.Enums;
 
 namespace Brivitro.Application.Features.DataQuality.Columns.Queries.Common.Models {
