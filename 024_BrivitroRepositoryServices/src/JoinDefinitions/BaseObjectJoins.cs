@@ -1,6 +1,3 @@
-using Brivitro.Repository.Services.Features.DatabaseObject.Models.DTO;
-using Brivitro.Repository.Services.Features.DatabaseObjectsExtensions.Models.DTO;
-using Brivitro.Repository.Services.GlossaryManagement.Models.DTO;
 using Brivitro.Shared.Enums;
 using Microsoft.EntityFrameworkCore;
 

@@ -1,4 +1,3 @@
-using Brivitro.Repository.Services.Features.Procedures.Models.Query;
 
 namespace Brivitro.Repository.Services.JoinDefinitions
 {

@@ -1,5 +1,3 @@
-using Brivitro.Repository.Services.Features.Relationships.Models.Query;
-using Brivitro.Repository.Services.Features.Tables.Models.Query;
 
 namespace Brivitro.Repository.Services.JoinDefinitions
 {

@@ -5,7 +5,6 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.LLMs.AIAutodocumentation.Exceptions;
 using Brivitro.LLMs.AIAutodocumentation.Helpers;
 using Microsoft.SemanticKernel.ChatCompletion;
 

@@ -1,3 +1,4 @@
+using Brivitro.Repository.Services.Filters.Models;
 namespace Brivitro.Repository.Services.Filters.Parsers;
 /// <summary>
 /// Splits a delimited filter value; null or empty input gives an empty array, and "a,,b" keeps the

@@ -1,3 +1,4 @@
+using Brivitro.Repository.Services.Filters.Models;
 namespace Brivitro.Repository.Services.Filters.Parsers;
 /// <summary>
 /// Turns a delimited value into integer ids, silently dropping entries that do not parse: "3,x,7"

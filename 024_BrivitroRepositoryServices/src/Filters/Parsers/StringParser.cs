@@ -1,3 +1,4 @@
+using Brivitro.Repository.Services.Filters.Models;
 namespace Brivitro.Repository.Services.Filters.Parsers;
 /// <summary>
 /// Passes the raw filter value through unchanged, including null.

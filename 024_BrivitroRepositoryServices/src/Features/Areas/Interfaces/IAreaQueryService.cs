@@ -1,5 +1,5 @@
 using System.Linq.Expressions;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
 

@@ -1,4 +1,4 @@
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
 using Brivitro.Repository.Services.DTO;
 using Brivitro.Repository.Services.Features.CustomFields.Interfaces;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 
 namespace Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;

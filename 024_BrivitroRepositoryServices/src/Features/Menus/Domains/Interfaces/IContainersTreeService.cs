@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using static Brivitro.Repository.Services.Features.Domains.Enums.ContainerType;
 using Brivitro.Repository.Services.Features.Menus.DTO;
 

@@ -1,0 +1,8 @@
+namespace Brivitro.Repository.Services.Features.SchemaChangeTracking.Interfaces.QueryServices.Changes.Containers;
+
+/// <summary>
+/// IContainerParameterChangesQueryService for area objects, so each kind gets its own registration.
+/// </summary>
+public interface IAreaParameterChangesQueryService : IContainerParameterChangesQueryService
+{
+}
