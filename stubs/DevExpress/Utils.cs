@@ -58,7 +58,12 @@ namespace DevExpress.Utils
 
         internal void ApplyTo(Control c)
         {
-            if (Options.UseBackColor && !backColor.IsEmpty) c.BackColor = backColor;
+            if (Options.UseBackColor && !backColor.IsEmpty)
+            {
+                try { c.BackColor = backColor; }
+                // A control that can't take a see-through colour (Mono refuses it) shows its parent's colour instead.
+                catch (ArgumentException) when (backColor.A < 255) { c.BackColor = Color.Empty; }
+            }
             if (Options.UseForeColor && !foreColor.IsEmpty) c.ForeColor = foreColor;
             if (Options.UseFont && font != null) c.Font = font;
         }
@@ -152,6 +157,10 @@ namespace DevExpress.Utils
         public ImageCollectionStreamer ImageStream { get; set; }
         public ImageList.ImageCollection Images => list.Images;
         public void InsertImage(Image image, string name, Type resourceType, string resourceName)
+        {
+            list.Images.Add(name, image ?? new Bitmap(Math.Max(1, ImageSize.Width), Math.Max(1, ImageSize.Height)));
+        }
+        public void InsertImage(Image image, string name, Type resourceType, int index)
         {
             list.Images.Add(name, image ?? new Bitmap(Math.Max(1, ImageSize.Width), Math.Max(1, ImageSize.Height)));
         }

@@ -100,6 +100,8 @@ namespace DevExpress.XtraWizard
             btnCancel.Click += (s, e) => OnCancelClick();
             buttonBar.Controls.AddRange(new Control[] { btnPrev, btnNext, btnCancel });
             buttonBar.Resize += (s, e) => PlaceButtons();
+            // Again after the form scales its controls to its font (the buttons grow with it).
+            buttonBar.Layout += (s, e) => PlaceButtons();
             header.Controls.AddRange(new Control[] { headerTitle, headerDescription });
             header.Resize += (s, e) => { headerTitle.Width = header.Width - 24; headerDescription.Width = header.Width - 36; };
             headerTitle.Font = new Font(Font, FontStyle.Bold);
@@ -205,10 +207,10 @@ namespace DevExpress.XtraWizard
 
         void PlaceButtons()
         {
-            int y = (buttonBar.Height - 23) / 2, x = buttonBar.Width - 12 - 75;
+            int y = (buttonBar.Height - btnNext.Height) / 2, x = buttonBar.Width - 12 - btnCancel.Width;
             btnCancel.Location = new Point(x, y);
-            btnNext.Location = new Point(x - 12 - 75, y);
-            btnPrev.Location = new Point(x - 12 - 75 - 6 - 75, y);
+            btnNext.Location = new Point(x - 12 - btnNext.Width, y);
+            btnPrev.Location = new Point(btnNext.Left - 6 - btnPrev.Width, y);
         }
 
         void OnNextClick()

@@ -1,6 +1,7 @@
 using System;
 using ValbeRio.Licences;
-using Brivitro.LicenseHelperLibrary;
+using Brivitro.LicenseHelperLibrary.Enums;
+using Brivitro.LicenseHelperLibrary.License;
 
 namespace ValbeRio.Enums
 {

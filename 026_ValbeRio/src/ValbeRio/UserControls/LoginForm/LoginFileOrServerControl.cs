@@ -1,11 +1,9 @@
 using ValbeRio.Enums;
-using ValbeRio.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ValbeRio.Tools;
-using ValbeRio.UserControls.LoginForm.RepositoryManager;
 using ValbeRio.Data.EventArgsDef;
 using ValbeRio.Tools.UI;
 

@@ -1,10 +1,7 @@
 using ValbeRio.Data.EventArgsDef;
 using ValbeRio.Enums;
-using ValbeRio.Factories;
-using ValbeRio.Singletons;
 using ValbeRio.Tools;
 using ValbeRio.Tools.UI;
-using Brivitro.CustomControls.Helpers;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 using ValbeRio.Licences;
-using Brivitro.LicenseHelperLibrary;
+using Brivitro.LicenseHelperLibrary.Enums;
 using System;
 using System.Xml.Linq;
 using ValbeRio.Classes;
