@@ -45,7 +45,7 @@ public class ColumnProfilingHistoryRepository : IColumnProfilingHistoryRepositor
         var historyList = await sieveProcessor.Apply(sieveModel, query,
                 applyFiltering: true,
                 applySorting: true,
-                applyPaging: false)
+                applyPagination: false)
             .Select(columnProfilingHistory => new EntityFrameworkModel.Models.ColumnsProfilingHistory
             {
                 HistoryId = columnProfilingHistory.HistoryId,
@@ -90,7 +90,7 @@ public class ColumnProfilingHistoryRepository : IColumnProfilingHistoryRepositor
             Result = await sieveProcessor.Apply(sieveModel, query, 
                 applyFiltering: true,
                 applySorting: false,
-                applyPaging: false)
+                applyPagination: false)
                 .CountAsync(cancellationToken)
         };
         return intResult;

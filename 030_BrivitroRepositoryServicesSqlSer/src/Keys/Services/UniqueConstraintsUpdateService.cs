@@ -6,6 +6,7 @@ using Brivitro.Repository.Services.Features.Keys.Extensions;
 using Brivitro.Repository.Services.Features.Keys.Interfaces;
 using Brivitro.Repository.Services.SqlServer.Services;
 using Brivitro.Repository.Services.SqlServer.Services.WriteServices;
+using Brivitro.Repository.Services.SqlServer.Services.V2;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using System.Threading.Tasks;

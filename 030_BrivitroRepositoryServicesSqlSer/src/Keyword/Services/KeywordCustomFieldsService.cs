@@ -29,7 +29,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
         public async Task<int> GetColumnTagCustomFieldId(CancellationToken cancellationToken = default)
         {
             IObjectCustomFields objectCustomFieldsService = objectCustomFieldsServiceFactory.GetInstance(SharedObjectTypeEnum.ObjectType.Column);
-            var customFields = await objectCustomFieldsService.GetCustomFieldsDefinitions(joins: null, cancellationToken: cancellationToken);
+            var customFields = await objectCustomFieldsService.GetCustomFieldsDefinitions(join: null, cancellationToken: cancellationToken);
 
             return GetCustomFieldId(customFields);
         }
@@ -37,7 +37,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
         public async Task<int> GetTablesTagCustomFieldId(CancellationToken cancellationToken = default)
         {
             IObjectCustomFields objectCustomFieldsService = objectCustomFieldsServiceFactory.GetInstance(SharedObjectTypeEnum.ObjectType.Table);
-            var customFields = await objectCustomFieldsService.GetCustomFieldsDefinitions(joins: null, cancellationToken: cancellationToken);
+            var customFields = await objectCustomFieldsService.GetCustomFieldsDefinitions(join: null, cancellationToken: cancellationToken);
 
             return GetCustomFieldId(customFields);
         }
@@ -45,7 +45,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
         public async Task<int> GetReportsTagCustomFieldId(CancellationToken cancellationToken = default)
         {
             IObjectCustomFields objectCustomFieldsService = objectCustomFieldsServiceFactory.GetInstance(SharedObjectTypeEnum.ObjectType.Report);
-            var customFields = await objectCustomFieldsService.GetCustomFieldsDefinitions(joins: null, cancellationToken: cancellationToken);
+            var customFields = await objectCustomFieldsService.GetCustomFieldsDefinitions(join: null, cancellationToken: cancellationToken);
 
             return GetCustomFieldId(customFields);
         }

@@ -50,6 +50,7 @@ using Enums = Brivitro.Shared.Enums;
 using ParameterDTO = Brivitro.Repository.Services.Features.DatabaseObjects.Parameters.DTO.ParameterDTO;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Procedures.Services;
+using Enums = Brivitro.Shared.Enums;
 
 /// <summary>
 /// Serves catalog pages for procedures and functions, which share the Procedures table and are told

@@ -3,7 +3,7 @@ using Brivitro.Application.Features.Permissions.Extensions;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Application.Features.Workflows.Interfaces.Queries;
 using Brivitro.CommonModels.Models.DataSources;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Persistence.Common.Models;

@@ -5,7 +5,7 @@ using Brivitro.Application.Features.StewardHub.Queries.GetPKSuggestionsCount;
 using Brivitro.Application.Features.StewardHub.Queries.GetTablesWithoutPKCount;
 using Brivitro.Application.Features.StewardHub.Queries.GetTermSuggestionsCount;
 using Brivitro.Application.Features.StewardHub.Queries.GetUnlinkedObjectsToDomainCount;
-using Brivitro.CommonModels.Models.Features.Domains.DomainType;
+using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Helpers.Extensions;
 using Sieve.Models;
 

@@ -1,6 +1,7 @@
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using System;
+using Brivitro.Repository.Services.SqlServer.Services.V2;
 using System.Threading.Tasks;
 
 namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
