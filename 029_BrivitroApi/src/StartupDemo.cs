@@ -1,5 +1,4 @@
 using Brivitro.Api.Extensions.ServiceCollection;
-using Brivitro.Shared.Services.Email;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 

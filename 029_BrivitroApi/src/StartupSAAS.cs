@@ -1,9 +1,4 @@
 using Brivitro.Api.Extensions.ServiceCollection;
-using Brivitro.DocumentationDb.Security.AzureAd.Microsoft;
-using Brivitro.Shared.Services;
-using Brivitro.Shared.Services.Email;
-using Brivitro.UserContext.Features.User.Middlewares;
-using Brivitro.UserContext.Features.User.Settings;
 using Microsoft.AspNetCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;

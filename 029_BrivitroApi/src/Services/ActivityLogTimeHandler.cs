@@ -1,4 +1,3 @@
-using Brivitro.Api.Dtos.v3.ActivityLog;
 using Microsoft.AspNetCore.Http;
 using System;
 using System.Diagnostics;

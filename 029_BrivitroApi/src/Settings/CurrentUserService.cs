@@ -1,6 +1,5 @@
 using Brivitro.Repository.Services.Settings;
 using Brivitro.Persistence.Common.Enums;
-using Brivitro.Persistence.Common.Enums.Admin;
 using Brivitro.UserContext.Features.User;
 using Microsoft.AspNetCore.Http;
 using System;

@@ -1,4 +1,3 @@
-using Brivitro.Repository.Settings.User.Options;
 
 namespace Brivitro.Api.Settings
 {

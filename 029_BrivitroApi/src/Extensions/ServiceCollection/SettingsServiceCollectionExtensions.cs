@@ -2,7 +2,6 @@ using Brivitro.AccountLicense.Interfaces;
 using Brivitro.AccountLicense.Services;
 using Brivitro.Api.Services;
 using Brivitro.Api.Settings;
-using Brivitro.Api.Settings.Authorization;
 using Brivitro.MemoryCache;
 using Brivitro.Persistence.Features.CustomFields.Settings;
 using Brivitro.Persistence.Features.DataWarehouse.Configurations;

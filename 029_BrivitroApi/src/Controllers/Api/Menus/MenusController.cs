@@ -1,6 +1,5 @@
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Api.Attributes.Licenses;
-using Brivitro.Api.Controllers.Api.Terms.Glossaries.Entries;
 using Brivitro.Api.Extensions;
 using Brivitro.Application.Features.Menus.Enums;
 using Brivitro.Application.Features.Menus.Queries.GetApplicationMenu;

@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using Brivitro.Api.Attributes.CommunityView;
 using Brivitro.Api.Attributes.DocumentationEditPermission;
 using Brivitro.Api.Attributes.DocumentationViewPermission.Procedures;
-using Brivitro.Api.Attributes.Filters;
 using Brivitro.Api.Attributes.ScriptsViewPermission;
 using Brivitro.Api.Attributes.SchemaChangesView;
 using Brivitro.Api.Controllers.Api.Base;

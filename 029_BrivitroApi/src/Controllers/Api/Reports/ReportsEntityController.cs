@@ -1,4 +1,3 @@
-using Brivitro.Api.Attributes.DatabaseObjectEdit;
 using Brivitro.Api.Attributes.DocumentationEditPermission;
 using Brivitro.Api.Attributes.DocumentationViewPermission.ReportEntity;
 using Brivitro.Api.Attributes.SchemaChangesView;

@@ -22,6 +22,7 @@ using Brivitro.AccountLicense.Models;
 using Brivitro.MaterializedCacheRecalculator.CachePermissions;
 using Brivitro.Persistence.Features.Permissions.Cache;
 using Brivitro.MemoryCache.Base.Interfaces;
+using ControllerBase = Brivitro.Api.Controllers.Api.Base.ControllerBase;
 
 namespace Brivitro.Api.Controllers.Api.Systems
 {
