@@ -10,7 +10,7 @@ namespace Brivitro.Persistence.Extensions
     {
         /// <summary>
         /// Keeps only items whose type is in the known list and orders them by that list:
-        /// ObjectLevel1, ObjectLevel2 and CustomObject first, then tree folders in order. Items of
+        /// the tree folders in order. Items of
         /// any other type are dropped.
         /// </summary>
         public static IEnumerable<T> OrderByObjectType<T>(this IEnumerable<T> data) where T : IObjectType
@@ -25,9 +25,6 @@ namespace Brivitro.Persistence.Extensions
                 .ToList();
             var additionalItemTypes = new List<string>()
             {
-                SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.ObjectLevel1),
-                SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.ObjectLevel2),
-                SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.CustomObject),
             };
             additionalItemTypes.AddRange(treeFoldersObjectTypes);
             // Join keeps the outer order, so the position in additionalItemTypes decides the sort;

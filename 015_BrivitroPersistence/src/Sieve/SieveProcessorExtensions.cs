@@ -47,6 +47,13 @@ namespace Brivitro.Persistence.Sieve
         }
 
         /// <summary>
+        /// The same filtering, called on the query: query.ApplyFiltering(sieveProcessor, sieveModel).
+        /// </summary>
+        public static IQueryable<T> ApplyFiltering<T>(
+            this IQueryable<T> source, ISieveProcessor sieveProcessor, SieveModel sieveModel)
+            => sieveProcessor.ApplyFiltering(sieveModel, source);
+
+        /// <summary>
         /// Sorting still applies, only paging is skipped, so callers get the full ordered set.
         /// </summary>
         public static IQueryable<T> ApplyWithoutPagination<T>(

@@ -172,6 +172,10 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsWidgets> DashboardsWidgets { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsParameters> DashboardsParameters { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DqFailedRows> DqFailedRows { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsTabs> DashboardsTabs { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.LookupsValuesCount> LookupsValuesCount { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsDatasetsParameters> DashboardsDatasetsParameters { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsDashboardsDatasetsParameters> DashboardsDashboardsDatasetsParameters { get; set; }
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
@@ -187,6 +191,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.ColumnId);
                 e.ToTable("columns");
+                e.HasMany(x => x.InverseParent).WithOne().HasForeignKey(x => x.ParentId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Databases>(e =>
@@ -397,6 +402,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.ValueId);
                 e.ToTable("lookups_values");
+                e.HasMany(x => x.LookupsValuesCount).WithOne().HasForeignKey(x => x.ValueId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.UniqueConstraintsColumns>(e =>
@@ -505,6 +511,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.RuleInstanceId);
                 e.ToTable("dq_rule_instances");
+                e.HasMany(x => x.DqRuleRuns).WithOne().HasForeignKey(x => x.RuleInstanceId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.GlossaryTermRelationshipTypes>(e =>
@@ -647,7 +654,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DqRuleRuns>(e =>
             {
-                e.HasNoKey();
+                // One run of an instance per creation time.
+                e.HasKey(x => new { x.RuleInstanceId, x.CreationDate });
                 e.ToTable("dq_rule_runs");
             });
 
@@ -1078,6 +1086,34 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.DashboardParameterId);
                 e.ToTable("dashboards_parameters");
+            });
+
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.LookupsValuesCount>(e =>
+            {
+                e.HasKey(x => new { x.ValueId, x.ColumnId });
+                e.ToTable("lookups_values_count");
+            });
+
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsTabs>(e =>
+            {
+                e.HasKey(x => x.DashboardTabId);
+                e.ToTable("dashboards_tabs");
+                e.HasOne(x => x.Dashboard).WithMany(x => x.DashboardsTabs).HasForeignKey(x => x.DashboardId);
+            });
+
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsDatasetsParameters>(e =>
+            {
+                e.HasKey(x => x.DashboardDatasetParameterId);
+                e.ToTable("dashboards_datasets_parameters");
+                e.HasOne(x => x.Dataset).WithMany(x => x.DashboardsDatasetsParameters).HasForeignKey(x => x.DatasetId);
+            });
+
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DashboardsDashboardsDatasetsParameters>(e =>
+            {
+                e.HasKey(x => x.DashboardDashboardDatasetParameterId);
+                e.ToTable("dashboards_dashboards_datasets_parameters");
+                e.HasOne(x => x.DashboardParameter).WithMany(x => x.DashboardsDashboardsDatasetsParameters).HasForeignKey(x => x.DashboardParameterId);
+                e.HasOne(x => x.DatasetParameter).WithMany(x => x.DashboardsDashboardsDatasetsParameters).HasForeignKey(x => x.DatasetParameterId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DqFailedRows>(e =>

@@ -24,7 +24,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public virtual ICollection<ErdLinks> ErdLinks { get; set; } = new List<ErdLinks>();
         public virtual ICollection<ErdPostIts> ErdPostIts { get; set; } = new List<ErdPostIts>();
         public string ErdLinkStyle { get; set; }
-        public string ErdShowTypes { get; set; }
+        public bool? ErdShowTypes { get; set; }
         public bool ErdShowNullable { get; set; }
         public string Description { get; set; }
     }

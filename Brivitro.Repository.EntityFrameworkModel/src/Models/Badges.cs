@@ -12,7 +12,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public bool IsDisplayedOnMenu { get; set; }
         public virtual ICollection<BadgeLinks> BadgeLinks { get; set; } = new List<BadgeLinks>();
         public string Description { get; set; }
-        public int Sort { get; set; }
+        public int? Sort { get; set; }
         public bool IsDisplayedOnLink { get; set; }
+        public bool IsSystem { get; set; }
     }
 }

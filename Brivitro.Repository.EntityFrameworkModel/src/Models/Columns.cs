@@ -37,12 +37,12 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public virtual ICollection<UniqueConstraintsColumns> UniqueConstraintsColumns { get; set; } = new List<UniqueConstraintsColumns>();
         public int Sort { get; set; }
         public int Level { get; set; }
-        public string InverseParent { get; set; }
+        public virtual ICollection<Columns> InverseParent { get; set; } = new List<Columns>();
         public string ProfilingDataType { get; set; }
         public bool IsIdentity { get; set; }
         public string DefaultValue { get; set; }
         public string DataLength { get; set; }
-        public int OrdinalPosition { get; set; }
+        public int? OrdinalPosition { get; set; }
         public string DescriptionSource { get; set; }
         public int? LookupId { get; set; }
         public bool IsComputed { get; set; }

@@ -32,13 +32,13 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public bool IsIdentity { get; set; }
         public string BeforeItemType { get; set; }
         public int Level { get; set; }
-        public int BeforeLevel { get; set; }
+        public int? BeforeLevel { get; set; }
         public string BeforeNullable { get; set; }
         public string Nullable { get; set; }
-        public int BeforeOrdinalPosition { get; set; }
+        public int? BeforeOrdinalPosition { get; set; }
         public int OrdinalPosition { get; set; }
-        public int BeforeParentId { get; set; }
-        public int ParentId { get; set; }
+        public int? BeforeParentId { get; set; }
+        public int? ParentId { get; set; }
         public string BeforePath { get; set; }
         public string DescriptionBy { get; set; }
     }

@@ -8,8 +8,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Title { get; set; }
         public Guid Guid { get; set; }
         public bool IsSystem { get; set; }
-        public string DashboardsTabs { get; set; }
-        public RoleActions RoleAction { get; set; }
+        public virtual ICollection<DashboardsTabs> DashboardsTabs { get; set; } = new List<DashboardsTabs>();
+        public string RoleAction { get; set; }
         public int DashboardId { get; set; }
     }
 }

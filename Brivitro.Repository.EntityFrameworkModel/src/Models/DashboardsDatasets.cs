@@ -7,7 +7,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
     {
         public int DashboardDatasetId { get; set; }
         public string Name { get; set; }
-        public string RefreshedAt { get; set; }
-        public string DashboardsDatasetsParameters { get; set; }
+        public DateTime RefreshedAt { get; set; }
+        public virtual ICollection<DashboardsDatasetsParameters> DashboardsDatasetsParameters { get; set; } = new List<DashboardsDatasetsParameters>();
+        public virtual ICollection<DashboardsDatasetsVisualizations> DashboardsDatasetsVisualizations { get; set; } = new List<DashboardsDatasetsVisualizations>();
     }
 }

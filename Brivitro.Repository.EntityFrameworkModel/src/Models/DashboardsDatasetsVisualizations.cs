@@ -10,6 +10,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Name { get; set; }
         public int DashboardDatasetVisualizationTypeId { get; set; }
         public int DashboardDatasetId { get; set; }
-        public string DashboardDataset { get; set; }
+        public DashboardsDatasets DashboardDataset { get; set; }
+        public virtual ICollection<DashboardsWidgets> DashboardsWidgets { get; set; } = new List<DashboardsWidgets>();
     }
 }

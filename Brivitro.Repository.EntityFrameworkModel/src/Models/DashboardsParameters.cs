@@ -12,9 +12,9 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Type { get; set; }
         public Dashboards Dashboard { get; set; }
         public string Name { get; set; }
-        public string EnableForObject { get; set; }
+        public bool EnableForObject { get; set; }
         public string Label { get; set; }
         public Guid Guid { get; set; }
-        public string DashboardsDashboardsDatasetsParameters { get; set; }
+        public virtual ICollection<DashboardsDashboardsDatasetsParameters> DashboardsDashboardsDatasetsParameters { get; set; } = new List<DashboardsDashboardsDatasetsParameters>();
     }
 }

@@ -5,7 +5,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class DataColumnsFlows : CustomFieldsData, IMetadataWithSource
+    public class DataColumnsFlows : CustomFieldsData, IMetadataWithSource, Brivitro.CommonModels.Models.Features.Objects.ITextCoordinators
     {
         public DataFlows Inflow { get; set; }
         public DataFlows Outflow { get; set; }
@@ -14,6 +14,10 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string OutflowColumnType { get; set; }
         public string InflowColumnType { get; set; }
         public string Transformation { get; set; }
+        public int? LineFrom { get; set; }
+        public int? LineTo { get; set; }
+        public int? CharFrom { get; set; }
+        public int? CharTo { get; set; }
         public string Description { get; set; }
         public int DataColumnsFlowId { get; set; }
         public string Source { get; set; }

@@ -17,11 +17,11 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Dimension { get; set; }
         public string ObjectType { get; set; }
         public bool IsExternal { get; set; }
-        public string SavingFailedRowsEnabled { get; set; }
+        public bool SavingFailedRowsEnabled { get; set; }
         public string Description { get; set; }
         public string Definition { get; set; }
         public string TestedRowsCountDefinition { get; set; }
-        public virtual ICollection<Parameters> Parameters { get; set; } = new List<Parameters>();
+        public string Parameters { get; set; }
         public string Restrictions { get; set; }
     }
 }

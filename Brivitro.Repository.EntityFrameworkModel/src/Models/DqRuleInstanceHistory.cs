@@ -9,13 +9,13 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string RuleParameters { get; set; }
         public string RuleFilterSql { get; set; }
         public string Description { get; set; }
-        public string Severity { get; set; }
-        public string NullIsError { get; set; }
-        public string SaveFailedRows { get; set; }
-        public int FailedRowsColumnsId { get; set; }
+        public int Severity { get; set; }
+        public bool NullIsError { get; set; }
+        public bool SaveFailedRows { get; set; }
+        public string FailedRowsColumnsId { get; set; }
         public string FailedRowsColumnsSorting { get; set; }
         public string FailedRowsColumnsAdditional { get; set; }
-        public string ModifiedBy { get; set; }
+        public int? ModifiedBy { get; set; }
         public DateTime ModifiedDate { get; set; }
     }
 }

@@ -8,8 +8,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime CreationDate { get; set; }
         public int RuleInstanceId { get; set; }
         public string Status { get; set; }
-        public string TestedRows { get; set; }
-        public string FailedRows { get; set; }
+        public long? TestedRows { get; set; }
+        public long? FailedRows { get; set; }
         public DateTime StartDate { get; set; }
         public string Errors { get; set; }
     }

@@ -5,8 +5,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class DwhUserSessionsV
     {
-        public long? DesktopSessions { get; set; }
-        public long? WebSessions { get; set; }
+        public int DesktopSessions { get; set; }
+        public int WebSessions { get; set; }
         public DateTime LoginDate { get; set; }
         public int LoginDateId { get; set; }
         public string UserLogin { get; set; }

@@ -31,5 +31,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string DescriptionAiBy { get; set; }
         public virtual ICollection<GlossaryMappings> GlossaryMappings { get; set; } = new List<GlossaryMappings>();
         public string Source { get; set; }
+        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
     }
 }

@@ -20,5 +20,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public Databases Database { get; set; }
         public string Description { get; set; }
         public virtual ICollection<Columns> Columns { get; set; } = new List<Columns>();
+        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
     }
 }

@@ -10,7 +10,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public int LookupId { get; set; }
         public int ValueId { get; set; }
         public Lookups Lookup { get; set; }
-        public int LookupsValuesCount { get; set; }
+        public virtual ICollection<LookupsValuesCount> LookupsValuesCount { get; set; } = new List<LookupsValuesCount>();
         public string Description { get; set; }
         public string Value { get; set; }
         public string Title { get; set; }

@@ -5,7 +5,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class OpenLineageEvents
     {
-        public int RunId { get; set; }
+        public string RunId { get; set; }
         public string EventType { get; set; }
         public DateTime EventTime { get; set; }
         public string JobNamespace { get; set; }

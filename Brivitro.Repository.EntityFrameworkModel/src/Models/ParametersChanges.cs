@@ -19,7 +19,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string DataLength { get; set; }
         public string Datatype { get; set; }
         public string BeforeDatatype { get; set; }
-        public int BeforeOrdinalPosition { get; set; }
+        public int? BeforeOrdinalPosition { get; set; }
         public int OrdinalPosition { get; set; }
         public string BeforeParameterMode { get; set; }
         public string ParameterMode { get; set; }

@@ -4,25 +4,35 @@ using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class PermissionsObjectFullModel : IPermissionsFull
+    /// <summary>
+    /// A permission row; built from another permission set for the given object id (the global permissions
+    /// row joined to object rows).
+    /// </summary>
+    public class PermissionsObjectFullModel : PermissionObject
     {
-        public int ObjectId { get; set; }
-        public int? DocumentationView { get; set; }
-        public int UserId { get; set; }
-        public int? WebAccess { get; set; }
-        public int? DocumentationEdit { get; set; }
-        public int? CommunityView { get; set; }
-        public int? CommunityEdit { get; set; }
-        public int? SourceConnectionView { get; set; }
-        public int? ProfilingViewDistribution { get; set; }
-        public int? ProfilingViewData { get; set; }
-        public int? ScriptsView { get; set; }
-        public int? SchemaChangesView { get; set; }
-        public int? AiDescriptionGenerate { get; set; }
-        public int? Admin { get; set; }
-        public int? HistoryView { get; set; }
-        public int? Badge { get; set; }
-        public int? ManageExternalQueries { get; set; }
-        public string Actions { get; set; }
+        public PermissionsObjectFullModel()
+        {
+        }
+
+        public PermissionsObjectFullModel(int objectId, IPermissionsFull permissions)
+        {
+            ObjectId = objectId;
+            UserId = permissions.UserId;
+            DocumentationView = permissions.DocumentationView;
+            DocumentationEdit = permissions.DocumentationEdit;
+            CommunityView = permissions.CommunityView;
+            CommunityEdit = permissions.CommunityEdit;
+            Admin = permissions.Admin;
+            WebAccess = permissions.WebAccess;
+            SourceConnectionView = permissions.SourceConnectionView;
+            ProfilingViewDistribution = permissions.ProfilingViewDistribution;
+            ProfilingViewData = permissions.ProfilingViewData;
+            ScriptsView = permissions.ScriptsView;
+            SchemaChangesView = permissions.SchemaChangesView;
+            AiDescriptionGenerate = permissions.AiDescriptionGenerate;
+            HistoryView = permissions.HistoryView;
+            Badge = permissions.Badge;
+            ManageExternalQueries = permissions.ManageExternalQueries;
+        }
     }
 }

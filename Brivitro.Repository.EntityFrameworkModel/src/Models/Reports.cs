@@ -31,5 +31,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Description { get; set; }
         public int ParentId { get; set; }
         public string ParentObjectType { get; set; }
+        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
     }
 }

@@ -5,7 +5,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class SuggestionsPrimaryKeys : ApprovableSuggestion
     {
-        public double? Probability { get; set; }
+        public int? Probability { get; set; }
         public int TableId { get; set; }
         public int SuggestionId { get; set; }
         public string PkName { get; set; }

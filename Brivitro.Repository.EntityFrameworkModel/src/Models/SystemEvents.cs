@@ -6,7 +6,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
     public class SystemEvents
     {
         public string ErrorMessage { get; set; }
-        public string Duration { get; set; }
+        public int Duration { get; set; }
         public string ModifiedBy { get; set; }
         public int SystemEventId { get; set; }
         public string Event { get; set; }

@@ -44,5 +44,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string NumberOfUserUpdates { get; set; }
         public int ParentId { get; set; }
         public string ParentObjectType { get; set; }
+        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
     }
 }

@@ -16,13 +16,13 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Name { get; set; }
         public string Description { get; set; }
         public string Status { get; set; }
-        public string Disabled { get; set; }
+        public bool? Disabled { get; set; }
         public string CreatedBy { get; set; }
         public DateTime CreationDate { get; set; }
         public DateTime LastModificationDate { get; set; }
         public string ModifiedBy { get; set; }
-        public int SourceId { get; set; }
-        public string TempSyncStatus { get; set; }
-        public int UpdateId { get; set; }
+        public int? SourceId { get; set; }
+        public bool TempSyncStatus { get; set; }
+        public int? UpdateId { get; set; }
     }
 }

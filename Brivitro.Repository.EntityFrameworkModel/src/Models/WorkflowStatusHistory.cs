@@ -12,7 +12,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public int WorkflowStatusHistoryId { get; set; }
         public string CreatedBy { get; set; }
         public string Name { get; set; }
-        public int StatusId { get; set; }
-        public string UsersNotified { get; set; }
+        public int? StatusId { get; set; }
+        public bool UsersNotified { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace Brivitro.Persistence.Features.Base;
 /// <summary>
 /// Database queries with an extra rule: a database counts as visible if any of its children are.
 /// </summary>
-internal interface IBaseDatabaseQueryProvider : IQueryProvider<Databases>
+internal interface IBaseDatabaseQueryProvider : Brivitro.Persistence.IQueryProvider<Databases>
 {
     /// <summary>
     /// Use this when a user may see child objects without direct access to the database itself.

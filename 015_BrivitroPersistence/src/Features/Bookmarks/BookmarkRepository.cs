@@ -1,12 +1,9 @@
 using Brivitro.Persistence.Features.Objects;
 using Brivitro.Persistence.Features.Objects.Interfaces;
-using Brivitro.Persistence.Features.ObjectsCatalog;
 using Brivitro.Persistence.Sieve;
-using Brivitro.Public.Features.Bookmarks.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
-using Brivitro.Shared.Definitions;
 using Brivitro.Shared.Enums;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.UserContext.Features.User;

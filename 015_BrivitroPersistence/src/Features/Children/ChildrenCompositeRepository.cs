@@ -1,7 +1,6 @@
 using Brivitro.Persistence.Features.DataSets;
 using Brivitro.Persistence.Features.Programs;
 using Brivitro.Persistence.Features.Reports;
-using Brivitro.Persistence.Query;
 using Sieve.Services;
 using Brivitro.Persistence.Sieve;
 using Microsoft.EntityFrameworkCore;

@@ -128,7 +128,7 @@ internal class ColumnsRepository : IColumnsRepository
                 lookup => lookup.LookupId,
                 lookupValues => lookupValues.LookupId,
                 (lookup, lookupValues) => lookupValues)
-            .Where(lookupsValue => lookupsValue.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active)
+            .Where(lookupsValue => lookupsValue.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual)
                         && lookupsValue.LookupsValuesCount.Any(lvc => lvc.ColumnId == columnId))
             .CountAsync(cancellationToken);
 

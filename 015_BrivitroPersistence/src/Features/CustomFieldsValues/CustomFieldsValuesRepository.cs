@@ -98,6 +98,19 @@ public sealed partial class CustomFieldsValuesRepository : ICustomFieldsValuesRe
         fieldName = fieldName.FirstLetterToUpper();
         // Each kind runs its own query in sequence on the shared context; EF does not allow
         // parallel queries on one context.
+
+        // Reads the id and the named field column of every row of one kind that has a value there.
+        async Task<IEnumerable<ObjectIdWithValue>> GetObjectIdWithCustomFieldValues(
+            Func<RepositoryDbContext, IQueryable<CustomFieldsData>> db, string objectType, CancellationToken ct)
+        {
+            var query = db(customRepositoryContext);
+            var key = customRepositoryContext.Model.FindEntityType(query.ElementType)!.FindPrimaryKey()!.Properties[0].Name;
+            var rows = await query
+                .Select(row => new { Id = EF.Property<int>(row, key), Value = EF.Property<string>(row, fieldName) })
+                .Where(row => row.Value != null)
+                .ToListAsync(ct);
+            return rows.Select(row => new ObjectIdWithValue(row.Id, objectType, row.Value));
+        }
         var areaLookups = await GetObjectIdWithCustomFieldValues(Models.ObjectIdWithCustomFieldValues.Area.DB,
             Models.ObjectIdWithCustomFieldValues.Area.Value, cancellationToken);
         var columnLookups = await GetObjectIdWithCustomFieldValues(Models.ObjectIdWithCustomFieldValues.Column.DB,
@@ -216,17 +229,16 @@ public sealed partial class CustomFieldsValuesRepository : ICustomFieldsValuesRe
     }
 
     /// <summary>
-    /// T must expose custom field data and metadata so MetadataProperty can name the field column
-    /// in SQL.
+    /// T must expose custom field data and metadata; EF.Property names the field column in SQL.
     /// </summary>
     private async Task DeleteCustomFieldValues<T>(DbSet<T> dbSet, string fieldName,
         CancellationToken cancellationToken) where T : CustomFieldsData, IMetadata
     {
         // Only rows whose field text contains ;"" are touched, and each such occurrence becomes
         // ;null. The rewrite runs in the database without loading rows.
-        await dbSet.Where(owner => owner.MetadataProperty(fieldName)!.ToString()!.Contains(";\"\""))
+        await dbSet.Where(owner => EF.Property<string>(owner, fieldName).Contains(";\"\""))
             .ExecuteUpdateAsync(owner =>
-                owner.SetProperty(name => name.MetadataProperty(fieldName),
-                    name => name.MetadataProperty(fieldName)!.ToString()!.Replace(";\"\"", ";null")), cancellationToken);
+                owner.SetProperty(name => EF.Property<string>(name, fieldName),
+                    name => EF.Property<string>(name, fieldName).Replace(";\"\"", ";null")), cancellationToken);
     }
 }

@@ -5,7 +5,7 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.UserContext.Features.User;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.IdentityModel.Tokens;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Persistence.Features.DataLineage;
 

@@ -13,7 +13,7 @@ internal class DataColumnsFlowsRepository : IDataColumnsFlowsRepository
     /// Status is stored as a short string, so the enum is converted once per instance for the query
     /// comparison.
     /// </summary>
-    private readonly string activeStatus = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active);
+    private readonly string activeStatus = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
 
     public DataColumnsFlowsRepository(CustomRepositoryContext customRepositoryContext)
     {

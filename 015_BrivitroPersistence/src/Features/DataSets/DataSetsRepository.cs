@@ -28,6 +28,15 @@ internal sealed class DataSetsRepository : Repository<Tables>, IDataSetsReposito
     private readonly ISieveProcessor sieveProcessor;
     private readonly IDataSetsQueryProvider queryProvider;
 
+    public DataSetsRepository(CustomRepositoryContext context, IMapper mapper, ISieveProcessor sieveProcessor, IDataSetsQueryProvider queryProvider)
+        : base(context)
+    {
+        this.context = context;
+        this.mapper = mapper;
+        this.sieveProcessor = sieveProcessor;
+        this.queryProvider = queryProvider;
+    }
+
     public void Attach(Tables table)
     {
         context.Tables.Attach(table);

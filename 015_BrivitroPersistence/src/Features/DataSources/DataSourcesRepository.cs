@@ -31,6 +31,18 @@ namespace Brivitro.Persistence.Features.DataSources
         private readonly IMapper _mapper;
         private readonly string glossaryObjectType = "Glossary";
 
+        public DataSourcesRepository(CustomRepositoryContext customRepositoryContext, IDataSourceQueryProvider queryProvider, IDatabasesMemoryCache memoryCache, IUnitOfWork unitOfWork, IBaseCurrentUserService currentUserService, ISieveProcessor sieveProcessor, IMapper mapper)
+            : base(customRepositoryContext)
+        {
+            this._customRepositoryContext = customRepositoryContext;
+            this._queryProvider = queryProvider;
+            this._memoryCache = memoryCache;
+            this._unitOfWork = unitOfWork;
+            this.currentUserService = currentUserService;
+            this._sieveProcessor = sieveProcessor;
+            this._mapper = mapper;
+        }
+
         public async Task<TResult?> ProjectToFirstOrDefaultWithoutPermissionsAsync<TResult>(int dataSourceId, CancellationToken cancellationToken = default)
         {
             var database = (await GetAllDatabasesFromCache(cancellationToken)).FirstOrDefault(dataSource => dataSource.DatabaseId == dataSourceId);

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
-using Brivitro.CommonModels.Models.Features.Linker;
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Persistence.Features.Domains.Interfaces;
 using Brivitro.Persistence.Sieve;
@@ -11,6 +10,7 @@ using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Tools.Extensions;
+using Brivitro.Shared.Enums;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Microsoft.EntityFrameworkCore;
 using Sieve.Services;
@@ -33,6 +33,17 @@ namespace Brivitro.Persistence.Features.Domains
 
         private readonly string databaseType;
         private readonly string glossaryType;
+
+        public DomainsRepository(CustomRepositoryContext context, IMapper mapper, ISieveProcessor sieveProcessor, IDomainsQueryProvider domainsQueryProvider)
+            : base(context)
+        {
+            this._context = context;
+            this._mapper = mapper;
+            this._sieveProcessor = sieveProcessor;
+            this._domainsQueryProvider = domainsQueryProvider;
+            databaseType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Database);
+            glossaryType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Glossary);
+        }
 
         /// <summary>
         /// Skips the permission filter that ProjectToFirstOrDefaultAsync applies through the query

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
-using Brivitro.CommonModels.Models.Features.ObjectType;
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;

@@ -186,7 +186,7 @@ class GlossaryEntriesRepository : IGlossaryEntriesRepository
             GlossaryTerms parentEntry = await _repositoryContext.GlossaryTerms
                 .FirstOrDefaultAsync(term => term.TermId == parentId, cancellationToken);
             parentEntry.WorkflowStatusId = WorkflowStatusConstants.Staged;
-            parentEntry.WorkflowStatusChangedByUserId = _currentUserService.CurrentRepositoryUser.UserId;
+            parentEntry.WorkflowStatusChangedByUserId = _currentUserService.Id;
             // Clears the navigation so only the foreign key set above decides who changed the
             // status.
             parentEntry.WorkflowStatusChangedByUser = null;

@@ -5,6 +5,7 @@ using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Models = Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.UserContext.Features.User;
 using Microsoft.EntityFrameworkCore;

@@ -2,6 +2,7 @@ using System.Linq.Expressions;
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Models = Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Microsoft.EntityFrameworkCore;
 
@@ -11,6 +12,13 @@ internal class LookupsRepository : Repository<Models.Lookups>, ILookupsRepositor
 {
     private readonly CustomRepositoryContext _context;
     private readonly ILookupsQueryProvider _lookupsQueryProvider;
+
+    public LookupsRepository(CustomRepositoryContext context, ILookupsQueryProvider lookupsQueryProvider)
+        : base(context)
+    {
+        this._context = context;
+        this._lookupsQueryProvider = lookupsQueryProvider;
+    }
 
     /// <summary>
     /// Loads the Database navigation as well; null when no lookup has the id. No permission filter.

@@ -75,19 +75,19 @@ internal class GrouppedAssetsQueryProvider : IGrouppedAssetsQueryProvider
         // halves of a pair are built in sequence.
         return group switch
         {
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Tables => await _dataSetsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Programs => (await _programSetsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken))
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.DataSet => await _dataSetsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.Program => (await _programSetsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken))
                 .Concat(await _triggerQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken)),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Reports => await _reportsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Databases => await _dataSourceQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.GlossaryTerms => (await _glossariesQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken))
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.Report => await _reportsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.DataSource => await _dataSourceQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.Term => (await _glossariesQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken))
                 .Concat(await _glossaryEntriesQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken)),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Lookups => await _lookupsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Columns => await _columnsQueryProvider.GetProjectedBaseQueryAsync<TResult>(column => column.TableId != null, cancellationToken),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.ReportColumns => await _columnsQueryProvider.GetProjectedBaseQueryAsync<TResult>(column => column.ReportId != null, cancellationToken),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Domains => (await _domainsQueryProvider.GetProjectedBaseQueryAsync<TResult>(domain => domain.Type == DomainType.TypeToString(DomainType.DomainTypeEnum.Business), cancellationToken))
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.Lookup => await _lookupsQueryProvider.GetProjectedBaseQueryAsync<TResult>(cancellationToken: cancellationToken),
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.Column => await _columnsQueryProvider.GetProjectedBaseQueryAsync<TResult>(column => column.TableId != null, cancellationToken),
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.ReportField => await _columnsQueryProvider.GetProjectedBaseQueryAsync<TResult>(column => column.ReportId != null, cancellationToken),
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.BusinessDomain => (await _domainsQueryProvider.GetProjectedBaseQueryAsync<TResult>(domain => domain.Type == DomainType.TypeToString(DomainType.DomainTypeEnum.Business), cancellationToken))
                 .Concat(await _areaQueryProvider.GetProjectedBaseQueryAsync<TResult>(area => area.Domain.Type == DomainType.TypeToString(DomainType.DomainTypeEnum.Business), cancellationToken)),
-            SharedObjectTypeGroupEnum.ObjectTypeGroup.Domains_DW => (await _domainsQueryProvider.GetProjectedBaseQueryAsync<TResult>(domain => domain.Type == DomainType.TypeToString(DomainType.DomainTypeEnum.DataWarehouse), cancellationToken))
+            SharedObjectTypeGroupEnum.ObjectTypeGroup.DataDomain => (await _domainsQueryProvider.GetProjectedBaseQueryAsync<TResult>(domain => domain.Type == DomainType.TypeToString(DomainType.DomainTypeEnum.DataWarehouse), cancellationToken))
                 .Concat(await _areaQueryProvider.GetProjectedBaseQueryAsync<TResult>(area => area.Domain.Type == DomainType.TypeToString(DomainType.DomainTypeEnum.DataWarehouse), cancellationToken)),
             _ => throw new NotImplementedException($"Group ({group}) is not supported.")
         };

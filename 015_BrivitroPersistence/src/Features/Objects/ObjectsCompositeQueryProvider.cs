@@ -14,7 +14,7 @@ using Brivitro.Persistence.Features.Reports;
 using Brivitro.Persistence.Features.Triggers;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
-using Microsoft.IdentityModel.Tokens;
+using Brivitro.Helpers.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -154,7 +154,7 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
                 // that key.
                 if (tableTypes.Contains(linkType.Value))
                 {
-                    linkType = SharedObjectTypeEnum.ObjectType.DataSet;
+                    linkType = SharedObjectTypeEnum.ObjectType.Dataset;
                 }
                 else if (procedureTypes.Contains(linkType.Value))
                 {
@@ -265,13 +265,13 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
     {
         return objectType switch
         {
-            SharedObjectTypeEnum.ObjectType.Database or SharedObjectTypeEnum.ObjectType.DataStore =>
+            SharedObjectTypeEnum.ObjectType.Database =>
                 this.dataSourceQueryProvider
                     .GetProjectedBaseQueryAsync<TResult>(
                         database => objectIds.Contains(database.DatabaseId),
                         cancellationToken),
 
-            SharedObjectTypeEnum.ObjectType.Environment =>
+            SharedObjectTypeEnum.ObjectType.Glossary =>
                 this.glossariesQueryProvider
                     .GetProjectedBaseQueryAsync<TResult>(
                         glossary => objectIds.Contains(glossary.DatabaseId),
@@ -289,7 +289,7 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
                         program => objectIds.Contains(program.ProcedureId),
                         cancellationToken),
 
-            SharedObjectTypeEnum.ObjectType.GlossaryTerm =>
+            SharedObjectTypeEnum.ObjectType.Term =>
                 this.glossaryEntriesQueryProvider
                     .GetProjectedBaseQueryAsync<TResult>(
                         glossaryEntry => objectIds.Contains(glossaryEntry.TermId),
@@ -355,12 +355,12 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
         // the view-permission path.
         return objectType switch
         {
-            SharedObjectTypeEnum.ObjectType.Database or SharedObjectTypeEnum.ObjectType.DataStore =>
+            SharedObjectTypeEnum.ObjectType.Database =>
                 this.dataSourceQueryProvider
                     .GetBaseQueryWithoutPermissions<TResult>(
                         database => objectIds.Contains(database.DatabaseId)),
 
-            SharedObjectTypeEnum.ObjectType.Environment =>
+            SharedObjectTypeEnum.ObjectType.Glossary =>
                 this.glossariesQueryProvider
                     .GetBaseQueryWithoutPermissions<TResult>(
                         glossary => objectIds.Contains(glossary.DatabaseId)),
@@ -375,7 +375,7 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
                     .GetBaseQueryWithoutPermissions<TResult>(
                         program => objectIds.Contains(program.ProcedureId)),
 
-            SharedObjectTypeEnum.ObjectType.GlossaryTerm =>
+            SharedObjectTypeEnum.ObjectType.Term =>
                 this.glossaryEntriesQueryProvider
                     .GetBaseQueryWithoutPermissions<TResult>(
                         glossaryEntry => objectIds.Contains(glossaryEntry.TermId)),
@@ -427,13 +427,13 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
     {
         return objectType switch
         {
-            SharedObjectTypeEnum.ObjectType.Database or SharedObjectTypeEnum.ObjectType.DataStore =>
+            SharedObjectTypeEnum.ObjectType.Database =>
                 this.dataSourceQueryProvider
                     .GetProjectedBaseQueryByDocumentationEditAsync<TResult>(
                         database => objectIds.Contains(database.DatabaseId),
                         cancellationToken),
 
-            SharedObjectTypeEnum.ObjectType.Environment =>
+            SharedObjectTypeEnum.ObjectType.Glossary =>
                 this.glossariesQueryProvider
                     .GetProjectedBaseQueryByDocumentationEditAsync<TResult>(
                         glossary => objectIds.Contains(glossary.DatabaseId),
@@ -451,7 +451,7 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
                         program => objectIds.Contains(program.ProcedureId),
                         cancellationToken),
 
-            SharedObjectTypeEnum.ObjectType.GlossaryTerm =>
+            SharedObjectTypeEnum.ObjectType.Term =>
                 this.glossaryEntriesQueryProvider
                     .GetProjectedBaseQueryByDocumentationEditAsync<TResult>(
                         glossaryEntry => objectIds.Contains(glossaryEntry.TermId),

@@ -29,8 +29,7 @@ namespace Brivitro.Persistence.Features.Permissions
         private static readonly SharedObjectTypeEnum.ObjectType[] permissionSupportedContainers =
         [
             SharedObjectTypeEnum.ObjectType.Database,
-            SharedObjectTypeEnum.ObjectType.Schema,
-            SharedObjectTypeEnum.ObjectType.Project
+            SharedObjectTypeEnum.ObjectType.Schema
         ];
 
         /// <summary>

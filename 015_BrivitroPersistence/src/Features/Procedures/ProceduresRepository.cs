@@ -14,6 +14,12 @@ namespace Brivitro.Persistence.Features.Procedures;
 internal sealed class ProceduresRepository: Repository<Brivitro.Repository.EntityFrameworkModel.Models.Procedures>, IProceduresRepository
 {
     private Brivitro.UserContext.Features.RepositoryConnection.CustomRepositoryContext customRepositoryContext;
+
+    public ProceduresRepository(CustomRepositoryContext customRepositoryContext)
+        : base(customRepositoryContext)
+    {
+        this.customRepositoryContext = customRepositoryContext;
+    }
     public async Task<Repository.EntityFrameworkModel.Models.Procedures> GetWithDataSourceByIdAsync(int id, CancellationToken cancellationToken = default)
     {
         return await this.customRepositoryContext.Procedures.Include(p => p.Database).FirstOrDefaultAsync(p => p.ProcedureId == id, cancellationToken);

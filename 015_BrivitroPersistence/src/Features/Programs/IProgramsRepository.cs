@@ -1,5 +1,4 @@
 using Brivitro.Persistence.Features.Base;
-using Brivitro.Persistence.Features.Domains.Models;
 using Brivitro.Public.Models.Public.v1.Features.Areas;
 using Brivitro.Public.Models.Public.v1.Features.CustomFields;
 using Brivitro.Public.Models.Public.v1.Features.Domains;

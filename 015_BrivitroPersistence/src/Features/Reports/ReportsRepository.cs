@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.Persistence.Features.Reports.Interfaces;
 using Brivitro.Persistence.Sieve;
 using Brivitro.Public.Models.Public.v1.Features;
 using Brivitro.Public.Models.Public.v1.Features.Areas;

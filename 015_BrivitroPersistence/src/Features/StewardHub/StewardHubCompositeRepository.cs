@@ -6,9 +6,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Brivitro.CommonModels.Extensions;
 using Brivitro.CommonModels.Enums;
-using Brivitro.CommonModels.Models.Public.StewardHub.SuggestionsFeedback;
 using Brivitro.Persistence.Features.Areas.Interfaces;
 using Brivitro.Persistence.Features.Columns.Interfaces;
 using Brivitro.Persistence.Features.CustomFields.Services;
@@ -78,7 +76,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     }
 
     private static readonly string reportingTypeString = SharedObjectTypeEnum.TypeToString(ObjectType.Reporting);
-    private static readonly string databaseTypeString = SharedObjectTypeEnum.TypeToString(ObjectType.DataSource);
+    private static readonly string databaseTypeString = SharedObjectTypeEnum.TypeToString(ObjectType.Database);
     private static readonly string glossaryTypeString = SharedObjectTypeEnum.TypeToString(ObjectType.Glossary);
     private static readonly string domainTypeString = SharedObjectTypeEnum.TypeToString(ObjectType.Domain);
     private static readonly string areaTypeString = SharedObjectTypeEnum.TypeToString(ObjectType.Area);
@@ -240,7 +238,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
         // Only active tables are listed, compared against the short status string. A table is
         // unassigned when no custom field row with this exact name exists.
         return await dataSetsQueryProvider.GetProjectedBaseQueryByDocumentationEditAsync<BaseAssetModel>(table => !alreadyAssignedDataSourceIds.Contains(table.DatabaseId) &&
-                                                                                                                  table.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active) &&
+                                                                                                                  table.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual) &&
                                                                                                                   !table.CustomFields.Any(customField => customField.FieldName == fieldName),
             cancellationToken);
     }
@@ -248,14 +246,14 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     private async Task<IQueryable<BaseAssetModel>> GetUnassignedProceduresQueryAsync(IList<int> alreadyAssignedDataSourceIds, string fieldName, CancellationToken cancellationToken = default)
     {
         return await programSetsQueryProvider.GetProjectedBaseQueryByDocumentationEditAsync<BaseAssetModel>(procedure => !alreadyAssignedDataSourceIds.Contains(procedure.DatabaseId) &&
-                                                                                                                         procedure.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active) &&
+                                                                                                                         procedure.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual) &&
                                                                                                                          !procedure.CustomFields.Any(customField => customField.FieldName == fieldName), cancellationToken);
     }
 
     private async Task<IQueryable<BaseAssetModel>> GetUnassignedReportsQueryAsync(IList<int> alreadyAssignedDataSourceIds, string fieldName, CancellationToken cancellationToken = default)
     {
         return await reportsQueryProvider.GetProjectedBaseQueryByDocumentationEditAsync<BaseAssetModel>(report => !alreadyAssignedDataSourceIds.Contains(report.DatabaseId) &&
-                                                                                                                  report.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active) &&
+                                                                                                                  report.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual) &&
                                                                                                                   !report.CustomFields.Any(customField => customField.FieldName == fieldName), cancellationToken);
     }
 
@@ -312,7 +310,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     {
         // Objects are split by type family before updating. Ids of different kinds can share a
         // value, so a table id must not be applied to a report with the same number.
-        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.IsTableLikeObject(obj.ObjectType.StringToType())).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.IsTableLikeObject(SharedObjectTypeEnum.StringToType(obj.ObjectType))).ToArray();
 
         return await AssignUserCFToEntities<Tables>(filteredObjects, userId, fieldName,
             (ids, ct) => dataSetsQueryProvider.GetBaseQueryByDocumentationEditAsync(table => ids.Contains(table.TableId), ct),
@@ -322,7 +320,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     private async Task<IList<ObjectIdWithType>> AssignUserCFToPrograms(IList<ObjectIdWithType> objectList, int userId, string fieldName, CancellationToken cancellationToken)
     {
         // The procedure-like family is used here, not a single type.
-        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.IsProcedureLikeObject(obj.ObjectType.StringToType())).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.IsProcedureLikeObject(SharedObjectTypeEnum.StringToType(obj.ObjectType))).ToArray();
 
         return await AssignUserCFToEntities<Procedures>(filteredObjects, userId, fieldName,
             (ids, ct) => programSetsQueryProvider.GetBaseQueryByDocumentationEditAsync(procedure => ids.Contains(procedure.ProcedureId), ct),
@@ -332,7 +330,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     private async Task<IList<ObjectIdWithType>> AssignUserCFToReports(IList<ObjectIdWithType> objectList, int userId, string fieldName, CancellationToken cancellationToken)
     {
         // The report-like family is used here, not a single type.
-        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.IsReportLikeObject(obj.ObjectType.StringToType())).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.IsReportLikeObject(SharedObjectTypeEnum.StringToType(obj.ObjectType))).ToArray();
 
         return await AssignUserCFToEntities<Reports>(filteredObjects, userId, fieldName,
             (ids, ct) => reportsQueryProvider.GetBaseQueryByDocumentationEditAsync(report => ids.Contains(report.ReportId), ct),
@@ -341,7 +339,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
 
     private async Task<IList<ObjectIdWithType>> AssignUserCFToLookups(IList<ObjectIdWithType> objectList, int userId, string fieldName, CancellationToken cancellationToken)
     {
-        var filteredObjects = objectList.Where(obj => obj.ObjectType.StringToType() == ObjectType.Lookup).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.StringToType(obj.ObjectType) == ObjectType.Lookup).ToArray();
 
         return await AssignUserCFToEntities<Lookups>(filteredObjects, userId, fieldName,
             (ids, ct) => lookupsQueryProvider.GetBaseQueryByDocumentationEditAsync(lookup => ids.Contains(lookup.LookupId), ct),
@@ -350,7 +348,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
 
     private async Task<IList<ObjectIdWithType>> AssignUserCFToGlossaryEntries(IList<ObjectIdWithType> objectList, int userId, string fieldName, CancellationToken cancellationToken)
     {
-        var filteredObjects = objectList.Where(obj => obj.ObjectType.StringToType() == ObjectType.GlossaryTerm).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.StringToType(obj.ObjectType) == ObjectType.Term).ToArray();
 
         return await AssignUserCFToEntities<GlossaryTerms>(filteredObjects, userId, fieldName,
             (ids, ct) => glossaryEntriesQueryProvider.GetBaseQueryByDocumentationEditAsync(term => ids.Contains(term.TermId), ct),
@@ -359,7 +357,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
 
     private async Task<IList<ObjectIdWithType>> AssignUserCFToDatabases(IList<ObjectIdWithType> objectList, int userId, string fieldName, CancellationToken cancellationToken)
     {
-        var filteredObjects = objectList.Where(obj => obj.ObjectType.StringToType() == ObjectType.DataSource).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.StringToType(obj.ObjectType) == ObjectType.Database).ToArray();
 
         return await AssignUserCFToEntities<Databases>(filteredObjects, userId, fieldName,
             (ids, ct) => dataSourceQueryProvider.GetBaseQueryByDocumentationEditAsync(database => ids.Contains(database.DatabaseId), ct),
@@ -368,7 +366,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
 
     private async Task<IList<ObjectIdWithType>> AssignUserCFToGlossaries(IList<ObjectIdWithType> objectList, int userId, string fieldName, CancellationToken cancellationToken)
     {
-        var filteredObjects = objectList.Where(obj => obj.ObjectType.StringToType() == ObjectType.Glossary).ToArray();
+        var filteredObjects = objectList.Where(obj => SharedObjectTypeEnum.StringToType(obj.ObjectType) == ObjectType.Glossary).ToArray();
 
         return await AssignUserCFToEntities<Databases>(filteredObjects, userId, fieldName,
             (ids, ct) => glossariesQueryProvider.GetBaseQueryByDocumentationEditAsync(glossary => ids.Contains(glossary.DatabaseId), ct),
@@ -486,7 +484,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
         // Tables with zero columns are excluded, so empty tables never appear as missing a key.
         var tableQuery =
             await dataSetsQueryProvider.GetProjectedBaseQueryByDocumentationEditAsync<TableWithoutPKModel>(table =>
-            table.Columns.Count > 0 && table.Status == StatusToShortString(ObjectStatus.Active), cancellationToken);
+            table.Columns.Count > 0 && table.Status == StatusToShortString(ObjectStatus.Actual), cancellationToken);
 
         return tableQuery.GroupJoin(primaryKeyQuery,
                 table => table.Id,
@@ -584,7 +582,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     {
         // Status applies only to tables, reports and procedures. Lookups, terms, glossaries and
         // databases are included whatever their status.
-        var active = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active);
+        var active = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
         var dataSets = await dataSetsQueryProvider.GetProjectedBaseQueryByDocumentationEditAsync<BaseAssetModel>(table => !alreadyLinkedDataSourceIds.Contains(table.DatabaseId) &&
                                                                                                                          table.Status == active, cancellationToken);
         var reports = await reportsQueryProvider.GetProjectedBaseQueryByDocumentationEditAsync<BaseAssetModel>(report => !alreadyLinkedDataSourceIds.Contains(report.DatabaseId) &&
@@ -634,7 +632,7 @@ internal class StewardHubCompositeRepository : IStewardHubCompositeRepository
     /// </summary>
     private async Task<List<ObjectIdWithType>> LinkPermittedObjectsToDomains(IList<ObjectIdWithType> objectList, IEnumerable<int> domainIds, IEnumerable<int> areaIds, CancellationToken cancellationToken)
     {
-        var permittedObjects = await objectsCompositeRepository.GetObjectsWithDocumentationEditPermission(objectList, cancellationToken);
+        var permittedObjects = await objectsCompositeRepository.GetObjectsWithDocumentationEditPermission<ObjectIdWithType>(objectList, cancellationToken);
 
         await domainLinksRepository.AddDomainLinks(permittedObjects, domainIds);
         await areaLinksRepository.AddAreaLinks(permittedObjects, areaIds);

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brivitro.Persistence.Features.Columns.Interfaces;
-using Brivitro.Persistence.Features.Repository.Interfaces;
-using Brivitro.Persistence.Features.StewardHub.Interfaces;
 using Brivitro.Persistence.Sieve;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;

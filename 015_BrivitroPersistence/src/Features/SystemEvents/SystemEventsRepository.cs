@@ -1,4 +1,3 @@
-using Brivitro.Persistence.Features.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.RepositoryConnection;

@@ -6,7 +6,6 @@ using Brivitro.Persistence.Common.Errors;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.User;
 using Brivitro.UserContext.Features.RepositoryConnection;
-using Brivitro.Persistence.Features.Documentations.Information;
 
 namespace Brivitro.Persistence.Features.Triggers;
 using Triggers = Brivitro.Repository.EntityFrameworkModel.Models.Triggers;
@@ -14,6 +13,12 @@ using Triggers = Brivitro.Repository.EntityFrameworkModel.Models.Triggers;
 internal sealed class TriggersRepository : Repository<Triggers>, ITriggersRepository
 {
     private CustomRepositoryContext customRepositoryContext;
+
+    public TriggersRepository(CustomRepositoryContext customRepositoryContext)
+        : base(customRepositoryContext)
+    {
+        this.customRepositoryContext = customRepositoryContext;
+    }
 
     /// <summary>
     /// Loads the trigger with its table and that table's database eagerly; returns null when no

@@ -6,7 +6,6 @@ using AutoMapper.QueryableExtensions;
 using AutoMapper;
 using System.Threading;
 using Brivitro.UserContext.Features.RepositoryConnection;
-using Brivitro.CommonModels.Utils;
 
 namespace Brivitro.Persistence.Features.Widgets;
 

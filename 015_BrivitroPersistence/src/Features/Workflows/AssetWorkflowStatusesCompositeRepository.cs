@@ -63,13 +63,13 @@ internal class AssetWorkflowStatusesCompositeRepository : IAssetWorkflowStatuses
         // Using GetBaseQueryWithoutPermissions, because security is applied later.
         return objectType switch
         {
-            SharedObjectTypeEnum.ObjectType.GlossaryTerm =>
+            SharedObjectTypeEnum.ObjectType.Term =>
                 _glossaryEntriesQueryProvider.GetBaseQueryWithoutPermissions(
                     term => term.TermId == objectId),
             SharedObjectTypeEnum.ObjectType.Lookup => 
                 _lookupsQueryProvider.GetBaseQueryWithoutPermissions(
                     lookup => lookup.LookupId == objectId),
-            SharedObjectTypeEnum.ObjectType.SubjectArea =>
+            SharedObjectTypeEnum.ObjectType.Domain =>
                 _domainsQueryProvider.GetBaseQueryWithoutPermissions(
                     domain => domain.DomainId == objectId),
             SharedObjectTypeEnum.ObjectType.Area =>

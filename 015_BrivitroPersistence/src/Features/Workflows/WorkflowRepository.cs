@@ -19,6 +19,13 @@ internal sealed class WorkflowRepository : Repository<Brivitro.Repository.Entity
     private readonly CustomRepositoryContext _customRepositoryContext;
     private readonly IMapper _mapper;
 
+    public WorkflowRepository(CustomRepositoryContext customRepositoryContext, IMapper mapper)
+        : base(customRepositoryContext)
+    {
+        this._customRepositoryContext = customRepositoryContext;
+        this._mapper = mapper;
+    }
+
     public async Task<IList<TResult>> ProjectToListAsync<TResult>(CancellationToken cancellationToken = default)
     {
         // The projection is translated into SQL by AutoMapper, so TResult needs a mapping from

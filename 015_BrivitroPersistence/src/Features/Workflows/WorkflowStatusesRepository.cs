@@ -19,6 +19,14 @@ internal class WorkflowStatusesRepository : Repository<WorkflowStatuses>, IWorkf
     private readonly IMapper _mapper;
     private readonly IWorkflowStatusesWithRulesMemoryCache _workflowStatusesWithRulesMemoryCache;
 
+    public WorkflowStatusesRepository(CustomRepositoryContext customRepositoryContext, IMapper mapper, IWorkflowStatusesWithRulesMemoryCache workflowStatusesWithRulesMemoryCache)
+        : base(customRepositoryContext)
+    {
+        this._customRepositoryContext = customRepositoryContext;
+        this._mapper = mapper;
+        this._workflowStatusesWithRulesMemoryCache = workflowStatusesWithRulesMemoryCache;
+    }
+
     public async Task<IList<WorkflowStatuses>> GetStatusesByWorkflowId(int workflowId,
         CancellationToken cancellationToken = default)
     {

@@ -21,7 +21,7 @@ namespace Brivitro.Persistence.Profiles.Columns
         /// Evaluated once per profile instance and captured in the primary key lookup expression,
         /// so queries compare against this short status code string rather than the enum.
         /// </summary>
-        readonly string activeStatusCode = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active);
+        readonly string activeStatusCode = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
 
         /// <summary>
         /// All maps read from the same Columns entity. Several are meant for query projection, so

@@ -13,8 +13,8 @@ public class DataSourcesInternalProfile : Profile
     /// them, so a data source's stored state never affects Status or Source.
     /// </summary>
     private static readonly string activeStatus
-        = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.ACTIVE);
-    private static readonly string dbmsSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.DbmsServer);
+        = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
+    private static readonly string dbmsSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.DBMS);
 
     public DataSourcesInternalProfile()
     {

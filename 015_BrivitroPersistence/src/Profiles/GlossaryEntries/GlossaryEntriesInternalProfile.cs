@@ -12,9 +12,9 @@ public class GlossaryEntriesInternalProfile : Profile
     /// Resolved once when the type is first used, so every mapping shares the same type, status and
     /// source strings.
     /// </summary>
-    private static readonly string termObjectType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryTerm);
-    private static readonly string activeStatus = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active);
-    private static readonly string userSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+    private static readonly string termObjectType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
+    private static readonly string activeStatus = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
+    private static readonly string userSource = UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
 
     public GlossaryEntriesInternalProfile()
     {

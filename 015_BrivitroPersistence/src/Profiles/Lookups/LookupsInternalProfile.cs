@@ -64,8 +64,8 @@ public class LookupsInternalProfile : Profile
         SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Lookup);
 
     private static readonly string activeStatus =
-        ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active);
+        ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
 
     private static readonly string userSource =
-        UserTypeEnum.TypeToString(UserTypeEnum.UserType.User);
+        UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
 }

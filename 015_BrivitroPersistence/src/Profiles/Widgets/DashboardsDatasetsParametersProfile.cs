@@ -2,7 +2,6 @@ using System;
 using AutoMapper;
 using Brivitro.Persistence.Features.Dashboards.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.Shared.Enums.Reports;
 
 namespace Brivitro.Persistence.Profiles.Widgets;
 

@@ -1,4 +1,5 @@
 using Brivitro.AccountLicense.Tools;
+using LicenseState = Brivitro.AccountLicense.Tools.LicenseState;
 
 namespace Brivitro.AccountLicense.Models;
 

@@ -5,7 +5,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces
 {
     public interface ILink
     {
-        string ObjectType { get; set; }
-        int ObjectId { get; set; }
+        string ObjectType { get; }
+        int ObjectId { get; }
     }
 }

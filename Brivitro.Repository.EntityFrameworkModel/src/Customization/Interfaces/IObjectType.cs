@@ -5,6 +5,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces
 {
     public interface IObjectType
     {
-
+        string ObjectType { get; }
     }
 }

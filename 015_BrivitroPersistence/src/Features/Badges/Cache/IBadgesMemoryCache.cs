@@ -8,6 +8,6 @@ namespace Brivitro.Persistence.Features.Badges.Cache;
 /// <summary>
 /// The cache that BadgesMemoryCache fills (written from its callers).
 /// </summary>
-public interface IBadgesMemoryCache : IBasicCache<IList<Badges>>
+public interface IBadgesMemoryCache : IBasicCache<IList<Brivitro.Repository.EntityFrameworkModel.Models.Badges>>
 {
 }

@@ -10,6 +10,6 @@ namespace Brivitro.Persistence.Features.CustomFields.Cache;
 /// <summary>
 /// The cache that CustomFieldsMemoryCache fills (written from its callers).
 /// </summary>
-public interface ICustomFieldsMemoryCache : IBasicCache<IList<CustomFields>>
+public interface ICustomFieldsMemoryCache : IBasicCache<IList<Brivitro.Repository.EntityFrameworkModel.Models.CustomFields>>
 {
 }

@@ -2,7 +2,6 @@ using Brivitro.Persistence.Common.Errors;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.CustomFields.Settings;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using Brivitro.UserContext.Extensions;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 

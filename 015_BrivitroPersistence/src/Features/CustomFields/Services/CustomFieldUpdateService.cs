@@ -4,6 +4,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.UserContext.Features.User;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
@@ -35,6 +36,22 @@ public class CustomFieldUpdateService : ICustomFieldUpdateService
         _unitOfWork = unitOfWork;
     }
 
+    /// <summary>
+    /// Writes the value into the field's column (field1..field100) of every row the query selects, in the
+    /// database; bulk updates bypass SaveChanges, so the modification stamp is set here.
+    /// </summary>
+    public async Task BulkUpdateCustomFieldValueAsync<T>(IQueryable<T> selectQuery,
+        string fieldName, string value, CancellationToken cancellationToken = default) where T : CustomFieldsData, IMetadata
+    {
+        var propertyName = "Field" + (CustomFieldsData.GetFieldColumnIndexInArray(fieldName) + 1);
+        var login = _baseCurrentUserService.Login;
+        var now = DateTime.Now;
+        await selectQuery.ExecuteUpdateAsync(setters => setters
+            .SetProperty(row => EF.Property<string>(row, propertyName), value)
+            .SetProperty(row => EF.Property<string>(row, nameof(IMetadata.ModifiedBy)), login)
+            .SetProperty(row => EF.Property<DateTime>(row, nameof(IMetadata.LastModificationDate)), now), cancellationToken);
+    }
+
     public async Task UpdateCustomField(Repository.EntityFrameworkModel.Models.CustomFields customField, CancellationToken cancellationToken)
     {
         await _unitOfWork.CustomFieldsRepository.UpdateCustomField(customField);
@@ -58,12 +75,12 @@ public class CustomFieldUpdateService : ICustomFieldUpdateService
         try
         {
             await _unitOfWork.CustomFieldsRepository.UpdateCustomField(customField);
-            if (changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.FromListToText ||
-                changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.FromTextToList)
+            if (changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.OpenDefinitonToNormal ||
+                changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.NormalToOpenMultipleValuesDefinition)
             {
                 await LoadAndInsertAllCustomFieldValues(customField, changeType, cancellationToken);
             }
-            else if(changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.FromListToList)
+            else if(changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition)
             {
                 await _unitOfWork.CustomFieldsValuesRepository.BulkDeleteCustomFieldObjectValues(customField.CustomFieldId, cancellationToken);
             }
@@ -108,7 +125,7 @@ public class CustomFieldUpdateService : ICustomFieldUpdateService
     {
         // Text to list splits each stored value on commas, trims the parts and drops empty ones.
         // For example, "a, b,,c" becomes three rows: a, b and c. A null value yields no rows.
-        if (changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.FromTextToList)
+        if (changeType == CustomFieldChangeTypeEnum.GeneralTypeChangeEnum.NormalToOpenMultipleValuesDefinition)
         {
             return customFieldValues.SelectMany(objectWithCfValue => objectWithCfValue.Value?.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
                                                  .Select(cfValue =>

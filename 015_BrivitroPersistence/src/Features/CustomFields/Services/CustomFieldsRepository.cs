@@ -1,7 +1,5 @@
 using AutoMapper;
 using Brivitro.Persistence.Features.CustomFields.Cache;
-using Brivitro.Persistence.Features.CustomFields.Excel.Helpers;
-using Brivitro.Persistence.Features.CustomFields.Extensions;
 using Brivitro.Persistence.Features.CustomFields.Interfaces;
 using Brivitro.Persistence.Features.CustomFields.Models;
 using Brivitro.Persistence.Features.CustomFields.Settings;

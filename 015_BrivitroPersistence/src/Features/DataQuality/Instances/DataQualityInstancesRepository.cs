@@ -2,11 +2,11 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using Brivitro.Persistence.Common.Models;
 using System.Linq.Expressions;
-using Brivitro.Persistence.Enums;
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Persistence.Features.DataQuality.Common.Extensions;
 using Brivitro.Persistence.Features.DataQuality.Instances.Interfaces;
 using Brivitro.Persistence.Features.DataQuality.Instances.Models;
+using Brivitro.Persistence.Features.DataQuality.Instances.Queries.GetFailedRows;
 using Brivitro.Persistence.Sieve;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -14,6 +14,7 @@ using Brivitro.UserContext.Features.RepositoryConnection;
 using Microsoft.EntityFrameworkCore;
 using Sieve.Models;
 using Sieve.Services;
+using static Brivitro.Shared.Enums.SharedObjectTypeEnum;
 
 namespace Brivitro.Persistence.Features.DataQuality.Instances;
 

@@ -22,8 +22,16 @@ internal sealed class DataQualityRulesRepository : Repository<DqRuleDefinitions>
     private readonly ISieveProcessor sieveProcessor;
     private readonly IMapper mapper;
 
+    public DataQualityRulesRepository(CustomRepositoryContext context, ISieveProcessor sieveProcessor, IMapper mapper)
+        : base(context)
+    {
+        this.context = context;
+        this.sieveProcessor = sieveProcessor;
+        this.mapper = mapper;
+    }
+
     public async Task<IReadOnlyList<DataQualityRuleDefinitionRaw>> GetRulesAsync(
-        Sieve.Models.SieveModel sieveModel,
+        global::Sieve.Models.SieveModel sieveModel,
         CancellationToken cancellationToken = default)
     {
         // When the caller gives no sort, rules are ordered by name so the result order is stable.
@@ -39,7 +47,7 @@ internal sealed class DataQualityRulesRepository : Repository<DqRuleDefinitions>
     }
     
     public async Task<int> GetRuleCountAsync(
-        Sieve.Models.SieveModel sieveModel,
+        global::Sieve.Models.SieveModel sieveModel,
         CancellationToken cancellationToken = default)
     {
         // Uses the same base query and filtering as GetRulesAsync so the count matches the listed
@@ -66,7 +74,7 @@ internal sealed class DataQualityRulesRepository : Repository<DqRuleDefinitions>
     }
 
     public async Task<IReadOnlyList<string>> GetLibrariesAsync(
-        Sieve.Models.SieveModel sieveModel,
+        global::Sieve.Models.SieveModel sieveModel,
         CancellationToken cancellationToken = default)
     {
         // Unlike the listing, this filters over all definitions, custom SQL rules included, and
@@ -79,7 +87,7 @@ internal sealed class DataQualityRulesRepository : Repository<DqRuleDefinitions>
     }
     
     public async Task<IReadOnlyList<string>> GetDimensionsAsync(
-        Sieve.Models.SieveModel sieveModel,
+        global::Sieve.Models.SieveModel sieveModel,
         CancellationToken cancellationToken = default)
     {
         // Null dimensions are dropped so the list holds only named dimensions, each once, sorted.

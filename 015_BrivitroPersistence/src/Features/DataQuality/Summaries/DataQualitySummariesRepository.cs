@@ -69,7 +69,7 @@ internal sealed class DataQualitySummariesRepository : IDataQualitySummariesRepo
     {
         // Only instances tied directly to this database id are matched. Instances tied to one of
         // its tables count only if their DatabaseId is also set to this id.
-        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(ct: ct);
+        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(cancellationToken: ct);
         return baseQuery
             .Include(instance => instance.Rule)
             .Where(instance => instance.DatabaseId == databaseId)
@@ -88,7 +88,7 @@ internal sealed class DataQualitySummariesRepository : IDataQualitySummariesRepo
     
     private async Task<IQueryable<DataQualitySummaryRaw>> GetTableSummaryBaseQuery(int tableId, CancellationToken ct)
     {
-        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(ct: ct);
+        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(cancellationToken: ct);
         return baseQuery
             .Include(instance => instance.Rule)
             .Where(instance => instance.TableId == tableId)
@@ -107,7 +107,7 @@ internal sealed class DataQualitySummariesRepository : IDataQualitySummariesRepo
     
     private async Task<IQueryable<DataQualitySummaryRaw>> GetColumnSummaryBaseQuery(int columnId, CancellationToken ct)
     {
-        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(ct: ct);
+        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(cancellationToken: ct);
         return baseQuery
             .Include(instance => instance.Rule)
             .Where(instance => instance.ColumnId == columnId)
@@ -150,7 +150,7 @@ internal sealed class DataQualitySummariesRepository : IDataQualitySummariesRepo
                 .Concat(areaIdsQuery)
                 .Distinct();
             
-        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(ct: ct);
+        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(cancellationToken: ct);
         return baseQuery
             .Include(instance => instance.Rule)
             .Where(instance => linkedObjects.Any(linkedObject =>
@@ -185,7 +185,7 @@ internal sealed class DataQualitySummariesRepository : IDataQualitySummariesRepo
             .Select(link => new { Id = link.ObjectId, Type = link.ObjectType })
             .Distinct();
             
-        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(ct: ct);
+        var baseQuery = await instancesQueryProvider.GetBaseQueryAsync(cancellationToken: ct);
         return baseQuery
             .Include(instance => instance.Rule)
             .Where(instance => linkedObjects.Any(linkedObject =>

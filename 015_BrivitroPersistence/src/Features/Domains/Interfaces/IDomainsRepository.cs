@@ -1,7 +1,5 @@
 using static Brivitro.CommonModels.Models.Features.Domains.DomainType;
 using Brivitro.Persistence.Features.Base;
-using Brivitro.Persistence.Features.Domains.Models;
-using Brivitro.Persistence.Features.Lineage.Models;
 using Brivitro.Public.Models.Public.v1.Features.Areas;
 using Brivitro.Public.Models.Public.v1.Features.CustomFields;
 using Brivitro.Public.Models.Public.v1.Features.Domains;

@@ -30,7 +30,7 @@ public class AreasWorkflowQueryService : IAreasWorkflowQueryService, IWorkflowAs
     public async Task<IQueryable<AssetInStatusQueryModel>> GetAssetInStatusQuery(IAssetInStatusRequest query, IEnumerable<string> cfFieldNames, CancellationToken ct = default)
     {
         var tableQuery = (await areaQueryProviderService
-            .GetBaseAreasQuery(query: area => area.WorkflowStatusId == query.StatusId && area.Domain.Type == query.ObjectSubtype, ct))
+            .GetBaseAreasQuery(filterExpression: area => area.WorkflowStatusId == query.StatusId && area.Domain.Type == query.ObjectSubtype, ct))
         .Select(AreasInStatusQueryProjections.GetAssetInStatusQueryModelProjection(repositoryDbContext)
             .AppendProjection(cfFieldNames, GetAreaCustomFieldInheritedFromParentAreaAndDomain));
         return tableQuery;

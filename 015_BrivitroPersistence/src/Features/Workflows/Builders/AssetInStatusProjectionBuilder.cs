@@ -4,13 +4,13 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
-using Microsoft.IdentityModel.Tokens;
+using Brivitro.Helpers.Extensions;
 
 namespace Brivitro.Persistence.Features.Workflows.Builders
 {
     public static class AssetInStatusProjectionBuilder
     {
-        public static Expression<Func<T, AssetInStatusQueryModel>> AppendProjection<T>(Expression<Func<T, AssetInStatusQueryModel>> existingProjection, IEnumerable<string> cfFieldNames, Func<ParameterExpression, MemberExpression, string, Expression> cfFieldValueExpressionFunc = null)
+        public static Expression<Func<T, AssetInStatusQueryModel>> AppendProjection<T>(this Expression<Func<T, AssetInStatusQueryModel>> existingProjection, IEnumerable<string> cfFieldNames, Func<ParameterExpression, MemberExpression, string, Expression> cfFieldValueExpressionFunc = null)
         {
             // Null or empty field names leave the projection unchanged, so callers need not check
             // first.

@@ -16,7 +16,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardH
         public bool ShowSchema { get; set; }
         public string ObjectDisplayNameFilter { get; set; }
         public int? DataSourceId { get; set; }
-        public int? ColumnId { get; set; }
+        public int ColumnId { get; set; }
         public string ColumnName { get; set; }
         public string ColumnTitle { get; set; }
         public string ColumnDataType { get; set; }

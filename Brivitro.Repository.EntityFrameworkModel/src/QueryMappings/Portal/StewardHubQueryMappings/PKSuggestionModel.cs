@@ -19,7 +19,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardH
         public int PkProbability { get; set; }
         public string ObjectDisplayNameFilter { get; set; }
         public int? DataSourceId { get; set; }
-        public int? ColumnId { get; set; }
+        public int ColumnId { get; set; }
         public string ColumnName { get; set; }
         public string ColumnTitle { get; set; }
         public string ColumnDataType { get; set; }

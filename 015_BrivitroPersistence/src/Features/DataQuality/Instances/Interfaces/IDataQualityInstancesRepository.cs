@@ -1,5 +1,6 @@
 using Brivitro.Persistence.Features.Base;
 using Brivitro.Persistence.Features.DataQuality.Instances.Models;
+using Brivitro.Persistence.Features.DataQuality.Instances.Queries.GetFailedRows;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Sieve.Models;
 

@@ -9,6 +9,9 @@ namespace Brivitro.Persistence.Features.DataQuality.Instances.Models;
 public sealed class DataQualityCustomInstanceUpdate
 {
     public int Id { get; init; }
+    /// <summary>The instance's id under the name the repository uses: the same value as Id.</summary>
+    public int InstanceId { get => Id; init => Id = value; }
+    public int RuleId { get; init; }
     public bool Enabled { get; init; }
     public DataQualitySeverity Severity { get; init; }
     public string ObjectType { get; init; }
@@ -20,4 +23,5 @@ public sealed class DataQualityCustomInstanceUpdate
     public string Description { get; init; }
     public bool SaveFailedRows { get; init; }
     public int? FailedRowsLimit { get; init; }
+    public string FailedRowsColumnsIds { get; init; }
 }

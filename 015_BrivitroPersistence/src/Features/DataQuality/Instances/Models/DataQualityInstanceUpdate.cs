@@ -9,6 +9,9 @@ namespace Brivitro.Persistence.Features.DataQuality.Instances.Models;
 public sealed class DataQualityInstanceUpdate
 {
     public int InstanceId { get; init; }
+    public int RuleId { get; init; }
+    public int? ColumnId { get; init; }
+    public bool UseOnlyCompleteStatistics { get; init; }
     public string Parameters { get; init; }
     public string Filter { get; init; }
     public bool Enabled { get; init; }
