@@ -471,7 +471,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
         /// Returns an empty string when the section or element is absent, so callers cannot tell a
         /// missing value from an empty one.
         /// </summary>
-        internal static string GetLoginValue(XmlDocument doc, string section, string name)
+        public static string GetLoginValue(XmlDocument doc, string section, string name)
         {
             XmlNode node = doc.SelectSingleNode(@"info/" + section + "/" + name);
             if (node == null)

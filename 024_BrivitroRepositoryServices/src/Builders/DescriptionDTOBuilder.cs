@@ -11,9 +11,9 @@ public class DescriptionDTOBuilder
     public DescriptionDTO Description { get; private set; }
     public DescriptionDTOBuilder()
     {
-       Description = new DescriptionDTO();
+       Description = new DescriptionDTO(null, null, null);
     }
-    public DescriptionDTOBuilder JoinDescriptionFormatted(string description, bool condition)
+    public DescriptionDTOBuilder JoinDescriptionFormatted(string description, bool condition = true)
     {
         if (condition)
         {
@@ -22,7 +22,7 @@ public class DescriptionDTOBuilder
         return this;
     }
 
-    public DescriptionDTOBuilder JoinDescriptionPlain(string descriptionPlain, bool condition)
+    public DescriptionDTOBuilder JoinDescriptionPlain(string descriptionPlain, bool condition = true)
     {
         if (condition)
         {

@@ -15,7 +15,7 @@ public class PlainDescriptionDTOBuilder
         PlainDescription = new PlainDescriptionDTO();
     }
 
-    public PlainDescriptionDTOBuilder JoinPlainDescription(string description, bool condition)
+    public PlainDescriptionDTOBuilder JoinPlainDescription(string description, bool condition = true)
     {
         if(condition)
         {

@@ -14,7 +14,7 @@ public class ObjectTypeEnum
         return objectClass?.ToUpper() switch
         {
             "DATABASE" => SharedObjectTypeEnum.ObjectType.Database,
-            "FOLDER" => SharedObjectTypeEnum.ObjectType.Folder,
+            "FOLDER" => SharedObjectTypeEnum.ObjectType.Folder_Database,
             _ => null,
         };
     }

@@ -15,7 +15,7 @@ public class DescriptionJoinMethod
     /// </summary>
     public DescriptionDTO JoinDescription<T>(
         IDescription data,
-        T[] join = null)
+        params T[] join)
         where T : struct, Enum
     {
         var joinAsObjectsJoins = EnumTools.Convert<T, ObjectsJoins>(join);

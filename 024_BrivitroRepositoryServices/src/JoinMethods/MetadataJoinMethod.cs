@@ -10,7 +10,7 @@ public class MetadataJoinMethod
 {
     public MetadataDTO JoinMetadata<T>(
     IMetadata metadata,
-    T[] join) where T : struct, Enum
+    params T[] join) where T : struct, Enum
     {
         // A null join returns null before conversion.
         if (join is null)

@@ -12,7 +12,7 @@ public class PlainDescriptionJoinMethod
     /// Returns null unless plain or short plain text is requested; both forms derive from the same
     /// text.
     /// </summary>
-    public PlainDescriptionDTO JoinPlainDescription<T>(string plainDescription, T[] join = null)
+    public PlainDescriptionDTO JoinPlainDescription<T>(string plainDescription, params T[] join)
         where T : struct, Enum
     {
         var joinAsObjectsJoins = join.Convert<T, ObjectsJoins>();

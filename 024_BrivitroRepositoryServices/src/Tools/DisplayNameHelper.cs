@@ -9,7 +9,7 @@ namespace Brivitro.Repository.Services.Tools;
 
 public static class DisplayNameHelper
 {
-    public static string GetDisplayName(string schema, string name, string title, bool showSchema)
+    public static string GetDisplayName(string schema, string name, string title = null, bool showSchema = true)
     {
         string displayName = string.Empty;
         if (!string.IsNullOrEmpty(schema) && showSchema)
@@ -67,7 +67,7 @@ public static class DisplayNameHelper
         return database + "." + GetDisplayName(schema, name, title, showSchema);
     }
 
-    public static string GetColumnDisplayName(string name, string title)
+    public static string GetColumnDisplayName(string name, string title = null)
     {
         return GetDisplayName(string.Empty, name, title, false);
     }
@@ -89,16 +89,16 @@ public static class DisplayNameHelper
             IsProcedureLikeObject(objectTypeSuport?.ObjectType))
             return GetDisplayName(linkObject.Schema, linkObject.Name, linkObject.Title, showSchema);
         if (objectTypeSuport?.ObjectType == ObjectType.Column ||
-            objectTypeSuport?.ObjectType == ObjectType.Report_Element)
+            objectTypeSuport?.ObjectType == ObjectType.Column)
             return GetColumnDisplayName(linkObject.Name, linkObject.Title);
-        if (objectTypeSuport?.ObjectType == ObjectType.Query)
+        if (objectTypeSuport?.ObjectType == ObjectType.SqlQuery)
             return linkObject.Name;
         if (objectTypeSuport?.ObjectType == ObjectType.Table ||
-            objectTypeSuport?.ObjectType == ObjectType.External_Table ||
-            objectTypeSuport?.ObjectType == ObjectType.Datasource ||
-            objectTypeSuport?.ObjectType == ObjectType.Process ||
+            objectTypeSuport?.ObjectType == ObjectType.Table ||
+            objectTypeSuport?.ObjectType == ObjectType.Table ||
+            objectTypeSuport?.ObjectType == ObjectType.Table ||
             objectTypeSuport?.ObjectType == ObjectType.Parameter ||
-            objectTypeSuport?.ObjectType == ObjectType.Data_Warehouse_Field)
+            objectTypeSuport?.ObjectType == ObjectType.Table)
         {
             return linkObject.Title;
         }
@@ -123,16 +123,16 @@ public static class DisplayNameHelper
             IsProcedureLikeObject(objectTypeSupport?.ObjectType))
             return GetDisplayName(schema, name, title, ShowSchemaService.GetContextShowSchema(showSchema, showSchemaOverride, contextShowSchema));
         if (objectTypeSupport?.ObjectType == ObjectType.Column ||
-            objectTypeSupport?.ObjectType == ObjectType.Report_Element)
+            objectTypeSupport?.ObjectType == ObjectType.Column)
             return GetColumnDisplayName(name, title);
-        if (objectTypeSupport?.ObjectType == ObjectType.Query)
+        if (objectTypeSupport?.ObjectType == ObjectType.SqlQuery)
             return name;
         if (objectTypeSupport?.ObjectType == ObjectType.Table ||
-            objectTypeSupport?.ObjectType == ObjectType.External_Table ||
-            objectTypeSupport?.ObjectType == ObjectType.Datasource ||
-            objectTypeSupport?.ObjectType == ObjectType.Process ||
+            objectTypeSupport?.ObjectType == ObjectType.Table ||
+            objectTypeSupport?.ObjectType == ObjectType.Table ||
+            objectTypeSupport?.ObjectType == ObjectType.Table ||
             objectTypeSupport?.ObjectType == ObjectType.Parameter ||
-            objectTypeSupport?.ObjectType == ObjectType.Data_Warehouse_Field )
+            objectTypeSupport?.ObjectType == ObjectType.Table)
         {
             return title;
         }

@@ -7,7 +7,7 @@ namespace Brivitro.Repository.Services.Tools;
 
 public static class EnumTools
 {
-    public static TResult[] Convert<TSource, TResult>(TSource[] array) where TSource : struct, Enum where TResult : struct, Enum
+    public static TResult[] Convert<TSource, TResult>(this TSource[] array) where TSource : struct, Enum where TResult : struct, Enum
     {
         if (array == null)
             return null;
@@ -20,7 +20,7 @@ public static class EnumTools
         return items.ToArray();
     }
 
-    public static TResult[] ConvertForContext<TSource, TResult>(TSource[] array, ObjectsJoins context)
+    public static TResult[] ConvertForContext<TSource, TResult>(this TSource[] array, ObjectsJoins context)
         where TSource : struct, Enum where TResult : struct, Enum
     {
         if (array == null)

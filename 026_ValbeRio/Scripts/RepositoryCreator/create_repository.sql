@@ -7,8 +7,11 @@ CREATE TABLE [dbo].[badges] (
     [icon_type] nvarchar(max) NULL,
     [is_displayed_on_menu] bit NOT NULL,
     [description] nvarchar(max) NULL,
-    [sort] int NOT NULL,
+    [sort] int NULL,
     [is_displayed_on_link] bit NOT NULL,
+    [is_system] bit NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_badges] PRIMARY KEY ([badge_id])
 );
 GO
@@ -20,6 +23,7 @@ CREATE TABLE [dbo].[bookmarks] (
     [object_id] int NOT NULL,
     [object_type] nvarchar(max) NULL,
     [user_id] int NOT NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_bookmarks] PRIMARY KEY ([bookmark_id])
 );
 GO
@@ -50,8 +54,24 @@ GO
 
 
 CREATE TABLE [dbo].[cache_permissions_areas_full] (
+    [object_id] int NOT NULL,
+    [documentation_view] int NULL,
     [user_id] int NOT NULL,
-    [documentation_view] int NULL
+    [web_access] int NULL,
+    [documentation_edit] int NULL,
+    [community_view] int NULL,
+    [community_edit] int NULL,
+    [source_connection_view] int NULL,
+    [profiling_view_distribution] int NULL,
+    [profiling_view_data] int NULL,
+    [scripts_view] int NULL,
+    [schema_changes_view] int NULL,
+    [ai_description_generate] int NULL,
+    [admin] int NULL,
+    [history_view] int NULL,
+    [badge] int NULL,
+    [manage_external_queries] int NULL,
+    [actions] nvarchar(max) NULL
 );
 GO
 
@@ -64,18 +84,47 @@ GO
 
 
 CREATE TABLE [dbo].[cache_permissions_databases_full] (
-    [user_id] int NOT NULL,
     [object_id] int NOT NULL,
+    [documentation_view] int NULL,
+    [user_id] int NOT NULL,
+    [web_access] int NULL,
     [documentation_edit] int NULL,
-    [documentation_view] int NULL
+    [community_view] int NULL,
+    [community_edit] int NULL,
+    [source_connection_view] int NULL,
+    [profiling_view_distribution] int NULL,
+    [profiling_view_data] int NULL,
+    [scripts_view] int NULL,
+    [schema_changes_view] int NULL,
+    [ai_description_generate] int NULL,
+    [admin] int NULL,
+    [history_view] int NULL,
+    [badge] int NULL,
+    [manage_external_queries] int NULL,
+    [actions] nvarchar(max) NULL
 );
 GO
 
 
 CREATE TABLE [dbo].[cache_permissions_domains_full] (
-    [user_id] int NOT NULL,
     [object_id] int NOT NULL,
-    [documentation_view] int NULL
+    [documentation_view] int NULL,
+    [user_id] int NOT NULL,
+    [web_access] int NULL,
+    [documentation_edit] int NULL,
+    [community_view] int NULL,
+    [community_edit] int NULL,
+    [source_connection_view] int NULL,
+    [profiling_view_distribution] int NULL,
+    [profiling_view_data] int NULL,
+    [scripts_view] int NULL,
+    [schema_changes_view] int NULL,
+    [ai_description_generate] int NULL,
+    [admin] int NULL,
+    [history_view] int NULL,
+    [badge] int NULL,
+    [manage_external_queries] int NULL,
+    [actions] nvarchar(max) NULL
 );
 GO
 
@@ -87,22 +136,24 @@ GO
 
 
 CREATE TABLE [dbo].[cache_permissions_repository_full] (
-    [user_id] int NOT NULL,
-    [documentation_edit] int NULL,
+    [object_id] int NOT NULL,
     [documentation_view] int NULL,
+    [user_id] int NOT NULL,
+    [web_access] int NULL,
+    [documentation_edit] int NULL,
     [community_view] int NULL,
     [community_edit] int NULL,
-    [admin] int NULL,
-    [web_access] int NULL,
     [source_connection_view] int NULL,
     [profiling_view_distribution] int NULL,
     [profiling_view_data] int NULL,
     [scripts_view] int NULL,
     [schema_changes_view] int NULL,
     [ai_description_generate] int NULL,
+    [admin] int NULL,
     [history_view] int NULL,
     [badge] int NULL,
-    [manage_external_queries] int NULL
+    [manage_external_queries] int NULL,
+    [actions] nvarchar(max) NULL
 );
 GO
 
@@ -120,6 +171,7 @@ CREATE TABLE [dbo].[changes_history] (
     [database_id] int NULL,
     [user_id] int NULL,
     [client_version] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_changes_history] PRIMARY KEY ([changes_history_id])
 );
 GO
@@ -170,6 +222,8 @@ CREATE TABLE [dbo].[classificators] (
     [custom_field4_profiling_values_disabled] nvarchar(max) NULL,
     [custom_field5_profiling_disabled] nvarchar(max) NULL,
     [custom_field5_profiling_values_disabled] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_classificators] PRIMARY KEY ([classificator_id])
 );
 GO
@@ -226,6 +280,8 @@ CREATE TABLE [dbo].[columns_changes] (
     [before_parent_id] int NOT NULL,
     [parent_id] int NOT NULL,
     [before_path] nvarchar(max) NULL,
+    [description_by] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_columns_changes] PRIMARY KEY ([id])
 );
 GO
@@ -253,6 +309,8 @@ CREATE TABLE [dbo].[columns_profiling_history] (
     [value_var] float NULL,
     [string_length_max] nvarchar(max) NULL,
     [string_length_min] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_columns_profiling_history] PRIMARY KEY ([history_id])
 );
 GO
@@ -264,6 +322,8 @@ CREATE TABLE [dbo].[configuration] (
     [key] nvarchar(max) NULL,
     [value] nvarchar(max) NULL,
     [is_default] bit NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_configuration] PRIMARY KEY ([configuration_id])
 );
 GO
@@ -282,6 +342,8 @@ CREATE TABLE [dbo].[configuration_adalta_lios] (
     [authentication_token] nvarchar(max) NULL,
     [endpoint] nvarchar(max) NULL,
     [additional_context] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_configuration_adalta_lios] PRIMARY KEY ([configuration_adalta_lio_id])
 );
 GO
@@ -290,7 +352,22 @@ GO
 CREATE TABLE [dbo].[custom_field_classes] (
     [custom_field_class_id] int NOT NULL IDENTITY,
     [code] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_custom_field_classes] PRIMARY KEY ([custom_field_class_id])
+);
+GO
+
+
+CREATE TABLE [dbo].[dashboards] (
+    [dashboard_id] int NOT NULL IDENTITY,
+    [title] nvarchar(max) NULL,
+    [guid] uniqueidentifier NOT NULL,
+    [is_system] bit NOT NULL,
+    [role_action] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards] PRIMARY KEY ([dashboard_id])
 );
 GO
 
@@ -298,21 +375,10 @@ GO
 CREATE TABLE [dbo].[dashboards_datasets] (
     [dashboard_dataset_id] int NOT NULL IDENTITY,
     [name] nvarchar(max) NULL,
-    [refreshed_at] nvarchar(max) NULL,
-    [dashboards_datasets_parameters] nvarchar(max) NULL,
+    [refreshed_at] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_dashboards_datasets] PRIMARY KEY ([dashboard_dataset_id])
-);
-GO
-
-
-CREATE TABLE [dbo].[dashboards_datasets_visualizations] (
-    [dashboard_dataset_visualization_id] int NOT NULL IDENTITY,
-    [type] nvarchar(max) NULL,
-    [name] nvarchar(max) NULL,
-    [dashboard_dataset_visualization_type_id] int NOT NULL,
-    [dashboard_dataset_id] int NOT NULL,
-    [dashboard_dataset] nvarchar(max) NULL,
-    CONSTRAINT [PK_dashboards_datasets_visualizations] PRIMARY KEY ([dashboard_dataset_visualization_id])
 );
 GO
 
@@ -336,7 +402,7 @@ GO
 
 
 CREATE TABLE [dbo].[database_update_log] (
-    [stable] nvarchar(max) NULL
+    [stable] int NULL
 );
 GO
 
@@ -356,7 +422,7 @@ CREATE TABLE [dbo].[databases] (
     [port] int NULL,
     [last_modification_date] datetime2 NOT NULL,
     [creation_date] datetime2 NOT NULL,
-    [show_schema_override] bit NOT NULL,
+    [show_schema_override] bit NULL,
     [multiple_schemas] bit NULL,
     [modified_by] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
@@ -480,6 +546,8 @@ GO
 
 CREATE TABLE [dbo].[documentation_custom_fields] (
     [custom_field_id] int NOT NULL IDENTITY,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_documentation_custom_fields] PRIMARY KEY ([custom_field_id])
 );
 GO
@@ -489,6 +557,8 @@ CREATE TABLE [dbo].[dq_failed_rows] (
     [rule_instance_id] int NOT NULL IDENTITY,
     [last_seen] nvarchar(max) NULL,
     [row_values] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_dq_failed_rows] PRIMARY KEY ([rule_instance_id])
 );
 GO
@@ -507,24 +577,34 @@ CREATE TABLE [dbo].[dq_rule_definitions] (
     [dimension] nvarchar(max) NULL,
     [object_type] nvarchar(max) NULL,
     [is_external] bit NOT NULL,
-    [saving_failed_rows_enabled] nvarchar(max) NULL,
+    [saving_failed_rows_enabled] bit NOT NULL,
     [description] nvarchar(max) NULL,
     [definition] nvarchar(max) NULL,
     [tested_rows_count_definition] nvarchar(max) NULL,
+    [parameters] nvarchar(max) NULL,
     [restrictions] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_dq_rule_definitions] PRIMARY KEY ([rule_id])
 );
 GO
 
 
-CREATE TABLE [dbo].[dq_rule_runs] (
-    [creation_date] datetime2 NOT NULL,
+CREATE TABLE [dbo].[dq_rule_instance_history] (
     [rule_instance_id] int NOT NULL,
-    [status] nvarchar(max) NULL,
-    [tested_rows] nvarchar(max) NULL,
-    [failed_rows] nvarchar(max) NULL,
-    [start_date] datetime2 NOT NULL,
-    [errors] nvarchar(max) NULL
+    [modified_date] datetime2 NOT NULL,
+    [rule_parameters] nvarchar(max) NULL,
+    [rule_filter_sql] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [severity] int NOT NULL,
+    [null_is_error] bit NOT NULL,
+    [save_failed_rows] bit NOT NULL,
+    [failed_rows_columns_id] nvarchar(max) NULL,
+    [failed_rows_columns_sorting] nvarchar(max) NULL,
+    [failed_rows_columns_additional] nvarchar(max) NULL,
+    [modified_by] int NULL,
+    [created_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dq_rule_instance_history] PRIMARY KEY ([rule_instance_id], [modified_date])
 );
 GO
 
@@ -533,6 +613,8 @@ CREATE TABLE [dbo].[dwh_dates] (
     [date_id] int NOT NULL IDENTITY,
     [month_label] nvarchar(max) NULL,
     [date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_dwh_dates] PRIMARY KEY ([date_id])
 );
 GO
@@ -558,6 +640,10 @@ CREATE TABLE [dbo].[glossary_term_relationship_types] (
     [sort_reverse] int NOT NULL,
     [sort] int NOT NULL,
     [code] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_glossary_term_relationship_types] PRIMARY KEY ([type_id])
 );
 GO
@@ -581,6 +667,7 @@ GO
 
 CREATE TABLE [dbo].[hash] (
     [hash_id] int NOT NULL IDENTITY,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_hash] PRIMARY KEY ([hash_id])
 );
 GO
@@ -589,7 +676,7 @@ GO
 CREATE TABLE [dbo].[licenses] (
     [license_id] int NOT NULL IDENTITY,
     [login] nvarchar(max) NULL,
-    [deleted] nvarchar(max) NULL,
+    [deleted] bit NOT NULL,
     [email] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [source] nvarchar(max) NULL,
@@ -600,6 +687,8 @@ CREATE TABLE [dbo].[licenses] (
     [key] nvarchar(max) NULL,
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_licenses] PRIMARY KEY ([license_id])
 );
 GO
@@ -620,6 +709,8 @@ CREATE TABLE [dbo].[notification_texts] (
     [notification_text_id] int NOT NULL IDENTITY,
     [notification_group] nvarchar(max) NULL,
     [notification_text_name] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_notification_texts] PRIMARY KEY ([notification_text_id])
 );
 GO
@@ -631,6 +722,7 @@ CREATE TABLE [dbo].[object_keywords] (
     [database_id] int NOT NULL,
     [keyword] nvarchar(max) NULL,
     [type] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_object_keywords] PRIMARY KEY ([object_type], [object_id], [database_id])
 );
 GO
@@ -638,12 +730,14 @@ GO
 
 CREATE TABLE [dbo].[open_lineage_events] (
     [event_id] int NOT NULL IDENTITY,
-    [run_id] int NOT NULL,
+    [run_id] nvarchar(max) NULL,
     [event_type] nvarchar(max) NULL,
     [event_time] datetime2 NOT NULL,
     [job_namespace] nvarchar(max) NULL,
     [job_name] nvarchar(max) NULL,
     [event_data] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_open_lineage_events] PRIMARY KEY ([event_id])
 );
 GO
@@ -667,6 +761,8 @@ CREATE TABLE [dbo].[parameters_changes] (
     [ordinal_position] int NOT NULL,
     [before_parameter_mode] nvarchar(max) NULL,
     [parameter_mode] nvarchar(max) NULL,
+    [description_by] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_parameters_changes] PRIMARY KEY ([id])
 );
 GO
@@ -676,6 +772,8 @@ CREATE TABLE [dbo].[populated_calculated_columns] (
     [column_id] int NOT NULL IDENTITY,
     [connection_type] nvarchar(max) NULL,
     [value] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_populated_calculated_columns] PRIMARY KEY ([column_id])
 );
 GO
@@ -698,6 +796,8 @@ CREATE TABLE [dbo].[procedures_changes] (
     [before_function_type] nvarchar(max) NULL,
     [before_object_type] nvarchar(max) NULL,
     [before_subtype] nvarchar(max) NULL,
+    [description_by] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_procedures_changes] PRIMARY KEY ([id])
 );
 GO
@@ -728,6 +828,8 @@ CREATE TABLE [dbo].[reports_changes] (
     [url] nvarchar(max) NULL,
     [before_embed_url] nvarchar(max) NULL,
     [embed_url] nvarchar(max) NULL,
+    [description_by] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_reports_changes] PRIMARY KEY ([id])
 );
 GO
@@ -744,6 +846,8 @@ CREATE TABLE [dbo].[roles] (
     [description] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [default] bit NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_roles] PRIMARY KEY ([role_id])
 );
 GO
@@ -762,6 +866,8 @@ CREATE TABLE [dbo].[schema_updates] (
     [connection_user] nvarchar(max) NULL,
     [connection_dbms_version] nvarchar(max) NULL,
     [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_schema_updates] PRIMARY KEY ([update_id])
 );
 GO
@@ -791,6 +897,8 @@ GO
 CREATE TABLE [dbo].[suggestions_glossary_terms] (
     [suggestion_id] int NOT NULL IDENTITY,
     [term] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     [approved] bit NULL,
     [approved_by] nvarchar(max) NULL,
     [approved_at] datetime2 NULL,
@@ -809,10 +917,12 @@ GO
 
 CREATE TABLE [dbo].[suggestions_primary_keys] (
     [suggestion_id] int NOT NULL IDENTITY,
-    [probability] nvarchar(max) NULL,
+    [probability] int NULL,
     [table_id] int NOT NULL,
     [pk_name] nvarchar(max) NULL,
     [column_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     [approved] bit NULL,
     [approved_by] nvarchar(max) NULL,
     [approved_at] datetime2 NULL,
@@ -832,7 +942,7 @@ GO
 CREATE TABLE [dbo].[system_events] (
     [system_event_id] int NOT NULL IDENTITY,
     [error_message] nvarchar(max) NULL,
-    [duration] nvarchar(max) NULL,
+    [duration] int NOT NULL,
     [modified_by] nvarchar(max) NULL,
     [event] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
@@ -859,6 +969,8 @@ CREATE TABLE [dbo].[tables_changes] (
     [before_subtype] nvarchar(max) NULL,
     [before_definition] nvarchar(max) NULL,
     [definition] nvarchar(max) NULL,
+    [description_by] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_tables_changes] PRIMARY KEY ([id])
 );
 GO
@@ -890,6 +1002,8 @@ CREATE TABLE [dbo].[triggers_changes] (
     [disabled] nvarchar(max) NULL,
     [before_definition] nvarchar(max) NULL,
     [definition] nvarchar(max) NULL,
+    [description_by] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_triggers_changes] PRIMARY KEY ([id])
 );
 GO
@@ -912,6 +1026,8 @@ GO
 CREATE TABLE [dbo].[user_notifications_configurations] (
     [user_id] int NOT NULL,
     [disabled_notification_group] nvarchar(450) NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_user_notifications_configurations] PRIMARY KEY ([user_id], [disabled_notification_group])
 );
 GO
@@ -919,9 +1035,11 @@ GO
 
 CREATE TABLE [dbo].[version] (
     [version] int NOT NULL IDENTITY,
-    [stable] nvarchar(max) NULL,
-    [release] nvarchar(max) NULL,
-    [update] nvarchar(max) NULL,
+    [stable] int NULL,
+    [release] int NULL,
+    [update] int NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_version] PRIMARY KEY ([version])
 );
 GO
@@ -931,6 +1049,8 @@ CREATE TABLE [dbo].[workflows] (
     [workflow_id] int NOT NULL IDENTITY,
     [default] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_workflows] PRIMARY KEY ([workflow_id])
 );
 GO
@@ -945,17 +1065,75 @@ CREATE TABLE [dbo].[badge_links] (
     [comment] nvarchar(max) NULL,
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_badge_links] PRIMARY KEY ([badge_link_id]),
     CONSTRAINT [FK_badge_links_badges_badge_id] FOREIGN KEY ([badge_id]) REFERENCES [dbo].[badges] ([badge_id]) ON DELETE CASCADE
 );
 GO
 
 
-CREATE TABLE [dbo].[dashboards_widgets] (
-    [dashboard_widget_id] int NOT NULL IDENTITY,
-    [dashboard_dataset_visualization_id] int NOT NULL,
-    CONSTRAINT [PK_dashboards_widgets] PRIMARY KEY ([dashboard_widget_id]),
-    CONSTRAINT [FK_dashboards_widgets_dashboards_datasets_visualizations_dashboard_dataset_visualization_id] FOREIGN KEY ([dashboard_dataset_visualization_id]) REFERENCES [dbo].[dashboards_datasets_visualizations] ([dashboard_dataset_visualization_id]) ON DELETE CASCADE
+CREATE TABLE [dbo].[dashboards_parameters] (
+    [dashboard_parameter_id] int NOT NULL IDENTITY,
+    [default_value] nvarchar(max) NULL,
+    [values] nvarchar(max) NULL,
+    [dashboard_id] int NOT NULL,
+    [type] nvarchar(max) NULL,
+    [name] nvarchar(max) NULL,
+    [enable_for_object] bit NOT NULL,
+    [label] nvarchar(max) NULL,
+    [guid] uniqueidentifier NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards_parameters] PRIMARY KEY ([dashboard_parameter_id]),
+    CONSTRAINT [FK_dashboards_parameters_dashboards_dashboard_id] FOREIGN KEY ([dashboard_id]) REFERENCES [dbo].[dashboards] ([dashboard_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[dashboards_tabs] (
+    [dashboard_tab_id] int NOT NULL IDENTITY,
+    [dashboard_id] int NOT NULL,
+    [title] nvarchar(max) NULL,
+    [column_count] int NOT NULL,
+    [ordinal_position] int NOT NULL,
+    [creation_date] datetime2 NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards_tabs] PRIMARY KEY ([dashboard_tab_id]),
+    CONSTRAINT [FK_dashboards_tabs_dashboards_dashboard_id] FOREIGN KEY ([dashboard_id]) REFERENCES [dbo].[dashboards] ([dashboard_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[dashboards_datasets_parameters] (
+    [dashboard_dataset_parameter_id] int NOT NULL IDENTITY,
+    [guid] uniqueidentifier NOT NULL,
+    [dataset_id] int NOT NULL,
+    [name] nvarchar(max) NULL,
+    [label] nvarchar(max) NULL,
+    [type] nvarchar(max) NULL,
+    [values] nvarchar(max) NULL,
+    [default_value] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards_datasets_parameters] PRIMARY KEY ([dashboard_dataset_parameter_id]),
+    CONSTRAINT [FK_dashboards_datasets_parameters_dashboards_datasets_dataset_id] FOREIGN KEY ([dataset_id]) REFERENCES [dbo].[dashboards_datasets] ([dashboard_dataset_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[dashboards_datasets_visualizations] (
+    [dashboard_dataset_visualization_id] int NOT NULL IDENTITY,
+    [type] nvarchar(max) NULL,
+    [name] nvarchar(max) NULL,
+    [dashboard_dataset_visualization_type_id] int NOT NULL,
+    [dashboard_dataset_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards_datasets_visualizations] PRIMARY KEY ([dashboard_dataset_visualization_id]),
+    CONSTRAINT [FK_dashboards_datasets_visualizations_dashboards_datasets_dashboard_dataset_id] FOREIGN KEY ([dashboard_dataset_id]) REFERENCES [dbo].[dashboards_datasets] ([dashboard_dataset_id]) ON DELETE CASCADE
 );
 GO
 
@@ -967,6 +1145,8 @@ CREATE TABLE [dbo].[data_flows] (
     [object_id] int NOT NULL,
     [direction] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_data_flows] PRIMARY KEY ([flow_id]),
     CONSTRAINT [FK_data_flows_data_processes_process_id] FOREIGN KEY ([process_id]) REFERENCES [dbo].[data_processes] ([process_id]) ON DELETE CASCADE
 );
@@ -1401,26 +1581,28 @@ GO
 CREATE TABLE [dbo].[dq_rule_instances] (
     [rule_instance_id] int NOT NULL IDENTITY,
     [object_type] nvarchar(max) NULL,
-    [save_failed_rows] nvarchar(max) NULL,
+    [save_failed_rows] bit NOT NULL,
     [filter_sql] nvarchar(max) NULL,
-    [failed_rows_columns_id] int NOT NULL,
+    [failed_rows_columns_id] nvarchar(max) NULL,
     [rule_id] int NOT NULL,
     [enabled] bit NULL,
-    [severity] nvarchar(max) NULL,
+    [severity] int NOT NULL,
     [description] nvarchar(max) NULL,
     [object_id] int NOT NULL,
     [database_id] int NOT NULL,
-    [failed_rows_limit] nvarchar(max) NULL,
+    [failed_rows_limit] int NULL,
+    [parameters] nvarchar(max) NULL,
     [failed_rows_columns_additional] nvarchar(max) NULL,
     [failed_rows_columns_sorting] nvarchar(max) NULL,
     [table_id] int NOT NULL,
     [last_modified_date] datetime2 NOT NULL,
-    [null_is_error] nvarchar(max) NULL,
-    [last_modified_by] nvarchar(max) NULL,
-    [column_id] int NOT NULL,
+    [null_is_error] bit NOT NULL,
+    [last_modified_by] int NULL,
+    [column_id] int NULL,
     [creation_date] datetime2 NOT NULL,
     [created_by] nvarchar(max) NULL,
-    [use_only_complete_statistics] nvarchar(max) NULL,
+    [use_only_complete_statistics] bit NOT NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_dq_rule_instances] PRIMARY KEY ([rule_instance_id]),
     CONSTRAINT [FK_dq_rule_instances_databases_database_id] FOREIGN KEY ([database_id]) REFERENCES [dbo].[databases] ([database_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_dq_rule_instances_dq_rule_definitions_rule_id] FOREIGN KEY ([rule_id]) REFERENCES [dbo].[dq_rule_definitions] ([rule_id]) ON DELETE CASCADE
@@ -1437,6 +1619,8 @@ CREATE TABLE [dbo].[feedback] (
     [resolved] bit NULL,
     [last_modification_date] datetime2 NOT NULL,
     [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_feedback] PRIMARY KEY ([feedback_id]),
     CONSTRAINT [FK_feedback_licenses_user_id] FOREIGN KEY ([user_id]) REFERENCES [dbo].[licenses] ([license_id])
 );
@@ -1447,6 +1631,8 @@ CREATE TABLE [dbo].[following] (
     [object_id] int NOT NULL,
     [object_type] nvarchar(450) NOT NULL,
     [user_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_following] PRIMARY KEY ([user_id], [object_type], [object_id]),
     CONSTRAINT [FK_following_licenses_user_id] FOREIGN KEY ([user_id]) REFERENCES [dbo].[licenses] ([license_id]) ON DELETE CASCADE
 );
@@ -1476,6 +1662,8 @@ CREATE TABLE [dbo].[user_details] (
     [consent] nvarchar(max) NULL,
     [role_id] int NULL,
     [license_id1] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_user_details] PRIMARY KEY ([license_id]),
     CONSTRAINT [FK_user_details_licenses_license_id1] FOREIGN KEY ([license_id1]) REFERENCES [dbo].[licenses] ([license_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_user_details_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id])
@@ -1494,6 +1682,8 @@ CREATE TABLE [dbo].[portal_activity_logs] (
     [event_duration] nvarchar(max) NULL,
     [event_url] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_portal_activity_logs] PRIMARY KEY ([portal_activity_log_id]),
     CONSTRAINT [FK_portal_activity_logs_sessions_session_id] FOREIGN KEY ([session_id]) REFERENCES [dbo].[sessions] ([session_id]) ON DELETE CASCADE
 );
@@ -1503,6 +1693,8 @@ GO
 CREATE TABLE [dbo].[role_actions] (
     [role_id] int NOT NULL,
     [action_code] nvarchar(450) NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     [sessions_session_id] int NULL,
     CONSTRAINT [PK_role_actions] PRIMARY KEY ([role_id], [action_code]),
     CONSTRAINT [FK_role_actions_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]) ON DELETE CASCADE,
@@ -1522,7 +1714,9 @@ CREATE TABLE [dbo].[permissions] (
     [last_modification_date] datetime2 NOT NULL,
     [creation_date] datetime2 NOT NULL,
     [user] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     [licenses_license_id] int NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_permissions] PRIMARY KEY ([permission_id]),
     CONSTRAINT [FK_permissions_licenses_licenses_license_id] FOREIGN KEY ([licenses_license_id]) REFERENCES [dbo].[licenses] ([license_id]),
     CONSTRAINT [FK_permissions_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]) ON DELETE CASCADE,
@@ -1538,7 +1732,9 @@ CREATE TABLE [dbo].[users_user_groups] (
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
     [user] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
     [licenses_license_id] int NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_users_user_groups] PRIMARY KEY ([id]),
     CONSTRAINT [FK_users_user_groups_licenses_licenses_license_id] FOREIGN KEY ([licenses_license_id]) REFERENCES [dbo].[licenses] ([license_id]),
     CONSTRAINT [FK_users_user_groups_user_groups_user_group_id] FOREIGN KEY ([user_group_id]) REFERENCES [dbo].[user_groups] ([user_group_id]) ON DELETE CASCADE
@@ -1572,8 +1768,40 @@ CREATE TABLE [dbo].[workflows_category_types] (
     [workflow_id] int NOT NULL,
     [category_type] nvarchar(450) NOT NULL,
     [category_name] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_workflows_category_types] PRIMARY KEY ([workflow_id], [category_type]),
     CONSTRAINT [FK_workflows_category_types_workflows_workflow_id] FOREIGN KEY ([workflow_id]) REFERENCES [dbo].[workflows] ([workflow_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[dashboards_dashboards_datasets_parameters] (
+    [dashboard_dashboard_dataset_parameter_id] int NOT NULL IDENTITY,
+    [dashboard_parameter_id] int NOT NULL,
+    [dataset_parameter_id] int NOT NULL,
+    [guid] uniqueidentifier NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards_dashboards_datasets_parameters] PRIMARY KEY ([dashboard_dashboard_dataset_parameter_id]),
+    CONSTRAINT [FK_dashboards_dashboards_datasets_parameters_dashboards_datasets_parameters_dataset_parameter_id] FOREIGN KEY ([dataset_parameter_id]) REFERENCES [dbo].[dashboards_datasets_parameters] ([dashboard_dataset_parameter_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_dashboards_dashboards_datasets_parameters_dashboards_parameters_dashboard_parameter_id] FOREIGN KEY ([dashboard_parameter_id]) REFERENCES [dbo].[dashboards_parameters] ([dashboard_parameter_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[dashboards_widgets] (
+    [dashboard_widget_id] int NOT NULL IDENTITY,
+    [dashboard_dataset_visualization_id] int NOT NULL,
+    [dashboard_tab_id] int NOT NULL,
+    [ordinal_position] int NOT NULL,
+    [column_count] int NOT NULL,
+    [row_count] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dashboards_widgets] PRIMARY KEY ([dashboard_widget_id]),
+    CONSTRAINT [FK_dashboards_widgets_dashboards_datasets_visualizations_dashboard_dataset_visualization_id] FOREIGN KEY ([dashboard_dataset_visualization_id]) REFERENCES [dbo].[dashboards_datasets_visualizations] ([dashboard_dataset_visualization_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_dashboards_widgets_dashboards_tabs_dashboard_tab_id] FOREIGN KEY ([dashboard_tab_id]) REFERENCES [dbo].[dashboards_tabs] ([dashboard_tab_id]) ON DELETE CASCADE
 );
 GO
 
@@ -1587,6 +1815,10 @@ CREATE TABLE [dbo].[data_columns_flows] (
     [outflow_column_type] nvarchar(max) NULL,
     [inflow_column_type] nvarchar(max) NULL,
     [transformation] nvarchar(max) NULL,
+    [line_from] int NULL,
+    [line_to] int NULL,
+    [char_from] int NULL,
+    [char_to] int NULL,
     [description] nvarchar(max) NULL,
     [source] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
@@ -1702,48 +1934,126 @@ CREATE TABLE [dbo].[data_columns_flows] (
 GO
 
 
-CREATE TABLE [dbo].[custom_fields] (
-    [custom_field_id] int NOT NULL IDENTITY,
-    [option_name] nvarchar(max) NULL,
-    [field_value] nvarchar(max) NULL,
-    [field_name] nvarchar(max) NULL,
-    [type] nvarchar(max) NULL,
-    [title] nvarchar(max) NULL,
-    [ordinal_position] int NOT NULL,
-    [pinned] bit NOT NULL,
-    [format] nvarchar(max) NULL,
-    [documentation_visibility] nvarchar(max) NULL,
-    [custom_field_class_id] int NULL,
-    [classificators_custom_field1] nvarchar(max) NULL,
-    [code] nvarchar(max) NULL,
+CREATE TABLE [dbo].[parameters] (
+    [parameter_id] int NOT NULL IDENTITY,
+    [procedure_id] int NULL,
+    [name] nvarchar(max) NULL,
+    [datatype] nvarchar(max) NULL,
+    [source] nvarchar(max) NULL,
+    [status] nvarchar(max) NULL,
+    [report_id] int NULL,
+    [parameter_mode] nvarchar(max) NULL,
     [description] nvarchar(max) NULL,
-    [definition] nvarchar(max) NULL,
-    [area_visibility] nvarchar(max) NULL,
-    [column_lineage_visibility] nvarchar(max) NULL,
-    [column_visibility] nvarchar(max) NULL,
-    [domain_visibility] nvarchar(max) NULL,
-    [key_visibility] nvarchar(max) NULL,
-    [lookup_value_visibility] nvarchar(max) NULL,
-    [lookup_visibility] nvarchar(max) NULL,
-    [parameter_visibility] nvarchar(max) NULL,
-    [procedure_visibility] nvarchar(max) NULL,
-    [report_visibility] nvarchar(max) NULL,
-    [table_visibility] nvarchar(max) NULL,
-    [term_visibility] nvarchar(max) NULL,
-    [trigger_visibility] nvarchar(max) NULL,
-    [is_overriding_normal_field] bit NOT NULL,
+    [description_source] nvarchar(max) NULL,
+    [data_length] nvarchar(max) NULL,
+    [ordinal_position] int NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
-    [relation_visibility] nvarchar(max) NULL,
-    [classificators_custom_field2] nvarchar(max) NULL,
-    [classificators_custom_field3] nvarchar(max) NULL,
-    [classificators_custom_field4] nvarchar(max) NULL,
-    [classificators_custom_field5] nvarchar(max) NULL,
-    [databases_database_id] int NULL,
-    [procedures_procedure_id] int NULL,
-    CONSTRAINT [PK_custom_fields] PRIMARY KEY ([custom_field_id]),
-    CONSTRAINT [FK_custom_fields_custom_field_classes_custom_field_class_id] FOREIGN KEY ([custom_field_class_id]) REFERENCES [dbo].[custom_field_classes] ([custom_field_class_id]),
-    CONSTRAINT [FK_custom_fields_databases_databases_database_id] FOREIGN KEY ([databases_database_id]) REFERENCES [dbo].[databases] ([database_id]),
-    CONSTRAINT [FK_custom_fields_procedures_procedures_procedure_id] FOREIGN KEY ([procedures_procedure_id]) REFERENCES [dbo].[procedures] ([procedure_id])
+    [modified_by] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [field1] nvarchar(max) NULL,
+    [field2] nvarchar(max) NULL,
+    [field3] nvarchar(max) NULL,
+    [field4] nvarchar(max) NULL,
+    [field5] nvarchar(max) NULL,
+    [field6] nvarchar(max) NULL,
+    [field7] nvarchar(max) NULL,
+    [field8] nvarchar(max) NULL,
+    [field9] nvarchar(max) NULL,
+    [field10] nvarchar(max) NULL,
+    [field11] nvarchar(max) NULL,
+    [field12] nvarchar(max) NULL,
+    [field13] nvarchar(max) NULL,
+    [field14] nvarchar(max) NULL,
+    [field15] nvarchar(max) NULL,
+    [field16] nvarchar(max) NULL,
+    [field17] nvarchar(max) NULL,
+    [field18] nvarchar(max) NULL,
+    [field19] nvarchar(max) NULL,
+    [field20] nvarchar(max) NULL,
+    [field21] nvarchar(max) NULL,
+    [field22] nvarchar(max) NULL,
+    [field23] nvarchar(max) NULL,
+    [field24] nvarchar(max) NULL,
+    [field25] nvarchar(max) NULL,
+    [field26] nvarchar(max) NULL,
+    [field27] nvarchar(max) NULL,
+    [field28] nvarchar(max) NULL,
+    [field29] nvarchar(max) NULL,
+    [field30] nvarchar(max) NULL,
+    [field31] nvarchar(max) NULL,
+    [field32] nvarchar(max) NULL,
+    [field33] nvarchar(max) NULL,
+    [field34] nvarchar(max) NULL,
+    [field35] nvarchar(max) NULL,
+    [field36] nvarchar(max) NULL,
+    [field37] nvarchar(max) NULL,
+    [field38] nvarchar(max) NULL,
+    [field39] nvarchar(max) NULL,
+    [field40] nvarchar(max) NULL,
+    [field41] nvarchar(max) NULL,
+    [field42] nvarchar(max) NULL,
+    [field43] nvarchar(max) NULL,
+    [field44] nvarchar(max) NULL,
+    [field45] nvarchar(max) NULL,
+    [field46] nvarchar(max) NULL,
+    [field47] nvarchar(max) NULL,
+    [field48] nvarchar(max) NULL,
+    [field49] nvarchar(max) NULL,
+    [field50] nvarchar(max) NULL,
+    [field51] nvarchar(max) NULL,
+    [field52] nvarchar(max) NULL,
+    [field53] nvarchar(max) NULL,
+    [field54] nvarchar(max) NULL,
+    [field55] nvarchar(max) NULL,
+    [field56] nvarchar(max) NULL,
+    [field57] nvarchar(max) NULL,
+    [field58] nvarchar(max) NULL,
+    [field59] nvarchar(max) NULL,
+    [field60] nvarchar(max) NULL,
+    [field61] nvarchar(max) NULL,
+    [field62] nvarchar(max) NULL,
+    [field63] nvarchar(max) NULL,
+    [field64] nvarchar(max) NULL,
+    [field65] nvarchar(max) NULL,
+    [field66] nvarchar(max) NULL,
+    [field67] nvarchar(max) NULL,
+    [field68] nvarchar(max) NULL,
+    [field69] nvarchar(max) NULL,
+    [field70] nvarchar(max) NULL,
+    [field71] nvarchar(max) NULL,
+    [field72] nvarchar(max) NULL,
+    [field73] nvarchar(max) NULL,
+    [field74] nvarchar(max) NULL,
+    [field75] nvarchar(max) NULL,
+    [field76] nvarchar(max) NULL,
+    [field77] nvarchar(max) NULL,
+    [field78] nvarchar(max) NULL,
+    [field79] nvarchar(max) NULL,
+    [field80] nvarchar(max) NULL,
+    [field81] nvarchar(max) NULL,
+    [field82] nvarchar(max) NULL,
+    [field83] nvarchar(max) NULL,
+    [field84] nvarchar(max) NULL,
+    [field85] nvarchar(max) NULL,
+    [field86] nvarchar(max) NULL,
+    [field87] nvarchar(max) NULL,
+    [field88] nvarchar(max) NULL,
+    [field89] nvarchar(max) NULL,
+    [field90] nvarchar(max) NULL,
+    [field91] nvarchar(max) NULL,
+    [field92] nvarchar(max) NULL,
+    [field93] nvarchar(max) NULL,
+    [field94] nvarchar(max) NULL,
+    [field95] nvarchar(max) NULL,
+    [field96] nvarchar(max) NULL,
+    [field97] nvarchar(max) NULL,
+    [field98] nvarchar(max) NULL,
+    [field99] nvarchar(max) NULL,
+    [field100] nvarchar(max) NULL,
+    CONSTRAINT [PK_parameters] PRIMARY KEY ([parameter_id]),
+    CONSTRAINT [FK_parameters_procedures_procedure_id] FOREIGN KEY ([procedure_id]) REFERENCES [dbo].[procedures] ([procedure_id]),
+    CONSTRAINT [FK_parameters_reports_report_id] FOREIGN KEY ([report_id]) REFERENCES [dbo].[reports] ([report_id])
 );
 GO
 
@@ -1877,8 +2187,10 @@ CREATE TABLE [dbo].[tables_stats] (
     [table_id] int NOT NULL,
     [stats_datetime] datetime2 NOT NULL,
     [row_count] int NULL,
-    [stats_row_count_filtered] nvarchar(max) NULL,
+    [stats_row_count_filtered] bigint NULL,
     [stats_source] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_tables_stats] PRIMARY KEY ([table_id], [stats_datetime]),
     CONSTRAINT [FK_tables_stats_tables_table_id] FOREIGN KEY ([table_id]) REFERENCES [dbo].[tables] ([table_id]) ON DELETE CASCADE
 );
@@ -2020,14 +2332,14 @@ CREATE TABLE [dbo].[unique_constraints] (
     [name] nvarchar(max) NULL,
     [description] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
-    [disabled] nvarchar(max) NULL,
+    [disabled] bit NOT NULL,
     [created_by] nvarchar(max) NULL,
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
     [modified_by] nvarchar(max) NULL,
-    [source_id] int NOT NULL,
-    [temp_sync_status] nvarchar(max) NULL,
-    [update_id] int NOT NULL,
+    [source_id] int NULL,
+    [temp_sync_status] bit NOT NULL,
+    [update_id] int NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -2134,130 +2446,18 @@ CREATE TABLE [dbo].[unique_constraints] (
 GO
 
 
-CREATE TABLE [dbo].[parameters] (
-    [parameter_id] int NOT NULL IDENTITY,
-    [procedure_id] int NULL,
-    [name] nvarchar(max) NULL,
-    [datatype] nvarchar(max) NULL,
-    [source] nvarchar(max) NULL,
-    [status] nvarchar(max) NULL,
-    [report_id] int NULL,
-    [parameter_mode] nvarchar(max) NULL,
-    [description] nvarchar(max) NULL,
-    [description_source] nvarchar(max) NULL,
-    [data_length] nvarchar(max) NULL,
-    [ordinal_position] int NOT NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [modified_by] nvarchar(max) NULL,
+CREATE TABLE [dbo].[dq_rule_runs] (
     [creation_date] datetime2 NOT NULL,
+    [rule_instance_id] int NOT NULL,
+    [status] nvarchar(max) NULL,
+    [tested_rows] bigint NULL,
+    [failed_rows] bigint NULL,
+    [start_date] datetime2 NOT NULL,
+    [errors] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
-    [dq_rule_definitions_rule_id] int NULL,
-    [dq_rule_instances_rule_instance_id] int NULL,
-    [field1] nvarchar(max) NULL,
-    [field2] nvarchar(max) NULL,
-    [field3] nvarchar(max) NULL,
-    [field4] nvarchar(max) NULL,
-    [field5] nvarchar(max) NULL,
-    [field6] nvarchar(max) NULL,
-    [field7] nvarchar(max) NULL,
-    [field8] nvarchar(max) NULL,
-    [field9] nvarchar(max) NULL,
-    [field10] nvarchar(max) NULL,
-    [field11] nvarchar(max) NULL,
-    [field12] nvarchar(max) NULL,
-    [field13] nvarchar(max) NULL,
-    [field14] nvarchar(max) NULL,
-    [field15] nvarchar(max) NULL,
-    [field16] nvarchar(max) NULL,
-    [field17] nvarchar(max) NULL,
-    [field18] nvarchar(max) NULL,
-    [field19] nvarchar(max) NULL,
-    [field20] nvarchar(max) NULL,
-    [field21] nvarchar(max) NULL,
-    [field22] nvarchar(max) NULL,
-    [field23] nvarchar(max) NULL,
-    [field24] nvarchar(max) NULL,
-    [field25] nvarchar(max) NULL,
-    [field26] nvarchar(max) NULL,
-    [field27] nvarchar(max) NULL,
-    [field28] nvarchar(max) NULL,
-    [field29] nvarchar(max) NULL,
-    [field30] nvarchar(max) NULL,
-    [field31] nvarchar(max) NULL,
-    [field32] nvarchar(max) NULL,
-    [field33] nvarchar(max) NULL,
-    [field34] nvarchar(max) NULL,
-    [field35] nvarchar(max) NULL,
-    [field36] nvarchar(max) NULL,
-    [field37] nvarchar(max) NULL,
-    [field38] nvarchar(max) NULL,
-    [field39] nvarchar(max) NULL,
-    [field40] nvarchar(max) NULL,
-    [field41] nvarchar(max) NULL,
-    [field42] nvarchar(max) NULL,
-    [field43] nvarchar(max) NULL,
-    [field44] nvarchar(max) NULL,
-    [field45] nvarchar(max) NULL,
-    [field46] nvarchar(max) NULL,
-    [field47] nvarchar(max) NULL,
-    [field48] nvarchar(max) NULL,
-    [field49] nvarchar(max) NULL,
-    [field50] nvarchar(max) NULL,
-    [field51] nvarchar(max) NULL,
-    [field52] nvarchar(max) NULL,
-    [field53] nvarchar(max) NULL,
-    [field54] nvarchar(max) NULL,
-    [field55] nvarchar(max) NULL,
-    [field56] nvarchar(max) NULL,
-    [field57] nvarchar(max) NULL,
-    [field58] nvarchar(max) NULL,
-    [field59] nvarchar(max) NULL,
-    [field60] nvarchar(max) NULL,
-    [field61] nvarchar(max) NULL,
-    [field62] nvarchar(max) NULL,
-    [field63] nvarchar(max) NULL,
-    [field64] nvarchar(max) NULL,
-    [field65] nvarchar(max) NULL,
-    [field66] nvarchar(max) NULL,
-    [field67] nvarchar(max) NULL,
-    [field68] nvarchar(max) NULL,
-    [field69] nvarchar(max) NULL,
-    [field70] nvarchar(max) NULL,
-    [field71] nvarchar(max) NULL,
-    [field72] nvarchar(max) NULL,
-    [field73] nvarchar(max) NULL,
-    [field74] nvarchar(max) NULL,
-    [field75] nvarchar(max) NULL,
-    [field76] nvarchar(max) NULL,
-    [field77] nvarchar(max) NULL,
-    [field78] nvarchar(max) NULL,
-    [field79] nvarchar(max) NULL,
-    [field80] nvarchar(max) NULL,
-    [field81] nvarchar(max) NULL,
-    [field82] nvarchar(max) NULL,
-    [field83] nvarchar(max) NULL,
-    [field84] nvarchar(max) NULL,
-    [field85] nvarchar(max) NULL,
-    [field86] nvarchar(max) NULL,
-    [field87] nvarchar(max) NULL,
-    [field88] nvarchar(max) NULL,
-    [field89] nvarchar(max) NULL,
-    [field90] nvarchar(max) NULL,
-    [field91] nvarchar(max) NULL,
-    [field92] nvarchar(max) NULL,
-    [field93] nvarchar(max) NULL,
-    [field94] nvarchar(max) NULL,
-    [field95] nvarchar(max) NULL,
-    [field96] nvarchar(max) NULL,
-    [field97] nvarchar(max) NULL,
-    [field98] nvarchar(max) NULL,
-    [field99] nvarchar(max) NULL,
-    [field100] nvarchar(max) NULL,
-    CONSTRAINT [PK_parameters] PRIMARY KEY ([parameter_id]),
-    CONSTRAINT [FK_parameters_dq_rule_definitions_dq_rule_definitions_rule_id] FOREIGN KEY ([dq_rule_definitions_rule_id]) REFERENCES [dbo].[dq_rule_definitions] ([rule_id]),
-    CONSTRAINT [FK_parameters_dq_rule_instances_dq_rule_instances_rule_instance_id] FOREIGN KEY ([dq_rule_instances_rule_instance_id]) REFERENCES [dbo].[dq_rule_instances] ([rule_instance_id]),
-    CONSTRAINT [FK_parameters_procedures_procedure_id] FOREIGN KEY ([procedure_id]) REFERENCES [dbo].[procedures] ([procedure_id]),
-    CONSTRAINT [FK_parameters_reports_report_id] FOREIGN KEY ([report_id]) REFERENCES [dbo].[reports] ([report_id])
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_dq_rule_runs] PRIMARY KEY ([rule_instance_id], [creation_date]),
+    CONSTRAINT [FK_dq_rule_runs_dq_rule_instances_rule_instance_id] FOREIGN KEY ([rule_instance_id]) REFERENCES [dbo].[dq_rule_instances] ([rule_instance_id]) ON DELETE CASCADE
 );
 GO
 
@@ -2270,6 +2470,8 @@ CREATE TABLE [dbo].[feedback_comments] (
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
     [user_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_feedback_comments] PRIMARY KEY ([comment_id]),
     CONSTRAINT [FK_feedback_comments_feedback_feedback_id] FOREIGN KEY ([feedback_id]) REFERENCES [dbo].[feedback] ([feedback_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_feedback_comments_licenses_user_id] FOREIGN KEY ([user_id]) REFERENCES [dbo].[licenses] ([license_id]) ON DELETE CASCADE
@@ -2281,22 +2483,10 @@ CREATE TABLE [dbo].[feedback_links] (
     [object_type] nvarchar(450) NOT NULL,
     [object_id] int NOT NULL,
     [feedback_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_feedback_links] PRIMARY KEY ([feedback_id], [object_type], [object_id]),
     CONSTRAINT [FK_feedback_links_feedback_feedback_id] FOREIGN KEY ([feedback_id]) REFERENCES [dbo].[feedback] ([feedback_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[dashboards] (
-    [dashboard_id] int NOT NULL IDENTITY,
-    [title] nvarchar(max) NULL,
-    [guid] nvarchar(max) NULL,
-    [is_system] bit NOT NULL,
-    [dashboards_tabs] nvarchar(max) NULL,
-    [role_action_role_id] int NULL,
-    [role_action_action_code] nvarchar(450) NULL,
-    CONSTRAINT [PK_dashboards] PRIMARY KEY ([dashboard_id]),
-    CONSTRAINT [FK_dashboards_role_actions_role_action_role_id_role_action_action_code] FOREIGN KEY ([role_action_role_id], [role_action_action_code]) REFERENCES [dbo].[role_actions] ([role_id], [action_code])
 );
 GO
 
@@ -2678,58 +2868,9 @@ CREATE TABLE [dbo].[workflow_status_history] (
     [created_by] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [status_id] int NOT NULL,
-    [users_notified] nvarchar(max) NULL,
+    [users_notified] bit NOT NULL,
     CONSTRAINT [PK_workflow_status_history] PRIMARY KEY ([workflow_status_history_id]),
     CONSTRAINT [FK_workflow_status_history_workflow_statuses_status_id] FOREIGN KEY ([status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[custom_fields_values] (
-    [custom_field_id] int NOT NULL,
-    [object_id] int NOT NULL,
-    [object_type] nvarchar(max) NULL,
-    [value] nvarchar(max) NULL,
-    CONSTRAINT [PK_custom_fields_values] PRIMARY KEY ([custom_field_id], [object_id]),
-    CONSTRAINT [FK_custom_fields_values_custom_fields_custom_field_id] FOREIGN KEY ([custom_field_id]) REFERENCES [dbo].[custom_fields] ([custom_field_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[workflow_rules] (
-    [workflow_rule_id] int NOT NULL IDENTITY,
-    [rule_target] nvarchar(max) NULL,
-    [role_id] int NULL,
-    [user_group_id] int NULL,
-    [custom_field_id] int NULL,
-    [rule_type] nvarchar(max) NULL,
-    [workflow_status_id] int NOT NULL,
-    [creation_date] datetime2 NOT NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_workflow_rules] PRIMARY KEY ([workflow_rule_id]),
-    CONSTRAINT [FK_workflow_rules_custom_fields_custom_field_id] FOREIGN KEY ([custom_field_id]) REFERENCES [dbo].[custom_fields] ([custom_field_id]),
-    CONSTRAINT [FK_workflow_rules_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]),
-    CONSTRAINT [FK_workflow_rules_user_groups_user_group_id] FOREIGN KEY ([user_group_id]) REFERENCES [dbo].[user_groups] ([user_group_id]),
-    CONSTRAINT [FK_workflow_rules_workflow_statuses_workflow_status_id] FOREIGN KEY ([workflow_status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[dashboards_parameters] (
-    [dashboard_parameter_id] int NOT NULL IDENTITY,
-    [default_value] nvarchar(max) NULL,
-    [values] nvarchar(max) NULL,
-    [dashboard_id] int NOT NULL,
-    [type] nvarchar(max) NULL,
-    [name] nvarchar(max) NULL,
-    [enable_for_object] nvarchar(max) NULL,
-    [label] nvarchar(max) NULL,
-    [guid] uniqueidentifier NOT NULL,
-    [dashboards_dashboards_datasets_parameters] nvarchar(max) NULL,
-    CONSTRAINT [PK_dashboards_parameters] PRIMARY KEY ([dashboard_parameter_id]),
-    CONSTRAINT [FK_dashboards_parameters_dashboards_dashboard_id] FOREIGN KEY ([dashboard_id]) REFERENCES [dbo].[dashboards] ([dashboard_id]) ON DELETE CASCADE
 );
 GO
 
@@ -2864,6 +3005,8 @@ CREATE TABLE [dbo].[domain_links] (
     [domain_id] int NOT NULL,
     [object_id] int NOT NULL,
     [is_important] bit NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_domain_links] PRIMARY KEY ([domain_link_id]),
     CONSTRAINT [FK_domain_links_domains_domain_id] FOREIGN KEY ([domain_id]) REFERENCES [dbo].[domains] ([domain_id]) ON DELETE CASCADE
 );
@@ -2878,6 +3021,8 @@ CREATE TABLE [dbo].[glossary_mappings] (
     [term_id] int NOT NULL,
     [element_type] nvarchar(max) NULL,
     [description] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_glossary_mappings] PRIMARY KEY ([mapping_id]),
     CONSTRAINT [FK_glossary_mappings_glossary_terms_term_id] FOREIGN KEY ([term_id]) REFERENCES [dbo].[glossary_terms] ([term_id]) ON DELETE CASCADE
 );
@@ -2890,6 +3035,8 @@ CREATE TABLE [dbo].[glossary_term_relationships] (
     [source_term_id] int NOT NULL,
     [type_id] int NOT NULL,
     [description] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_glossary_term_relationships] PRIMARY KEY ([relationship_id]),
     CONSTRAINT [FK_glossary_term_relationships_glossary_term_relationship_types_type_id] FOREIGN KEY ([type_id]) REFERENCES [dbo].[glossary_term_relationship_types] ([type_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_glossary_term_relationships_glossary_terms_destination_term_id] FOREIGN KEY ([destination_term_id]) REFERENCES [dbo].[glossary_terms] ([term_id]) ON DELETE CASCADE,
@@ -3075,10 +3222,65 @@ CREATE TABLE [dbo].[columns] (
 GO
 
 
+CREATE TABLE [dbo].[custom_fields] (
+    [custom_field_id] int NOT NULL IDENTITY,
+    [option_name] nvarchar(max) NULL,
+    [field_value] nvarchar(max) NULL,
+    [field_name] nvarchar(max) NULL,
+    [type] nvarchar(max) NULL,
+    [title] nvarchar(max) NULL,
+    [ordinal_position] int NOT NULL,
+    [pinned] bit NOT NULL,
+    [format] nvarchar(max) NULL,
+    [documentation_visibility] bit NULL,
+    [custom_field_class_id] int NULL,
+    [classificators_custom_field1] nvarchar(max) NULL,
+    [code] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [definition] nvarchar(max) NULL,
+    [area_visibility] bit NULL,
+    [column_lineage_visibility] bit NULL,
+    [column_visibility] bit NULL,
+    [domain_visibility] bit NULL,
+    [key_visibility] bit NULL,
+    [lookup_value_visibility] bit NULL,
+    [lookup_visibility] bit NULL,
+    [parameter_visibility] bit NULL,
+    [procedure_visibility] bit NULL,
+    [report_visibility] bit NULL,
+    [table_visibility] bit NULL,
+    [term_visibility] bit NULL,
+    [trigger_visibility] bit NULL,
+    [is_overriding_normal_field] bit NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [relation_visibility] bit NULL,
+    [classificators_custom_field2] nvarchar(max) NULL,
+    [classificators_custom_field3] nvarchar(max) NULL,
+    [classificators_custom_field4] nvarchar(max) NULL,
+    [classificators_custom_field5] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [databases_database_id] int NULL,
+    [glossary_terms_term_id] int NULL,
+    [lookups_lookup_id] int NULL,
+    [modified_by] nvarchar(max) NULL,
+    [procedures_procedure_id] int NULL,
+    [reports_report_id] int NULL,
+    [tables_table_id] int NULL,
+    CONSTRAINT [PK_custom_fields] PRIMARY KEY ([custom_field_id]),
+    CONSTRAINT [FK_custom_fields_custom_field_classes_custom_field_class_id] FOREIGN KEY ([custom_field_class_id]) REFERENCES [dbo].[custom_field_classes] ([custom_field_class_id]),
+    CONSTRAINT [FK_custom_fields_databases_databases_database_id] FOREIGN KEY ([databases_database_id]) REFERENCES [dbo].[databases] ([database_id]),
+    CONSTRAINT [FK_custom_fields_glossary_terms_glossary_terms_term_id] FOREIGN KEY ([glossary_terms_term_id]) REFERENCES [dbo].[glossary_terms] ([term_id]),
+    CONSTRAINT [FK_custom_fields_lookups_lookups_lookup_id] FOREIGN KEY ([lookups_lookup_id]) REFERENCES [dbo].[lookups] ([lookup_id]),
+    CONSTRAINT [FK_custom_fields_procedures_procedures_procedure_id] FOREIGN KEY ([procedures_procedure_id]) REFERENCES [dbo].[procedures] ([procedure_id]),
+    CONSTRAINT [FK_custom_fields_reports_reports_report_id] FOREIGN KEY ([reports_report_id]) REFERENCES [dbo].[reports] ([report_id]),
+    CONSTRAINT [FK_custom_fields_tables_tables_table_id] FOREIGN KEY ([tables_table_id]) REFERENCES [dbo].[tables] ([table_id])
+);
+GO
+
+
 CREATE TABLE [dbo].[lookups_values] (
     [value_id] int NOT NULL IDENTITY,
     [lookup_id] int NOT NULL,
-    [lookups_values_count] int NOT NULL,
     [description] nvarchar(max) NULL,
     [value] nvarchar(max) NULL,
     [title] nvarchar(max) NULL,
@@ -3199,6 +3401,8 @@ CREATE TABLE [dbo].[area_links] (
     [object_type] nvarchar(max) NULL,
     [area_id] int NOT NULL,
     [object_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_area_links] PRIMARY KEY ([area_link_id]),
     CONSTRAINT [FK_area_links_areas_area_id] FOREIGN KEY ([area_id]) REFERENCES [dbo].[areas] ([area_id]) ON DELETE CASCADE
 );
@@ -3214,6 +3418,8 @@ CREATE TABLE [dbo].[erd_links] (
     [show_join_condition] bit NOT NULL,
     [hidden] bit NOT NULL,
     [areas_area_id] int NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_erd_links] PRIMARY KEY ([link_id]),
     CONSTRAINT [FK_erd_links_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id]),
     CONSTRAINT [FK_erd_links_tables_relations_relation_id] FOREIGN KEY ([relation_id]) REFERENCES [dbo].[tables_relations] ([table_relation_id]) ON DELETE CASCADE
@@ -3230,6 +3436,8 @@ CREATE TABLE [dbo].[erd_nodes] (
     [width] int NULL,
     [color] nvarchar(max) NULL,
     [areas_area_id] int NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_erd_nodes] PRIMARY KEY ([node_id]),
     CONSTRAINT [FK_erd_nodes_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id]),
     CONSTRAINT [FK_erd_nodes_tables_table_id] FOREIGN KEY ([table_id]) REFERENCES [dbo].[tables] ([table_id]) ON DELETE CASCADE
@@ -3249,6 +3457,8 @@ CREATE TABLE [dbo].[erd_post_its] (
     [text] nvarchar(max) NULL,
     [text_position] nvarchar(max) NULL,
     [areas_area_id] int NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_erd_post_its] PRIMARY KEY ([post_it_id]),
     CONSTRAINT [FK_erd_post_its_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id])
 );
@@ -3280,9 +3490,56 @@ CREATE TABLE [dbo].[unique_constraints_columns] (
     [ordinal_position] int NOT NULL,
     [unique_constraint_id] int NOT NULL,
     [status] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_unique_constraints_columns] PRIMARY KEY ([unique_constraint_column_id]),
     CONSTRAINT [FK_unique_constraints_columns_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_unique_constraints_columns_unique_constraints_unique_constraint_id] FOREIGN KEY ([unique_constraint_id]) REFERENCES [dbo].[unique_constraints] ([unique_constraint_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[custom_fields_values] (
+    [custom_field_id] int NOT NULL,
+    [object_id] int NOT NULL,
+    [object_type] nvarchar(max) NULL,
+    [value] nvarchar(max) NULL,
+    CONSTRAINT [PK_custom_fields_values] PRIMARY KEY ([custom_field_id], [object_id]),
+    CONSTRAINT [FK_custom_fields_values_custom_fields_custom_field_id] FOREIGN KEY ([custom_field_id]) REFERENCES [dbo].[custom_fields] ([custom_field_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[workflow_rules] (
+    [workflow_rule_id] int NOT NULL IDENTITY,
+    [rule_target] nvarchar(max) NULL,
+    [role_id] int NULL,
+    [user_group_id] int NULL,
+    [custom_field_id] int NULL,
+    [rule_type] nvarchar(max) NULL,
+    [workflow_status_id] int NOT NULL,
+    [creation_date] datetime2 NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_workflow_rules] PRIMARY KEY ([workflow_rule_id]),
+    CONSTRAINT [FK_workflow_rules_custom_fields_custom_field_id] FOREIGN KEY ([custom_field_id]) REFERENCES [dbo].[custom_fields] ([custom_field_id]),
+    CONSTRAINT [FK_workflow_rules_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]),
+    CONSTRAINT [FK_workflow_rules_user_groups_user_group_id] FOREIGN KEY ([user_group_id]) REFERENCES [dbo].[user_groups] ([user_group_id]),
+    CONSTRAINT [FK_workflow_rules_workflow_statuses_workflow_status_id] FOREIGN KEY ([workflow_status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[lookups_values_count] (
+    [value_id] int NOT NULL,
+    [column_id] int NOT NULL,
+    [row_count] bigint NOT NULL,
+    [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_lookups_values_count] PRIMARY KEY ([value_id], [column_id]),
+    CONSTRAINT [FK_lookups_values_count_lookups_values_value_id] FOREIGN KEY ([value_id]) REFERENCES [dbo].[lookups_values] ([value_id]) ON DELETE CASCADE
 );
 GO
 
@@ -3331,11 +3588,39 @@ CREATE INDEX [IX_custom_fields_databases_database_id] ON [dbo].[custom_fields] (
 GO
 
 
+CREATE INDEX [IX_custom_fields_glossary_terms_term_id] ON [dbo].[custom_fields] ([glossary_terms_term_id]);
+GO
+
+
+CREATE INDEX [IX_custom_fields_lookups_lookup_id] ON [dbo].[custom_fields] ([lookups_lookup_id]);
+GO
+
+
 CREATE INDEX [IX_custom_fields_procedures_procedure_id] ON [dbo].[custom_fields] ([procedures_procedure_id]);
 GO
 
 
-CREATE INDEX [IX_dashboards_role_action_role_id_role_action_action_code] ON [dbo].[dashboards] ([role_action_role_id], [role_action_action_code]);
+CREATE INDEX [IX_custom_fields_reports_report_id] ON [dbo].[custom_fields] ([reports_report_id]);
+GO
+
+
+CREATE INDEX [IX_custom_fields_tables_table_id] ON [dbo].[custom_fields] ([tables_table_id]);
+GO
+
+
+CREATE INDEX [IX_dashboards_dashboards_datasets_parameters_dashboard_parameter_id] ON [dbo].[dashboards_dashboards_datasets_parameters] ([dashboard_parameter_id]);
+GO
+
+
+CREATE INDEX [IX_dashboards_dashboards_datasets_parameters_dataset_parameter_id] ON [dbo].[dashboards_dashboards_datasets_parameters] ([dataset_parameter_id]);
+GO
+
+
+CREATE INDEX [IX_dashboards_datasets_parameters_dataset_id] ON [dbo].[dashboards_datasets_parameters] ([dataset_id]);
+GO
+
+
+CREATE INDEX [IX_dashboards_datasets_visualizations_dashboard_dataset_id] ON [dbo].[dashboards_datasets_visualizations] ([dashboard_dataset_id]);
 GO
 
 
@@ -3343,7 +3628,15 @@ CREATE INDEX [IX_dashboards_parameters_dashboard_id] ON [dbo].[dashboards_parame
 GO
 
 
+CREATE INDEX [IX_dashboards_tabs_dashboard_id] ON [dbo].[dashboards_tabs] ([dashboard_id]);
+GO
+
+
 CREATE INDEX [IX_dashboards_widgets_dashboard_dataset_visualization_id] ON [dbo].[dashboards_widgets] ([dashboard_dataset_visualization_id]);
+GO
+
+
+CREATE INDEX [IX_dashboards_widgets_dashboard_tab_id] ON [dbo].[dashboards_widgets] ([dashboard_tab_id]);
 GO
 
 
@@ -3452,14 +3745,6 @@ GO
 
 
 CREATE INDEX [IX_notifications_notification_text_id] ON [dbo].[notifications] ([notification_text_id]);
-GO
-
-
-CREATE INDEX [IX_parameters_dq_rule_definitions_rule_id] ON [dbo].[parameters] ([dq_rule_definitions_rule_id]);
-GO
-
-
-CREATE INDEX [IX_parameters_dq_rule_instances_rule_instance_id] ON [dbo].[parameters] ([dq_rule_instances_rule_instance_id]);
 GO
 
 

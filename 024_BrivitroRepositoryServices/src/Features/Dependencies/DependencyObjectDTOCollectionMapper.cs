@@ -63,7 +63,7 @@ public class DependencyObjectDTOCollectionMapper
     /// </summary>
     public DependencyTypeDetailsDTO GetDependencyDetails(DependencyQueryModel model)
     {
-        if (!model.Type.Equals(Shared.Enums.SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DATABASE)))
+        if (!model.Type.Equals(Shared.Enums.SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Database)))
         {
             return null;
         }

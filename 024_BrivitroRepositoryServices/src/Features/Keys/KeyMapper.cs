@@ -21,9 +21,9 @@ namespace Brivitro.Repository.Services.Features.Keys
             key.PrimaryKey = createDTO.IsPrimaryKey;
             // Marks the key as coming from the API and as new, whatever the caller sends.
             key.Source =
-                UserTypeEnum.TypeToString(UserTypeEnum.UserType.API);
+                UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER);
             key.Status =
-                ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.NEW);
+                ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Enums.LicenseLimit;
 
 namespace Brivitro.Repository.Services.Tools.Authentication
 {

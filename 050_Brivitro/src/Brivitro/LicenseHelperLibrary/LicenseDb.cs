@@ -23,6 +23,46 @@ namespace Brivitro.LicenseHelperLibrary
         public LicenseKey LicenseKey { get; set; }
         public bool IsDomainUser { get; set; }
         public bool IsLoginExists { get; set; }
+        /// <summary>The user's display name (licences.name).</summary>
+        public string Name { get; set; }
+        /// <summary>The two computers the licence is bound to, and when each last logged in.</summary>
+        public string Host { get; set; }
+        public string Host2 { get; set; }
+        public DateTime? Host1LastLogin { get; set; }
+        public DateTime? Host2LastLogin { get; set; }
+
+        /// <summary>
+        /// A user's licence as the Repository Creator makes it. The free edition (isFree) has no key to read: its
+        /// key is kept as given and its type is Free; any other key is read as by the constructor below.
+        /// </summary>
+        public LicenseDB(string login, string name, string pass, string key, bool isActive, bool isNew, bool isFree)
+            : this(login, pass, isFree ? null : key, isActive, isNew, false, !isNew)
+        {
+            Name = name;
+            if (isFree)
+            {
+                Key = key;
+                LicenseType = LicenseTypeEnum.ToString(LicenseTypeEnum.LicenseType.Free);
+            }
+        }
+
+        /// <summary>
+        /// As above, with the hosts the licence is bound to and their last log-in times (text; empty for none).
+        /// </summary>
+        public LicenseDB(string login, string name, string pass, string key, string host, string host2, string host1LastLogin, string host2LastLogin,
+            bool isActive, bool isNew, bool isFree)
+            : this(login, name, pass, key, isActive, isNew, isFree)
+        {
+            Host = host;
+            Host2 = host2;
+            Host1LastLogin = ParseDate(host1LastLogin);
+            Host2LastLogin = ParseDate(host2LastLogin);
+        }
+
+        private static DateTime? ParseDate(string value)
+        {
+            return DateTime.TryParse(value, out DateTime date) ? date : (DateTime?)null;
+        }
 
         /// <summary>
         /// isNew is not read here. login must not be null, since it is searched for a backslash.

@@ -21,7 +21,7 @@ public class EndpointValidationAttribute : ValidationAttribute
         }
 
         // IsNullOrEmpty is an extension, so it runs on a null Endpoint without throwing.
-        if (AIPlatformEnum.GetValue(model.Platform) == AIPlatformEnum.AIPlatform.Azure && model.Endpoint.IsNullOrEmpty())
+        if (AIPlatformEnum.GetValue(model.Platform) == AIPlatformEnum.AIPlatform.AzureOpenAI && model.Endpoint.IsNullOrEmpty())
         {
             return new ValidationResult("Endpoint is required");
         }

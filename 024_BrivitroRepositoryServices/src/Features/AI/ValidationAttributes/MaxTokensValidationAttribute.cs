@@ -42,7 +42,7 @@ public class MaxTokensValidationAttribute : ValidationAttribute
                 // The OpenAI ceiling is the context window of the model named by EngineType.
                 return OpenAIModelEnum.GetContextWindowLength(OpenAIModelEnum.GetValue(model.EngineType));
 
-            case AIPlatformEnum.AIPlatform.Azure:
+            case AIPlatformEnum.AIPlatform.AzureOpenAI:
 
                 //https://learn.microsoft.com/en-us/azure/ai-services/openai/concepts/models#o-series-models-version-20240917-and-20241217
                 //As Azure does not provide maximum tokens amount for each engine type, we will use the default value

@@ -1,7 +1,6 @@
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Classification.Builders;
 using Brivitro.Repository.Services.Features.Classification.DTO;
-using Brivitro.Repository.Services.Features.CustomFields.Models;
 
 namespace Brivitro.Repository.Services.Features.Classification.Extensions
 {

@@ -1,6 +1,4 @@
 using Brivitro.Application.Features.DataLineage.Models;
-using Brivitro.Repository.Services.Features.DataLineage.ColumnLevel.Models;
-using Brivitro.Repository.Services.Features.DataLineage.CommonModels;
 using System.Collections.Generic;
 
 namespace Brivitro.Repository.Services.Features.DataLineage.Models;

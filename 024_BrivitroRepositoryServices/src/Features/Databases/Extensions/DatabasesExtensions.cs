@@ -16,7 +16,7 @@ public static class DatabasesExtensions
     {
         return orderBy switch
         {
-            OrderByEnum.NewestFirst or OrderByEnum.LastImportedFirst => databases.OrderByDescending(x => x.CreationDate),
+            OrderByEnum.CreationDateDesc => databases.OrderByDescending(x => x.CreationDate),
             _ => databases.OrderBy(x => x.Title),
         };
     }

@@ -22,8 +22,8 @@ public static class BaseDatabaseDTOExtensions
             x,
             customFieldsDefinitions,
             join,
-            PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.ViewSourceConnectionInformation, permissionObjects, x.DatabaseId),
-            PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.EditDocumentation, permissionObjects, x.DatabaseId)));
+            PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.SourceConnectionView, permissionObjects, x.DatabaseId),
+            PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.DocumentationEdit, permissionObjects, x.DatabaseId)));
     }
 
     public static IEnumerable<BaseDatabaseDTO> SelectDTO(this IEnumerable<Databases> source)

@@ -1,5 +1,4 @@
 using Brivitro.Persistence.Common.Models;
-using Brivitro.Repository.Services.Features.Common;
 using Brivitro.Repository.Services.Features.Feedback.Enums;
 
 namespace Brivitro.Repository.Services.Features.Feedback.Services;

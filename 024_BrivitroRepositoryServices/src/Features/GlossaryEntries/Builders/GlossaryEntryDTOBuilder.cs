@@ -1,6 +1,5 @@
 using Brivitro.Application.Common.Models;
 using Brivitro.Application.Features.DataSources.Builders;
-using Brivitro.Application.Features.DataSources.Models;
 using Brivitro.Application.Features.Workflows.Extensions;
 using Brivitro.CommonModels.Models.DataSources;
 using static Brivitro.Persistence.Common.Enums.RoleActionType;
@@ -75,8 +74,8 @@ public class GlossaryEntryDTOBuilder
         // Formatted and plain descriptions are joined into one DescriptionDTO, with
         // joinedEmptyValue set for both.
         dto.Description = new DescriptionDTOBuilder()
-            .JoinDescriptionFormatted(data.Description, joinedEmptyValue: true)
-            .JoinDescriptionPlain(data.DescriptionPlain, joinedEmptyValue: true)
+            .JoinDescriptionFormatted(data.Description, condition: true)
+            .JoinDescriptionPlain(data.DescriptionPlain, condition: true)
             .Description;
 
         return this;
@@ -214,7 +213,7 @@ public class GlossaryEntryDTOBuilder
             .SetBadgeDefinitions(badgeDefinitions
                         .GetValueOrEmptyList(
                             parent.TermId,
-                            Shared.Enums.SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.BusinessGlossary)));
+                            Shared.Enums.SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.Term)));
         }
 
         dto.ParentEntry = parentEntryBuilder.Build();

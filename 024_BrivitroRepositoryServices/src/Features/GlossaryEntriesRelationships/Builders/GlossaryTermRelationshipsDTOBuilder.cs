@@ -32,7 +32,7 @@ public class GlossaryTermRelationshipsDTOBuilder
             RelatedGlossaryEntry = new GlossaryEntryDTOBuilder().SetBaseData(data.DestinationTerm).Build(),
             TypeId = data.TypeId,
             Type = typeBuilder.Build(data.Type, false),
-            Comment = new PlainDescriptionDTOBuilder().JoinPlainDescription(data.Description, joinedEmptyValue: true).PlainDescription,
+            Comment = new PlainDescriptionDTOBuilder().JoinPlainDescription(data.Description, condition: true).PlainDescription,
         };
 
         return result;
@@ -85,7 +85,7 @@ public class GlossaryTermRelationshipsDTOBuilder
             RelatedGlossaryEntry = new GlossaryEntryDTOBuilder().SetBaseData(data.SourceTerm).Build(),
             TypeId = data.TypeId,
             Type = typeBuilder.Build(data.Type, true),
-            Comment = new PlainDescriptionDTOBuilder().JoinPlainDescription(data.Description, joinedEmptyValue: true).PlainDescription,
+            Comment = new PlainDescriptionDTOBuilder().JoinPlainDescription(data.Description, condition: true).PlainDescription,
         };
 
         return result;

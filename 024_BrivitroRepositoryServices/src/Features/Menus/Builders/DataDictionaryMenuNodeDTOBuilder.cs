@@ -218,7 +218,7 @@ public class DataDictionaryMenuNodeDTOBuilder
     public MenuNodeDTO BuildGlossaryEntry(EntryTreeQueryModel nodeData, string menuParentId, IEnumerable<WorkflowStatuses> workflowStatuses, bool setTermPrefix = false)
     {
         var prefix = setTermPrefix ? "TERM_" : string.Empty;
-        var className = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryEntry);
+        var className = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
         result = new()
         {
             HasSubnodes = false,
@@ -276,8 +276,8 @@ public class DataDictionaryMenuNodeDTOBuilder
             RootId = parentId,
             Class = classService.GetNodeClass("FOLDER"),
             Type = typeService.GetFolderType(SharedObjectTypeEnum.TypeToString(objectType)),
-            Status = StatusService.GetStatus(ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active)),
-            Source = SourceService.GetSource(UserTypeEnum.TypeToString(UserTypeEnum.UserType.ApplicationUser))
+            Status = StatusService.GetStatus(ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual)),
+            Source = SourceService.GetSource(UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER))
         };
         return result;
     }
@@ -288,7 +288,7 @@ public class DataDictionaryMenuNodeDTOBuilder
     /// </summary>
     public MenuNodeDTO BuildFolderNode(ContainerFolderData folderData)
     {
-        var isGlossaryEntry = folderData.ObjectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryEntry);
+        var isGlossaryEntry = folderData.ObjectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
         result = new MenuNodeDTO
         {
             Id = ContainerItemNodeTools.GetMenuParentId(folderData.ObjectSubType, isGlossaryEntry),
@@ -296,8 +296,8 @@ public class DataDictionaryMenuNodeDTOBuilder
             HasSubnodes = true,
             Class = classService.GetNodeClass("FOLDER"),
             Type = new() { Value = folderData.ObjectType, DisplayName = folderData.ObjectType },
-            Status = StatusService.GetStatus(ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active)),
-            Source = SourceService.GetSource(UserTypeEnum.TypeToString(UserTypeEnum.UserType.ApplicationUser)),
+            Status = StatusService.GetStatus(ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual)),
+            Source = SourceService.GetSource(UserTypeEnum.TypeToString(UserTypeEnum.UserType.USER)),
             ObjectsCount = folderData.Count,
             IconId = folderData.IconId
         };

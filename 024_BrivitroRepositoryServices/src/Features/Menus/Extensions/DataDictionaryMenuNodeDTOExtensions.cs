@@ -5,7 +5,6 @@ using Brivitro.Application.Features.Menus.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Menus.Builders;
-using Brivitro.Repository.Services.Features.Menus.Domains.Repositories;
 using Brivitro.Repository.Services.Features.Menus.Domains.Tools;
 using Brivitro.Repository.Services.Features.Menus.DTO;
 using Brivitro.Repository.Services.Features.Menus.Interfaces;
@@ -42,11 +41,11 @@ namespace Brivitro.Repository.Services.Features.Menus.Extensions
 
             return treeType switch
             {
-                MenuTreeType.glossaries => source.Select(glossary => dtoBuilder.BuildGlossary(glossary, null, glossary.HasChildren ?? true)),
-                MenuTreeType.databases => source.Select(database => dtoBuilder.BuildFromDatabase(database, null, true)),
-                MenuTreeType.reportings => source.Select(reporting => dtoBuilder.BuildFromDatabase(reporting, null, true)),
+                MenuTreeType.Glossaries => source.Select(glossary => dtoBuilder.BuildGlossary(glossary, null, glossary.HasChildren ?? true)),
+                MenuTreeType.DataDictionary => source.Select(database => dtoBuilder.BuildFromDatabase(database, null, true)),
+                MenuTreeType.Reporting => source.Select(reporting => dtoBuilder.BuildFromDatabase(reporting, null, true)),
 
-                MenuTreeType.references => source.Select(dtoBuilder.BuildReferencesData),
+                MenuTreeType.ReferencesData => source.Select(dtoBuilder.BuildReferencesData),
 
                 _ => Array.Empty<MenuNodeDTO>(),
             };
@@ -61,8 +60,8 @@ namespace Brivitro.Repository.Services.Features.Menus.Extensions
 
             return treeType switch
             {
-                MenuTreeType.glossaries => dtoBuilder.BuildGlossaryEntry(source, menuParentId, workflowStatuses),
-                MenuTreeType.references => dtoBuilder.BuildReferenceDataNode(source, workflowStatuses),
+                MenuTreeType.Glossaries => dtoBuilder.BuildGlossaryEntry(source, menuParentId, workflowStatuses),
+                MenuTreeType.ReferencesData => dtoBuilder.BuildReferenceDataNode(source, workflowStatuses),
 
                 _ => new MenuNodeDTO(),
             };
@@ -123,7 +122,7 @@ namespace Brivitro.Repository.Services.Features.Menus.Extensions
                     {
                         menuChildren.Add(dtoBuilder.BuildFromDatabase(item, parentId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
                     }
-                    else if(SharedObjectTypeEnum.StringToType(item.ObjectType) == SharedObjectTypeEnum.ObjectType.ReferenceData)
+                    else if(SharedObjectTypeEnum.StringToType(item.ObjectType) == SharedObjectTypeEnum.ObjectType.Lookup)
                     {
                         // Reference data keeps its own ObjectType and gets its folder id as the
                         // dynamic folder.

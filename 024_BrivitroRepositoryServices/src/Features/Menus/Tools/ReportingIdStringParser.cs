@@ -10,6 +10,6 @@ public class ReportingIdStringParser : BaseIdStringParser, IIdStringParser
     {
         // Accepted identifiers are the folder identifiers of every object type in the reportings
         // tree, plus the REPORTING prefix itself; Union drops duplicates.
-        objectIdentifiers = ObjectTypeHandler.GetDynamicTreeSupportObjectTypesByDatabaseClass(MenuTreeType.reportings).Select(x => x.FolderIdentifier).Union(new[] { StringIDPrefixes.ReportingsIdentifier }).ToList();
+        objectIdentifiers = ObjectTypeHandler.GetDynamicTreeSupportObjectTypesByDatabaseClass(MenuTreeType.Reporting).Select(x => x.FolderIdentifier).Union(new[] { StringIDPrefixes.ReportingsIdentifier }).ToList();
     }
 }

@@ -40,7 +40,7 @@ public class MetadataService : IMetadataService
 
         // Table-like, report-like and procedure-like types all go through the database metadata
         // query.
-        if (databaseObjectType.IsTableLikeObject() || databaseObjectType.IsReportLikeObject() || databaseObjectType.IsProcedureLikeObject())
+        if (SharedObjectTypeEnum.IsTableLikeObject(databaseObjectType) || SharedObjectTypeEnum.IsReportLikeObject(databaseObjectType) || SharedObjectTypeEnum.IsProcedureLikeObject(databaseObjectType))
         {
             return new DatabaseObjectMetadataDTO(await this.metadataQueryService
                 .GetDatabaseObjectMetadata(id, databaseObjectType.Value)
@@ -49,7 +49,7 @@ public class MetadataService : IMetadataService
         
         // Reached only when the previous branch did not match. The special class names continue to
         // the generic query.
-        if (databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.TABLE) || databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.VIEW_LOOKUP))
+        if (databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.Table) || databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.View))
         {
             return new DatabaseObjectMetadataDTO(await this.metadataQueryService.GetMetadataWithSource(id, databaseObjectType).FirstOrDefaultAsync(ct));
         }

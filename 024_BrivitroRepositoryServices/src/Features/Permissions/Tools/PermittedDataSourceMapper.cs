@@ -22,16 +22,16 @@ namespace Brivitro.Repository.Services.Features.Permissions.Tools
                 string dashboardType = null;
 
                 // Database and reporting sources look up their DBMS by the source Type.
-                if (dataSource.Class.Equals(SharedDatabaseClassEnum.TypeToString(Shared.Enums.SharedDatabaseClassEnum.DatabaseClass.DATABASE)) ||
-                    dataSource.Class.Equals(SharedDatabaseClassEnum.TypeToString(Shared.Enums.SharedDatabaseClassEnum.DatabaseClass.REPORTING)))
+                if (dataSource.Class.Equals(SharedDatabaseClassEnum.TypeToString(Shared.Enums.SharedDatabaseClassEnum.DatabaseClass.Database)) ||
+                    dataSource.Class.Equals(SharedDatabaseClassEnum.TypeToString(Shared.Enums.SharedDatabaseClassEnum.DatabaseClass.Reporting)))
                 {
                     dbms = DbmsService.GetDbms(dataSource.Type);
                 }
 
                 // Dashboards look up the DBMS by Class instead and pass Type on as the dashboard
                 // type; other classes keep both values null.
-                if (dataSource.Class.Equals(SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.PORTAL_DASHBOARD)) ||
-                dataSource.Class.Equals(SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.PORTAL_DASHBOARD_DATASET)))
+                if (dataSource.Class.Equals(SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.PortalDashboard)) ||
+                dataSource.Class.Equals(SharedObjectTypeEnum.TypeToString(Shared.Enums.SharedObjectTypeEnum.ObjectType.PortalDashboardDataset)))
                 {
                     dbms = DbmsService.GetDbms(dataSource.Class);
                     dashboardType = dataSource.Type;

@@ -8,7 +8,7 @@ public static class Round
   /// A null value stays null instead of becoming 0. Math.Round uses banker's rounding, so
   /// RoundDouble(2.345, 2) gives 2.34.
   /// </summary>
-  public static double? RoundDouble(double? value, int decimals)
+  public static double? RoundDouble(this double? value, int decimals)
   {
     if (!value.HasValue)
     {

@@ -46,7 +46,7 @@ namespace Brivitro.Repository.Services.Features.ReportingObjects.Builders
                 (dataSource?.ShowSchema, dataSource?.ShowSchemaOverride);
             dto.Id = data.Id;
             dto.Class = Application.Common.Tools.ClassService.GetClass(data.ObjectType);
-            dto.Type = Application.Common.Tools.TypeService.GetType(data.ObjectType, subtype: data.Subtype);
+            dto.Type = Application.Common.Tools.TypeService.GetType(data.ObjectType, objectSubType: data.Subtype);
             // DisplayName includes the title, while DisplayNameWithoutTitle leaves it out; both
             // follow the same schema visibility.
             dto.DisplayName = DisplayNameHelper.GetDisplayName(data.Schema, data.Name, data.Title, showSchema);

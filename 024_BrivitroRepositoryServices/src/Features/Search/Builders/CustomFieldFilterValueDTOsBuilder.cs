@@ -20,7 +20,7 @@ public static class CustomFieldFilterValueDTOsBuilder
         var countDictionary = new Dictionary<string, int>();
 
         var isMultiListType = CustomFieldTypeEnum.IsMultiListType(type) ||
-                              type == CustomFieldTypeEnum.CustomFieldType.MULTICHOICE;
+                              type == CustomFieldTypeEnum.CustomFieldType.MultiValueListClosed;
 
         foreach (var cfValue in models)
         {

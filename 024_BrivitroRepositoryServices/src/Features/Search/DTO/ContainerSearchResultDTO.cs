@@ -23,7 +23,7 @@ public class ContainerSearchResultDTO
     public ContainerSearchResultDTO Build(SearchModel model)
     {
         // Glossary results, domain objects and rows without a database id get no container.
-        if (model.Group == SearchGroupEnum.EnumToString(SearchGroupEnum.SearchGroup.Glossary) || model.ObjectType == domainType
+        if (model.Group == SearchGroupEnum.EnumToString(SearchGroupEnum.SearchGroup.Term) || model.ObjectType == domainType
             || !model.DatabaseId.HasValue)
             return null;
 

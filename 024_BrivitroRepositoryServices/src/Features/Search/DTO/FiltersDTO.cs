@@ -85,7 +85,7 @@ public class FiltersDTO
         UserCustomFields = customFields.Where(x => x.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.User));
         // These sequences are lazy, so they are evaluated each time they are enumerated.
         CustomFields = customFields.Where(x => x.Type != CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.Text)
-                                            && x.Type != CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.TextArea)
+                                            && x.Type != CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.Format)
                                             && x.Type != CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.User));
     }
 
@@ -107,7 +107,7 @@ public class FiltersDTO
             searchInList.Add(new SearchInFilterDTO("Script", "definition"));
 
         var searchInCustomFields = customFields
-            .Where(x => x.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.Text) || x.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.TextArea))
+            .Where(x => x.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.Text) || x.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.Format))
             .Select(x => new SearchInFilterDTO(x.Title, x.FieldName));
 
         SearchInFilters = searchInList.Concat(searchInCustomFields);

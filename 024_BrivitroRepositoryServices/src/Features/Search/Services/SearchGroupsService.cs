@@ -34,7 +34,7 @@ public class SearchGroupsService : ISearchGroupsService
 
         if (!hasBusinessDomains)
         {
-            focusGroups = focusGroups?.Where(x => x != SearchGroup.Domains);
+            focusGroups = focusGroups?.Where(x => x != SearchGroup.BusinessDomain);
         }
 
         return focusGroups?.ToArray();
@@ -53,7 +53,7 @@ public class SearchGroupsService : ISearchGroupsService
 
         if (!hasBusinessDomains)
         {
-            focusGroups = focusGroups?.Where(x => x != SearchGroup.Domains);
+            focusGroups = focusGroups?.Where(x => x != SearchGroup.BusinessDomain);
         }
 
         return focusGroups?.ToArray();

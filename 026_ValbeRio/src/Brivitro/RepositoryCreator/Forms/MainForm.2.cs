@@ -297,7 +297,8 @@ namespace Brivitro.RepositoryCreator.Forms
 
                 // The key is parsed only to validate it. An invalid key throws
                 // IncorrectKeyException before anything is written to the database.
-                LicenseKey licenseKey = new LicenseKey(key);
+                // The free edition has no key to parse: FREE_KEY is stored as it is.
+                LicenseKey licenseKey = isFreeLicense ? null : new LicenseKey(key);
 
 
                 if (oldLicenseDB == null)

@@ -17,8 +17,8 @@ namespace Brivitro.RepositoryCreator.Forms
 {
     public partial class MainForm : DevExpress.XtraEditors.XtraForm
     {
-        private const string SCRIPT_CATALOG_PATH = @"Scripts\";
-        private const string SCRIPT_PATH = @"Scripts\create_repository.sql";
+        private const string SCRIPT_CATALOG_PATH = @"Scripts/";
+        private const string SCRIPT_PATH = @"Scripts/create_repository.sql";
 
         private SqlConnectionStringBuilder connectionStringBuilder;
         private List<string> instructions;
@@ -263,8 +263,8 @@ namespace Brivitro.RepositoryCreator.Forms
             {
                 // The file list is gathered relative to the working directory, so the wizard has
                 // to run with the Scripts folder beside it. An empty list stops the upgrade before
-                // any instruction is queued.
-                List<string> scripts = Directory.GetFiles(SCRIPT_CATALOG_PATH, "upgrade_repository_*.sql").ToList();
+                // any instruction is queued. Sorted by name (as Windows lists them), so the scripts run in version order.
+                List<string> scripts = Directory.GetFiles(SCRIPT_CATALOG_PATH, "upgrade_repository_*.sql").OrderBy(f => f, StringComparer.OrdinalIgnoreCase).ToList();
                 if (scripts.Count == 0)
                 {
                     CustomMessageBox.CustomMessageBoxForm.Show("Upgrade error occurred.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, "Could not find required script files");

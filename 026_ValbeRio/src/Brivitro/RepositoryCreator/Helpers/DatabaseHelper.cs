@@ -294,8 +294,8 @@ namespace Brivitro.RepositoryCreator.Helpers
                     @"USE [{0}];
                       UPDATE licenses SET [key] = @key, last_modification_date = GETDATE() WHERE [login] = @login;
                       IF @@ROWCOUNT = 0
-                          INSERT INTO licenses([login], [name], [key], [guid], is_offline, creation_date, last_modification_date)
-                          VALUES (@login, @name, @key, NEWID(), 0, GETDATE(), GETDATE());",
+                          INSERT INTO licenses([login], [name], [key], [guid], is_offline, deleted, creation_date, last_modification_date)
+                          VALUES (@login, @name, @key, NEWID(), 0, 0, GETDATE(), GETDATE());",
                     EscapeIdentifier(database)), connection))
                 {
                     connection.Open();
@@ -333,8 +333,8 @@ namespace Brivitro.RepositoryCreator.Helpers
                 using (SqlConnection connection = new SqlConnection(connectionString))
                 using (SqlCommand command = new SqlCommand(string.Format(
                     @"USE [{0}];
-                      INSERT INTO licenses([login], [name], [key], [guid], is_offline, creation_date, last_modification_date)
-                      VALUES (@login, @name, @key, NEWID(), 0, GETDATE(), GETDATE());", EscapeIdentifier(database)), connection))
+                      INSERT INTO licenses([login], [name], [key], [guid], is_offline, deleted, creation_date, last_modification_date)
+                      VALUES (@login, @name, @key, NEWID(), 0, 0, GETDATE(), GETDATE());", EscapeIdentifier(database)), connection))
                 {
                     connection.Open();
                     command.Parameters.AddWithValue("@login", license.Login);

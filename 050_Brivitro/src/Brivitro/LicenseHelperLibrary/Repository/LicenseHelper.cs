@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 using Brivitro.CustomMessageBox;
 using Brivitro.Data.Commands.Enums;
@@ -18,6 +19,11 @@ namespace Brivitro.LicenseHelperLibrary.Repository
         public const string ActiveDirectoryPassword = "ACTIVE_DIRECTORY_PASSWORD";
         public const string ActiveDirectoryIntegrated = "ACTIVE_DIRECTORY_INTEGRATED";
         public const string ActiveDirectoryInteractive = "ACTIVE_DIRECTORY_INTERACTIVE";
+        /// <summary>
+        /// What the licence page stores as the key of a user of the free edition (its "Free" choice). It is no
+        /// licence key: LicenseKey does not read it, and it gives only what the free edition allows.
+        /// </summary>
+        public const string FREE_KEY = "FREE";
 
         public DatabaseType DatabaseType { get; private set; }
         public string ConnectionString { get; private set; }
@@ -211,6 +217,110 @@ namespace Brivitro.LicenseHelperLibrary.Repository
                     return command.ExecuteNonQuery() == 1;
                 }
             }
+        }
+        #endregion
+
+        #region Licences of one login (Repository Creator)
+        /// <summary>The login has a licences row with a key (a bought one or the free edition's).</summary>
+        public static bool CheckIfUserHasLicense(string connectionString, string login, string database)
+        {
+            try
+            {
+                return Convert.ToInt32(Scalar(InDatabase(connectionString, database),
+                    "SELECT COUNT(*) FROM licenses WHERE login = @login AND \"key\" IS NOT NULL AND \"key\" <> ''", ("@login", login))) > 0;
+            }
+            catch (Exception ex)
+            {
+                CustomMessageBoxForm.ShowException(ex, $"Unable to read the licences of {database}.", "SqlServer");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The login's licences rows, oldest first; empty (after showing the error) when they can't be read.
+        /// </summary>
+        public static BindingList<LicenseDB> GetUserLicenses(string connectionString, string database, string login)
+        {
+            const string sql =
+                "SELECT login, name, \"key\", IS_ROLEMEMBER('users', login) AS is_active FROM licenses " +
+                "WHERE login = @login ORDER BY license_id";
+            var licenses = new BindingList<LicenseDB>();
+            try
+            {
+                using (var connection = new SqlConnection(InDatabase(connectionString, database)))
+                {
+                    connection.Open();
+                    using (var command = new SqlCommand(sql, connection))
+                    {
+                        command.Parameters.AddWithValue("@login", login ?? string.Empty);
+                        using (SqlDataReader reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                string key = reader["key"] as string ?? string.Empty;
+                                licenses.Add(new LicenseDB(reader["login"] as string ?? string.Empty, reader["name"] as string, null, key,
+                                    IsOne(reader["is_active"]), false, key == FREE_KEY));
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                CustomMessageBoxForm.ShowException(ex, $"Unable to read the licences of {database}.", "SqlServer");
+            }
+            return licenses;
+        }
+
+        /// <summary>
+        /// Adds the login's database user to the repository's users role (isActive) or takes it out of it.
+        /// </summary>
+        public static bool ActivateUser(string connectionString, string database, string login, bool isActive)
+        {
+            try
+            {
+                Scalar(InDatabase(connectionString, database),
+                    isActive ? "EXEC sp_addrolemember @rolename = N'users', @membername = @login"
+                             : "EXEC sp_droprolemember @rolename = N'users', @membername = @login",
+                    ("@login", login));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                CustomMessageBoxForm.ShowException(ex, isActive ? $"Unable to activate user {login}." : $"Unable to deactivate user {login}.", "SqlServer");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The id of the login's licences row (the connection string names the repository); -1 (after showing the
+        /// error) when there is none or it can't be read.
+        /// </summary>
+        public static int GetLicenseIdForLogin(string connectionString, string login)
+        {
+            try
+            {
+                object id = Scalar(connectionString, "SELECT MIN(license_id) FROM licenses WHERE login = @login", ("@login", login));
+                if (id == null || id is DBNull)
+                {
+                    CustomMessageBoxForm.Show($"User {login} has no licence in the repository.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return -1;
+                }
+                return Convert.ToInt32(id);
+            }
+            catch (Exception ex)
+            {
+                CustomMessageBoxForm.ShowException(ex, $"Unable to read the licence of {login}.", "SqlServer");
+                return -1;
+            }
+        }
+
+        /// <summary>The connection string with the repository database as its catalog (when one is named).</summary>
+        private static string InDatabase(string connectionString, string database)
+        {
+            if (string.IsNullOrEmpty(database))
+                return connectionString;
+            return new SqlConnectionStringBuilder(connectionString) { InitialCatalog = database }.ConnectionString;
         }
         #endregion
 

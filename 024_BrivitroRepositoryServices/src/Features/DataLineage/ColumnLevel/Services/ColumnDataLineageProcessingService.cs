@@ -161,7 +161,7 @@ namespace Brivitro.Repository.Services.Features.DataLineage.ColumnLevel.Services
         {
             if (!nodes.Any(x => x.Key.Equals(key)))
             {
-                var objectShowSchema = ShowSchemaService.GetContextShowSchema(showSchema, showSchemaOverride);
+                var objectShowSchema = ShowSchemaService.GetShowSchema(showSchema, showSchemaOverride);
                 nodes.Add(new ColumnDataLineageNodeDTO(
                     key: key,
                     id: objectId,

@@ -50,9 +50,9 @@ public static class ColumnDataLineageTools
 
         switch (objectType.ToUpper())
         {
-            case { } when objectTypeFunc.ObjectType == SharedObjectTypeEnum.ObjectType.PROCESSOR:
+            case { } when objectTypeFunc.ObjectType == SharedObjectTypeEnum.ObjectType.ETLProgram:
                 return prefix + $"PP_{id}";
-            case { } when objectTypeFunc.ObjectType == SharedObjectTypeEnum.ObjectType.PROCEDURE:
+            case { } when objectTypeFunc.ObjectType == SharedObjectTypeEnum.ObjectType.Procedure:
                 return prefix + $"PC_{id}";
         }
 
@@ -74,7 +74,7 @@ public static class ColumnDataLineageTools
 
         return flowDirection switch
         {
-            FlowDirection.In => "I",
+            FlowDirection.Inflow => "I",
             _ => "O"
         };
     }

@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using Brivitro.Application.Features.DataLineage.Access.Models;
-using Brivitro.Application.Features.DataLineage.Access.Services.LightModels;
-using Brivitro.Application.Services.User.ObjectLevel.Access;
 using Brivitro.Repository.EntityFrameworkModel.Models.Query;
 using Brivitro.Repository.Services.Features.DataLineage.ObjectLevel.Tools;
 using Brivitro.Shared.Enums;

@@ -58,8 +58,8 @@ public class GetElementFlowsQuery
     /// </summary>
     public GetElementFlowsQuery AppendDirection(FlowDirectionEnum.Direction direction)
     {
-        GetInflow = direction == FlowDirectionEnum.Direction.INFLOW;
-        GetOutflow = direction == FlowDirectionEnum.Direction.OUTFLOW;
+        GetInflow = direction == FlowDirectionEnum.Direction.IN;
+        GetOutflow = direction == FlowDirectionEnum.Direction.OUT;
         return this;
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brivitro.Application.Features.DataLineage.Models.Queries;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.DataLineage.ObjectLevel.Tools;

@@ -21,7 +21,7 @@ public static class ElementFlowIdsExtractor
         }
 
         IEnumerable<int> elementFlowIds;
-        if (direction == FlowDirectionEnum.Direction.Outflow)
+        if (direction == FlowDirectionEnum.Direction.OUT)
         {
             elementFlowIds = elementFlows
                 .Where(dcf => dcf.Inflow.ObjectId == objectId
@@ -52,7 +52,7 @@ public static class ElementFlowIdsExtractor
         }
 
         IEnumerable<int> elementFlowIds;
-        if (direction == FlowDirectionEnum.Direction.Outflow)
+        if (direction == FlowDirectionEnum.Direction.OUT)
         {
             elementFlowIds = elementFlows.Where(dcf => dcf.Outflow.Process.ProcessorId == objectId 
                                                 && dcf.Outflow.Process.ProcessorType == objectType)
@@ -94,7 +94,7 @@ public static class ElementFlowIdsExtractor
                                                   && dcf.Inflow.ObjectType == objectType)
                     .Select(dcf => dcf.InflowColumnId.Value));
         }
-        else if(direction == FlowDirectionEnum.Direction.Outflow)
+        else if(direction == FlowDirectionEnum.Direction.OUT)
         {
             elementFlowIds = elementFlows.Where(dcf => dcf.Outflow.ObjectId == objectId
                                                        && dcf.Outflow.ObjectType == objectType)
@@ -142,7 +142,7 @@ public static class ElementFlowIdsExtractor
                                 || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor())
                     .Select(dcf => dcf.InflowColumnId.Value));
         }
-        else if(direction == FlowDirectionEnum.Direction.Outflow)
+        else if(direction == FlowDirectionEnum.Direction.OUT)
         {
             elementFlowIds = elementFlows.Where(dcf => dcf.Outflow is not null 
                                 && dcf.Inflow is not null

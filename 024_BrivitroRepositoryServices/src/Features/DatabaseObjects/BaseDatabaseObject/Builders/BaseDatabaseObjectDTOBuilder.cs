@@ -2,7 +2,6 @@ using Brivitro.Application.Common.Tools;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.Services.Builders;
 using Brivitro.Repository.Services.Features.Databases.Builders;
-using Brivitro.Repository.Services.Features.Databases.Readers;
 using Brivitro.Repository.Services.DTO;
 
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.BaseDatabaseObject.Builders

@@ -1,4 +1,5 @@
 using Brivitro.Application.Common.Tools;
+using Brivitro.Application.Common.Models;
 using Brivitro.CommonModels.Models.DataSources;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Persistence.Features.Badges.Models;
@@ -324,10 +325,10 @@ namespace Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Builders
             // side, below, gives those that reference it. Both are lazy projections over the
             // loaded collections.
             dto.RelationshipsReferenced = data.TablesRelationsColumnsColumnFk
-                .Select(x => new Relationships.Builders.ReferencedRelationshipDTOBuilder().Build(x.TableRelation, relationshipsJoin: relationshipsJoin));
+                .Select(x => new Relationships.Builders.ReferencedRelationshipDTOBuilder().Build(x.TableRelation, null, join: relationshipsJoin));
 
             dto.RelationshipsReferencing = data.TablesRelationsColumnsColumnPk
-                .Select(x => new Relationships.Builders.ReferencingRelationshipDTOBuilder().Build(x.TableRelation, relationshipsJoin: relationshipsJoin));
+                .Select(x => new Relationships.Builders.ReferencingRelationshipDTOBuilder().Build(x.TableRelation, null, join: relationshipsJoin));
 
             return this;
         }

@@ -79,7 +79,7 @@ public class ParameterDTOBuilder
         }
         
         dto.Description = new DescriptionDTOBuilder()
-            .JoinDescriptionPlain(data.Description, plainHtmlEnabled: true)
+            .JoinDescriptionPlain(data.Description, condition: true)
             .Description;
 
         return this;
@@ -93,7 +93,7 @@ public class ParameterDTOBuilder
         }
         
         dto.DescriptionSource = new PlainDescriptionDTOBuilder()
-            .JoinPlainDescription(data.DescriptionSource, plainHtmlEnabled: true)
+            .JoinPlainDescription(data.DescriptionSource, condition: true)
             .PlainDescription;
 
         return this;

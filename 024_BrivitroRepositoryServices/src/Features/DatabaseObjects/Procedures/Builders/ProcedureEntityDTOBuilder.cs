@@ -97,8 +97,8 @@ public class ProcedureEntityDTOBuilder
         // Both formatted and plain descriptions are joined into one description object, formatted
         // text first.
         dto.Description = new DescriptionDTOBuilder()
-            .JoinDescriptionFormatted(data.Description, plainHtmlEnabled: true)
-            .JoinDescriptionPlain(data.DescriptionPlain, plainHtmlEnabled: true)
+            .JoinDescriptionFormatted(data.Description, condition: true)
+            .JoinDescriptionPlain(data.DescriptionPlain, condition: true)
             .Description;
 
         return this;
@@ -112,7 +112,7 @@ public class ProcedureEntityDTOBuilder
         }
         
         dto.DescriptionSource = new PlainDescriptionDTOBuilder()
-            .JoinPlainDescription(data.DescriptionSource, plainHtmlEnabled: true)
+            .JoinPlainDescription(data.DescriptionSource, condition: true)
             .PlainDescription;
 
         return this;

@@ -150,7 +150,7 @@ namespace Brivitro.Repository.Services.Features.DatabaseObjects.Triggers.Builder
 
             dto.Permissions = new CollectionPermissionDTO()
                 {
-                    HasDocumentationEdit = roleActions.Contains(Persistence.Common.Enums.RoleActionType.RoleAction.CollectionDocumentation),
+                    HasDocumentationEdit = roleActions.Contains(Persistence.Common.Enums.RoleActionType.RoleAction.DocumentationEdit),
                 };
 
             return this;

@@ -1,6 +1,5 @@
 using Brivitro.Repository.Services.Features.InformationArchitecture.LinkedDomainArea.Models.DTO;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Extensions;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

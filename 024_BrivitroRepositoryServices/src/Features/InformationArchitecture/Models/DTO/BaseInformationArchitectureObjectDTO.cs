@@ -1,4 +1,3 @@
-using Brivitro.Application.Models.CommonEnums;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.LinkedAssetsQueryMappings;
 using System;

@@ -65,7 +65,7 @@ public static class ContainerItemNodeTools
 
         if (menuParentId.StartsWith("TERM_"))
         {
-            return SharedObjectTypeEnum.ObjectType.TERM;
+            return SharedObjectTypeEnum.ObjectType.Term;
         }
 
         //nested nodes under global section
@@ -123,7 +123,7 @@ public static class ContainerItemNodeTools
 
         if (nodeId.StartsWith("TERM_"))
         {
-            return SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.TERM);
+            return SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
         }
 
         //nested nodes under global section

@@ -23,8 +23,8 @@ namespace Brivitro.Repository.Services.Features.Menus.Domains.Tools
         /// </summary>
         public static string GetMenuParentId(TreeQueryModel model)
         {
-            var folderSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.ContainerItemFolder);
-            var areaSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.ContainerItemArea);
+            var folderSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.Domain);
+            var areaSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.Area);
             // Throws if no folder type support is registered, since folderSupport would be null.
             if (model == null || model.ObjectType?.Equals(folderSupport.TypeString) == true)
                 return null;
@@ -34,8 +34,8 @@ namespace Brivitro.Repository.Services.Features.Menus.Domains.Tools
 
         public static bool HasSubnodes(TreeQueryModel processedNode, IEnumerable<TreeQueryModel> list)
         {
-            var folderSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.ContainerItemFolder);
-            var areaSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.ContainerItemArea);
+            var folderSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.Domain);
+            var areaSupport = ObjectTypeHandler.GetAll().FirstOrDefault(x => x.ObjectType == SharedObjectTypeEnum.ObjectType.Area);
             if (list == null || list.Count() == 0 || processedNode == null)
                 return false;
             // A folder has subnodes when an area row carries its Id as DatabaseId; any other node

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Brivitro.SharedExceptions.Permissions;
+using Brivitro.SharedExceptions;
 
 namespace Brivitro.Repository.Services.Features.Permissions.Groups.Interfaces;
 
