@@ -8,7 +8,6 @@ namespace Brivitro.Application.Common.Extensions.Mappings { }
 namespace Brivitro.Application.Common.Grid.Helpers { }
 namespace Brivitro.Application.Common.Grid.Interfaces { }
 namespace Brivitro.Application.Common.Grid.Interfaces.Helpers { }
-namespace Brivitro.Application.Common.Grid.Texts.DataSourcesGrid { }
 namespace Brivitro.Application.Common.Grid.Validation { }
 namespace Brivitro.Application.Common.Helpers.Extensions { }
 namespace Brivitro.Application.Common.Interfaces.Mediator.Query { }

@@ -5,8 +5,12 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
 {
-    public class ClassifiedData : CustomFieldsData
+    public class ClassifiedData : CustomFieldsData, Customization.Interfaces.IMetadata
     {
+        public DateTime CreationDate { get; set; }
+        public DateTime LastModificationDate { get; set; }
+        public string CreatedBy { get; set; }
+        public string ModifiedBy { get; set; }
         public string Name { get; set; }
         public string Title { get; set; }
         public string Description { get; set; }
@@ -22,7 +26,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         public string Status { get; set; }
         public string Datatype { get; set; }
         public string DataLength { get; set; }
-        public string Nullable { get; set; }
+        public bool? Nullable { get; set; }
         public string DefaultValue { get; set; }
         public bool IsIdentity { get; set; }
         public bool IsComputed { get; set; }

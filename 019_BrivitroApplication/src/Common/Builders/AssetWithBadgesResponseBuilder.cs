@@ -59,7 +59,7 @@ internal class AssetWithBadgesResponseBuilder
     public AssetWithBadgesResponseBuilder SetDataSource(
         BaseAssetModel model,
         IEnumerable<SimpleDataSourceDTO> dataSources,
-        IEnumerable<SimpleDomainResponse> simpleDomains)
+        IEnumerable<SimpleDomainResponse> simpleDomains = null)
     {
         // Assets without a data source id, and repository, unident and portal types, get no data
         // source.

@@ -91,7 +91,7 @@ namespace Brivitro.Application.Common.Builders
         /// directories and servers never get a data source, and neither does a model without
         /// DataSourceId.
         /// </summary>
-        public DetailedAssetResponseBuilder SetDataSource(BaseAssetModel model, IEnumerable<SimpleDataSourceDTO> dataSources, IEnumerable<SimpleDomainResponse> simpleDomains)
+        public DetailedAssetResponseBuilder SetDataSource(BaseAssetModel model, IEnumerable<SimpleDataSourceDTO> dataSources, IEnumerable<SimpleDomainResponse> simpleDomains = null)
         {
             if (!model.DataSourceId.HasValue
                 || model.Type == SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database)

@@ -8,7 +8,7 @@ public static class DisplayNameTool
     /// Example: schema "dbo", name "Orders", title "Sales", showSchema true gives "dbo.Orders
     /// (Sales)".
     /// </summary>
-    public static string CreateDisplayName(string schema, string name, string title, bool showSchema)
+    public static string CreateDisplayName(string schema, string name, string title, bool showSchema = true)
     {
         var displayNameBuilder = new StringBuilder();
             

@@ -19,7 +19,7 @@ namespace Brivitro.Application.Common.Tools
             else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column))
                 return new ValueNameDTO(objectSubType, objectSubtypeName ?? objectSubType);
             else if (objectType == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Lookup))
-                return new ValueNameDTO(objectSubType, SharedObjectSubtypeEnum.TypeToStringForSingle(SharedObjectTypeEnum.ObjectType.Lookup));
+                return new ValueNameDTO(objectSubType, SharedObjectTypeEnum.TypeToStringForSingle(SharedObjectTypeEnum.ObjectType.Lookup));
 
             // Types not matched above go through the enum lookup; both parsed values may be null,
             // and are passed on as they are.

@@ -22,7 +22,7 @@ public static class CustomValidationRules
         return ruleBuilder
             .Cascade(CascadeMode.Stop)
             .NotEmpty()
-            .Must(input => SharedObjectTypeEnum.StringToType(input) != null || SharedDatabaseClassEnum.StringToType(input) != null)
+            .Must(input => SharedObjectTypeEnum.StringToType(input) != null || SharedDatabaseClassEnum.StringToType(input, throwExceptionIfNotFound: false) != null)
             .WithErrorCode("INVALID_OBJECT_TYPE")
             .WithMessage("Invalid object type.");
     }

@@ -5,5 +5,5 @@ namespace Brivitro.DataQuality.Models.JsonParsers;
 /// </summary>
 public class FailedRowDataFields
 {
-    public IReadOnlyList<int> ColumnIds { get; init; } = Array.Empty<int>();
+    public IReadOnlyList<int> ColumnFields { get; init; } = Array.Empty<int>();
 }

@@ -11,7 +11,7 @@ namespace Brivitro.Application.Features.CustomFields.Extensions
         /// a 0-based index. For example, a name ending in "12" gives 11. Names shorter than the
         /// prefix throw an argument error from Remove.
         /// </summary>
-        public static int GetCustomFieldIndex(string fieldName)
+        public static int GetCustomFieldIndex(this string fieldName)
         {
             if (int.TryParse(fieldName.Remove(0, prefixLength), out int result))
             {
@@ -21,7 +21,7 @@ namespace Brivitro.Application.Features.CustomFields.Extensions
             throw new ArgumentException($"The field name \"{fieldName}\" is invalid. Unable to parse field index.");
         }
 
-        public static string[] GetCustomFieldValue(string value, Brivitro.Repository.EntityFrameworkModel.Models.CustomFields definition)
+        public static string[] GetCustomFieldValue(this string value, Brivitro.Repository.EntityFrameworkModel.Models.CustomFields definition)
         {
             var type = CustomFieldTypeEnum.StringToType(definition.Type);
             return GetCustomFieldValue(value, type);

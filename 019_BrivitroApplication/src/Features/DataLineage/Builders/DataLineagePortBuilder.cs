@@ -3,6 +3,7 @@ using Brivitro.Application.Common.Tools;
 using Brivitro.Application.Features.DataLineage.Creators;
 using Brivitro.Application.Features.DataLineage.Models;
 using Brivitro.Helpers.Extensions;
+using Brivitro.Persistence.Common.Models;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;

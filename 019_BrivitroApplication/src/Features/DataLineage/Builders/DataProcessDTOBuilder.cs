@@ -57,7 +57,7 @@ public class DataProcessDTOBuilder
     public DataProcessDTOBuilder JoinScript(
         DataProcesses? process, 
         AssetWithDefinitionModel asset,
-        ITextCoordinators highlightedTextCoordinators)
+        ITextCoordinators highlightedTextCoordinators = null)
     {
         // A script object is always created, even when both sources are blank, so callers can rely
         // on it being non-null.

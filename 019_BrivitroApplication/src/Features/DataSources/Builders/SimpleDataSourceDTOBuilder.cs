@@ -30,10 +30,10 @@ public class SimpleDataSourceDTOBuilder
         dto.Class = dataSource.Class;
         dto.Host = dataSource.Host;
         dto.Type = dataSource.Type;
-        // An unrecognised Class falls back to the default type instead of throwing.
+        // An unrecognised Class gives no class (the default display name) instead of throwing.
         dto.TypeDisplayName =
             SharedDatabaseClassEnum.TypeToStringForDisplay(
-                SharedDatabaseClassEnum.StringToType(dataSource.Class, useDefaultIfConversionFails: true));
+                SharedDatabaseClassEnum.StringToType(dataSource.Class, throwExceptionIfNotFound: false));
         dto.DisplayName = dataSource.DisplayName;
 
         return this;

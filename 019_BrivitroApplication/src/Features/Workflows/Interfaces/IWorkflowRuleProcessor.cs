@@ -18,5 +18,5 @@ public interface IWorkflowRuleProcessor
 
     Task<WorkflowRuleProcessorContext> BuildAvailabilityContext(int workflowStatusId, SharedObjectTypeEnum.ObjectType objectType, string objectSubtype, CancellationToken ct);
 
-    Task<WorkflowRuleProcessorContext> BuildAllUsersAvailabilityContext(int workflowStatusId, SharedObjectTypeEnum.ObjectType objectType, string objectSubtype, CancellationToken ct);
+    Task<WorkflowRuleProcessorContext> BuildAllUsersAvailabilityContext(int workflowStatusId, SharedObjectTypeEnum.ObjectType objectType, string objectSubtype, CancellationToken ct = default);
 }

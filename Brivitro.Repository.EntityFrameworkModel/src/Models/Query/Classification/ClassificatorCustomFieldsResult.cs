@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models.Query.Classification
 {
-    public class ClassificatorCustomFieldsResult
-    {
-        public string ClassificationCustomFields { get; set; }
-        public string TypeCustomFields { get; set; }
-    }
+    /// <summary>The type (DOMAIN) and classification custom fields of a policy, in ordinal order.</summary>
+    public record ClassificatorCustomFieldsResult(IEnumerable<CustomFields> TypeCustomFields, IEnumerable<CustomFields> ClassificationCustomFields);
 }

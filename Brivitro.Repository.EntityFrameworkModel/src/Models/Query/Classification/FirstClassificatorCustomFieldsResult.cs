@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models.Query.Classification
 {
-    public class FirstClassificatorCustomFieldsResult
-    {
-        public string ClassificationCustomField { get; set; }
-        public string TypeCustomField { get; set; }
-    }
+    /// <summary>The first type (DOMAIN) and classification custom field of a policy; either may be null.</summary>
+    public record FirstClassificatorCustomFieldsResult(CustomFields TypeCustomField, CustomFields ClassificationCustomField);
 }

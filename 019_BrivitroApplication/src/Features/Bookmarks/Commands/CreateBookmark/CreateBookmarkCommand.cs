@@ -80,14 +80,14 @@ public class CreateBookmarkCommandValidator : AbstractValidator<CreateBookmarkCo
         RuleFor(createBookmarkCommand => createBookmarkCommand.ObjectType).MustBeValidObjectType().DependentRules(() =>
         {
             RuleFor(createBookmarkCommand => createBookmarkCommand)
-                .When(createBookmarkCommand => createBookmarkCommand.ObjectId > 0)
                 .MustAsync(async (createBookmarkCommand, cancellationToken) =>
                 {
                     var exists = await unitOfWork.ObjectsCompositeRepository.ExistsAsync(createBookmarkCommand, cancellationToken);
                     return exists;
                 })
                 .WithErrorCode(BookmarkErrors.objectNotFound.Code)
-                .WithMessage(BookmarkErrors.objectNotFound.Description);
+                .WithMessage(BookmarkErrors.objectNotFound.Description)
+                .When(createBookmarkCommand => createBookmarkCommand.ObjectId > 0);
         });
         // Not tied to the type or id rules, so this duplicate check runs even when they fail; two
         // parallel requests can both pass it, leaving duplicates to the database.

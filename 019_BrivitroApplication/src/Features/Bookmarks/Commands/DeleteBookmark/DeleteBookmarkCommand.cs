@@ -46,7 +46,6 @@ public class DeleteBookmarkCommandValidator : AbstractValidator<DeleteBookmarkCo
         RuleFor(deleteBookmarkCommand => deleteBookmarkCommand.ObjectType).MustBeValidObjectType().DependentRules(() =>
         {
             RuleFor(deleteBookmarkCommand => deleteBookmarkCommand)
-                .When(deleteBookmarkCommand => deleteBookmarkCommand.ObjectId > 0)
                 .MustAsync(async (deleteBookmarkCommand, cancellationToken) =>
                 {
                     var exists = await unitOfWork.BookmarksRepository.ExistAsync(deleteBookmarkCommand.ObjectType,
@@ -54,7 +53,8 @@ public class DeleteBookmarkCommandValidator : AbstractValidator<DeleteBookmarkCo
                     return exists;
                 })
                 .WithErrorCode(BookmarkErrors.bookmarkNotFound.Code)
-                .WithMessage(BookmarkErrors.bookmarkNotFound.Description);
+                .WithMessage(BookmarkErrors.bookmarkNotFound.Description)
+                .When(deleteBookmarkCommand => deleteBookmarkCommand.ObjectId > 0);
         });
     }
 }

@@ -133,12 +133,12 @@ internal sealed class GetDatabaseGridQueryHandler : IQueryRequestHandler<GetData
         {
             Preparation = async (_, ct) =>
             {
-                // Most recent schema update per database, keyed by DatabaseId. A null DatabaseId
-                // is grouped under key 0 and a null Datetime counts as DateTime.MinValue, so an
-                // update without a timestamp can never raise the maximum above a real one.
+                // Most recent schema update per database, keyed by DatabaseId. A null Datetime
+                // counts as DateTime.MinValue, so an update without a timestamp can never raise
+                // the maximum above a real one.
                 var result = await _repositoryContext.SchemaUpdates
                     .GroupBy(update => update.DatabaseId)
-                    .ToDictionaryAsync(group => group.Key.GetValueOrDefault(),
+                    .ToDictionaryAsync(group => group.Key,
                         group => group.Max(x => x.Datetime.GetValueOrDefault()), ct);
 
                 lastImportData = result;

@@ -64,6 +64,6 @@ public class GetUnlinkedObjectsToDomainQueryValidator : AbstractValidator<GetUnl
 {
     public GetUnlinkedObjectsToDomainQueryValidator(IUnitOfWork unitOfWork)
     {
-        this.MustSelfEditOrAnyChildren(RuleFor(query => query.DomainType), unitOfWork.DomainPermissionsRepository);
+        RuleFor(query => query.DomainType).MustSelfEditOrAnyChildren(unitOfWork.DomainPermissionsRepository);
     }
 }

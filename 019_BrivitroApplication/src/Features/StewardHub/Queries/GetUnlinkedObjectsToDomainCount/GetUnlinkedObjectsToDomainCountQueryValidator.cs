@@ -12,6 +12,6 @@ public class GetUnlinkedObjectsToDomainCountQueryValidator : AbstractValidator<G
     /// </summary>
     public GetUnlinkedObjectsToDomainCountQueryValidator(IUnitOfWork unitOfWork)
     {
-        this.MustSelfEditOrAnyChildren(RuleFor(query => query.DomainType), unitOfWork.DomainPermissionsRepository);
+        RuleFor(query => query.DomainType).MustSelfEditOrAnyChildren(unitOfWork.DomainPermissionsRepository);
     }
 }

@@ -17,8 +17,8 @@ internal sealed class GetLookupValuesForLookupTooltipQueryHandler(IUnitOfWork un
         // With 25 values the result is total 25 and a sample of 10; with none it is total 0 and an
         // empty sample.
         return new TooltipLookupValuesDTO(
-            total: lookupValues.Count,
-            sample: lookupValues
+            TotalCount: lookupValues.Count,
+            Values: lookupValues
                 .Take(10)
                 .Select(lookupValue => new TooltipLookupValue(lookupValue.Value, lookupValue.Title, lookupValue.Description))
                 .ToList()

@@ -48,21 +48,21 @@ internal sealed class GetTermTooltipQueryHandler(IUnitOfWork unitOfWork, IMediat
             return null;
 
         return new TermTooltipObjectReference(
-            id: term.Parent.TermId,
-            displayName: term.Parent.Title,
-            type: new(termType, termType.ToLower().FirstCharToUpper()),
-            subType: new(term.Parent.Type.Code, term.Parent.Type.Title),
-            iconId: term.Parent.Type.IconId!.Value
+            Id: term.Parent.TermId,
+            DisplayName: term.Parent.Title,
+            Type: new(termType, termType.ToLower().FirstCharToUpper()),
+            SubType: new(term.Parent.Type.Code, term.Parent.Type.Title),
+            IconId: term.Parent.Type.IconId!.Value
         );
     }
 
     private TooltipObjectReference GetDataSource(GlossaryTerms term)
     {
         return new TooltipObjectReference(
-            id: term.Database.DatabaseId,
-            displayName: term.Database.Title,
-            type: ClassService.GetClass(term.Database.Class),
-            subType: TypeService.GetType(term.Database.Class, term.Database.Type, null)
+            Id: term.Database.DatabaseId,
+            DisplayName: term.Database.Title,
+            Type: ClassService.GetClass(term.Database.Class),
+            SubType: TypeService.GetType(term.Database.Class, term.Database.Type, null)
         );
     }
 

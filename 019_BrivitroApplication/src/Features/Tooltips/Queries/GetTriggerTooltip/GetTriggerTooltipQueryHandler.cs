@@ -47,10 +47,10 @@ internal sealed class GetTriggerTooltipQueryHandler(IUnitOfWork unitOfWork, IMed
     private TooltipObjectReference GetDataSource(Brivitro.Repository.EntityFrameworkModel.Models.Triggers trigger)
     {
         return new TooltipObjectReference(
-            id:trigger.Table.Database.DatabaseId,
-            displayName: trigger.Table.Database.Title,
-            type: ClassService.GetClass(trigger.Table.Database.Class),
-            subType: TypeService.GetType(trigger.Table.Database.Class, trigger.Table.Database.Type, null)
+            Id:trigger.Table.Database.DatabaseId,
+            DisplayName: trigger.Table.Database.Title,
+            Type: ClassService.GetClass(trigger.Table.Database.Class),
+            SubType: TypeService.GetType(trigger.Table.Database.Class, trigger.Table.Database.Type, null)
         );
     }
 
@@ -61,10 +61,10 @@ internal sealed class GetTriggerTooltipQueryHandler(IUnitOfWork unitOfWork, IMed
     private TooltipObjectReference GetParent(Brivitro.Repository.EntityFrameworkModel.Models.Triggers trigger)
     {
         return new TooltipObjectReference(
-            id: trigger.Table.Id,
-            displayName: DisplayNameTool.CreateDisplayName(string.Empty, trigger.Table.Name, trigger.Table.Title, false),
-            type: ClassService.GetClass(trigger.Table.ObjectType),
-            subType: TypeService.GetType(trigger.Table.ObjectType, trigger.Table.Subtype, null)
+            Id: trigger.Table.Id,
+            DisplayName: DisplayNameTool.CreateDisplayName(string.Empty, trigger.Table.Name, trigger.Table.Title, false),
+            Type: ClassService.GetClass(trigger.Table.ObjectType),
+            SubType: TypeService.GetType(trigger.Table.ObjectType, trigger.Table.Subtype, null)
         );
     }
 

@@ -44,7 +44,7 @@ public class WorkflowStatusesUpdateService : IWorkflowStatusesUpdateService
     public async Task UpdateStatuses(IList<StatusDTO> statuses, int workflowId, CancellationToken cancellationToken)
     {
         // Get existing statuses for the workflow
-        var existingStatuses = await _unitOfWork.WorkflowStatusesRepository.Get(x => x.WorkflowId == workflowId);
+        var existingStatuses = await _unitOfWork.WorkflowStatusesRepository.GetStatusesByWorkflowId(workflowId, cancellationToken);
         
         // A StatusId of 0 marks a status the editor created; it is inserted rather than matched.
         var newStatuses = statuses.Where(status => status.StatusId == 0).ToList();
@@ -59,9 +59,9 @@ public class WorkflowStatusesUpdateService : IWorkflowStatusesUpdateService
         var deletedStatuses = existingStatuses.Where(status => statuses.All(s => s.StatusId != status.WorkflowStatusId)).ToList();
         // Nothing here saves; the add, update and delete are only staged on the unit of work for
         // the caller to commit.
-        _unitOfWork.WorkflowStatusesRepository.AddRange(newStatuses.Select(status => _mapper.Map<WorkflowStatuses>(status)).ToList());
+        _unitOfWork.WorkflowStatusesRepository.InsertRangeAsync(newStatuses.Select(status => _mapper.Map<WorkflowStatuses>(status)).ToList());
         _unitOfWork.WorkflowStatusesRepository.UpdateRange(existingStatusesWithNewData);
-        _unitOfWork.WorkflowStatusesRepository.DeleteRange(deletedStatuses);
+        _unitOfWork.WorkflowStatusesRepository.Delete(deletedStatuses);
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Brivitro.Application.Features.Workflows.Builders;
 using Brivitro.Application.Features.Workflows.Interfaces.Queries;
 using Brivitro.Application.Features.Workflows.Models.DTO;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -52,31 +53,9 @@ public class WorkflowSettingsQueryService : IWorkflowSettingsService
         {
             return null;
         }
-        var category = await workflowStatusQueryProvider.GetWorkflowStatuses(workflowId).ToListAsync(ct);
-        var steps = new List<WorkflowStepDTO>();
-        // Steps come out ordered by the status Sort value, and OrderId repeats that value
-        // unchanged; equal Sort values keep the order the query returned them in.
-        category.OrderBy(status=>status.Sort)
-            .ToList().ForEach(
-                status => steps.Add
-                    (new WorkflowStepDTO
-                    {
-                        OrderId = status.Sort, 
-                        StatusId = status.WorkflowStatusId, 
-                        StatusName = status.Name, 
-                        StatusColor = status.Color, 
-                        IsFinal = status.Final, 
-                        IsDefault = status.Default})
-            );
-                
-
-        return new WorkflowSettingsDTO
-        {
-            WorkflowId = workflow.WorkflowId, 
-            WorkflowName = workflow.Name, 
-            WorkflowDefault = workflow.Default,
-            Steps = steps
-        };
+        // The workflow was read with its statuses and their rules; the settings builder orders the
+        // statuses by Sort and splits each status's rules into assignee and availability rules.
+        return WorkflowSettingsDTOBuilder.Build(workflow, workflow.WorkflowStatuses.SelectMany(status => status.WorkflowRules));
     }
     
     public async Task<IEnumerable<WorkflowCategoryTypeDTO>> GetWorkflowsCategoryType(CancellationToken ct)

@@ -3,6 +3,7 @@ using Brivitro.Application.Common.Interfaces.Mediator;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataQuality.Instances.Models;
+using Brivitro.Persistence.Features.DataQuality.Instances.Queries.GetFailedRows;
 using Brivitro.Public.Models.Public.v1.Common;
 
 namespace Brivitro.Application.Features.DataQuality.Instances.Queries.GetDataQualityFailedRows;

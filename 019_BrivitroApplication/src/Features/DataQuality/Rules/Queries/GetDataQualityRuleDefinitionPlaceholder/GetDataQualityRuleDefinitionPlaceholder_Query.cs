@@ -42,7 +42,7 @@ internal sealed class GetDataQualityDefinitionPlaceholderQueryHandler : IQueryRe
         var queryBuilderHelpers = QueryBuilderFactory.GetQueryBuilder(SharedDatabaseTypeEnum.StringToType(request.DatabaseType)!.Value);        
         // The date expression is built once by the dialect's builder and shared by both samples,
         // so both filter on the same window.
-        var thirtyDaysAgo = queryBuilderHelpers.GetDateAddFunction(queryBuilderHelpers.GetNowFunction(), "DAY", 30);
+        var thirtyDaysAgo = queryBuilderHelpers.GetDateAddFunction(queryBuilderHelpers.GetNowFunction(), "DAY", -30);
         
         // Every identifier goes through GetFieldName, so the quoting matches the chosen database.
         // Lines are joined with CRLF and indented four spaces for display in an editor.

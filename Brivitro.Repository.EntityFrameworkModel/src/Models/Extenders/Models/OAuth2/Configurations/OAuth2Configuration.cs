@@ -8,6 +8,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models.Extenders.Models.OAuth
         public string ClientId { get; set; }
         public string ClientSecret { get; set; }
         public bool IsEnabled { get; set; }
-        public int TenantId { get; set; }
+        public string TenantId { get; set; }
     }
 }
