@@ -5,6 +5,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class ColumnValues
     {
+        public int ColumnId { get; set; }
         public int RowCount { get; set; }
         public string Value { get; set; }
     }

@@ -12,7 +12,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         public string Subtype { get; set; }
         public string Path { get; set; }
         public string ParentName { get; set; }
-        public int ParentObjectId { get; set; }
+        public int? ParentObjectId { get; set; }
         public string ParentSchema { get; set; }
         public string ParentSource { get; set; }
         public string ParentStatus { get; set; }
@@ -20,7 +20,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         public string ParentTitle { get; set; }
         public string ParentType { get; set; }
         public int? IconId { get; set; }
-        public int ContainerId { get; set; }
+        public int? ContainerId { get; set; }
         public int FeedbackId { get; set; }
         public string ObjectType { get; set; }
         public int? ObjectId { get; set; }

@@ -1,0 +1,20 @@
+-- Community of an area (ObjectCollectionFeedbackIdsService.GetFeedbackIDs, object @object_id of class @object_type):
+-- feedback on the area and its nested areas ({@NESTED_AREA_PARAMETER}: their ids and its own) and on the objects linked to them (area_links), and their workflow history.
+-- One row per feedback (or workflow history entry when @hasWorkflowLicense): creation_date, type, feedback_id,
+-- resolved. Shown when the user @user_id has community view on the area (or @global_community_view). The caller may
+-- append "AND <filter on results>" after the WHERE below, then orders and pages.
+SELECT results.creation_date, results.type, results.feedback_id, results.resolved
+FROM (
+    SELECT DISTINCT f.creation_date, f.type, f.feedback_id, f.resolved
+    FROM dbo.feedback f
+    INNER JOIN dbo.feedback_links fl ON fl.feedback_id = f.feedback_id
+    WHERE (fl.object_type = 'AREA' AND fl.object_id IN ({@NESTED_AREA_PARAMETER}))
+        OR EXISTS (SELECT 1 FROM dbo.area_links al
+            WHERE al.area_id IN ({@NESTED_AREA_PARAMETER}) AND al.object_type = fl.object_type AND al.object_id = fl.object_id)
+    UNION ALL
+    SELECT h.creation_date, 'WORKFLOW_HISTORY', h.workflow_status_history_id, NULL
+    FROM dbo.workflow_status_history h
+    WHERE CAST(@hasWorkflowLicense AS INT) = 1 AND h.object_type IN ('AREA') AND h.object_id IN ({@NESTED_AREA_PARAMETER})
+) AS results
+WHERE (CAST(@global_community_view AS INT) = 1
+    OR EXISTS (SELECT 1 FROM dbo.permissions_areas_full_v p WHERE p.object_id = @object_id AND p.user_id = @user_id AND p.community_view = 1))

@@ -1,0 +1,15 @@
+-- Feedback on triggers (FeedbackQueryProvider: one of the blocks that ObjectFeedbackQueryBuilder joins with UNION ALL, all with the
+-- same columns in the same order). One row per feedback link, the feedback with its linked object and that
+-- the parent of that object, where the user @user_id may view the object.
+SELECT f.creation_date, f.type, f.feedback_id, f.resolved,
+    t.database_id AS container_id, tr.trigger_id AS object_id, t.table_id AS parent_object_id, CAST(NULL AS INT) AS icon_id,
+    tr.name, CAST(NULL AS VARCHAR(250)) AS title, 'TRIGGER' AS object_type, tr.subtype, tr.status, tr.source,
+    t.name AS parent_name, t.title AS parent_title, t.object_type AS parent_type,
+    t.subtype AS parent_subtype, t.status AS parent_status, t.source AS parent_source,
+    CAST(NULL AS VARCHAR(250)) AS path, t."schema" AS parent_schema, CAST(NULL AS VARCHAR(250)) AS "schema"
+FROM dbo.feedback f
+INNER JOIN dbo.feedback_links fl ON fl.feedback_id = f.feedback_id
+INNER JOIN dbo.triggers tr ON tr.trigger_id = fl.object_id
+INNER JOIN dbo.tables t ON t.table_id = tr.table_id
+WHERE fl.object_type = 'TRIGGER'
+    AND EXISTS (SELECT 1 FROM dbo.permissions_tables_v p WHERE p.object_id = t.table_id AND p.user_id = @user_id)

@@ -1,0 +1,33 @@
+-- Keyword explorer, table columns of a keyword (KeywordDataAssetsService, KeywordColumn): the table columns whose keyword
+-- (KeywordsGenerateData.sql) is @keyword or whose tag field (custom field @custom_field_id, a comma separated
+-- list) holds it, in source @database_id (NULL: every source), that the user may view (@global_view, or
+-- permissions_columns_v for @user_id); with the tag value, the glossary term mapped to the column (or the suggested term of
+-- a column) and the number of objects sharing the keyword. {@CUSTOM_PARAMETER_TABLES_OBJECT_TYPES}: the
+-- quoted types held in dbo.tables.
+SELECT t.name AS table_name, c.name AS column_name, c.datatype AS column_data_type, c.data_length AS column_data_length,
+    c.title AS column_title, t.title AS table_title, t.object_type AS table_type, d.title AS database_name,
+    c.column_id, c.item_type AS column_type, t.table_id, t.subtype AS table_subtype, t.database_id,
+    d.type AS database_type, d.class AS database_class, tag.value AS tag_title,
+    g.term_id AS glossary_term_id, gt.icon_id AS glossary_icon_id, g.title AS glossary_term_title,
+    gt.title AS glossary_type_title,
+    CAST((SELECT COUNT(*) FROM dbo.object_keywords n WHERE n.keyword = LOWER(@keyword) AND n.type <> 'X') AS INT) AS counter,
+    COALESCE(g.title, sg.term) AS term_name, COALESCE(sg.suggestion_id, 0) AS suggestion_id
+FROM dbo.columns c
+INNER JOIN dbo.tables t ON t.table_id = c.table_id
+INNER JOIN dbo.databases d ON d.database_id = t.database_id
+LEFT JOIN dbo.custom_fields_values tag
+    ON tag.custom_field_id = @custom_field_id AND tag.object_id = c.column_id AND tag.object_type = 'COLUMN'
+LEFT JOIN (SELECT m.object_id, m.object_type, MIN(m.term_id) AS term_id FROM dbo.glossary_mappings m
+           GROUP BY m.object_id, m.object_type) gm ON gm.object_id = c.column_id AND gm.object_type = 'COLUMN'
+LEFT JOIN dbo.glossary_terms g ON g.term_id = gm.term_id
+LEFT JOIN dbo.glossary_term_types gt ON gt.term_type_id = g.type_id
+LEFT JOIN (SELECT sd.column_id, MIN(s.suggestion_id) AS suggestion_id, MIN(s.term) AS term
+           FROM dbo.suggestions_glossary_terms_details sd
+           INNER JOIN dbo.suggestions_glossary_terms s ON s.term = sd.term
+           GROUP BY sd.column_id) sg ON sg.column_id = c.column_id
+WHERE t.object_type IN ({@CUSTOM_PARAMETER_TABLES_OBJECT_TYPES})
+    AND (CAST(@database_id AS INT) IS NULL OR t.database_id = CAST(@database_id AS INT))
+    AND (c.column_id IN (SELECT k.object_id FROM dbo.object_keywords k WHERE k.object_type = 'C' AND k.keyword = LOWER(@keyword))
+        OR CONCAT(',', LOWER(REPLACE(tag.value, ' ', '')), ',') LIKE CONCAT('%,', LOWER(@keyword), ',%'))
+    AND (CAST(@global_view AS INT) = 1
+        OR c.column_id IN (SELECT p.object_id FROM dbo.permissions_columns_v p WHERE p.user_id = @user_id))

@@ -1,0 +1,21 @@
+-- Search, columns of tables (Search/QueryBuilders, SearchModel): the base query of group COLUMN; the builders wrap it as
+-- "(...) AS q" and filter and rank on its columns, which are the same in every search base query.
+-- The asset row is aliased asset for the custom field columns and the permission filter tokens.
+-- Parameters: @user_id, @global_view (documentation view on the whole repository).
+SELECT
+    'COLUMN' AS object_type, 'COLUMN' AS type, 'COLUMN' AS "group", d.database_id, d.type AS database_type,
+    d.title AS database_name, d.class AS database_class, d.class AS data_source_type, d.host,
+    asset.item_type AS subtype, CAST(NULL AS VARCHAR(4000)) AS subtype_name, CAST(NULL AS INT) AS icon_id,
+    asset.column_id AS id, asset.name, asset.title, CAST(NULL AS VARCHAR(4000)) AS "schema",
+    CAST(CAST(d.show_schema AS INT) AS BIT) AS show_schema,
+    CAST(CAST(d.show_schema_override AS INT) AS BIT) AS show_schema_override, asset.path, asset.source,
+    asset.status, asset.description, CAST(NULL AS VARCHAR(4000)) AS definition, t.table_id AS parent_id,
+    t.object_type AS parent_type, t."schema" AS parent_schema, t.name AS parent_name, t.title AS parent_title,
+    t.source AS parent_source, t.status AS parent_status, CAST(NULL AS INT) AS workflow_status_id
+    {@CUSTOM_PARAMETER_CUSTOM_FIELD_NAME}
+FROM dbo.columns asset
+INNER JOIN dbo.tables t ON t.table_id = asset.table_id
+INNER JOIN dbo.databases d ON d.database_id = t.database_id
+WHERE (CAST(@global_view AS INT) = 1
+        OR asset.column_id IN (SELECT p.object_id FROM dbo.permissions_columns_v p WHERE p.user_id = @user_id))
+    {@CUSTOM_PARAMETER_COLUMN_PERMISSIONS_FILTERS}

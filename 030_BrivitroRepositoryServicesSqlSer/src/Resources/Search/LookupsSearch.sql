@@ -1,0 +1,24 @@
+-- Search, lookups (Search/QueryBuilders, SearchModel): the base query of group LOOKUP; the builders wrap it as
+-- "(...) AS q" and filter and rank on its columns, which are the same in every search base query.
+-- The asset row is aliased asset for the custom field columns and the permission filter tokens.
+-- Parameters: @user_id, @global_view (documentation view on the whole repository).
+SELECT
+    'LOOKUP' AS object_type, 'LOOKUP' AS type, 'LOOKUP' AS "group", d.database_id, d.type AS database_type,
+    d.title AS database_name, d.class AS database_class, d.class AS data_source_type, d.host,
+    CAST(NULL AS VARCHAR(4000)) AS subtype, CAST(NULL AS VARCHAR(4000)) AS subtype_name,
+    CAST(NULL AS INT) AS icon_id, asset.lookup_id AS id, asset.name, asset.title,
+    CAST(NULL AS VARCHAR(4000)) AS "schema", CAST(CAST(d.show_schema AS INT) AS BIT) AS show_schema,
+    CAST(CAST(d.show_schema_override AS INT) AS BIT) AS show_schema_override,
+    CAST(NULL AS VARCHAR(4000)) AS path, CAST(NULL AS VARCHAR(4000)) AS source,
+    CAST(NULL AS VARCHAR(4000)) AS status, asset.description_plain AS description,
+    CAST(NULL AS VARCHAR(4000)) AS definition, CAST(NULL AS INT) AS parent_id,
+    CAST(NULL AS VARCHAR(4000)) AS parent_type, CAST(NULL AS VARCHAR(4000)) AS parent_schema,
+    CAST(NULL AS VARCHAR(4000)) AS parent_name, CAST(NULL AS VARCHAR(4000)) AS parent_title,
+    CAST(NULL AS VARCHAR(4000)) AS parent_source, CAST(NULL AS VARCHAR(4000)) AS parent_status,
+    asset.workflow_status_id
+    {@CUSTOM_PARAMETER_CUSTOM_FIELD_NAME}
+FROM dbo.lookups asset
+INNER JOIN dbo.databases d ON d.database_id = asset.database_id
+WHERE (CAST(@global_view AS INT) = 1
+        OR asset.lookup_id IN (SELECT p.object_id FROM dbo.permissions_lookups_v p WHERE p.user_id = @user_id))
+    {@CUSTOM_PARAMETER_LOOKUP_PERMISSIONS_FILTERS}
