@@ -228,6 +228,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.Id);
                 e.ToTable("users_user_groups");
+                e.HasOne(x => x.User).WithMany(l => l.UsersUserGroups).HasForeignKey(x => x.UserId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Procedures>(e =>
@@ -288,6 +289,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.PermissionId);
                 e.ToTable("permissions");
+                e.HasOne(x => x.User).WithMany(l => l.Permissions).HasForeignKey(x => x.UserId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ReportsChanges>(e =>
@@ -671,6 +673,15 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 e.ToTable("erd_nodes");
             });
 
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ErdNodesColumns>(e =>
+            {
+                e.HasKey(x => x.NodeColumnId);
+                e.ToTable("erd_nodes_columns");
+                e.HasOne(x => x.Column).WithMany().HasForeignKey(x => x.ColumnId);
+                e.HasOne<Models.ErdNodes>().WithMany().HasForeignKey(x => x.NodeId);
+                e.HasOne<Models.Areas>().WithMany(a => a.ErdNodesColumns).HasForeignKey(x => x.AreaId);
+            });
+
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ErdPostIts>(e =>
             {
                 e.HasKey(x => x.PostItId);
@@ -742,6 +753,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.LicenseId);
                 e.ToTable("user_details");
+                e.HasOne(x => x.License).WithMany(l => l.UserDetails).HasForeignKey(x => x.LicenseId);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.WorkflowRules>(e =>

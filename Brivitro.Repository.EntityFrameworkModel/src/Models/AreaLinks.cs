@@ -4,7 +4,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class AreaLinks : ILink
+    public class AreaLinks : ILink, QueryMappings.LinkedAssetsQueryMappings.ILinkImportant
     {
         public bool IsImportant { get; set; }
         public string ObjectType { get; set; }

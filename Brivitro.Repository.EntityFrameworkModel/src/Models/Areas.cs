@@ -7,25 +7,17 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class Areas : BaseInformationArchitectureObject, IBaseDescription, IMetadata, ITitle, IWorkflow
     {
-        public string ErdNodesColumns { get; set; }
-        public WorkflowStatuses WorkflowStatus { get; set; }
+        public virtual ICollection<ErdNodesColumns> ErdNodesColumns { get; set; } = new List<ErdNodesColumns>();
         public int AreaId { get; set; }
         public Areas ParentArea { get; set; }
         public Domains Domain { get; set; }
         public int DomainId { get; set; }
         public int? ParentAreaId { get; set; }
-        public string DescriptionPlain { get; set; }
-        public int WorkflowStatusId { get; set; }
-        public DateTime LastModificationDate { get; set; }
-        public string ModifiedBy { get; set; }
-        public DateTime CreationDate { get; set; }
-        public string CreatedBy { get; set; }
         public virtual ICollection<ErdNodes> ErdNodes { get; set; } = new List<ErdNodes>();
         public virtual ICollection<ErdLinks> ErdLinks { get; set; } = new List<ErdLinks>();
         public virtual ICollection<ErdPostIts> ErdPostIts { get; set; } = new List<ErdPostIts>();
         public string ErdLinkStyle { get; set; }
         public bool? ErdShowTypes { get; set; }
         public bool ErdShowNullable { get; set; }
-        public string Description { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class DomainLinks : ILink
+    public class DomainLinks : ILink, QueryMappings.LinkedAssetsQueryMappings.ILinkImportant
     {
         public string ObjectType { get; set; }
         public int DomainId { get; set; }

@@ -10,12 +10,5 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public virtual ICollection<Areas> Areas { get; set; } = new List<Areas>();
         public int DomainId { get; set; }
         public string Type { get; set; }
-        public int WorkflowStatusId { get; set; }
-        public string DescriptionPlain { get; set; }
-        public DateTime LastModificationDate { get; set; }
-        public string ModifiedBy { get; set; }
-        public DateTime CreationDate { get; set; }
-        public string CreatedBy { get; set; }
-        public string Description { get; set; }
     }
 }

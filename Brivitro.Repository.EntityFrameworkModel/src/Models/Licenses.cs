@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class Licenses
+    public class Licenses : Customization.Interfaces.IMetadata
     {
         public int LicenseId { get; set; }
         public string Login { get; set; }
@@ -21,5 +21,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Key { get; set; }
         public DateTime CreationDate { get; set; }
         public DateTime LastModificationDate { get; set; }
+        public string CreatedBy { get; set; }
+        public string ModifiedBy { get; set; }
     }
 }

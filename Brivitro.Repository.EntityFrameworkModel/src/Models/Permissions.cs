@@ -16,6 +16,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime LastModificationDate { get; set; }
         public DateTime CreationDate { get; set; }
         public int PermissionId { get; set; }
-        public string User { get; set; }
+        public Licenses User { get; set; }
     }
 }

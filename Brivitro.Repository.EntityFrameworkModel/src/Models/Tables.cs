@@ -40,8 +40,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime? LastUserUpdate { get; set; }
         public DateTime? LastLoadTime { get; set; }
         public virtual ICollection<TablesStats> TablesStats { get; set; } = new List<TablesStats>();
-        public string NumberOfUserQueries { get; set; }
-        public string NumberOfUserUpdates { get; set; }
+        public long? NumberOfUserQueries { get; set; }
+        public long? NumberOfUserUpdates { get; set; }
         public int ParentId { get; set; }
         public string ParentObjectType { get; set; }
         public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();

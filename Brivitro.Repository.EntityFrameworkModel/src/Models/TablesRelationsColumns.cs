@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class TablesRelationsColumns
+    public class TablesRelationsColumns : Customization.Interfaces.IMetadata
     {
         public TablesRelations TableRelation { get; set; }
         public Columns ColumnPk { get; set; }

@@ -8,8 +8,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string LastName { get; set; }
         public string FirstName { get; set; }
         public string Company { get; set; }
-        public string Consent { get; set; }
-        public Roles Role { get; set; }
+        public bool? Consent { get; set; }
+        public string Role { get; set; }
         public int LicenseId { get; set; }
         public Licenses License { get; set; }
     }

@@ -11,6 +11,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime CreationDate { get; set; }
         public DateTime LastModificationDate { get; set; }
         public int Id { get; set; }
-        public string User { get; set; }
+        public Licenses User { get; set; }
     }
 }

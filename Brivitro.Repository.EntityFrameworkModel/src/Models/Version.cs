@@ -6,7 +6,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class Version
     {
-        public int? Stable { get; set; }
+        public bool? Stable { get; set; }
         public int? Release { get; set; }
         public int? Update { get; set; }
         [Column("version")] public int Version1 { get; set; }

@@ -20,8 +20,8 @@ public static class LinkMapper
 	{
 		return direction switch
 		{
-			FlowDirectionEnum.Direction.Inflow => MapContextInflow(flowData, contextObject, elementFlows),
-			FlowDirectionEnum.Direction.Outflow => MapContextOutflow(flowData, contextObject, elementFlows),
+			FlowDirectionEnum.Direction.IN => MapContextInflow(flowData, contextObject, elementFlows),
+			FlowDirectionEnum.Direction.OUT => MapContextOutflow(flowData, contextObject, elementFlows),
 			_ => null
 		};
 	}

@@ -39,11 +39,11 @@ public static class NodeMapper
 	{
 		var dataLineageNode = new DataLineageNode(source, ports);
 		// Any direction other than Inflow or Outflow leaves the node unmarked.
-		if (direction == FlowDirectionEnum.Direction.Inflow)
+		if (direction == FlowDirectionEnum.Direction.IN)
 		{
 			dataLineageNode.SetAsInflowNode();
 		}
-		else if (direction == FlowDirectionEnum.Direction.Outflow)
+		else if (direction == FlowDirectionEnum.Direction.OUT)
 		{
 			dataLineageNode.SetAsOutflowNode();
 		}

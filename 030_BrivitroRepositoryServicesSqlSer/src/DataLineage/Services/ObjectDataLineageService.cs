@@ -76,14 +76,14 @@ public class ObjectDataLineageService : IObjectDataLineageService
 
         // The query is changed in place here, so the outflow call below must reset it rather than
         // reuse the inflow state.
-        query.SetContextObjectFlow(filterColumnIds, elementFlows, FlowDirectionEnum.Direction.Inflow);
+        query.SetContextObjectFlow(filterColumnIds, elementFlows, FlowDirectionEnum.Direction.IN);
         var inflowNodesAndLinks =
-            await this.GetNodesAndLinks(query, portDictionary, FlowDirectionEnum.Direction.Inflow, elementFlows, ct);
+            await this.GetNodesAndLinks(query, portDictionary, FlowDirectionEnum.Direction.IN, elementFlows, ct);
         var diagram = new DataLineageDiagram(inflowNodesAndLinks.Nodes, inflowNodesAndLinks.Links, portLinks);
 
-        query.SetContextObjectFlow(filterColumnIds, elementFlows, FlowDirectionEnum.Direction.Outflow);
+        query.SetContextObjectFlow(filterColumnIds, elementFlows, FlowDirectionEnum.Direction.OUT);
         var outflowNodesAndLinks =
-            await this.GetNodesAndLinks(query, portDictionary, FlowDirectionEnum.Direction.Outflow, elementFlows, ct);
+            await this.GetNodesAndLinks(query, portDictionary, FlowDirectionEnum.Direction.OUT, elementFlows, ct);
         diagram.AddNodes(outflowNodesAndLinks.Nodes);
         diagram.AddLinks(outflowNodesAndLinks.Links);
 
@@ -137,13 +137,13 @@ public class ObjectDataLineageService : IObjectDataLineageService
         CancellationToken ct)
     {
         var inflowData = await this.dataLineageNodesService.GetFlowData(query,
-            FlowDirectionEnum.Direction.Inflow, new List<DataColumnsFlows>(), ct);
+            FlowDirectionEnum.Direction.IN, new List<DataColumnsFlows>(), ct);
         var outflowData = await this.dataLineageNodesService.GetFlowData(query,
-            FlowDirectionEnum.Direction.Outflow, new List<DataColumnsFlows>(), ct);
+            FlowDirectionEnum.Direction.OUT, new List<DataColumnsFlows>(), ct);
 
         var result = new DataLineageFlows()
         {
-            Inflows = NodeMapper.Map(inflowData, null, FlowDirectionEnum.Direction.Inflow)
+            Inflows = NodeMapper.Map(inflowData, null, FlowDirectionEnum.Direction.IN)
                 .Select(node => new BaseDataLineageObject()
                     {
                         Object = node.Object,
@@ -151,7 +151,7 @@ public class ObjectDataLineageService : IObjectDataLineageService
                     }
                 )
                 .OrderBy(node => node.Object.DisplayName),
-            Outflows = NodeMapper.Map(outflowData, null, FlowDirectionEnum.Direction.Outflow)
+            Outflows = NodeMapper.Map(outflowData, null, FlowDirectionEnum.Direction.OUT)
                 .Select(node => new BaseDataLineageObject()
                     {
                         Object = node.Object,
@@ -165,12 +165,12 @@ public class ObjectDataLineageService : IObjectDataLineageService
 
     public Task<DataLineageDiagram> GetOutflowLineage(GetObjectDataLineageBaseQuery query, CancellationToken ct)
     {
-        return this.GetFlowLineage(query, FlowDirectionEnum.Direction.Outflow, ct);
+        return this.GetFlowLineage(query, FlowDirectionEnum.Direction.OUT, ct);
     }
 
     public Task<DataLineageDiagram> GetInflowLineage(GetObjectDataLineageBaseQuery query, CancellationToken ct)
     {
-        return this.GetFlowLineage(query, FlowDirectionEnum.Direction.Inflow, ct);
+        return this.GetFlowLineage(query, FlowDirectionEnum.Direction.IN, ct);
     }
 
     private async Task<DataLineageDiagram> GetFlowLineage(GetObjectDataLineageBaseQuery query,
@@ -184,8 +184,8 @@ public class ObjectDataLineageService : IObjectDataLineageService
         var flowData = await this.dataLineageNodesService.GetFlowData(query, direction, elementFlows, ct);
         var elements = await this.dataLineageElementsService.GetElements(elementFlows, ct);
         var portLinks =
-            PortLinkMapper.Map(elementFlows, query, inflowFlow: direction == FlowDirectionEnum.Direction.Inflow,
-                outflowFlow: direction == FlowDirectionEnum.Direction.Outflow);
+            PortLinkMapper.Map(elementFlows, query, inflowFlow: direction == FlowDirectionEnum.Direction.IN,
+                outflowFlow: direction == FlowDirectionEnum.Direction.OUT);
         // Unlike the context diagram, the ports here are mapped without the context-object
         // variant.
         var ports = PortMapper.MapToPortDictionary(elementFlows, elements, portLinks, query.ExcludeNoneLinkedElements);

@@ -22,28 +22,28 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
         /// </summary>
         public IQueryable<FeedbackLinks> ApplyFilters(OffsetLimitFilterParameters<FeedbackFiltersEnum.FeedbackFilters> parameters, IQueryable<FeedbackLinks> feedbackQuery)
         {
-            if (!string.IsNullOrEmpty(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.COMMENT]))
+            if (!string.IsNullOrEmpty(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Text]))
             {
                 // Matches on the feedback's own text, or on any follow-up entry whose Action is
                 // "COMMENT". Text from follow-ups with other actions is ignored.
                 feedbackQuery = feedbackQuery.Where(x =>
-                    x.Feedback.Comment.Contains(parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.COMMENT]) ||
+                    x.Feedback.Comment.Contains(parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.Text]) ||
                     x.Feedback.FeedbackComments.Any(y =>
-                        y.Comment.Contains(parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.COMMENT]) &&
+                        y.Comment.Contains(parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.Text]) &&
                         y.Action.Equals("COMMENT")));
             }
 
             // "ALL" and "OPEN" are not stored feedback types, so neither becomes an equality match
             // on Type.
-            if (!string.IsNullOrEmpty(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE])
-                && !parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE].Equals(ALL)
-                && !parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE].Equals(OPEN))
+            if (!string.IsNullOrEmpty(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Type])
+                && !parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.Type].Equals(ALL)
+                && !parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.Type].Equals(OPEN))
             {
-                feedbackQuery = feedbackQuery.Where(x => x.Feedback.Type.Equals(parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE]));
+                feedbackQuery = feedbackQuery.Where(x => x.Feedback.Type.Equals(parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.Type]));
             }
 
-            if (!string.IsNullOrEmpty(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE])
-                && parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE].Equals(OPEN))
+            if (!string.IsNullOrEmpty(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Type])
+                && parameters.Filter[FeedbackFiltersEnum.FeedbackFilters.Type].Equals(OPEN))
             {
                 // Resolved == false leaves out rows where Resolved is null as well as resolved
                 // ones.
@@ -56,7 +56,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
 
             // For "COMMENT", the type match above still applies, and rows with a null Resolved are
             // also left out.
-            if (parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.TYPE]
+            if (parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Type]
                 .Equals("COMMENT") ?? false)
             {
                 feedbackQuery = feedbackQuery.Where(x => x.Feedback.Resolved != null);

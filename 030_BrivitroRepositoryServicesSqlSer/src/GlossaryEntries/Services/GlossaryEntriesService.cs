@@ -22,7 +22,6 @@ using Brivitro.Repository.Services.Features.GlossaryEntries.Interfaces;
 using Brivitro.Repository.Services.Features.GlossaryEntriesRelationships.DTO;
 using Brivitro.Repository.Services.Features.GlossaryEntriesRelationships.Extensions;
 using Brivitro.Repository.Services.Features.GlossaryEntryMappings.Interfaces;
-using Brivitro.Repository.Services.Features.GlossaryTerms.Interfaces;
 using Brivitro.Repository.Services.Features.InformationArchitecture.LinkedContainers.Interfaces;
 using Brivitro.Repository.Services.Features.InformationArchitecture.LinkedDomainArea.Models.DTO;
 using Brivitro.Repository.Services.Features.Lookups.DTO;

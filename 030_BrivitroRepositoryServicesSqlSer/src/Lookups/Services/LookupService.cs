@@ -57,7 +57,7 @@ using Brivitro.Public.Models.EntityFramework;
 using System.Runtime.ConstrainedExecution;
 using Brivitro.Repository.Services.Features.GlossaryEntryMappings.Mappers;
 using Brivitro.Repository.Services.Features.GlossaryEntries.Filters;
-using static Brivitro.Repository.Services.Features.GlossaryEntries.Filters.GlossaryEntryFiltersEnum;
+using static Brivitro.Repository.Services.Features.GlossaryEntries.GlossaryEntryFiltersEnum;
 using Brivitro.Repository.Services.Parameters;
 using System.Data;
 using Brivitro.Persistence.Sieve;

@@ -15,20 +15,20 @@ public class EntryMappingAttibuteService : BaseService, IEntryMappingAttibuteSer
     /// Entry-mapping variant: entryId passes through unchanged while the object id and class are
     /// resolved as below.
     /// </summary>
-    public Task<(int EntryId, int ObjectId, string ObjectClass)> GetMappingObjectsIds(int entryId, int objectId, string objectClass, int? elementId, string elementClass)
+    public Task<(int entryId, int objectId, string objectClass)> GetMappingObjectsIds(int entryId, int objectId, string objectClass, int? elementId, string elementClass)
     {
         var (newObjectId, newObjectClass) = GetMappingObjectsIds(objectId, objectClass, elementId, elementClass);
         return Task.FromResult((EntryId: entryId, ObjectId: newObjectId, ObjectClass: newObjectClass));
     }
 
-    public (int ObjectId, string ObjectClass) GetMappingObjectsIds(int objectId, string objectClass, int? elementId, string elementClass)
+    public (int objectId, string objectClass) GetMappingObjectsIds(int objectId, string objectClass, int? elementId, string elementClass)
     {
         // An element takes precedence over its object: elementId 7 with objectId 3 gives 7, and a
         // null elementId gives 3. The class is picked the same way.
         return (ObjectId: elementId ?? objectId, ObjectClass: elementClass ?? objectClass);
     }
 
-    public async Task<(int EntryId, int ObjectId, string ObjectClass)> GetMappingObjectsIds(int mappingId)
+    public async Task<(int entryId, int objectId, string objectClass)> GetMappingObjectsIds(int mappingId)
     {
         var mapping = await RepositoryContext.GlossaryMappings.FirstOrDefaultAsync(x => x.MappingId == mappingId);
         // A missing mapping yields -1 ids and an empty class, never an exception, so callers must

@@ -3,7 +3,7 @@ using Brivitro.Persistence.Features.Search;
 using static Brivitro.Persistence.Features.Search.SearchGroupEnum;
 using Brivitro.Repository.Services.Features.Search;
 using Brivitro.Repository.Services.Features.Search.Interfaces;
-using Brivitro.Repository.Services.Features.Search.QueryBuilders;
+using static Brivitro.Repository.Services.Features.Search.QueryBuilders.SearchQueryNames;
 using Brivitro.Repository.Services.SqlServer.Features.Search.Services;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Search.QueryBuilders;

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces
 {
-    public interface IObjectTypeSortable
+    /// <summary>A row that OrderByObjectType can sort by its object type.</summary>
+    public interface IObjectTypeSortable : IObjectType
     {
-
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords
 {
-    public class KeywordTermDetailed
+    public class KeywordTermDetailed : Common.KeywordTerm
     {
         public string DescriptionPlain { get; set; }
         public string DatabaseTitle { get; set; }

@@ -80,7 +80,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services.Q
                 // The copied query is narrowed to the given column ids and to a single direction,
                 // so the inflow and outflow lookups do not return each other's rows.
                 var inflowQuery = new GetElementFlowsQuery(query, inflowColumnIds)
-                    .AppendDirection(FlowDirectionEnum.Direction.Inflow);
+                    .AppendDirection(FlowDirectionEnum.Direction.IN);
 
                 continuedFlows.AddRange(await GetQuery(inflowQuery).ToListAsync(ct));
             }
@@ -88,7 +88,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services.Q
             if (query.GetOutflow)
             {
                 var outflowQuery = new GetElementFlowsQuery(query, outflowColumnIds)
-                    .AppendDirection(FlowDirectionEnum.Direction.Outflow);
+                    .AppendDirection(FlowDirectionEnum.Direction.OUT);
 
                 continuedFlows.AddRange(await GetQuery(outflowQuery).ToListAsync(ct));
             }

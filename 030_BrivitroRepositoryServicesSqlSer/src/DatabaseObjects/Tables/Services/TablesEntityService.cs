@@ -62,7 +62,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 
-using RepositoryPermissionStaticProperties = Brivitro.Application.Features.Permissions.StaticProperties;
+using RepositoryPermissionStaticProperties = Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Repository.Services.Features.DatabaseObjects.BaseDatabaseObject.Extensions;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Extensions;
 using Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Columns.Services;

@@ -24,14 +24,14 @@ public static class FeedbackParametersHelper
 
         // The comment filter is escaped for LIKE and then matched with ESCAPE '\' in
         // FeedbackQueriesHelper.
-        string? filter = parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.COMMENT];
+        string? filter = parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.Text];
         if (!String.IsNullOrEmpty(filter))
             sqlParameters.Add(GetFilterParameter(filter));
         if (!String.IsNullOrEmpty(objectClass))
             sqlParameters.Add(new SqlParameter("@object_type", objectClass));
         // The type filter is added as @type, matching TYPE_PARAMETER_NAME in
         // FeedbackQueriesHelper.
-        string? type = parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.TYPE];
+        string? type = parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.Type];
         if (!String.IsNullOrEmpty(type))
             sqlParameters.Add(new SqlParameter("@type", type));
         return sqlParameters.ToArray();

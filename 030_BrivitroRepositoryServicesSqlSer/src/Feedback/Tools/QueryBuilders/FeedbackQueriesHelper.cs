@@ -22,7 +22,7 @@ public static class FeedbackQueriesHelper
         if (parameters?.Filter == null)
             return string.Empty;
         
-        string? filter = parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.COMMENT];
+        string? filter = parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.Text];
         if (String.IsNullOrEmpty(filter))
             return string.Empty;
         return

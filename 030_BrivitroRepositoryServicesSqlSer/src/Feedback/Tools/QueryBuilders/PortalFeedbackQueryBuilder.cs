@@ -60,7 +60,7 @@ public class PortalFeedbackQueryBuilder
         result += FeedbackQueriesHelper.GetFilterParameter(parameters, "AND", "[feedback].[comment]", "[comments].[comment]", "[comments].[action]");
         if (appenTypeFilter)
         {
-            result += FeedbackQueriesHelper.GetTypeFilter(parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.TYPE],
+            result += FeedbackQueriesHelper.GetTypeFilter(parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.Type],
                 "[feedback].[type]", "[feedback].[resolved]");
         }
         return result;

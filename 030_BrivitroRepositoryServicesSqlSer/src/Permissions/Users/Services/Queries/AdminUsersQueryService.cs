@@ -9,7 +9,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Users.Serv
 
 /// <summary>
 /// Answers whether any user would still hold both administration rights after a removal: an
-/// APPLICATION_ADMINISTRATION role action on any permission, and a USERS_CONFIG_MANAGEMENT role
+/// Admin role action (ADMIN) on any permission, and an Admin role
 /// action on a permission whose ObjectType is "REPOSITORY". Either right may come from a direct
 /// permission or from a group.
 /// </summary>
@@ -37,19 +37,19 @@ public class AdminUsersQueryService : BaseService, IAdminUsersQueryService
                             .Any(y => y.Role.RoleActions
                                 .Any(z => z.ActionCode
                                     .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                        .APPLICATION_ADMINISTRATION))))) ||
+                                        .Admin))))) ||
                          x.Permissions.Any(y => y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .APPLICATION_ADMINISTRATION))))) &&
+                                     .Admin))))) &&
                         (x.UsersUserGroups.Any(d => d.UserGroup.Permissions
                              .Any(y => y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                                  .Any(z => z.ActionCode
                                      .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                         .USERS_CONFIG_MANAGEMENT))))) ||
+                                         .Admin))))) ||
                          x.Permissions.Any(y => y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                              .Any(z => z.ActionCode
-                                 .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction.USERS_CONFIG_MANAGEMENT))))))
+                                 .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction.Admin))))))
             .AnyAsync();
     }
 
@@ -64,20 +64,20 @@ public class AdminUsersQueryService : BaseService, IAdminUsersQueryService
                              .Any(y => y.Role.RoleActions
                                  .Any(z => z.ActionCode
                                      .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .APPLICATION_ADMINISTRATION))))) ||
+                                     .Admin))))) ||
                          x.Permissions.Any(y => y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .APPLICATION_ADMINISTRATION))))) &&
+                                     .Admin))))) &&
                         (x.UsersUserGroups.Any(d => d.UserGroupId != groupId && d.UserGroup.Permissions
                              .Any(y => y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                                  .Any(z => z.ActionCode
                                      .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                         .USERS_CONFIG_MANAGEMENT))))) ||
+                                         .Admin))))) ||
                          x.Permissions.Any(y => y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .USERS_CONFIG_MANAGEMENT))))))
+                                     .Admin))))))
             .AnyAsync();
     }
 
@@ -100,10 +100,10 @@ public class AdminUsersQueryService : BaseService, IAdminUsersQueryService
                                                         .Any(y => y.Role.RoleActions
                                                             .Any(z => z.ActionCode
                                                                 .Equals(RoleActionType.TypeToString(RoleActionType
-                                                                    .RoleAction.APPLICATION_ADMINISTRATION))))) ||
+                                                                    .RoleAction.Admin))))) ||
                          x.Permissions.Any(y => y.Role.RoleActions.Any(z =>
                              z.ActionCode.Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                 .APPLICATION_ADMINISTRATION))))) &&
+                                 .Admin))))) &&
                         (x.UsersUserGroups.Any(d => !removedUsersUserGroupIds.Contains(d.Id) &&
                                                     d.UserGroup.Permissions
                                                         .Any(y => y.ObjectType.Equals("REPOSITORY") &&
@@ -111,11 +111,11 @@ public class AdminUsersQueryService : BaseService, IAdminUsersQueryService
                                                                       .Any(z => z.ActionCode
                                                                           .Equals(RoleActionType.TypeToString(
                                                                               RoleActionType.RoleAction
-                                                                                  .USERS_CONFIG_MANAGEMENT))))) ||
+                                                                                  .Admin))))) ||
                          x.Permissions.Any(y => y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .USERS_CONFIG_MANAGEMENT))))))
+                                     .Admin))))))
             .AnyAsync();
     }
 
@@ -130,22 +130,22 @@ public class AdminUsersQueryService : BaseService, IAdminUsersQueryService
                              .Any(y => y.PermissionId != permissionId && y.Role.RoleActions
                                  .Any(z => z.ActionCode
                                      .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                         .APPLICATION_ADMINISTRATION))))) ||
+                                         .Admin))))) ||
                          x.Permissions.Any(y => y.PermissionId != permissionId && y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .APPLICATION_ADMINISTRATION))))) &&
+                                     .Admin))))) &&
                         (x.UsersUserGroups.Any(d => d.UserGroup.Permissions
                              .Any(y => y.PermissionId != permissionId && y.ObjectType.Equals("REPOSITORY") &&
                                        y.Role.RoleActions
                                            .Any(z => z.ActionCode
                                                .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                                   .USERS_CONFIG_MANAGEMENT))))) ||
+                                                   .Admin))))) ||
                          x.Permissions.Any(y => y.PermissionId != permissionId &&
                                                 y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .USERS_CONFIG_MANAGEMENT))))))
+                                     .Admin))))))
             .AnyAsync();
     }
 
@@ -160,21 +160,21 @@ public class AdminUsersQueryService : BaseService, IAdminUsersQueryService
                              .Any(y => y.RoleId != roleId && y.Role.RoleActions
                                  .Any(z => z.ActionCode
                                      .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .APPLICATION_ADMINISTRATION))))) ||
+                                     .Admin))))) ||
                          x.Permissions.Any(y => y.RoleId != roleId && y.Role.RoleActions
                              .Any(z => z.ActionCode
                                  .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                     .APPLICATION_ADMINISTRATION))))) &&
+                                     .Admin))))) &&
                         (x.UsersUserGroups.Any(d => d.UserGroup.Permissions
                              .Any(y => y.RoleId != roleId && y.ObjectType.Equals("REPOSITORY") && y.Role.RoleActions
                                  .Any(z => z.ActionCode
                                      .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                         .USERS_CONFIG_MANAGEMENT))))) ||
+                                         .Admin))))) ||
                          x.Permissions.Any(y => y.RoleId != roleId && y.ObjectType.Equals("REPOSITORY") &&
                                                 y.Role.RoleActions
                                                     .Any(z => z.ActionCode
                                                         .Equals(RoleActionType.TypeToString(RoleActionType.RoleAction
-                                                            .USERS_CONFIG_MANAGEMENT))))))
+                                                            .Admin))))))
             .AnyAsync();
     }
 }
