@@ -39,7 +39,7 @@ public class PermissionRecalculationTests : IClassFixture<RepositoryDatabaseFixt
             var sales = new Databases { Name = "sales", Title = "Sales" };
             var hr = new Databases { Name = "hr", Title = "HR" };
             var stewards = new UserGroups { Name = "stewards" };
-            context.AddRange(viewer, editor, sales, hr, stewards);
+            context.AddRange(viewer, editor, sales, hr, stewards, new Licenses { LicenseId = 7, Login = "u7" }, new Licenses { LicenseId = 8, Login = "u8" });
             await context.SaveChangesAsync();
             salesId = sales.DatabaseId;
             hrId = hr.DatabaseId;

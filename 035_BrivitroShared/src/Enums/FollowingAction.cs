@@ -2,22 +2,26 @@ namespace Brivitro.Shared.Enums
 {
     public enum FollowingAction
     {
-        NewComment,
-        NewWarning,
-        NewRating,
-        NewCommentSubcomment,
-        NewWarningSubcomment,
-        NewRatingSubcomment,
+        ObjectCommentAdd,
+        ObjectWarningAdd,
+        ObjectRatingAdd,
+        SubcommentCommentAdd,
+        SubcommentWarningAdd,
+        SubcommentRatingAdd,
         ModifyResolved,
-        EditedComment,
-        EditedWarning,
-        EditedRating,
-        EditedCommentSubcomment,
-        EditedWarningSubcomment,
-        EditedRatingSubcomment,
+        /// <summary>
+        /// The resolved state was changed (the name the feedback update uses); same value as ModifyResolved.
+        /// </summary>
+        Stopped = ModifyResolved,
+        ObjectCommentEdit,
+        ObjectWarningEdit,
+        ObjectRatingEdit,
+        SubcommentCommentEdit,
+        SubcommentWarningEdit,
+        SubcommentRatingEdit,
         /// <summary>
         /// Kept last. New members belong before it, and that changes its implicit value.
         /// </summary>
-        NotSupported
+        NoAction
     }
 }

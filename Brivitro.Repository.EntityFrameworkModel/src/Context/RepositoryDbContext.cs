@@ -67,7 +67,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.Following> Following { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.ObjectKeywords> ObjectKeywords { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.RoleActions> RoleActions { get; set; }
-        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.UserNotificationsConfigurations> UserNotificationsConfigurations { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.UserNotificationsConfiguration> UserNotificationsConfigurations { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses> WorkflowStatuses { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.CacheDataFlows> CacheDataFlows { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.CachePermissionsRepository> CachePermissionsRepository { get; set; }
@@ -277,6 +277,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.DomainId);
                 e.ToTable("domains");
+                // Only areas load their workflow status row; a domain keeps just its workflow_status_id.
+                e.Ignore(x => x.WorkflowStatus);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Feedback>(e =>
@@ -461,7 +463,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 e.ToTable("role_actions");
             });
 
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.UserNotificationsConfigurations>(e =>
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.UserNotificationsConfiguration>(e =>
             {
                 e.HasKey(x => new { x.UserId, x.DisabledNotificationGroup });
                 e.ToTable("user_notifications_configurations");

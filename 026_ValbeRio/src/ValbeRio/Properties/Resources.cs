@@ -21,5 +21,7 @@ namespace ValbeRio.Properties
         public static Bitmap server_repository_add_64 => Blank(64);
         public static Bitmap file_repository_connect_64 => Blank(64);
         public static Bitmap server_repository_connect_64 => Blank(64);
+        public static Bitmap question_16 => Blank(16);
+        public static Bitmap refresh_16 => Blank(16);
     }
 }

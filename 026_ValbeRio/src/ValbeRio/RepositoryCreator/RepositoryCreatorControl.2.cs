@@ -1,4 +1,4 @@
-using ValbeRio.RepositoryCreator.Data;
+using Brivitro.RepositoryCreator.Data;
 using ValbeRio.UserControls.LoginForm;
 using System.Diagnostics;
 using System.Windows.Forms;

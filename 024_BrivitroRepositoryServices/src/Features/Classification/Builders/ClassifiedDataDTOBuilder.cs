@@ -1,3 +1,4 @@
+using Brivitro.Application.Common.Tools;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Classification.DTO;

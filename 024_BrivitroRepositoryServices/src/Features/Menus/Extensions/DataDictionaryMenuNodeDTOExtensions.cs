@@ -69,7 +69,7 @@ namespace Brivitro.Repository.Services.Features.Menus.Extensions
 
         public static IEnumerable<MenuNodeDTO> SelectDTO(this IEnumerable<TreeQueryModel> source)
         {
-            return source.Select(x => new DataDictionaryMenuNodeDTOBuilder().Build(x));
+            return source.Select(x => new DataDictionaryMenuNodeDTOBuilder().Build(x, null));
         }
 
         /// <summary>
@@ -115,12 +115,12 @@ namespace Brivitro.Repository.Services.Features.Menus.Extensions
                     }
                     else if(SharedObjectTypeEnum.StringToType(item.ObjectType) == SharedObjectTypeEnum.ObjectType.Glossary)
                     {
-                        menuChildren.Add(dtoBuilder.BuildGlossary(item, parentId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
+                        menuChildren.Add(dtoBuilder.BuildGlossary(item, menuParentId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
                     }
                     else if(SharedObjectTypeEnum.StringToType(item.ObjectType) == SharedObjectTypeEnum.ObjectType.Database
                         || SharedObjectTypeEnum.StringToType(item.ObjectType) == SharedObjectTypeEnum.ObjectType.Reporting)
                     {
-                        menuChildren.Add(dtoBuilder.BuildFromDatabase(item, parentId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
+                        menuChildren.Add(dtoBuilder.BuildFromDatabase(item, menuParentId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
                     }
                     else if(SharedObjectTypeEnum.StringToType(item.ObjectType) == SharedObjectTypeEnum.ObjectType.Lookup)
                     {
@@ -138,7 +138,7 @@ namespace Brivitro.Repository.Services.Features.Menus.Extensions
                                 OrdinalPosition = item.OrdinalPosition,
                                 IconId = item.IconId,
                                 WorkflowStatusId = item.WorkflowStatusId
-                            }, workflowStatuses, dynamicFolderId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
+                            }, workflowStatuses, menuParentId: ContainerItemNodeTools.GetMenuParentId(item.ObjectType)));
                     }
                 }
             }

@@ -178,7 +178,7 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
             
             // Both endpoints take ColumnPk, so the foreign object also lists primary-key columns.
             // With no pairs given, Columns becomes null.
-            databaseObject.Columns = tablesRelationsColumns?.Select(x => x.ColumnPk).Select(column => columnDTOBuilder.Build(column)).ToList();
+            databaseObject.Columns = tablesRelationsColumns?.Select(x => x.ColumnPk).Select(column => columnDTOBuilder.Build(column, null)).ToList();
         }
     }
 }

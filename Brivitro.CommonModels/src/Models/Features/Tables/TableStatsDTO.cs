@@ -12,4 +12,5 @@ public class TableStatsDTO
     public DateTime? LastUserUpdate { get; set; }
     public long? NumberOfUpdates { get; set; }
     public DateTime? LastLoadTime { get; set; }
+    public DateTime? StatisticsDateTime { get; set; }
 }

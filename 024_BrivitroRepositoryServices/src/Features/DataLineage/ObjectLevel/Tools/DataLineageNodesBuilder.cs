@@ -96,12 +96,11 @@ public static class DataLineageNodesBuilder
                 ProcessId = x.ProcessId
             }).Distinct())
         {
-            nodesList.Add(builder.BuildGroupNode(node.DisplayName, node.Key, 
+            nodesList.Add(builder.BuildGroupNode(node.DisplayName, node.DatabaseId, 
                 ClassService.GetClass(node.ObjectClass), DbmsService.GetDbms(node.Type)));
         };
 
-        // Only one group node per key is kept, the first in row order, so with several databases
-        // in one direction the first one's title and type win.
+        // Only one group node per key (database title and id) is kept, the first in row order.
         return nodesList
             .GroupBy(x => x.Key)
             .Select(x => x.FirstOrDefault())

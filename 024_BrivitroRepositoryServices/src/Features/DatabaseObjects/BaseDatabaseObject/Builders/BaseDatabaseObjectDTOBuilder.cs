@@ -18,7 +18,7 @@ namespace Brivitro.Repository.Services.Features.DatabaseObjects.BaseDatabaseObje
             bool showContextShowSchema = ShowSchemaService.GetContextShowSchema(databaseObject.Database.ShowSchema, databaseObject.Database.ShowSchemaOverride, contextShowSchema);
             // Runs before the database is set, so the database DTO assigned next is not replaced
             // by the default fill.
-            Default(databaseObject, showContextShowSchema, wasImported: false);
+            Default(databaseObject, showContextShowSchema);
             result.Database = new DatabaseDTOBuilder().Build(databaseObject.Database);
             return result;
         }

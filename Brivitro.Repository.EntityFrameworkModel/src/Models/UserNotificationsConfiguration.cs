@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class UserNotificationsConfigurations
+    public class UserNotificationsConfiguration
     {
         public int UserId { get; set; }
         public string DisabledNotificationGroup { get; set; }

@@ -1,0 +1,12 @@
+using Brivitro.Repository.Services.Features.CustomFields.Interfaces;
+using Brivitro.Shared.Enums;
+
+namespace Brivitro.Repository.Services.Features.CustomFields.Interfaces;
+
+/// <summary>
+/// Implemented by ObjectCustomFieldsServiceFactory (030).
+/// </summary>
+public interface IObjectCustomFieldsServiceFactory
+{
+    IObjectCustomFields GetInstance(SharedObjectTypeEnum.ObjectType objectType);
+}

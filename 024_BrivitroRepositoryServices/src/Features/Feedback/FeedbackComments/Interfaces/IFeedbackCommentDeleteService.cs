@@ -1,0 +1,10 @@
+using Brivitro.Repository.Services.Interfaces.Base;
+
+namespace Brivitro.Repository.Services.Features.Feedback.FeedbackComments.Interfaces;
+
+/// <summary>
+/// Deletes one feedback comment.
+/// </summary>
+public interface IFeedbackCommentDeleteService : IDeleteService
+{
+}

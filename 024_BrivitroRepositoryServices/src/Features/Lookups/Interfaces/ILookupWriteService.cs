@@ -1,0 +1,18 @@
+using Brivitro.Repository.EntityFrameworkModel.Context;
+using Brivitro.Repository.Services.Features.Following.Interfaces;
+using Brivitro.Repository.Services.Features.Lookups.Interfaces;
+using Brivitro.Shared.Enums;
+using Microsoft.EntityFrameworkCore;
+
+namespace Brivitro.Repository.Services.Features.Lookups.Interfaces;
+
+/// <summary>
+/// Implemented by LookupWriteService (030).
+/// </summary>
+public interface ILookupWriteService
+{
+    Task<string[]> UpdateCustomField(int id, string fieldName, string value);
+    Task<string> UpdateDescription(int id, string description);
+    Task<string> UpdateTitle(int id, string title);
+    string ObjectClass { get; }
+}

@@ -1,0 +1,8 @@
+namespace Brivitro.Repository.Services.Features.Permissions.Users.Interfaces.Validation;
+
+/// <summary>
+/// Login check for a user about to be created.
+/// </summary>
+public interface IUserCreateValidationService : IUserWriteValidationService
+{
+}
