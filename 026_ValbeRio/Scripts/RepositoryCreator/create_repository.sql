@@ -239,6 +239,7 @@ GO
 
 
 CREATE TABLE [dbo].[column_values] (
+    [column_id] int NOT NULL,
     [row_count] int NOT NULL,
     [value] nvarchar(max) NULL
 );
@@ -272,13 +273,13 @@ CREATE TABLE [dbo].[columns_changes] (
     [is_identity] bit NOT NULL,
     [before_item_type] nvarchar(max) NULL,
     [level] int NOT NULL,
-    [before_level] int NOT NULL,
+    [before_level] int NULL,
     [before_nullable] nvarchar(max) NULL,
     [nullable] nvarchar(max) NULL,
-    [before_ordinal_position] int NOT NULL,
+    [before_ordinal_position] int NULL,
     [ordinal_position] int NOT NULL,
-    [before_parent_id] int NOT NULL,
-    [parent_id] int NOT NULL,
+    [before_parent_id] int NULL,
+    [parent_id] int NULL,
     [before_path] nvarchar(max) NULL,
     [description_by] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
@@ -757,7 +758,7 @@ CREATE TABLE [dbo].[parameters_changes] (
     [data_length] nvarchar(max) NULL,
     [datatype] nvarchar(max) NULL,
     [before_datatype] nvarchar(max) NULL,
-    [before_ordinal_position] int NOT NULL,
+    [before_ordinal_position] int NULL,
     [ordinal_position] int NOT NULL,
     [before_parameter_mode] nvarchar(max) NULL,
     [parameter_mode] nvarchar(max) NULL,
@@ -1035,7 +1036,7 @@ GO
 
 CREATE TABLE [dbo].[version] (
     [version] int NOT NULL IDENTITY,
-    [stable] int NULL,
+    [stable] bit NULL,
     [release] int NULL,
     [update] int NULL,
     [created_by] nvarchar(max) NULL,
@@ -1457,8 +1458,8 @@ CREATE TABLE [dbo].[tables] (
     [last_query_datetime] datetime2 NULL,
     [last_user_update] datetime2 NULL,
     [last_load_time] datetime2 NULL,
-    [number_of_user_queries] nvarchar(max) NULL,
-    [number_of_user_updates] nvarchar(max) NULL,
+    [number_of_user_queries] bigint NULL,
+    [number_of_user_updates] bigint NULL,
     [parent_id] int NOT NULL,
     [parent_object_type] nvarchar(max) NULL,
     [field1] nvarchar(max) NULL,
@@ -1639,6 +1640,21 @@ CREATE TABLE [dbo].[following] (
 GO
 
 
+CREATE TABLE [dbo].[user_details] (
+    [license_id] int NOT NULL,
+    [last_name] nvarchar(max) NULL,
+    [first_name] nvarchar(max) NULL,
+    [company] nvarchar(max) NULL,
+    [consent] bit NULL,
+    [role] nvarchar(max) NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_user_details] PRIMARY KEY ([license_id]),
+    CONSTRAINT [FK_user_details_licenses_license_id] FOREIGN KEY ([license_id]) REFERENCES [dbo].[licenses] ([license_id]) ON DELETE CASCADE
+);
+GO
+
+
 CREATE TABLE [dbo].[notifications] (
     [notification_id] int NOT NULL IDENTITY,
     [notified_user_id] int NOT NULL,
@@ -1650,23 +1666,6 @@ CREATE TABLE [dbo].[notifications] (
     [from_api] nvarchar(max) NULL,
     CONSTRAINT [PK_notifications] PRIMARY KEY ([notification_id]),
     CONSTRAINT [FK_notifications_notification_texts_notification_text_id] FOREIGN KEY ([notification_text_id]) REFERENCES [dbo].[notification_texts] ([notification_text_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[user_details] (
-    [license_id] int NOT NULL IDENTITY,
-    [last_name] nvarchar(max) NULL,
-    [first_name] nvarchar(max) NULL,
-    [company] nvarchar(max) NULL,
-    [consent] nvarchar(max) NULL,
-    [role_id] int NULL,
-    [license_id1] int NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_user_details] PRIMARY KEY ([license_id]),
-    CONSTRAINT [FK_user_details_licenses_license_id1] FOREIGN KEY ([license_id1]) REFERENCES [dbo].[licenses] ([license_id]) ON DELETE CASCADE,
-    CONSTRAINT [FK_user_details_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id])
 );
 GO
 
@@ -1713,12 +1712,10 @@ CREATE TABLE [dbo].[permissions] (
     [user_type] nvarchar(max) NULL,
     [last_modification_date] datetime2 NOT NULL,
     [creation_date] datetime2 NOT NULL,
-    [user] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
-    [licenses_license_id] int NULL,
     [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_permissions] PRIMARY KEY ([permission_id]),
-    CONSTRAINT [FK_permissions_licenses_licenses_license_id] FOREIGN KEY ([licenses_license_id]) REFERENCES [dbo].[licenses] ([license_id]),
+    CONSTRAINT [FK_permissions_licenses_user_id] FOREIGN KEY ([user_id]) REFERENCES [dbo].[licenses] ([license_id]),
     CONSTRAINT [FK_permissions_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_permissions_user_groups_user_group_id] FOREIGN KEY ([user_group_id]) REFERENCES [dbo].[user_groups] ([user_group_id])
 );
@@ -1731,12 +1728,10 @@ CREATE TABLE [dbo].[users_user_groups] (
     [user_group_id] int NOT NULL,
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
-    [user] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
-    [licenses_license_id] int NULL,
     [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_users_user_groups] PRIMARY KEY ([id]),
-    CONSTRAINT [FK_users_user_groups_licenses_licenses_license_id] FOREIGN KEY ([licenses_license_id]) REFERENCES [dbo].[licenses] ([license_id]),
+    CONSTRAINT [FK_users_user_groups_licenses_user_id] FOREIGN KEY ([user_id]) REFERENCES [dbo].[licenses] ([license_id]) ON DELETE CASCADE,
     CONSTRAINT [FK_users_user_groups_user_groups_user_group_id] FOREIGN KEY ([user_group_id]) REFERENCES [dbo].[user_groups] ([user_group_id]) ON DELETE CASCADE
 );
 GO
@@ -2332,7 +2327,7 @@ CREATE TABLE [dbo].[unique_constraints] (
     [name] nvarchar(max) NULL,
     [description] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
-    [disabled] bit NOT NULL,
+    [disabled] bit NULL,
     [created_by] nvarchar(max) NULL,
     [creation_date] datetime2 NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
@@ -2494,13 +2489,6 @@ GO
 CREATE TABLE [dbo].[domains] (
     [domain_id] int NOT NULL IDENTITY,
     [type] nvarchar(max) NULL,
-    [workflow_status_id] int NOT NULL,
-    [description_plain] nvarchar(max) NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [modified_by] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [description] nvarchar(max) NULL,
     [workflow_statuses_workflow_status_id] int NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
@@ -2603,6 +2591,14 @@ CREATE TABLE [dbo].[domains] (
     [field99] nvarchar(max) NULL,
     [field100] nvarchar(max) NULL,
     [title] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [description_plain] nvarchar(max) NULL,
+    [description_search] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    [workflow_status_id] int NOT NULL,
     CONSTRAINT [PK_domains] PRIMARY KEY ([domain_id]),
     CONSTRAINT [FK_domains_workflow_statuses_workflow_statuses_workflow_status_id] FOREIGN KEY ([workflow_statuses_workflow_status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id])
 );
@@ -2867,29 +2863,21 @@ CREATE TABLE [dbo].[workflow_status_history] (
     [creation_date] datetime2 NOT NULL,
     [created_by] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
-    [status_id] int NOT NULL,
+    [status_id] int NULL,
     [users_notified] bit NOT NULL,
     CONSTRAINT [PK_workflow_status_history] PRIMARY KEY ([workflow_status_history_id]),
-    CONSTRAINT [FK_workflow_status_history_workflow_statuses_status_id] FOREIGN KEY ([status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id]) ON DELETE CASCADE
+    CONSTRAINT [FK_workflow_status_history_workflow_statuses_status_id] FOREIGN KEY ([status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id])
 );
 GO
 
 
 CREATE TABLE [dbo].[areas] (
     [area_id] int NOT NULL IDENTITY,
-    [erd_nodes_columns] nvarchar(max) NULL,
     [domain_id] int NOT NULL,
     [parent_area_id] int NULL,
-    [description_plain] nvarchar(max) NULL,
-    [workflow_status_id] int NOT NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [modified_by] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [created_by] nvarchar(max) NULL,
     [erd_link_style] nvarchar(max) NULL,
-    [erd_show_types] nvarchar(max) NULL,
+    [erd_show_types] bit NULL,
     [erd_show_nullable] bit NOT NULL,
-    [description] nvarchar(max) NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -2991,6 +2979,14 @@ CREATE TABLE [dbo].[areas] (
     [field99] nvarchar(max) NULL,
     [field100] nvarchar(max) NULL,
     [title] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [description_plain] nvarchar(max) NULL,
+    [description_search] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    [workflow_status_id] int NOT NULL,
     CONSTRAINT [PK_areas] PRIMARY KEY ([area_id]),
     CONSTRAINT [FK_areas_areas_parent_area_id] FOREIGN KEY ([parent_area_id]) REFERENCES [dbo].[areas] ([area_id]),
     CONSTRAINT [FK_areas_domains_domain_id] FOREIGN KEY ([domain_id]) REFERENCES [dbo].[domains] ([domain_id]) ON DELETE CASCADE,
@@ -3071,12 +3067,11 @@ CREATE TABLE [dbo].[columns] (
     [nullable] bit NULL,
     [sort] int NOT NULL,
     [level] int NOT NULL,
-    [inverse_parent] nvarchar(max) NULL,
     [profiling_data_type] nvarchar(max) NULL,
     [is_identity] bit NOT NULL,
     [default_value] nvarchar(max) NULL,
     [data_length] nvarchar(max) NULL,
-    [ordinal_position] int NOT NULL,
+    [ordinal_position] int NULL,
     [description_source] nvarchar(max) NULL,
     [lookup_id] int NULL,
     [is_computed] bit NOT NULL,
@@ -3099,6 +3094,7 @@ CREATE TABLE [dbo].[columns] (
     [value_max_string] nvarchar(max) NULL,
     [value_min_date] datetime2 NOT NULL,
     [value_max_date] datetime2 NOT NULL,
+    [parent_column_id] int NULL,
     [string_length_avg] float NULL,
     [string_length_stddev] float NULL,
     [string_length_var] float NULL,
@@ -3214,6 +3210,7 @@ CREATE TABLE [dbo].[columns] (
     [field99] nvarchar(max) NULL,
     [field100] nvarchar(max) NULL,
     CONSTRAINT [PK_columns] PRIMARY KEY ([column_id]),
+    CONSTRAINT [FK_columns_columns_parent_column_id] FOREIGN KEY ([parent_column_id]) REFERENCES [dbo].[columns] ([column_id]),
     CONSTRAINT [FK_columns_columns_parent_id] FOREIGN KEY ([parent_id]) REFERENCES [dbo].[columns] ([column_id]),
     CONSTRAINT [FK_columns_lookups_lookup_id] FOREIGN KEY ([lookup_id]) REFERENCES [dbo].[lookups] ([lookup_id]),
     CONSTRAINT [FK_columns_reports_report_id] FOREIGN KEY ([report_id]) REFERENCES [dbo].[reports] ([report_id]),
@@ -3544,6 +3541,21 @@ CREATE TABLE [dbo].[lookups_values_count] (
 GO
 
 
+CREATE TABLE [dbo].[erd_nodes_columns] (
+    [node_column_id] int NOT NULL IDENTITY,
+    [node_id] int NOT NULL,
+    [column_id] int NOT NULL,
+    [area_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_erd_nodes_columns] PRIMARY KEY ([node_column_id]),
+    CONSTRAINT [FK_erd_nodes_columns_areas_area_id] FOREIGN KEY ([area_id]) REFERENCES [dbo].[areas] ([area_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_erd_nodes_columns_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_erd_nodes_columns_erd_nodes_node_id] FOREIGN KEY ([node_id]) REFERENCES [dbo].[erd_nodes] ([node_id]) ON DELETE CASCADE
+);
+GO
+
+
 CREATE INDEX [IX_area_links_area_id] ON [dbo].[area_links] ([area_id]);
 GO
 
@@ -3565,6 +3577,10 @@ GO
 
 
 CREATE INDEX [IX_columns_lookup_id] ON [dbo].[columns] ([lookup_id]);
+GO
+
+
+CREATE INDEX [IX_columns_parent_column_id] ON [dbo].[columns] ([parent_column_id]);
 GO
 
 
@@ -3684,6 +3700,18 @@ CREATE INDEX [IX_erd_nodes_table_id] ON [dbo].[erd_nodes] ([table_id]);
 GO
 
 
+CREATE INDEX [IX_erd_nodes_columns_area_id] ON [dbo].[erd_nodes_columns] ([area_id]);
+GO
+
+
+CREATE INDEX [IX_erd_nodes_columns_column_id] ON [dbo].[erd_nodes_columns] ([column_id]);
+GO
+
+
+CREATE INDEX [IX_erd_nodes_columns_node_id] ON [dbo].[erd_nodes_columns] ([node_id]);
+GO
+
+
 CREATE INDEX [IX_erd_post_its_areas_area_id] ON [dbo].[erd_post_its] ([areas_area_id]);
 GO
 
@@ -3756,15 +3784,15 @@ CREATE INDEX [IX_parameters_report_id] ON [dbo].[parameters] ([report_id]);
 GO
 
 
-CREATE INDEX [IX_permissions_licenses_license_id] ON [dbo].[permissions] ([licenses_license_id]);
-GO
-
-
 CREATE INDEX [IX_permissions_role_id] ON [dbo].[permissions] ([role_id]);
 GO
 
 
 CREATE INDEX [IX_permissions_user_group_id] ON [dbo].[permissions] ([user_group_id]);
+GO
+
+
+CREATE INDEX [IX_permissions_user_id] ON [dbo].[permissions] ([user_id]);
 GO
 
 
@@ -3824,19 +3852,11 @@ CREATE INDEX [IX_unique_constraints_columns_unique_constraint_id] ON [dbo].[uniq
 GO
 
 
-CREATE INDEX [IX_user_details_license_id1] ON [dbo].[user_details] ([license_id1]);
-GO
-
-
-CREATE INDEX [IX_user_details_role_id] ON [dbo].[user_details] ([role_id]);
-GO
-
-
-CREATE INDEX [IX_users_user_groups_licenses_license_id] ON [dbo].[users_user_groups] ([licenses_license_id]);
-GO
-
-
 CREATE INDEX [IX_users_user_groups_user_group_id] ON [dbo].[users_user_groups] ([user_group_id]);
+GO
+
+
+CREATE INDEX [IX_users_user_groups_user_id] ON [dbo].[users_user_groups] ([user_id]);
 GO
 
 
