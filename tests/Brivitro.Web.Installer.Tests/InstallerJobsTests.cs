@@ -184,6 +184,8 @@ namespace Brivitro.Web.Installer.Tests
                 InstallerRun.ChooseInstallFolder(host.Root);
                 run.WaitFor<SelectInstanceControl>().ViewService.ReportSuccess();
                 var policy = run.WaitFor<PolicyControl>();
+                // The page shows first; its text comes with the view service's PolicyChanged event.
+                System.Threading.SpinWait.SpinUntil(() => policy.PolicyText.Length > 0, System.TimeSpan.FromSeconds(10));
                 Assert.Contains("privacy policy", policy.PolicyText);
                 policy.ViewService.Accept();
                 run.WaitFor<CrashReportsConsentControl>().ViewService.GiveConsent();
