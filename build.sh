@@ -26,6 +26,8 @@ for proj in tests/*/*.csproj; do
     dll=$(ls "$(dirname "$proj")"/bin/Release/net48/"$name".dll 2>/dev/null | head -1)
     runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
     out=$(xvfb-run -a mono "$runner" "$dll" -noappdomain 2>&1); r=$?
+    # An X server that fails to start gives no summary at all: one more try then.
+    echo "$out" | grep -q 'TEST EXECUTION SUMMARY' || { out=$(xvfb-run -a mono "$runner" "$dll" -noappdomain 2>&1); r=$?; }
     echo "$out" | tail -n 30
     line=$(echo "$out" | grep -E '^\s*=== TEST EXECUTION SUMMARY' -A 3 | grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+' | tail -1)
     t=$(echo "$line" | sed -E 's/Total: ([0-9]+).*/\1/'); e=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/'); f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+)/\1/')
