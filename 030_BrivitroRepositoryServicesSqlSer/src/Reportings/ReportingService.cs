@@ -65,14 +65,11 @@ public class ReportingService : BaseDatabaseService, IReportingsService
     {
         var includes = new DatabasesJoinsEnum.DatabasesJoins[]
         {
-            DatabasesJoinsEnum.DatabasesJoins.DatabaseGroups,
-            DatabasesJoinsEnum.DatabasesJoins.Description,
-            DatabasesJoinsEnum.DatabasesJoins.LinksTo,
-            DatabasesJoinsEnum.DatabasesJoins.LinksFrom
+            DatabasesJoinsEnum.DatabasesJoins.DescriptionFormatted
         };
         var reporting = await GetDatabaseEntity(id, includes);
 
-        var isUserPermitted = await HasPermission(id);
+        var isUserPermitted = await HasPermission(id, RoleActionType.RoleAction.DocumentationView);
 
         var good = new DatabaseDTOBuilder()
             .BuildReporting(reporting);
@@ -140,10 +137,10 @@ public class ReportingService : BaseDatabaseService, IReportingsService
 
     public async Task<IEnumerable<ObjectLinkDTO>> GetAvailableTypes(int id, CancellationToken ct = default)
     {
-        // Only types that belong to the BrivitroRepository database class are kept, after ordering
+        // Only types that belong to the Reporting database class are kept, after ordering
         // by object type.
         return (await GetAvailableTypesListAsync(id, ct)).OrderByObjectType().Select(x => new ObjectLinkDTO(x))
-            .Where(x => ObjectTypeHandler.GetTypesByDatabaseClass(DatabaseClass.BrivitroRepository).Any(y => y.TypeString.Equals(x.ObjectType)))
+            .Where(x => ObjectTypeHandler.GetTypesByDatabaseClass(DatabaseClass.Reporting).Any(y => y.TypeString.Equals(x.ObjectType)))
             .ToList();
     }
 
@@ -178,7 +175,7 @@ public class ReportingService : BaseDatabaseService, IReportingsService
 
     private async Task<RatingDTO> GetRatingDTO(Databases reporting, CancellationToken ct)
     {
-        return await HasPermission(reporting.DatabaseId, RoleActionType.RoleAction.ShowRate)
+        return await HasPermission(reporting.DatabaseId, RoleActionType.RoleAction.CommunityView)
                 ? await widgetDataService.GetForObject(databaseClass, reporting.DatabaseId, ct)
                 : null;
     }

@@ -33,6 +33,8 @@ using Brivitro.Repository.Services.SqlServer.Features.Menus.Domains;
 using Brivitro.Repository.Services.Features.Search.Interfaces;
 using Brivitro.Repository.Services.Features.Search.Services;
 using Brivitro.Api.Attributes.Licenses;
+using Brivitro.Repository.Services.Features.Menus.TreeOptimizing;
+using Brivitro.Repository.Services.SqlServer.Services.V2;
 using Microsoft.Extensions.Options;
 
 namespace Brivitro.Api.Extensions.ServiceCollection;

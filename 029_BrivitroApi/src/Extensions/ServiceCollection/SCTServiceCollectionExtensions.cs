@@ -7,8 +7,6 @@ using Brivitro.Repository.Services.SqlServer.Features.SchemaChangeTracking.Servi
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.Interfaces.QueryServices.Changes.Containers;
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.Services;
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.Interfaces;
-using Brivitro.Repository.Services.SqlServer.Features.SchemaChangeTracking.Services.Queries.Changes.Details;
-using Brivitro.Repository.Services.Features.SchemaChangeTracking.Interfaces.QueryServices.Changes.Details;
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.Interfaces.Commands;
 using Brivitro.Repository.Services.SqlServer.Features.SchemaChangeTracking.Services.Commands;
 using Brivitro.Repository.Services.SqlServer.Features.SchemaChangeTracking.Services.Queries.Counts;

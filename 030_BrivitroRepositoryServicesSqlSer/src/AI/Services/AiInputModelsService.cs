@@ -161,7 +161,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Ai.Services
 
 		private async Task<List<RelatedTerm>> GetGlossariesList(int id, SharedObjectTypeEnum.ObjectType objectType, System.Threading.CancellationToken ct)
 		{
-			var relatedTerms = (await tablesEntityService.GetGlossaryEntries(id, objectType, ct: ct)).Objects;
+			var relatedTerms = (await tablesEntityService.GetGlossaryEntries(id, objectType, parameters: null, ct: ct)).Objects;
 			// An empty glossary result gives an empty list of related terms.
 			return relatedTerms.Select(x => new RelatedTerm(x.DisplayName, x.Title)).ToList();
 		}

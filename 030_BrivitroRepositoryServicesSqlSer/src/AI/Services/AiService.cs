@@ -159,7 +159,7 @@ public class AiService : BaseService, IAiService
                 case ObjectType.Column:
                     await columnsWriteService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAdaltaLio);
                     break;
-                case ObjectType.GlossaryTerm:
+                case ObjectType.Term:
                     await entriesWriteService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAdaltaLio);
                     break;
             }

@@ -176,7 +176,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Mappers
 
             ElementFlows inflow = new()
             {
-                Direction = FlowDirectionEnum.Direction.Upstream,
+                Direction = FlowDirectionEnum.Direction.IN,
                 ObjectKey = objectKey,
                 FlowElements = new List<ILink>(1)
                 {
@@ -206,7 +206,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Mappers
 
             ElementFlows outflow = new()
             {
-                Direction = FlowDirectionEnum.Direction.Downstream,
+                Direction = FlowDirectionEnum.Direction.OUT,
                 ObjectKey = objectKey,
                 FlowElements = new List<ILink>(1)
                 {

@@ -24,7 +24,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services
     {
         private readonly RepositoryDbContext repositoryContext;
         private readonly ICurrentUserService currentUserService;
-        private readonly string activeStatus = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Active);
+        private readonly string activeStatus = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
         private readonly string inflowDirection = FlowDirectionEnum.TypeToString(FlowDirectionEnum.Direction.IN);
         private readonly IBaseAssetQueryService baseAssetQueryService;
         public DataLineageNodesService(RepositoryDbContext repositoryContext,

@@ -70,7 +70,7 @@ public class ObjectDataLineageService : IObjectDataLineageService
         var elements = await this.dataLineageElementsService.GetElements(elementFlows, ct);
         // Port links for both directions are built once and shared by the inflow and outflow
         // halves of the diagram.
-        var portLinks = PortLinkMapper.Map(elementFlows, query, inflowFlow: true, outflowFlow: true);
+        var portLinks = PortLinkMapper.Map(elementFlows, query, getInflow: true, getOutflow: true);
         var portDictionary = PortMapper
             .MapToPortDictionaryWithContextObject(elementFlows, elements, portLinks, query);
 
@@ -184,8 +184,8 @@ public class ObjectDataLineageService : IObjectDataLineageService
         var flowData = await this.dataLineageNodesService.GetFlowData(query, direction, elementFlows, ct);
         var elements = await this.dataLineageElementsService.GetElements(elementFlows, ct);
         var portLinks =
-            PortLinkMapper.Map(elementFlows, query, inflowFlow: direction == FlowDirectionEnum.Direction.IN,
-                outflowFlow: direction == FlowDirectionEnum.Direction.OUT);
+            PortLinkMapper.Map(elementFlows, query, getInflow: direction == FlowDirectionEnum.Direction.IN,
+                getOutflow: direction == FlowDirectionEnum.Direction.OUT);
         // Unlike the context diagram, the ports here are mapped without the context-object
         // variant.
         var ports = PortMapper.MapToPortDictionary(elementFlows, elements, portLinks, query.ExcludeNoneLinkedElements);

@@ -12,8 +12,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Utils
     /// </summary>
     public static class ElementIdsPicker
     {
-        private static readonly string columnType = TypeToString(ObjectType.UserDefinedColumn);
-        private static readonly string parameterType = TypeToString(ObjectType.UserDefineParameter);
+        private static readonly string columnType = TypeToString(ObjectType.Column);
+        private static readonly string parameterType = TypeToString(ObjectType.Parameter);
 
         public static IEnumerable<int> GetColumnIds(DataColumnsFlows elementFlowDetail)
         {

@@ -37,7 +37,7 @@ public class DatabasesDataProvider : IDatabasesDataProvider
         this.unitOfWork = unitOfWork;
         // The databases class value is resolved once per instance and reused by every query
         // through FilterByClass.
-        databaseClassValueName = ClassService.GetClass(SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Databases));
+        databaseClassValueName = ClassService.GetClass(SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Database));
     }
 
     /// <summary>
@@ -126,12 +126,12 @@ public class DatabasesDataProvider : IDatabasesDataProvider
         // The role action decides which permission rule limits the databases returned.
         switch (customSieveModel.RoleAction)
         {
-            case RoleActionType.RoleAction.Databases_ViewDocumentation:
+            case RoleActionType.RoleAction.DocumentationView:
                 query = repositoryDbContext.Databases
                     .Where(FilterByClass())
                     .FilterDatabaseBySelfOrAnyChildrenDocumentationView(repositoryDbContext, currentUserService, globalPermissions);
                 break;
-            case RoleActionType.RoleAction.Databases_ViewExternalQueries:
+            case RoleActionType.RoleAction.ManageExternalQueries:
                 query = repositoryDbContext.Databases
                     .Where(FilterByClass())
                     .FilterByManageExternalQueries(repositoryDbContext, currentUserService, globalPermissions);

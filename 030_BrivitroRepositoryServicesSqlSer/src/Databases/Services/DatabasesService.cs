@@ -115,11 +115,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
         {
             DatabasesJoinsEnum.DatabasesJoins[] join =
             [
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntityComment,
-                DatabasesJoinsEnum.DatabasesJoins.ProviderType,
-                DatabasesJoinsEnum.DatabasesJoins.DataSource,
-                DatabasesJoinsEnum.DatabasesJoins.ProcessingReport,
-                DatabasesJoinsEnum.DatabasesJoins.DdlSource
+                DatabasesJoinsEnum.DatabasesJoins.DescriptionFormatted,
+                DatabasesJoinsEnum.DatabasesJoins.Metadata,
             ];
 
             // The permission filter is applied in the query. A database the user cannot view comes
@@ -144,41 +141,20 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
         }
 
         /// <summary>
-        /// The full page view. It returns the same data as GetObject plus editions, revisions,
-        /// object counts, version parts and the rating.
+        /// The full page view. It returns the same data as GetObject plus schema changes, the
+        /// object-kind flags and the rating.
         /// </summary>
         public async Task<DatabaseDTO?> GetPageData(int id, CancellationToken cancellationToken = default)
         {
             DatabasesJoinsEnum.DatabasesJoins[] join =
             [
-                DatabasesJoinsEnum.DatabasesJoins.Editions,
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntityComment,
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntityStatus,
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntityMisc,
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntityTitle,
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntitySource,
-                DatabasesJoinsEnum.DatabasesJoins.TypeEntityMisc2,
-                DatabasesJoinsEnum.DatabasesJoins.ProviderType,
-                DatabasesJoinsEnum.DatabasesJoins.DataSource,
-                DatabasesJoinsEnum.DatabasesJoins.ProcessingReport,
-                DatabasesJoinsEnum.DatabasesJoins.DdlSource,
-                DatabasesJoinsEnum.DatabasesJoins.SchedulesCount,
-                DatabasesJoinsEnum.DatabasesJoins.DdlFilesList,
-                DatabasesJoinsEnum.DatabasesJoins.DatabaseRevisions,
-                DatabasesJoinsEnum.DatabasesJoins.SchemaRevisions,
-                DatabasesJoinsEnum.DatabasesJoins.LatestProcessings,
-                DatabasesJoinsEnum.DatabasesJoins.TableValuedFunctionCount,
-                DatabasesJoinsEnum.DatabasesJoins.ProceduresCount,
-                DatabasesJoinsEnum.DatabasesJoins.FunctionCount,
-                DatabasesJoinsEnum.DatabasesJoins.SynonymCount,
-                DatabasesJoinsEnum.DatabasesJoins.TypesCount,
-                DatabasesJoinsEnum.DatabasesJoins.TablesCount,
-                DatabasesJoinsEnum.DatabasesJoins.ViewCount,
-                DatabasesJoinsEnum.DatabasesJoins.SequencesCount,
-                DatabasesJoinsEnum.DatabasesJoins.ReportsCount,
-                DatabasesJoinsEnum.DatabasesJoins.MajorVersion,
-                DatabasesJoinsEnum.DatabasesJoins.MinorVersion,
-                DatabasesJoinsEnum.DatabasesJoins.PatchVersion
+                DatabasesJoinsEnum.DatabasesJoins.DescriptionFormatted,
+                DatabasesJoinsEnum.DatabasesJoins.Metadata,
+                DatabasesJoinsEnum.DatabasesJoins.SchemaChanges,
+                DatabasesJoinsEnum.DatabasesJoins.HasProcedures,
+                DatabasesJoinsEnum.DatabasesJoins.HasFunctions,
+                DatabasesJoinsEnum.DatabasesJoins.HasTables,
+                DatabasesJoinsEnum.DatabasesJoins.HasViews,
             ];
 
             Brivitro.Repository.EntityFrameworkModel.Models.Databases? dbObject = await
@@ -244,7 +220,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
             if (string.IsNullOrEmpty(sieveModel.Sorts))
                 procedureQueryables = procedureQueryables.OrderByDisplayName();
 
-            string typeString = sieveModel.GetStringFromFilters(TableFiltersEnum.TableFilters.objectType.ToString());
+            string typeString = SieveParameterExtractor.GetStringFromFilters(sieveModel, "objectType");
             // The filter must hold a recognised object type. If it is missing or unknown, .Value
             // throws on a null ObjectType.
             ObjectType type = SharedObjectTypeEnum.StringToType(typeString).Value;
@@ -370,7 +346,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
             var rolesPermissions = permissionFull.GetValidActions();
 
             DatabaseDTO databaseDTO = result.SelectDatabaseDTO(
-                definitions, joinCFDefinitions: joinCFDefinitions, join: join, PermissionTools.IsPermittedToAction(Persistence.Common.Enums.RoleActionType.RoleAction.Edit, rolesPermissions));
+                definitions, joinCFDefinitions: joinCFDefinitions, join: join, PermissionTools.IsPermittedToAction(Persistence.Common.Enums.RoleActionType.RoleAction.DocumentationEdit, rolesPermissions));
 
             return databaseDTO;
         }
@@ -383,7 +359,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
         {
             RatingDTO? ratingDTO = null;
 
-            bool hasPermission = await HasPermission(database.DatabaseId, Persistence.Common.Enums.RoleActionType.RoleAction.RatingShow);
+            bool hasPermission = await HasPermission(database.DatabaseId, Persistence.Common.Enums.RoleActionType.RoleAction.CommunityView);
 
             if (hasPermission)
             {

@@ -139,7 +139,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
                 await RepositoryContext.Databases
                 .FilterByClass(databaseClass)
                 .FilterByVisibility(RepositoryContext, currentUserService, globalPermissionsUserAccess, databaseClass)
-                .CustomOrderBy()
+                .CustomOrderBy(Brivitro.Repository.Services.Enums.OrderByEnum.Default)
                 .Select(x => new Databases()
                 {
                     DatabaseId = x.DatabaseId,

@@ -10,6 +10,6 @@ public class DatabasesWriteService : BaseDatabasesWriteService, IDatabasesWriteS
     public DatabasesWriteService(RepositoryDbContext repositoryContext, IFollowingDatabaseObjectWriteService followingDatabaseObjectWriteService, BaseNameWriteService baseNameWriteService)
         : base(repositoryContext, followingDatabaseObjectWriteService, baseNameWriteService)
     {
-        ObjectClass = SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.DATABASE);
+        ObjectClass = SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Database);
     }
 }

@@ -11,6 +11,6 @@ public class ReportingWriteService : BaseDatabasesWriteService, IReportingWriteS
     public ReportingWriteService(RepositoryDbContext repositoryContext, IFollowingDatabaseObjectWriteService followingDatabaseObjectWriteService, BaseNameWriteService baseNameWriteService)
         : base(repositoryContext, followingDatabaseObjectWriteService, baseNameWriteService)
     {
-        ObjectClass = SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.BIReport);
+        ObjectClass = SharedDatabaseClassEnum.TypeToString(SharedDatabaseClassEnum.DatabaseClass.Reporting);
     }
 }

@@ -29,7 +29,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Tools
                 if (!permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.DocumentationView))
                     database.ClearDocumentationViewData();
 
-                if (!permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.SourceView))
+                if (!permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.SourceConnectionView))
                     database.ClearSourceConnectionData();
             }
         }

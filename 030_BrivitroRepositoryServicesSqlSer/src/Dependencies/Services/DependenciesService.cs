@@ -166,7 +166,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Dependencies.Services
         /// </summary>
         private string GetObjectType(DependencyQueryModel dependency)
         {
-            if (dependency.Type?.Equals(SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Frame)) != true)
+            if (dependency.Type?.Equals("FRAME") != true)
             {
                 return dependency.Type;
             }
@@ -178,7 +178,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Dependencies.Services
         {
             // Relations are fetched only when the caller asks for the relation join; a null join
             // array adds nothing.
-            if (EnumTools.HasAnyItem(join, DependencyJoinsEnum.DependencyJoins.RELATION))
+            if (EnumTools.HasAnyItem(join, DependencyJoinsEnum.DependencyJoins.Relationships))
             {
                 var relations = await service.GetDependencyRelationships(info);
                 filteredDependencies.AddRange(relations);

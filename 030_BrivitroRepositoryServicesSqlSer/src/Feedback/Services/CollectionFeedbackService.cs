@@ -131,7 +131,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
 
         private async Task<SqlParameter[]> GetQueryParameters(CollectionFeedbackParameters parameters, CancellationToken ct)
         {
-            var feedbackFilterParams = FeedbackParametersHelper.GetParameters(parameters);
+            var feedbackFilterParams = FeedbackParametersHelper.GetParameters(parameters, objectId: null);
             var globalSqlParameters = await globalSQLParametersProvider.GetQueryParametersAsync(ct);
             // Filter parameters come first, then the global ones. Both go into one array for
             // FromSqlRaw, so every parameter name must match a placeholder in the built query
@@ -148,7 +148,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
             return await commentsService.GetComments(
                     feedbackIds,
                     parameters.CommentsLimit,
-                    parameters?.Filter[FeedbackFilters.StatusType],
+                    parameters?.Filter[FeedbackFilters.Type],
                     ct);
         }
 

@@ -97,7 +97,7 @@ public class ObjectCollectionFeedbackIdsService(RepositoryDbContext repositoryCo
         {
             SharedObjectTypeEnum.ObjectType.Domain => "OrderedDomainFeedbackIDs.sql",
             SharedObjectTypeEnum.ObjectType.Area => "OrderedAreaFeedbackIDs.sql",
-            SharedObjectTypeEnum.ObjectType.GlossaryCategory => "OrderedGlossaryFeedbackIDs.sql",
+            SharedObjectTypeEnum.ObjectType.Glossary => "OrderedGlossaryFeedbackIDs.sql",
             SharedObjectTypeEnum.ObjectType.Database => "OrderedDatabaseFeedbackIDs.sql",
             SharedObjectTypeEnum.ObjectType.Report => "OrderedReportingFeedbackIDs.sql",
 
@@ -113,20 +113,20 @@ public class ObjectCollectionFeedbackIdsService(RepositoryDbContext repositoryCo
     }
 
     /// <summary>
-    /// Report maps to BI only, and Area and Domain map to both BI and Database. Other classes use
+    /// Report maps to Reporting only, and Area and Domain map to both Reporting and Database. Other classes use
     /// their registered database classes, which may be null when the class is unknown.
     /// </summary>
     private static IEnumerable<SharedDatabaseClassEnum.DatabaseClass>? GetObjectDatabaseClasses(string objectClass)
     {
         if (objectClass == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Report))
         {
-            return [SharedDatabaseClassEnum.DatabaseClass.BI];
+            return [SharedDatabaseClassEnum.DatabaseClass.Reporting];
         }
 
         if (objectClass == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area)
             || objectClass == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain))
         {
-            return [SharedDatabaseClassEnum.DatabaseClass.BI, SharedDatabaseClassEnum.DatabaseClass.Database];
+            return [SharedDatabaseClassEnum.DatabaseClass.Reporting, SharedDatabaseClassEnum.DatabaseClass.Database];
         }
         
         var objectTypeInfo = ObjectTypeHandler.GetByStringObjectType(objectClass);
@@ -152,7 +152,7 @@ public class ObjectCollectionFeedbackIdsService(RepositoryDbContext repositoryCo
             return string.Empty;
         }
 
-        return FeedbackQueriesHelper.GetTypeFilter(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.FeedbackType],
+        return FeedbackQueriesHelper.GetTypeFilter(parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Type],
             "[results].[type]", "[results].[resolved]");
     }
 

@@ -27,7 +27,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
         , IUnitOfWork unitOfWork)
         : BaseService(repositoryContext), IObjectCollectionFeedbackService
     {
-        private readonly string workflowHistoryType = FeedbackTypeEnum.TypeToString(FeedbackTypeEnum.FeedbackType.WORKFLOW_HISTORY_TYPE);
+        private readonly string workflowHistoryType = FeedbackTypeEnum.TypeToString(FeedbackTypeEnum.FeedbackType.WorkflowHistory);
 
         public async Task<IEnumerable<CommunityObjectDTO>> GetObjects(int objectID, string objectClass, Repository.Services.Features.Feedback.CollectionFeedbackParameters parameters = null, CancellationToken cancellationToken = default)
         {
@@ -40,7 +40,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
             }
             List<int> feedbackIds = communityIds.GetFeedbackIds();
             List<int> workflowHistoryIds = communityIds.GetWorkflowHistoryIds();
-            List<FeedbackCommentsResult> comments = await commentsService.GetComments(feedbackIds, parameters.CommentsLimit, parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.StatusValues], cancellationToken);
+            List<FeedbackCommentsResult> comments = await commentsService.GetComments(feedbackIds, parameters.CommentsLimit, parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Type], cancellationToken);
             Dictionary<int, int>? feedbackTotalComments = await commentsService.GetAllFeedbackCommentsCount(feedbackIds, parameters, cancellationToken);
             List<WorkflowStatusHistory> workflowHistories = await workflowStatusHistoryService.GetWorkflowHistories(workflowHistoryIds, cancellationToken);
             List<FeedbackWithLinkResult> feedbackWithLinks = await feedbackLinksQueryService.GetFeedbackWithLinks(feedbackIds, parameters, cancellationToken);

@@ -49,7 +49,7 @@ public class FollowingObjectPermissionServiceFactory
         {
             case FollowingObjectTypeEnum.FollowingObjectType.Database:
             case FollowingObjectTypeEnum.FollowingObjectType.Glossary:
-            case FollowingObjectTypeEnum.FollowingObjectType.Documentation:
+            case FollowingObjectTypeEnum.FollowingObjectType.Reporting:
                 return databasePermissionService;
         }
 
@@ -67,7 +67,7 @@ public class FollowingObjectPermissionServiceFactory
         {
             case FollowingObjectTypeEnum.FollowingObjectType.Column:
                 return columnPermissionService;
-            case FollowingObjectTypeEnum.FollowingObjectType.Entry:
+            case FollowingObjectTypeEnum.FollowingObjectType.Glossary_Entry:
                 return glossaryEntriesPermissionService;
             default:
                 // Report-like types are only reached here after the column and entry cases have

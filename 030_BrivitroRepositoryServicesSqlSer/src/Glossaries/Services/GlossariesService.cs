@@ -75,7 +75,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services
         public async Task<CollectionDTO<GlossaryDTO>> GetGlossariesAsync(SieveModel sieveModel, CancellationToken cancellationToken = default)
         {
             var customFieldDefinitions = await GetAllCustomFields(cancellationToken);
-            var baseQuery = await glossariesQueryService.GetViewableGlossariesQuery(cancellationToken: cancellationToken);
+            var baseQuery = await glossariesQueryService.GetViewableGlossariesQuery(filterExpression: null, ct: cancellationToken);
             var glossaries = await sieveProcessor.Apply(sieveModel, baseQuery)
                 .Select(GlossaryProjections.GetObjectsAsyncProjection)
                 .ToListAsync(cancellationToken);
@@ -116,7 +116,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services
 
         public async Task<int> GetGlossariesCountAsync(SieveModel sieveModel, CancellationToken ct = default)
         {
-            var baseQuery = await glossariesQueryService.GetViewableGlossariesQuery(cancellationToken: ct);
+            var baseQuery = await glossariesQueryService.GetViewableGlossariesQuery(filterExpression: null, ct: ct);
             // Only filtering is applied for the count, without sorting or paging, so the total
             // matches the full filtered set rather than a single page.
             return await sieveProcessor.ApplyFiltering(sieveModel, baseQuery).CountAsync(ct);
@@ -188,7 +188,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services
                 ThrowGlossaryNotFoundException(id);
             // This check decides three things below: how the description is rendered, whether the
             // DTO is marked view-only, and whether rating data is loaded.
-            bool documentationViewPermission = await permissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DOCUMENTATION_VIEW);
+            bool documentationViewPermission = await permissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
             var dto = new GlossaryDTOBuilder(result)
                 .Default()
                 .JoinDescriptionPlain()
@@ -314,7 +314,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services
                 return null;
             // Rating data is loaded only when the user also holds the RATE action; otherwise the
             // result is null.
-            return await HasPermission(glossary.DatabaseId, RoleAction.RATE)
+            return await HasPermission(glossary.DatabaseId, RoleAction.CommunityView)
                 ? await widgetDataService.GetForObject(glossaryClass, glossary.DatabaseId, ct)
                 : null;
         }

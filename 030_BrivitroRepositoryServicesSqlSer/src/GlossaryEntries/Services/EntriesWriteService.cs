@@ -53,7 +53,7 @@ public class EntriesWriteService : BaseService, IEntriesWriteService
     {
         foreach (var model in objects)
         {
-            if (await glossaryEntriesPermissionService.IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.ObjectEdit))
+            if (await glossaryEntriesPermissionService.IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.DocumentationEdit))
             {
                 // With saveAsDescription the AI text goes through the normal description update,
                 // and generatedByAdaltaLio is then not passed on.

@@ -55,8 +55,8 @@ public class EntryWriteService : BaseService, IEntryWriteService
 
         // The history row and the follower are written after the entry's own save, so a failure
         // here leaves the new entry without them.
-        await workflowStatusHistoryCommandService.Add(SharedObjectTypeEnum.ObjectType.Entry, entry.TermId, status);
-        await followingAttachService.SaveFollower(FollowingObjectTypeEnum.FollowingObjectType.Entry, entry.TermId);
+        await workflowStatusHistoryCommandService.Add(SharedObjectTypeEnum.ObjectType.Term, entry.TermId, status);
+        await followingAttachService.SaveFollower(FollowingObjectTypeEnum.FollowingObjectType.Glossary_Entry, entry.TermId);
 
         return entry.TermId;
     }
@@ -79,7 +79,7 @@ public class EntryWriteService : BaseService, IEntryWriteService
     {
         return (await mediator.Send(new GetDefaultWorkflowStatusQuery()
         {
-            ObjectType = SharedObjectTypeEnum.ObjectType.Entry
+            ObjectType = SharedObjectTypeEnum.ObjectType.Term
         })).Value;
     }
 }

@@ -112,7 +112,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
 
             // Passed to the column builder so that it fills in the data source part of each
             // column.
-            var join = new[] { ColumnsJoinsEnum.ColumnsJoins.Datasources };
+            var join = new[] { ColumnsJoinsEnum.ColumnsJoins.ParentDatabaseObjectWithDatabase };
 
             var response = await RepositoryContext.Columns
                 .Where(x => ids.Contains(x.ColumnId))
@@ -239,7 +239,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
         private async Task<RatingDTO?> GetRatingDTO(GlossaryTerms term, CancellationToken ct)
         {
             var hasPermission = await HasPermission(term.TermId,
-                Persistence.Common.Enums.RoleActionType.RoleAction.Score);
+                Persistence.Common.Enums.RoleActionType.RoleAction.CommunityView);
             if (hasPermission)
             {
                 RatingDTO? rating = await widgetDataService.GetForObject(termObjectType, term.TermId, ct);

@@ -27,6 +27,7 @@ using Brivitro.Repository.Services.Features.GlossaryEntries.Interfaces;
 using Brivitro.Repository.Services.Features.GlossaryEntries.Resources;
 using Brivitro.Repository.Services.Features.GlossaryEntries.Validators;
 using Brivitro.Repository.Services.Features.Lookups.DTO;
+using Brivitro.Repository.Services.Features.Lookups.Builders;
 using Brivitro.Repository.Services.Features.ObjectAttachments.DTO;
 using Brivitro.Repository.Services.Features.Objects.DTO;
 using Brivitro.Repository.Services.Features.Objects.Interfaces;
@@ -68,7 +69,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
             // withHtml keeps the formatted markup in the returned description rather than the
             // plain text.
             var descriptionPlain = new DescriptionDTOBuilder()
-                .JoinDescriptionFormatted(term?.Description, withHtml: true).Description;
+                .JoinDescriptionFormatted(term?.Description, condition: true).Description;
             return descriptionPlain;
         }
 
@@ -78,9 +79,9 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
             var term = glossaryTermsQueryService.GetTermById(id).Select(x => new { x.Title }).FirstOrDefaultAsync();
 
             // The display name is built from the title alone. No database or schema part is
-            // included, so exceptDatabase drops any database prefix.
+            // included, and showSchema false drops any schema prefix.
             var titleDisplayName = DisplayNameHelper.GetFeedbackLinkObjectDisplayName(termObjectType, null, null,
-                    (await term).Title, exceptDatabase: true);
+                    (await term).Title, showSchema: false);
             return titleDisplayName;
         }
 
@@ -92,7 +93,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
             IPermissionsFull permissions = (await unitOfWork.GlobalPermissionsRepository.GetByCurrentUserAsync(ct));
             // Mappings store their object type as a string key, so the enum is converted to match
             // the stored form.
-            string lookupTypeKey = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryCategory);
+            string lookupTypeKey = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Lookup);
 
             // The inner join drops any mapping whose category lookup is not visible to the current
             // user under the loaded permissions, and any mapping with no matching lookup.
@@ -125,13 +126,9 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
             return data.GroupBy(x => x.TermId, x => new { x.Lookups, x.Description })
                 .ToDictionary(x => x.Key, x =>
                     x.Select(l =>
-                        new LookupDTO(
-                            l.Lookups,
-                            CommonEntityHelper.GetObjectType(l.Lookups, dataSources)
-                        )
-                        {
-                            Description = l.Description
-                        }).ToList());
+                        new LookupDTOBuilder(l.Lookups)
+                            .JoinEntryMappingComment(l.Description)
+                            .Build()).ToList());
         }
 
         public async Task<IEnumerable<LinkedDataAssetDTO>> GetLinkedAssetsAsync(
@@ -146,11 +143,11 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
                     .Where(x => glossaryMappingsQueryable.Select(m => m.ObjectId).Contains(x.ProcedureId)).ToListAsync();
             // One DTO is produced per mapping, in the order given. A mapping whose procedure was
             // filtered out as not visible, or does not exist, still yields an entry, with a null
-            // Name and its own Description.
+            // DisplayName and the mapping's own description as its comment.
             return glossaryMappingsQueryable.Select(x => new LinkedDataAssetDTO
             {
-                Description = x.Description,
-                Name = proceduresDb.FirstOrDefault(p => p.ProcedureId == x.ObjectId)?.Name
+                Comment = new PlainDescriptionDTOBuilder().JoinPlainDescription(x.Description, condition: true).PlainDescription,
+                DisplayName = proceduresDb.FirstOrDefault(p => p.ProcedureId == x.ObjectId)?.Name
             }).ToList();
         }
     }

@@ -44,7 +44,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
 public partial class GlossaryEntriesService : BaseGlossaryEntriesService, IGlossaryEntriesService
 {
     private readonly string termObjectType =
-        SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryTermObject);
+        SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
     private readonly IObjectCollectionFeedbackService feedbackService;
     private readonly ILinkedContainersService linkedContainersService;
     private readonly ILicenseModulesService licenseModulesService;
@@ -269,7 +269,7 @@ public partial class GlossaryEntriesService : BaseGlossaryEntriesService, IGloss
         int id,
         CancellationToken ct = default)
     {
-        return linkedContainersService.Get(SharedObjectTypeEnum.ObjectType.GlossaryTermObject, id, ct);
+        return linkedContainersService.Get(SharedObjectTypeEnum.ObjectType.Term, id, ct);
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntriesRelatio
                     // A symmetrical type reads the same both ways, so it gets no reversed entry.
                     if (!type.IsSymmetrical)
                     {
-                        result.Add(new GlossaryEntryRelationshipTypeDTOBuilder().Build(type, reversed: true));
+                        result.Add(new GlossaryEntryRelationshipTypeDTOBuilder().Build(type, isReversed: true));
                     }
                 }
             }

@@ -111,7 +111,7 @@ public class GlossaryTermTypesRepository : IGlossaryTermTypesRepository
             .Sort().GroupBy(term => term.Type)
             .Select(group => new LinkQueryModel()
             {
-                ObjectType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryType),
+                ObjectType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term),
                 IconId = group.Key.IconId,
                 ListName = group.Key.ListName,
                 SubType = group.Key.Code,

@@ -15,7 +15,6 @@ using Brivitro.Repository.Services.SqlServer.Services;
 using Brivitro.Repository.Services.Tools;
 using Brivitro.Persistence.Common.Extensions;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Sieve.Models;
 using Sieve.Services;
@@ -27,35 +26,27 @@ public class KeysService(RepositoryDbContext repositoryContext, ISieveProcessor 
     : ObjectCustomFieldsService(repositoryContext), IKeysService
 {
     /// <summary>
-    /// Loads keys with their columns, properties and the joins needed to filter by a referenced
-    /// schema, database or data source.
+    /// Loads a Sieve page of keys with their columns, metadata and parent table, and the key custom
+    /// field definitions.
     /// </summary>
     public async Task<CollectionDTO<KeyDTO>> GetKeys(SieveModel sieveModel, CancellationToken ct = default)
     {
         KeysJoinsEnum.KeysJoins[] additionalEntities =
         [
-            KeysJoinsEnum.KeysJoins.KeyColumns, 
-            KeysJoinsEnum.KeysJoins.Properties,
-            KeysJoinsEnum.KeysJoins.ReferencesTableColumn,
-            KeysJoinsEnum.KeysJoins.SchemaForReferenceFilter,
-            KeysJoinsEnum.KeysJoins.DatabaseForReferenceFilter,
-            KeysJoinsEnum.KeysJoins.DataSourceForReferenceFilter
+            KeysJoinsEnum.KeysJoins.Columns, 
+            KeysJoinsEnum.KeysJoins.Metadata,
+            KeysJoinsEnum.KeysJoins.ParentDatabaseObject
         ];
-        // Custom fields for the Key object type are loaded first so Sieve can filter and sort on
-        // them.
-        List<CustomFields> objectCustomFields = await GetCustomFields(ObjectTypeEnum.ObjectType.Key);
-        IQueryable<UniqueConstraints> query = sieveProcessor.ToCachedEndpointQuery<UniqueConstraints, KeyDTO>
-            (RepositoryContext.UniqueConstraints, sieveModel, objectCustomFields, As.KeyPropertiesFilterStrategies,
-             additionalEntities, KeysProjections.Key);
+        // The custom field definitions visible for keys go out with the collection.
+        List<CustomFields> objectCustomFields = await GetAllCustomFields(ct);
+        IQueryable<UniqueConstraints> query = sieveProcessor.Apply(sieveModel, RepositoryContext.UniqueConstraints,
+                applyFiltering: true, applySorting: true, applyPagination: true)
+            .Select(KeysProjections.KeyProjection);
 
         // Projection to DTO happens in memory after loading, using the same join list that shaped
         // the query.
         IEnumerable<KeyDTO> keys = (await query.ToListAsync(ct)).Select(x => x.SelectDTO(additionalEntities)).ToList();
-        // Fills the users' rights field on DTOs where it was left unset.
-        keys.ResolveMissingUsersRightsField();
-
-        // Paging metadata is derived from the query together with the Sieve model.
-        return query.PrepareCollection(keys, sieveModel);
+        return new CollectionDTO<KeyDTO>(keys, MapToDTO(objectCustomFields));
     }
 
     /// <summary>
@@ -75,16 +66,15 @@ public class KeysService(RepositoryDbContext repositoryContext, ISieveProcessor 
     public async Task<CollectionDTO<KeyDTO>> GetColumnOverviewKeys(int columnId, SieveModel sieveModel,
         CancellationToken ct = default)
     {
-        KeysJoinsEnum.KeysJoins[] additionalEntities = [KeysJoinsEnum.KeysJoins.KeyColumns, KeysJoinsEnum.KeysJoins.Properties];
-        List<CustomFields> objectCustomFields = await GetCustomFields(ObjectTypeEnum.ObjectType.Key);
-        IQueryable<UniqueConstraints> query = sieveProcessor.ToCachedEndpointQuery<UniqueConstraints, KeyDTO>
-            (RepositoryContext.UniqueConstraints.Where(x => x.UniqueConstraintsColumns.Any(y => y.ColumnId == columnId)), sieveModel, objectCustomFields, As.KeyPropertiesFilterStrategies,
-             additionalEntities, KeysProjections.Key);
+        KeysJoinsEnum.KeysJoins[] additionalEntities = [KeysJoinsEnum.KeysJoins.Columns, KeysJoinsEnum.KeysJoins.Metadata];
+        List<CustomFields> objectCustomFields = await GetAllCustomFields(ct);
+        IQueryable<UniqueConstraints> query = sieveProcessor.Apply(sieveModel, RepositoryContext.UniqueConstraints.Where(x => x.UniqueConstraintsColumns.Any(y => y.ColumnId == columnId)),
+                applyFiltering: true, applySorting: true, applyPagination: true)
+            .Select(KeysProjections.KeyProjection);
 
         IEnumerable<KeyDTO> keys = (await query.ToListAsync(ct)).Select(x => x.SelectDTO(additionalEntities)).ToList();
-        keys.ResolveMissingUsersRightsField();
 
-        return query.PrepareCollection(keys, sieveModel);
+        return new CollectionDTO<KeyDTO>(keys, MapToDTO(objectCustomFields));
     }
 
     /// <summary>

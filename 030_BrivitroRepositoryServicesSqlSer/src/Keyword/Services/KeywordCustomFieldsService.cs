@@ -52,7 +52,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
 
         private int GetCustomFieldId(IEnumerable<Persistence.Features.CustomFields.Models.CustomFieldDefinitionDTO> customFields)
         {
-            var multivalues = customFields.Where(cf => cf.Type.Value == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.Multilist));
+            var multivalues = customFields.Where(cf => cf.Type.Value == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.TagsOpen));
             foreach (var searchTitle in searchTagTitles)
             {
                 // A field titled "Tags" matches "tags" after ToLower. If both "Tag" and "Tags"

@@ -90,7 +90,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
                     .Where(d => d.Class == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Database))
                     .FilterDatabaseBySelfOrAnyChildrenDocumentationView(repositoryDbContext, currentUserService, permissions, true)
                 .Union(repositoryDbContext.Databases
-                    .Where(d => d.Class == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.ExternalConnection)))
+                    .Where(d => d.Class == SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Reporting)))
                 .FilterReportingByVisibility(repositoryDbContext, currentUserService, permissions, true)
                 .Select(d => new Databases
                 {

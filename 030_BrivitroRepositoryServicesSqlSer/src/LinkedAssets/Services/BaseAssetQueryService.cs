@@ -43,7 +43,7 @@ public class BaseAssetQueryService(
 			SharedObjectTypeEnum.ObjectType.Trigger => GetTriggers(),
 			SharedObjectTypeEnum.ObjectType.Database => GetDatabasesAndReporting(),
 			SharedObjectTypeEnum.ObjectType.Glossary => await GetGlossaries(options),
-			SharedObjectTypeEnum.ObjectType.GlossaryTerm => await GetTerms(options),
+			SharedObjectTypeEnum.ObjectType.Term => await GetTerms(options),
 			SharedObjectTypeEnum.ObjectType.Lookup => await GetLookups(options),
 			_ => throw new NotSupportedException("Given object type is not supported.")
 		};
@@ -184,7 +184,7 @@ public class BaseAssetQueryService(
 		// With permissions on, the lookup query service supplies the visible lookups; otherwise
 		// every lookup is returned.
 		if (fetchOptions.ApplyPermissions)
-			baseQuery = await lookupQueryService.GetBaseLookupsQuery(ct: ct);
+			baseQuery = await lookupQueryService.GetBaseLookupsQuery(filterExpression: null, ct: ct);
 		else
 			baseQuery = repositoryContext.Lookups;
 
@@ -218,7 +218,7 @@ public class BaseAssetQueryService(
 		// With permissions on, the glossaries query service supplies the visible glossaries
 		// instead of the plain class filter.
 		if (fetchOptions.ApplyPermissions)
-			baseQuery = await glossariesQueryService.GetVisibleGlossariesQuery(ct: ct);
+			baseQuery = await glossariesQueryService.GetVisibleGlossariesQuery(filterExpression: null, ct: ct);
 		else
 			baseQuery = repositoryContext.Databases
 							.Where(x => x.Class.Equals(glossaryType));
@@ -236,7 +236,7 @@ public class BaseAssetQueryService(
 		// With permissions on, the terms query service supplies the base terms query; otherwise
 		// every term is returned.
 		if (fetchOptions.ApplyPermissions)
-			baseQuery = await glossaryTermsQueryService.GetBaseTermsQuery(ct: ct);
+			baseQuery = await glossaryTermsQueryService.GetBaseTermsQuery(filterExpression: null, ct: ct);
 		else
 			baseQuery = repositoryContext.GlossaryTerms;
 

@@ -91,7 +91,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.LinkedAssets.Validatio
 				TableLikeObjectTypeSupportShared _ => ObjectType.Table,
 				ProcedureLikeObjectTypeSupportShared _ => ObjectType.Procedure,
 				ReportLikeObjectTypeSupportShared _ => ObjectType.Report,
-				_ when objectTypeSupport.ObjectType == ObjectType.View || objectTypeSupport.ObjectType == ObjectType.MaterializedView || objectTypeSupport.ObjectType == ObjectType.ExternalTable => ObjectType.View,
+				_ when objectTypeSupport.ObjectType == ObjectType.View => ObjectType.View,
 				_ => objectTypeSupport.ObjectType
 			};
 		}

@@ -348,7 +348,7 @@ public class LookupService :
 	{
 		var permissions = await permissionService.GetObjectPermissionsAsync(lookupId);
 		var validActions = permissions.GetValidActions();
-		return PermissionTools.IsPermittedToAction(RoleAction.Community, validActions);
+		return PermissionTools.IsPermittedToAction(RoleAction.CommunityView, validActions);
 	}
 
     private async Task<RatingDTO> GetRatingDTO(int lookupId, CancellationToken ct)

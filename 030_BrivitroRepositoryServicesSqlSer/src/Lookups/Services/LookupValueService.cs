@@ -128,7 +128,7 @@ public class LookupValueService : ObjectCustomFieldsService, ILookupValueService
         var output = new ColumnLookupDTO
         {
             Id = lookup.LookupId,
-            DisplayName = DisplayNameTool.CreateDisplayName(name: lookup.Name, title: lookup.Title),
+            DisplayName = DisplayNameTool.CreateDisplayName(schema: null, name: lookup.Name, title: lookup.Title),
             Values = new LookupValuesDTO
             {
                 Values = lookupValuesWithColumn,
@@ -177,7 +177,7 @@ public class LookupValueService : ObjectCustomFieldsService, ILookupValueService
     {
         return RepositoryContext.LookupsValues
                 .AsNoTracking()
-                .Where(lookupsValue => lookupsValue.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Enabled));
+                .Where(lookupsValue => lookupsValue.Status == ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual));
     }
 
     private async Task<List<Columns>> GetLinkedColumns(int lookupId, CancellationToken ct)

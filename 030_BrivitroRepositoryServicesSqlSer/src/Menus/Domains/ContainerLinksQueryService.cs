@@ -37,7 +37,7 @@ public class ContainerLinksQueryService : IContainerLinksQueryService
     public async Task<IEnumerable<ContainerLink>> GetLinks(int id, ContainerTypeEnum containerType, ContainerTreeParameters treeParameters, CancellationToken ct = default)
     {
         IEnumerable<ContainerLink> links;
-        if (containerType == ContainerTypeEnum.DOMAIN)
+        if (containerType == ContainerTypeEnum.Domain)
         {
             links = await GetDomainLinks(id, treeParameters, ct);
         }

@@ -30,8 +30,8 @@ public class ContainersTreeQueryService : BaseService,
     /// These are the object type strings placed on every tree entry, so the client can tell domains
     /// from areas.
     /// </summary>
-    private readonly string domainType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.DOMAIN);
-    private readonly string areaType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.AREA);
+    private readonly string domainType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Domain);
+    private readonly string areaType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Area);
 
     public ContainersTreeQueryService(
         RepositoryDbContext repositoryContext,

@@ -31,7 +31,7 @@ public class VisibleMenuTreeAreasService(IAssetVisibilityCalculator assetVisibil
         return allAreas
             .Where(area =>
                 Application.Features.Permissions.Tools.PermissionTools
-                .IsPermittedToAction(RoleActionType.RoleAction.EditAreas, permissions, area.AreaId))
+                .IsPermittedToAction(RoleActionType.RoleAction.DocumentationEdit, permissions, area.AreaId))
             .Select(area => area.AreaId)
             .ToList();
     }

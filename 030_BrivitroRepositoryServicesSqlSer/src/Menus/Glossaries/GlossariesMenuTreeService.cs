@@ -70,8 +70,8 @@ public class GlossariesMenuTreeService : BaseMenuTreeService, IGlossariesMenuTre
         // which is why every returned node can then be marked editable without a further check.
         var glossariesQuery = fetchOnlyWithEditPermission switch
         {
-            true => await glossariesQueryService.GetGlossariesWithEditPermissionsQuery(ct: ct),
-            _ => await glossariesQueryService.GetViewableGlossariesQuery(ct: ct)
+            true => await glossariesQueryService.GetGlossariesWithEditPermissionsQuery(filterExpression: null, ct: ct),
+            _ => await glossariesQueryService.GetViewableGlossariesQuery(filterExpression: null, ct: ct)
         };
 
         // Global permissions are loaded once before the query so the projection can use the flag

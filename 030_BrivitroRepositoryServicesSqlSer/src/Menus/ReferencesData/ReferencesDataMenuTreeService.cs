@@ -32,7 +32,7 @@ public class ReferencesDataMenuTreeService : BaseMenuTreeService, IReferencesDat
     /// </summary>
     public bool AddEmptyRootNodes => false;
 
-    public MenuTreeType MenuTreeType => MenuTreeType.References;
+    public MenuTreeType MenuTreeType => MenuTreeType.ReferencesData;
     /// <summary>
     /// rootObjectId is the data source id; a null id is compared against each lookup's DatabaseId
     /// inside the query.

@@ -48,7 +48,7 @@ public class GlossaryEntriesMenuTreeService : IGlossaryEntriesMenuTreeService
 
     private async Task<IEnumerable<EntryTreeQueryModel>> InitializeMenuTree(int? rootObjectId, List<MenuNodeDTO> result, CancellationToken ct)
     {
-        var childObjects = await nodesService.GetChildObjects(rootObjectId, isLinkingTree: false, ct: ct);
+        var childObjects = await nodesService.GetChildObjects(rootObjectId, filterByEditPermission: false, ct: ct);
         var groups = childObjects.GroupBy(x => x.ParentId);
         // Terms with no ParentId belong directly to the glossary, so the walk starts from the
         // glossary id only when such a group exists; otherwise it starts from the null key.
@@ -221,9 +221,9 @@ public class GlossaryEntriesMenuTreeService : IGlossaryEntriesMenuTreeService
     }
 
     private bool CheckIfHasViewPermission(int termId, IEnumerable<PermissionsObjectFullModel> termPermissions)
-        => PermissionTools.IsPermittedToAction(RoleActionType.View, termPermissions, termId);
+        => PermissionTools.IsPermittedToAction(RoleActionType.DocumentationView, termPermissions, termId);
 
     private bool CheckIfHasEditPermission(int termId, IEnumerable<PermissionsObjectFullModel> termPermissions)
-        => PermissionTools.IsPermittedToAction(RoleActionType.Edit, termPermissions, termId);
+        => PermissionTools.IsPermittedToAction(RoleActionType.DocumentationEdit, termPermissions, termId);
 
 }

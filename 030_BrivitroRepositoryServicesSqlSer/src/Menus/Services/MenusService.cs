@@ -68,8 +68,8 @@ public class MenusService : BaseService, IMenusService
         {
             // Tree and Table roots come from the paged service, which takes no
             // fetchOnlyWithEditPermission flag.
-            case MenuTreeType.Tree:
-            case MenuTreeType.Table:
+            case MenuTreeType.DataDictionary:
+            case MenuTreeType.Reporting:
             {
                 var service = new OptimizedTreeService(RepositoryContext, treeEnum, currentUserService, unitOfWork);
 
@@ -79,8 +79,8 @@ public class MenusService : BaseService, IMenusService
                         cancellationToken
                     );
             }
-            case MenuTreeType.Glossary:
-            case MenuTreeType.LookupData:
+            case MenuTreeType.Glossaries:
+            case MenuTreeType.ReferencesData:
             {
                 return new InMemoryMenuServiceManager(RepositoryContext, GetMenuTreeService(treeEnum))
                     .GetRootObjects(
@@ -144,9 +144,9 @@ public class MenusService : BaseService, IMenusService
     {
         switch (treeEnum)
         {
-            case MenuTreeType.Glossary:
+            case MenuTreeType.Glossaries:
                 return glossaryEntriesMenuTreeService;
-            case MenuTreeType.LookupData:
+            case MenuTreeType.ReferencesData:
                 return lookupsMenuTreeService;
         }
 

@@ -56,7 +56,7 @@ public class StewardHubMenuTreeService : IStewardHubMenuTreeService
         StewardHubRootNodes[] stewardHubRootNodes = Enum.GetValues<StewardHubRootNodes>();
         if (!hasBusinessDomains)
         {
-            stewardHubRootNodes = stewardHubRootNodes.Where(rootNode => rootNode != StewardHubRootNodes.BusinessDomains).ToArray();
+            stewardHubRootNodes = stewardHubRootNodes.Where(rootNode => rootNode != StewardHubRootNodes.BusinessDomain).ToArray();
         }
 
         // The Select is deferred; the nodes are built each time the result is enumerated, not once
@@ -73,8 +73,8 @@ public class StewardHubMenuTreeService : IStewardHubMenuTreeService
         // service would throw for them instead.
         return (StewardHubRootNodes)rootNode.RootId switch
         {
-            StewardHubRootNodes.BusinessDomains => GetDomainSubnodes(rootNode, request, DomainTypeEnum.Business, cancellationToken),
-            StewardHubRootNodes.TechnicalDomains => GetDomainSubnodes(rootNode, request, DomainTypeEnum.Technical, cancellationToken),
+            StewardHubRootNodes.BusinessDomain => GetDomainSubnodes(rootNode, request, DomainTypeEnum.Business, cancellationToken),
+            StewardHubRootNodes.DataDomain => GetDomainSubnodes(rootNode, request, DomainTypeEnum.Technical, cancellationToken),
             StewardHubRootNodes.Glossary => GetGlossarySubnodes(rootNode, request, cancellationToken),
             StewardHubRootNodes.ReferenceData => GetReferenceDataSubnodes(rootNode, request, cancellationToken),
             StewardHubRootNodes.DataRoles => GetDataRolesSubnodes(rootNode, request, cancellationToken),
@@ -111,7 +111,7 @@ public class StewardHubMenuTreeService : IStewardHubMenuTreeService
 
         // Subtype is null here because business terms are not split by subtype the way domains
         // are.
-        nodes.AddRange(await stewardHubWorkflowMenuNodeService.GetWorkflowMenuNodeDtos(rootNode, TypeToString(ObjectType.BusinessTerm), null, request, cancellationToken));
+        nodes.AddRange(await stewardHubWorkflowMenuNodeService.GetWorkflowMenuNodeDtos(rootNode, TypeToString(ObjectType.Term), null, request, cancellationToken));
 
         return nodes;
     }
@@ -122,7 +122,7 @@ public class StewardHubMenuTreeService : IStewardHubMenuTreeService
 
     private Task<IEnumerable<MenuNodeDTO>> GetReferenceDataSubnodes(MenuNodeDTO rootNode, GetStewardHubMenuSubnodeQuery request, CancellationToken cancellationToken)
     {
-        return stewardHubWorkflowMenuNodeService.GetWorkflowMenuNodeDtos(rootNode, TypeToString(ObjectType.ReferenceDataDefinition), null, request, cancellationToken);
+        return stewardHubWorkflowMenuNodeService.GetWorkflowMenuNodeDtos(rootNode, TypeToString(ObjectType.Lookup), null, request, cancellationToken);
     }
 
     #endregion

@@ -106,25 +106,25 @@ public class StewardHubWorkflowMenuNodeService : IStewardHubWorkflowMenuNodeServ
         {
             case StewardHubRootNodes.Glossary:
                 {
-                    categoryTypes.Add(WorkflowCategoryType.BusinessTerm);
+                    categoryTypes.Add(WorkflowCategoryType.Term);
                     // Glossary also takes Database-category workflows, so their statuses are
                     // counted against business terms as well.
                     categoryTypes.Add(WorkflowCategoryType.Database);
                     break;
                 }
-            case StewardHubRootNodes.BusinessDomains:
+            case StewardHubRootNodes.BusinessDomain:
                 {
                     categoryTypes.Add(WorkflowCategoryType.BusinessDomain);
                     break;
                 }
-            case StewardHubRootNodes.TechnicalDomains:
+            case StewardHubRootNodes.DataDomain:
                 {
-                    categoryTypes.Add(WorkflowCategoryType.TechnicalDomain);
+                    categoryTypes.Add(WorkflowCategoryType.DataDomain);
                     break;
                 }
             case StewardHubRootNodes.ReferenceData:
                 {
-                    categoryTypes.Add(WorkflowCategoryType.ReferenceDataDefinition);
+                    categoryTypes.Add(WorkflowCategoryType.Lookup);
                     break;
                 }
             default:

@@ -128,8 +128,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Metadata.Services
                 {
                     // All three database kinds share one table and one id space.
                     case SharedObjectTypeEnum.ObjectType.Database:
-                    case SharedObjectTypeEnum.ObjectType.AzureDatabase:
-                    case SharedObjectTypeEnum.ObjectType.MysqlDatabase:
+                    case SharedObjectTypeEnum.ObjectType.Reporting:
+                    case SharedObjectTypeEnum.ObjectType.Glossary:
                         return RepositoryContext.Databases.Where(x => x.DatabaseId == id).Select(x => new Databases
                         {
                             ModifiedBy = x.ModifiedBy,
@@ -165,7 +165,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Metadata.Services
                         });
                     // Glossary terms can arrive either as this enum value or as the GLOSSARY_ENTRY
                     // string, so both paths use GetTermMetadata.
-                    case SharedObjectTypeEnum.ObjectType.GlossaryTerm:
+                    case SharedObjectTypeEnum.ObjectType.Term:
                         return GetTermMetadata(id);
                 }
             }

@@ -82,7 +82,7 @@ public class FollowingNameableObjectServiceFactory
         {
             case FollowingObjectTypeEnum.FollowingObjectType.Column:
                 return columnsService;
-            case FollowingObjectTypeEnum.FollowingObjectType.GlossaryEntry:
+            case FollowingObjectTypeEnum.FollowingObjectType.Glossary_Entry:
                 return glossaryEntriesService;
             // Report goes to reportingsService, while other report-like types fall through to
             // reportsEntityService below.

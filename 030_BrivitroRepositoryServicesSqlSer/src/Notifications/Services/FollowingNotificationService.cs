@@ -90,7 +90,7 @@ public class FollowingNotificationService : BaseService, INotificationService
     {
         if (feedbackLink == null)
         {
-            return FollowingObjectTypeEnum.FollowingObjectType.Feedback;
+            return FollowingObjectTypeEnum.FollowingObjectType.Unknown;
         }
 
         return FollowingObjectTypeEnum.StringToType(feedbackLink.ObjectType);

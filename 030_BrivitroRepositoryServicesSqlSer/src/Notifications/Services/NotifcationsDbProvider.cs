@@ -158,7 +158,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Notifications.Services
 
         private Task<List<EntityFrameworkModel.Models.WorkflowStatusHistory>> GetWorkflowStatusHistories(IEnumerable<NotificationQueryModel> notifications)
         {
-            var workflowCategory = NotificationCategoryEnum.GetString(NotificationCategoryEnum.NotificationCategory.Workflow);
+            var workflowCategory = NotificationCategoryEnum.GetString(NotificationCategoryEnum.NotificationCategory.WORKFLOWS);
             // Only Workflow-group notifications with an ObjectId need status history; the rest are
             // skipped.
             var workflowObjects = notifications.Where(n => n.NotificationGroup == workflowCategory && n.ObjectId.HasValue)

@@ -30,14 +30,14 @@ public class FeedbackDeletePermissionService : BaseService, IRepositoryFeedbackD
   {
     var sucessfullRoleActions = new List<RoleActionType.RoleAction>
         {
-            RoleActionType.RoleAction.RepositoryFeedbackDelete
+            RoleActionType.RoleAction.Admin
         };
 
     // Read access counts only if the current user wrote the feedback and every comment on it is
     // theirs, so one foreign comment removes this route. Feedback with no comments also qualifies.
     if (await RepositoryContext.Feedback.AnyAsync(x => x.FeedbackId == feedbackId && x.UserId == currentUserService.Id
         && x.FeedbackComments.All(c => c.UserId == x.UserId)))
-      sucessfullRoleActions.Add(RoleActionType.RoleAction.RepositoryFeedbackRead);
+      sucessfullRoleActions.Add(RoleActionType.RoleAction.CommunityView);
 
     // Any one of the collected actions is enough, not all of them.
     return await repositoryFeedbackWritePermissionService

@@ -68,15 +68,15 @@ public class FeedbackPermissionServiceFactory
         // any explicit case that follows them.
         return type switch
         {
-            FeedbackObjectType.Connection or FeedbackObjectType.Database or FeedbackObjectType.Server or 
-                FeedbackObjectType.Schema or FeedbackObjectType.Source => databasePermissionService,
+            FeedbackObjectType.Reporting or FeedbackObjectType.Database or FeedbackObjectType.Glossary or 
+                FeedbackObjectType.Source => databasePermissionService,
             _ when onyxTypeHandler is
                     not null &&
                 SharedObjectTypeEnum.GetTypesStoredInTablesTable().Contains(onyxTypeHandler.ObjectType) => tableViewStructurePermissionService,
             _ when onyxTypeHandler is
                     not null &&
                 SharedObjectTypeEnum.GetTypesStoredInProceduresTable().Contains(onyxTypeHandler.ObjectType) => procedureFunctionPermissionService,
-            FeedbackObjectType.GlossaryEntries => glossaryEntriesPermissionService,
+            FeedbackObjectType.Glossary_Entry => glossaryEntriesPermissionService,
             FeedbackObjectType.Column => columnPermissionService,
             FeedbackObjectType.Trigger => triggersPermissionService,
             FeedbackObjectType.Function => lookupsPermissionService,

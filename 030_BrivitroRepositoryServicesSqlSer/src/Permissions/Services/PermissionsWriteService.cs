@@ -35,13 +35,25 @@ public class PermissionsWriteService : BaseService, IPermissionsWriteService
     [
         SharedObjectTypeEnum.ObjectType.Database,
         SharedObjectTypeEnum.ObjectType.Schema,
-        SharedObjectTypeEnum.ObjectType.Folder
+        SharedObjectTypeEnum.ObjectType.Domain
     ];
 
     private readonly IPermissionValidationService permissionValidationService;
     private readonly IPermissionRecalculationService permissionRecalculationService;
     private readonly ICurrentUserService currentUserService;
     private readonly IUsersInGlobalRoleMemoryCache usersInGlobalRoleMemoryCache;
+
+    public PermissionsWriteService(RepositoryDbContext repositoryContext,
+        IPermissionValidationService permissionValidationService,
+        IPermissionRecalculationService permissionRecalculationService,
+        ICurrentUserService currentUserService,
+        IUsersInGlobalRoleMemoryCache usersInGlobalRoleMemoryCache) : base(repositoryContext)
+    {
+        this.permissionValidationService = permissionValidationService;
+        this.permissionRecalculationService = permissionRecalculationService;
+        this.currentUserService = currentUserService;
+        this.usersInGlobalRoleMemoryCache = usersInGlobalRoleMemoryCache;
+    }
 
     public async Task<int> AddUserPermissionAsync(PermissionCreateDTO permissionCreateDto)
     {

@@ -94,8 +94,8 @@ public class ColumnProfilingService : BaseService, IColumnProfilingService
         IEnumerable<PermissionsObjectFullModel> columnsPermissionObjects, CancellationToken ct)
     {
         if (!await licenseModulesService.HasDataProfilingModule(ct)) return;
-        if (!ProfilingTools.HasAccessToAction(column.ColumnId, RoleActionType.RoleAction.ViewDataProfilingDistribution,
-                columnsPermissionObjects)) return;
+        if (!ProfilingTools.HasAccessToAction(column.ColumnId, RoleActionType.RoleAction.ProfilingViewDistribution,
+                columnsPermissionObjects, isProfilingEnabled: true)) return;
         
         // If any classification rule disables distribution for this column, only the rule titles
         // are returned and no counts are built.
@@ -128,7 +128,7 @@ public class ColumnProfilingService : BaseService, IColumnProfilingService
         if (!await licenseModulesService.HasDataProfilingModule(ct)) return;
         // Values (top and boundary) need a separate permission from distribution, so a user may
         // see one without the other.
-        if (!ProfilingTools.HasAccessToAction(column.ColumnId, RoleActionType.RoleAction.ViewDataProfilingValues, columnsPermissionObjects)) return;
+        if (!ProfilingTools.HasAccessToAction(column.ColumnId, RoleActionType.RoleAction.ProfilingViewData, columnsPermissionObjects, isProfilingEnabled: true)) return;
 
         var disabledClassificators = await disabledClassificatorsService.GetDisabledProfilingValuesClassificators(column, cfDefinitions, ct);
 
@@ -165,7 +165,7 @@ public class ColumnProfilingService : BaseService, IColumnProfilingService
 
     private static void AppendTableStats(ColumnDTO dto, Columns column, IEnumerable<PermissionsObjectFullModel> columnsPermissionObjects)
     {
-        if (!ProfilingTools.HasAccessToAction(column.ColumnId, RoleActionType.RoleAction.ViewDataProfilingDistribution, columnsPermissionObjects)) return;
+        if (!ProfilingTools.HasAccessToAction(column.ColumnId, RoleActionType.RoleAction.ProfilingViewDistribution, columnsPermissionObjects, isProfilingEnabled: true)) return;
         
         var tableStatsJoinMethod = new TableStatsJoinMethod();
         dto.Profiling.TableStatsContainer = tableStatsJoinMethod.JoinTableStats(column.Table);

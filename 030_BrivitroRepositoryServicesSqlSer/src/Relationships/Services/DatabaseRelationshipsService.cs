@@ -58,14 +58,14 @@ public class DatabaseRelationshipsService : BaseRelationshipsService, IRelations
         // GetTablesRelationsProjection.
         RelationshipsJoinsEnum.RelationshipsJoins[] includes =
         {
-                RelationshipsJoinsEnum.RelationshipsJoins.ForeignKeyColumns,
-                RelationshipsJoinsEnum.RelationshipsJoins.PrimaryKeyColumns,
-                RelationshipsJoinsEnum.RelationshipsJoins.Tags,
-                RelationshipsJoinsEnum.RelationshipsJoins.Descriptions,
-                RelationshipsJoinsEnum.RelationshipsJoins.LinkedColumns.Link[0]
+                RelationshipsJoinsEnum.RelationshipsJoins.ForeignDatabaseObjectColumns,
+                RelationshipsJoinsEnum.RelationshipsJoins.PrimaryDatabaseObjectColumns,
+                RelationshipsJoinsEnum.RelationshipsJoins.CustomFields,
+                RelationshipsJoinsEnum.RelationshipsJoins.DescriptionPlain,
+                RelationshipsJoinsEnum.RelationshipsJoins.RelationshipColumnPairsColumns
         };
 
-        var customFieldsTask = GetObjectCustomFields(databaseId, ObjectType.Relationship, ct);
+        var customFieldsTask = GetObjectCustomFields(databaseId, Brivitro.Shared.Enums.SharedObjectTypeEnum.ObjectType.Relation, ct);
         var contextShowSchemaTask = checkContextShowSchema(ct);
         // Custom fields and the schema setting do not depend on each other, so both are awaited
         // together before the relation query that needs the schema flag.
@@ -78,8 +78,7 @@ public class DatabaseRelationshipsService : BaseRelationshipsService, IRelations
 
         return new CollectionDTO<RelationshipDTO>
         {
-            Objects = tablesRelations.Select(rel => BuildRelationshipDTO(rel, customFields)),
-            CountAll = await this.GetObjectListCount(databaseId, sieveModel, ct)
+            Objects = tablesRelations.Select(rel => BuildRelationshipDTO(rel, customFields))
         };
     }
 

@@ -27,8 +27,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services
 
         public async Task<RelationshipDTO> Create(RelationshipCreateDTO model)
         {
-            // A ZeroOrOne PK cardinality is rejected before anything is written.
-            if (model.PkType == CardinalityTypeEnum.CardinalityType.ZeroOrOne)
+            // A MANY PK cardinality is rejected before anything is written.
+            if (model.PkType == CardinalityTypeEnum.CardinalityType.MANY)
             {
                 throw new NotSupportedException($"Specified PK cardinality is not supported: {model.PkType}");
             }
@@ -54,8 +54,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services
             // reread from the store.
             return relationship.SelectDTO(null, new[]
             {
-                RelationshipsJoinsEnum.RelationshipsJoins.FkColumns,
-                RelationshipsJoinsEnum.RelationshipsJoins.PkColumns
+                RelationshipsJoinsEnum.RelationshipsJoins.RelationshipColumnPairs,
+                RelationshipsJoinsEnum.RelationshipsJoins.RelationshipColumnPairsColumns
             });
         }
     }

@@ -76,7 +76,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services
         {
             // Same cardinality rule as on create: ZeroOrOne PK is refused before any read or
             // write.
-            if (input.PkType == CardinalityTypeEnum.CardinalityType.ZeroOrOne)
+            if (input.PkType == CardinalityTypeEnum.CardinalityType.MANY)
                 throw new NotSupportedException($"Specified PK cardinality is not supported: {input.PkType}");
 
             // Columns are loaded with the relationship so UpdateColumns can match, edit and remove

@@ -268,7 +268,7 @@ public class ReportsEntityService : BaseObjectService, IReportsEntityService
     {
         var report = await reportsQueryService.GetDescription(objectId, objectType, ct);
         DescriptionDTO description = new DescriptionDTOBuilder()
-            .JoinDescriptionFormatted(report?.Description, includeDomainDescription: true)
+            .JoinDescriptionFormatted(report?.Description, condition: true)
             .Description;
         return description;
     }
@@ -301,7 +301,7 @@ public class ReportsEntityService : BaseObjectService, IReportsEntityService
     /// </summary>
     private async Task<RatingDTO?> GetRatingDTO(Reports report, CancellationToken ct)
     {
-        return (await HasPermission(report.ReportId, RoleAction.Read))
+        return (await HasPermission(report.ReportId, RoleAction.DocumentationView))
             ? await feedbackWidgetDataService.GetForObject(report.ObjectType, report.ReportId, ct)
             : null;
     }

@@ -15,7 +15,7 @@ internal class AssetTypeQueryBuilder : BaseFilterQueryBuilder
     }
 
     protected override async Task<SearchGroup[]> SearchGroupsToAppendInBuilder()
-        => await this.searchGroupsService.GetInOrder(x => x.HasAssetTypeFilters());
+        => await this.searchGroupsService.GetInOrder(x => HasAssetTypeFilters(x));
 
     public override async Task<string> GetQuery(SearchGroup? group, SearchFilters searchFilters, bool globalViewer = false, CancellationToken ct = default)
     {

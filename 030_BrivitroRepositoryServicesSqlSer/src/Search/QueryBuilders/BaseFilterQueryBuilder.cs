@@ -33,7 +33,7 @@ internal abstract class BaseFilterQueryBuilder : BaseQueryBuilder
         // even if it was asked for explicitly.
         groups = searchFilters.IsKeywordSupported()
             ? groups
-            : groups.Where(x => x != SearchGroup.CustomField).ToArray();
+            : groups.Where(x => x != SearchGroup.Keyword).ToArray();
 
         var queries = groups.Select(x => GetGroupQuery(x, searchFilters, globalViewer));
         return string.Join("\nUNION ALL\n", queries);

@@ -46,7 +46,7 @@ internal abstract class BaseQueryBuilder
     /// </summary>
     protected string GetGroupQuery(SearchGroup group, SearchFilters searchFilters, bool globalViewer = false)
     {
-        var baseQueryResourcePath = group.GetBaseQueryResourcePath(globalViewer);
+        var baseQueryResourcePath = GetBaseQueryResourcePath(group, globalViewer);
         var fullResourcePath = $"Resources.Search.{baseQueryResourcePath}";
         string baseQuery = SQLFileReader.GetSqlFileContent(Assembly.GetExecutingAssembly(), fullResourcePath);
 
@@ -70,7 +70,7 @@ internal abstract class BaseQueryBuilder
         string customFieldFilters = string.Empty;
         // The custom field group selects null under each column name instead of reading the asset,
         // keeping the UNION ALL column list aligned with other groups.
-        var columnFormat = group == SearchGroup.CustomField ? "null as " : "[asset].";
+        var columnFormat = group == SearchGroup.Keyword ? "null as " : "[asset].";
 
         // With no custom fields the placeholder becomes empty; otherwise a leading comma is added,
         // e.g. ", [asset].[field1], [asset].[field2]".

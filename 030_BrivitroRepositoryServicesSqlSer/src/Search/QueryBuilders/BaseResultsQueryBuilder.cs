@@ -65,7 +65,7 @@ internal abstract class BaseResultsQueryBuilder : BaseQueryBuilder
         StringBuilder queryBuilderContains = new();
         // When every search-in entry is a custom field and the group is the custom field group, no
         // rank is possible, so NULL removes all rows of this group.
-        if (group == SearchGroup.CustomField
+        if (group == SearchGroup.Keyword
             && searchFilters.SearchIn.All(field => field.StartsWith("field", System.StringComparison.CurrentCultureIgnoreCase)))
         {
             return "NULL";
@@ -73,7 +73,7 @@ internal abstract class BaseResultsQueryBuilder : BaseQueryBuilder
         
         foreach (var field in searchFilters.SearchIn)
         {
-            if (group == SearchGroup.CustomField && field.StartsWith("field", System.StringComparison.CurrentCultureIgnoreCase))
+            if (group == SearchGroup.Keyword && field.StartsWith("field", System.StringComparison.CurrentCultureIgnoreCase))
                 continue;
 
             BuildSearchInFieldFilter(queryBuilderEqual, queryBuilderStarts, queryBuilderContains, field);

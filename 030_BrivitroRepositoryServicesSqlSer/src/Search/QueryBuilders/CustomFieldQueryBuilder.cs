@@ -28,7 +28,7 @@ internal class CustomFieldQueryBuilder : BaseFilterQueryBuilder
         // column.
         var allGroups = await this.searchGroupsService.GetAllInOrder();
         var resultGroups = allGroups.Where(
-            group => group != SearchGroup.CustomField);
+            group => group != SearchGroup.Keyword);
         return resultGroups.ToArray();
     }
 

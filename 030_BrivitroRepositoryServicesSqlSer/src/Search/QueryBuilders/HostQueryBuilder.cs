@@ -38,7 +38,7 @@ internal class HostQueryBuilder : BaseFilterQueryBuilder
 
         // This string is used as a column name in both permission tables. Full repository read
         // access or read access on the specific database each let a row through.
-        string permissionType = RoleActionType.TypeToString(RoleActionType.RoleAction.ReadObject);
+        string permissionType = RoleActionType.TypeToString(RoleActionType.RoleAction.DocumentationView);
         return @$"
             SELECT 
                 count(*) AS [count],

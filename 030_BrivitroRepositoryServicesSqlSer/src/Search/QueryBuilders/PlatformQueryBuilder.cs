@@ -35,7 +35,7 @@ internal class PlatformQueryBuilder : BaseFilterQueryBuilder
 
         // Rows whose database_type equals the executable unit type string are excluded, so
         // executable units never show up as a platform.
-        string excutableUnitType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.ExecutableUnit);
+        string excutableUnitType = "EXECUTABLE_UNIT";
         return @$"
             SELECT 
                 count(*) AS [count],

@@ -86,7 +86,7 @@ public class FacetedSearchService : IFacetedSearchService
         {
             return new SearchResultsDTO()
             {
-                Group = new ValueNameDTO(SearchGroupEnum.EnumToString(SearchGroup.Keywords), SearchGroupEnum.GetDisplayName(SearchGroup.Keywords)),
+                Group = new ValueNameDTO(SearchGroupEnum.EnumToString(SearchGroup.Keyword), SearchGroupEnum.GetDisplayName(SearchGroup.Keyword)),
                 Data = Array.Empty<SearchResultDTO>()
             };
         }
@@ -106,7 +106,7 @@ public class FacetedSearchService : IFacetedSearchService
 
         return new SearchResultsDTO
         {
-            Group = new ValueNameDTO(SearchGroupEnum.EnumToString(SearchGroup.Keywords), SearchGroupEnum.GetDisplayName(SearchGroup.Keywords)),
+            Group = new ValueNameDTO(SearchGroupEnum.EnumToString(SearchGroup.Keyword), SearchGroupEnum.GetDisplayName(SearchGroup.Keyword)),
             Data = result.Value.Items.Select(result => new SearchResultDTO(new SearchModel
             {
                 Name = result.Keyword

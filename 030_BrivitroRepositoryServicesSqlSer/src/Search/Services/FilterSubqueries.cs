@@ -202,7 +202,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Search.Services
             // For groups other than SourceConnections, Assets and Tables, a filter on a
             // list-backed custom field forces no results, and the other custom field filters are
             // skipped.
-            if (group.HasValue && group != SearchGroupEnum.SearchGroup.SourceConnections && group != SearchGroupEnum.SearchGroup.Assets && group != SearchGroupEnum.SearchGroup.Tables
+            if (group.HasValue && group != SearchGroupEnum.SearchGroup.DataSource && group != SearchGroupEnum.SearchGroup.Column && group != SearchGroupEnum.SearchGroup.DataSet
                 && searchFilters.CustomFields != null
                 && definitions.Any(customField => searchFilters.CustomFields.Any(customFieldFilter => customFieldFilter.Key.Equals(customField.FieldName))))
             {

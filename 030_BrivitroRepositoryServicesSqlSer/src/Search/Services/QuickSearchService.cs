@@ -35,7 +35,7 @@ public class QuickSearchService : IQuickSearchService
     {
         return new SearchResultsDTO
         {
-            Group = new Persistence.Common.Models.ValueNameDTO(group.EnumToString(), group.GetDisplayName()),
+            Group = new Persistence.Common.Models.ValueNameDTO(EnumToString(group), GetDisplayName(group)),
             Data = []
         };
     }

@@ -40,6 +40,6 @@ public class CustomizationSettingsCommandService : BaseSettingsCommandService, I
 
         IEnumerable<Repository.EntityFrameworkModel.Models.Configuration> configToUpdate = CustomizationSettingsMapper.MapToModel(customizationSettingsDTO);
 
-        return SaveSettings(configToUpdate, CustomizationSettingsMapper.CustomizationSettingsFilter(), ct);
+        return SaveSettings(configToUpdate, CustomizationSettingsMapper.CustomizationSettingsFilter(isBackgroundImageSavedInStorage: false), ct);
     }
 }

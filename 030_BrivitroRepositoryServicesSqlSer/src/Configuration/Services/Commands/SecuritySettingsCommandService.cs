@@ -119,7 +119,7 @@ public class SecuritySettingsCommandService : BaseService, ISecuritySettingsComm
         return loginMethodEnum switch
         {
             LoginMethodEnum.Enum.Google => "AUTHENTICATION_GOOGLE",
-            LoginMethodEnum.Enum.MicrosoftAzureAD => "AUTHENTICATION_AZURE_AD",
+            LoginMethodEnum.Enum.AzureAD => "AUTHENTICATION_AZURE_AD",
             _ => throw new ArgumentException($"The value is invalid. Provided value: \"{loginMethodEnum}\".")
         };
     }

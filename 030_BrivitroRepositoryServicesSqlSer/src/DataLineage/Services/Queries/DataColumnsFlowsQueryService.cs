@@ -19,7 +19,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services.Q
         /// The short status string is computed once per instance and reused as a query parameter in
         /// every filter.
         /// </summary>
-        private readonly string activeStatus = StatusToShortString(ObjectStatus.Active);
+        private readonly string activeStatus = StatusToShortString(ObjectStatus.Actual);
 
         public DataColumnsFlowsQueryService(RepositoryDbContext repositoryContext)
         {

@@ -483,7 +483,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Column
 
             // Only the column's own permissions are checked here, not the parent table's.
             var actions = (await permissionService.GetObjectPermissionsAsync(columnId)).GetValidActions();
-            var hasProfilingViewDataPermission = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.RecordLevelViewData, actions);
+            var hasProfilingViewDataPermission = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.ProfilingViewData, actions);
 
             var cfDefinitions = await GetAllCustomFields(ct);
             var disabledValuesClassificators =
@@ -529,8 +529,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Column
             }
 
             var actions = (await permissionService.GetObjectPermissionsAsync(columnId)).GetValidActions();
-            var hasProfilingViewDistributionPermission = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.RecordLevelViewDistribution, actions);
-            var hasProfilingViewDataPermission = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.RecordLevelViewData, actions);
+            var hasProfilingViewDistributionPermission = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.ProfilingViewDistribution, actions);
+            var hasProfilingViewDataPermission = PermissionTools.IsPermittedToAction(RoleActionType.RoleAction.ProfilingViewData, actions);
 
             var cfDefinitions = await GetAllCustomFields(ct);
             var disabledDistributionClasificators =
@@ -1020,7 +1020,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Column
         /// </summary>
         private async Task<RatingDTO> GetRatingDTO(Columns column, CancellationToken ct = default)
         {
-            return await HasPermission(column.ColumnId, RoleActionType.RoleAction.CommunityViewFeedback)
+            return await HasPermission(column.ColumnId, RoleActionType.RoleAction.CommunityView)
                 ? await widgetDataService.GetForObject(columnObjectType, column.ColumnId, ct)
                 : null;
         }

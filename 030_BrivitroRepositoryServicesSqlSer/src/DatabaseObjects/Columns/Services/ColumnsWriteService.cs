@@ -75,7 +75,7 @@ public class ColumnsWriteService : DatabaseObjectWriteService, IColumnsWriteServ
         {
             // The permission check runs once per item, so a batch of n items costs n checks plus
             // one lookup each.
-            if (await columnPermissionService.IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.EditDocumentation ))
+            if (await columnPermissionService.IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.DocumentationEdit ))
             {
                 // When saveAsDescription is true, the text is written as the normal description
                 // and generatedByAdaltaLio is not used. Otherwise it is stored as AI text along

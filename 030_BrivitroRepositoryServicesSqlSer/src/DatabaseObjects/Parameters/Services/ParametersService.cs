@@ -53,7 +53,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Parame
                 .ToList();
             // Glossary entries are joined after the list is built because the call takes the
             // finished DTOs.
-            await glossaryMappedEntriesService.JoinGlossaryEntriesToElements(dtos, SharedObjectTypeEnum.ObjectType.PARAMETER);
+            await glossaryMappedEntriesService.JoinGlossaryEntriesToElements(dtos, SharedObjectTypeEnum.ObjectType.Parameter);
 
             // The definitions go back along with the rows, so the caller gets the field list even
             // when the page is empty.

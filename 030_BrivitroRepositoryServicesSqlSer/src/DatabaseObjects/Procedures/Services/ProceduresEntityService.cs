@@ -98,7 +98,7 @@ public class ProceduresEntityService : BaseObjectService, IProceduresEntityServi
         var linkedContainer = await GetContainers(id, objectType, cancellationToken);
         // Callers without the ViewAndCopyDefinition action still get the overview; SetScript is
         // told whether to include the definition.
-        bool hasScriptViewPermissions = await permissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.ViewAndCopyDefinition);
+        bool hasScriptViewPermissions = await permissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.ScriptsView);
         // A procedure with no parent yields a null parent object, not an error.
         var parentObject = await GetParentObject(data.ParentId, data.ParentObjectType, cancellationToken);
 
@@ -292,7 +292,7 @@ public class ProceduresEntityService : BaseObjectService, IProceduresEntityServi
     {
         // The permission check runs first, so the feedback widget service is queried only for
         // permitted users.
-        return await HasPermission(procedure.ProcedureId, RoleActionType.RoleAction.Rating)
+        return await HasPermission(procedure.ProcedureId, RoleActionType.RoleAction.CommunityView)
         ? await feedbackWidgetDataService.GetForObject(procedure.ObjectType, procedure.ProcedureId, ct)
         : null;
     }

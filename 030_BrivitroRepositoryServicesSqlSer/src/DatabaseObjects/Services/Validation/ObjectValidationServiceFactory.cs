@@ -52,7 +52,7 @@ public class ObjectValidationServiceFactory : IObjectValidationServiceFactory
 
         // Unsupported type strings throw inside GetByStringObjectType, before the null check below
         // is reached.
-        var objectTypeSupport = ObjectTypeHandler.GetByStringObjectType(objectClass, throwExceptionForUnsupportedTypes: true);
+        var objectTypeSupport = ObjectTypeHandler.GetByStringObjectType(objectClass, throwExceptionIfNotFound: true);
         if (objectClass == null)
         {
             throw new ArgumentException();
@@ -70,7 +70,7 @@ public class ObjectValidationServiceFactory : IObjectValidationServiceFactory
                 return lookupsValidationService;
             // Both database kinds share one validator.
             case SharedObjectTypeEnum.ObjectType.Database:
-            case SharedObjectTypeEnum.ObjectType.ExcelDatabase:
+            case SharedObjectTypeEnum.ObjectType.Reporting:
                 return databasesValidationService;
         }
 

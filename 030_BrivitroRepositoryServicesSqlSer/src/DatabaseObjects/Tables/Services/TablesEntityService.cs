@@ -145,10 +145,10 @@ public class TablesEntityService :
         var permittedActions = (await permissionService.GetObjectPermissionsAsync(id)).GetValidActions();
         // A single-entry map keyed by this id, shaped like the per-table map ProcessTables builds,
         // so SetTableStats can serve both paths.
-        Dictionary<int, bool> profilingPermissions = new() { { id, permittedActions.Contains(RepositoryPermissionStaticProperties.RoleAction.COLLECT_RUN_ANALYZE_DATA_PROFILE) } };
+        Dictionary<int, bool> profilingPermissions = new() { { id, permittedActions.Contains(RepositoryPermissionStaticProperties.RoleAction.ProfilingViewDistribution) } };
         var hasProfilingModule = await licenseModulesService.HasDataProfilingModule(cancellationToken);
         var hasScriptViewPermissions = PermissionTools.IsPermittedToAction(
-            RepositoryPermissionStaticProperties.RoleAction.VIEW_OBJECT_SCRIPT, permittedActions);
+            RepositoryPermissionStaticProperties.RoleAction.ScriptsView, permittedActions);
         // Returns null when the object has no parent id or no parent type, so the overview then
         // carries no parent object.
         var parentObject = await GetParentObject(data.ParentId, data.ParentObjectType, cancellationToken);
@@ -486,7 +486,7 @@ public class TablesEntityService :
     /// </summary>
     private async Task<RatingDTO?> GetRatingDTO(Brivitro.Repository.EntityFrameworkModel.Models.Tables table, CancellationToken ct)
     {
-        return (await HasPermission(table.TableId, RepositoryPermissionStaticProperties.RoleAction.VIEW_OBJECT_FEEDBACK))
+        return (await HasPermission(table.TableId, RepositoryPermissionStaticProperties.RoleAction.CommunityView))
             ? await feedbackWidgetDataService.GetForObject(table.ObjectType, table.TableId, ct)
             : null;
     }
@@ -524,7 +524,7 @@ public class TablesEntityService :
         {
             if (tablePermissions.TryGetValue(key, out var val))
             {
-                res[key] = ProfilingTools.HasAccessToAction(RepositoryPermissionStaticProperties.RoleAction.COLLECT_RUN_ANALYZE_DATA_PROFILE, val, profilingIsEnabled);
+                res[key] = ProfilingTools.HasAccessToAction(RepositoryPermissionStaticProperties.RoleAction.ProfilingViewDistribution, val, profilingIsEnabled);
             }
         }
         return res;

@@ -95,7 +95,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Tables
             foreach (var model in objects)
             {
                 if (await tableEntityPermissionService
-                    .IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.EditDocumentation))
+                    .IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.DocumentationEdit))
                 {
                     // With saveAsDescription the text becomes the normal description and the
                     // engine argument is not used; otherwise it is stored as an AI description

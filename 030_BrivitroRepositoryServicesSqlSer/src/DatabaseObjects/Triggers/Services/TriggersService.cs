@@ -105,7 +105,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Trigge
             var dataSources = await GetDataSources(cancellationToken);
             // Whether the script is included depends on the ManagerViewDdl action for this trigger
             // id. SetScript receives the flag and the full projection together.
-            var hasScript = await permissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.ManagerViewDdl);
+            var hasScript = await permissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.ScriptsView);
 
             return new TriggerDTOBuilder()
                 .SetBaseData(trigger)
@@ -333,7 +333,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Trigge
         /// </summary>
         private async Task<RatingDTO> GetRatingDTO(Repository.EntityFrameworkModel.Models.Triggers trigger, CancellationToken ct)
         {
-            return await HasPermission(trigger.TriggerId, RoleActionType.RoleAction.CommunityVoting)
+            return await HasPermission(trigger.TriggerId, RoleActionType.RoleAction.CommunityView)
                 ? await widgetService.GetForObject(objectType, trigger.TriggerId, ct)
                 : null;
         }

@@ -177,7 +177,7 @@ public class DomainQueryService : BaseService, IDomainQueryService
                 ug.UserId == currentUserService.Id
                 && ug.UserGroup.Permissions.Any(p =>
                     p.Role.RoleActions.Any(ra =>
-                    ra.ActionCode.Equals(RoleActionType.TypeToString(RoleActionType.RoleAction.DOMAIN_NEW)))));
+                    ra.ActionCode.Equals(RoleActionType.TypeToString(RoleActionType.RoleAction.Admin)))));
     }
 
     private async Task<bool> HasPermissionToAddDomainInUserPermissions()
@@ -187,7 +187,7 @@ public class DomainQueryService : BaseService, IDomainQueryService
                 .AnyAsync(p =>
                        p.UserId == currentUserService.Id
                        && p.Role.RoleActions
-                       .Any(ra => ra.ActionCode.Equals(RoleActionType.TypeToString(RoleActionType.RoleAction.DOMAIN_NEW))));
+                       .Any(ra => ra.ActionCode.Equals(RoleActionType.TypeToString(RoleActionType.RoleAction.Admin))));
     }
 
     public async Task<DomainType.DomainTypeEnum> GetDomainType(int domainId, CancellationToken ct = default)

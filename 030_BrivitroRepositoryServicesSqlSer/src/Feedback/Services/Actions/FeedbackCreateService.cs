@@ -165,8 +165,8 @@ public class FeedbackCreateService : BaseService, IFeedbackCreateService
         // SwitchExpressionException.
         var notification = feedback.Resolved switch
         {
-            null => NotificationEnum.NotificationTextName.ObjectCommentAdded,
-            false => NotificationEnum.NotificationTextName.ObjectIssueUnresolved
+            null => NotificationEnum.NotificationTextName.ADD_COM_ON_WATCH_OBJ,
+            false => NotificationEnum.NotificationTextName.OPEN_COM_ON_WATCH_OBJ
         };
 
         await followingNotificationService.SendNotification(
@@ -190,7 +190,7 @@ public class FeedbackCreateService : BaseService, IFeedbackCreateService
             await webNotificationService.SendNotificationsAsync(
                 currentUserService.Id,
                 usersMentioned,
-                NotificationEnum.NotificationTextName.IWasMentionedOnMatchingFeedback,
+                NotificationEnum.NotificationTextName.PING_IN_COM,
                 feedbackLink.ObjectId,
                 feedbackLink.ObjectType);
         }

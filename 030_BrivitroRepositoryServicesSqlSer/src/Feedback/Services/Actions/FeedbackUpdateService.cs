@@ -56,7 +56,7 @@ public class FeedbackUpdateService : BaseService, IFeedbackUpdateService
 
         // Not awaited, so the response does not wait on notification delivery and a failure there
         // does not fail the update.
-        _ = SendNotifications(originalFeedback, feedback, NotificationEnum.NotificationTextName.ObjectCommentUpdated);
+        _ = SendNotifications(originalFeedback, feedback, NotificationEnum.NotificationTextName.EDIT_COM_ON_WATCH_OBJ);
         return feedback.SelectDTO();
     }
     
@@ -70,7 +70,7 @@ public class FeedbackUpdateService : BaseService, IFeedbackUpdateService
 
         await RepositoryContext.SaveChangesAsync();
 
-        _ = SendNotifications(originalFeedback, feedback, NotificationEnum.NotificationTextName.ObjectCommentUpdated);
+        _ = SendNotifications(originalFeedback, feedback, NotificationEnum.NotificationTextName.EDIT_COM_ON_WATCH_OBJ);
         return feedback.SelectDTO();
     }
 
@@ -119,8 +119,8 @@ public class FeedbackUpdateService : BaseService, IFeedbackUpdateService
             feedback,
             feedback.Resolved switch
             {
-                true => NotificationEnum.NotificationTextName.ObjectCommentResolved,
-                false => NotificationEnum.NotificationTextName.ObjectCommentUnresolved,
+                true => NotificationEnum.NotificationTextName.CLOSE_COM_ON_WATCH_OBJ,
+                false => NotificationEnum.NotificationTextName.OPEN_COM_ON_WATCH_OBJ,
             },
             FollowingAction.Stopped);
         return feedback.SelectDTO();

@@ -70,8 +70,8 @@ public static class FeedbackQueriesHelper
     {
         return orderBy switch
         {
-            FeedbackOrderByColumnEnum.CREATION_DATE => GetOrderBy(CREATION_DATE),
-            FeedbackOrderByColumnEnum.LAST_ACTIVITY_DATE => GetOrderBy(LAST_ACTIVITY_DATE),
+            FeedbackOrderByColumnEnum.CreationDate => GetOrderBy(CREATION_DATE),
+            FeedbackOrderByColumnEnum.LastActivityDate => GetOrderBy(LAST_ACTIVITY_DATE),
             _ => throw new NotSupportedException()
         };
     }

@@ -49,7 +49,7 @@ public class LinkedGlossaryEntriesService(RepositoryDbContext repositoryContext,
 			})
 			.LimitAndOffset((OffsetLimitParameters)parameters)
 			.ToListAsync(cancellationToken);
-		string termType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryEntry);
+		string termType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
 		// All badges for the page are fetched in a single call. A term with no badges gets an
 		// empty list, not null.
 		var badges = await badgeLinksQueryService.GetBadgeDefinitionsFiltered(terms.Select(term => new ObjectIdWithType(term.TermId, termType)), cancellationToken);
@@ -68,7 +68,7 @@ public class LinkedGlossaryEntriesService(RepositoryDbContext repositoryContext,
 		CancellationToken cancellationToken = default)
 	{
 		string columnType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column);
-		string termType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.GlossaryEntry);
+		string termType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
 		string objectTypeString = SharedObjectTypeEnum.TypeToString(objectType);
 		List<GlossaryEntryDTO> glossaryEntryObjectHierarchy = await GetGlossaryEntryObjectHierarchy(objectId, objectTypeString, cancellationToken);
 		List<GlossaryEntryDTO> glossaryEntrySubobjectsHierarchy = await GetGlossaryEntrySubobjectsHierarchy(objectId, objectTypeString, columnType, cancellationToken);

@@ -237,7 +237,7 @@ public class AreaService : ObjectCustomFieldsService, IAreaService
 
     public async Task<CollectionDTO<RelationshipDTO>> GetRelationships(RelationshipTypeEnum type, int areaId,
         JoinDefinitions.RelationshipsJoinsEnum.RelationshipsJoins[] join = null,
-        Parameters.OffsetLimitFilterParameters<RelationshipFiltersEnum.RelationshipFilters> parameters = null,
+        Brivitro.Repository.Services.Parameters.OffsetLimitFilterParameters<RelationshipFiltersEnum.RelationshipFilters> parameters = null,
         CancellationToken ct = default)
     {
         var linkedTableIds = await areaQueryService.GetLinkedTables(areaId, ct);
@@ -290,7 +290,7 @@ public class AreaService : ObjectCustomFieldsService, IAreaService
     /// result is null.
     /// </summary>
     private async Task<RatingDTO> GetRatingDTO(EntityFrameworkModel.Models.Areas area, CancellationToken ct)
-        => await HasPermission(area.AreaId, RoleActionType.RoleAction.Comment)
+        => await HasPermission(area.AreaId, RoleActionType.RoleAction.CommunityEdit)
             ? await feedbackWidgetDataService.GetForObject(objectClass, area.AreaId, ct)
             : null;
 

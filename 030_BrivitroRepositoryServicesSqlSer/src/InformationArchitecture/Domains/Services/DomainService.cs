@@ -74,7 +74,7 @@ public class DomainService(RepositoryDbContext repositoryContext,
 
         // Permission is checked for the current user on this domain id, independent of the
         // domainType used to load the data.
-        var documentationView = await domainPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.View);
+        var documentationView = await domainPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
         var hasAnyLinkedObjectsInNestedAreas = await domainQueryService.HasAnyLinkedObjectsInNestedAreas(id, domainType, cancellationToken);
 
         var workflowStatuses = await workflowStatusQueryService.GetAllStatuses(cancellationToken);
@@ -131,14 +131,13 @@ public class DomainService(RepositoryDbContext repositoryContext,
             ? await domainNestedContainersService.GetNestedContainerIds(id, ct)
             : Enumerable.Empty<int>();
 
-        var importantObjects = await linkedAssetsService.GetImportantsForDomain(id: id, nestedContainersIds: areaIds, ct: ct);
+        var importantObjects = await linkedAssetsService.GetImportantsForDomain(domainId: id, nestedAreaIds: areaIds, ct: ct);
 
-        // Counts here include all link directions (downstreamLineageOnly false) so they line up
-        // with the important-asset groups, unlike GetLinkedAssetTypes which counts downstream
-        // lineage only.
+        // Counts here are left unsorted (sort false) so they line up with the important-asset
+        // groups, unlike GetLinkedAssetTypes which sorts them by object type.
         var objectLinkCounts =
-            await linkedAssetsService.GetAssetTypesWithCountsForDomain(id: id, nestedContainersIds: areaIds,
-                downstreamLineageOnly: false, ct: ct);
+            await linkedAssetsService.GetAssetTypesWithCountsForDomain(domainId: id, nestedAreaIds: areaIds,
+                sort: false, ct: ct);
         
         // Each important-asset group is looked up by its ObjectSubType in this map, so a group
         // whose subtype has no count entry throws KeyNotFoundException, and two counts sharing a
@@ -156,7 +155,7 @@ public class DomainService(RepositoryDbContext repositoryContext,
         var domain = await domainQueryService.GetDomain(id, DomainQueryProjections.GetDescriptionProjection, ct);
         var description = new DescriptionDTOBuilder()
             .JoinDescriptionFormatted(domain?.Description, true)
-            .GetDescription();
+            .Description;
         return description;
     }
 
@@ -205,9 +204,9 @@ public class DomainService(RepositoryDbContext repositoryContext,
             ? await domainNestedContainersService.GetNestedContainerIds(id, ct)
             : Enumerable.Empty<int>();
 
-        // Only downstream lineage links are counted here, sorted by object type.
+        // All linked assets are counted here, sorted by object type.
         return (await linkedAssetsService.GetAssetTypesWithCountsForDomain(id, includedContainerIds,
-                downstreamLineageOnly: true, ct))
+                sort: true, ct))
             .OrderByObjectType()
             .Select(x => new ObjectLinkDTO(x));
     }
@@ -264,7 +263,7 @@ public class DomainService(RepositoryDbContext repositoryContext,
     /// </summary>
     private async Task<RatingDTO?> GetRatingDTO(EntityFrameworkModel.Models.Domains domain,
         CancellationToken ct)
-        => (await HasPermission(domain.DomainId, RoleAction.Edit)
+        => (await HasPermission(domain.DomainId, RoleAction.DocumentationEdit)
             ? await feedbackWidgetDataService.GetForObject(objectClass, domain.DomainId, ct)
             : null);
 

@@ -20,19 +20,18 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Menus.StewardHub.Tools
             // ArgumentException, so new roots need a case here.
             switch (stewardHubRootType)
             {
-                // The taxonomy root covers both hierarchical taxonomy and keyword workflows.
-                case StewardHubRootNodesEnum.StewardHubRootNodes.HIERARCHICAL_TAXONOMY:
-                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.HIERARCHICAL_TAXONOMY);
-                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.KEYWORDS);
+                // Same mapping as StewardHubWorkflowMenuNodeService: reference data lists lookup workflows.
+                case StewardHubRootNodesEnum.StewardHubRootNodes.ReferenceData:
+                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.Lookup);
                     break;
-                case StewardHubRootNodesEnum.StewardHubRootNodes.GLOSSARY:
-                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.BUSINESS_TERM);
+                case StewardHubRootNodesEnum.StewardHubRootNodes.Glossary:
+                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.Term);
                     break;
-                case StewardHubRootNodesEnum.StewardHubRootNodes.DOMAINS:
-                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.DOMAINS);
+                case StewardHubRootNodesEnum.StewardHubRootNodes.BusinessDomain:
+                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.BusinessDomain);
                     break;
-                case StewardHubRootNodesEnum.StewardHubRootNodes.CUSTOM_INTEGRATIONS:
-                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.CUSTOM_INTEGRATIONS);
+                case StewardHubRootNodesEnum.StewardHubRootNodes.DataDomain:
+                    result.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.DataDomain);
                     break;
                 default:
                     throw new ArgumentException("Given type is not valid");

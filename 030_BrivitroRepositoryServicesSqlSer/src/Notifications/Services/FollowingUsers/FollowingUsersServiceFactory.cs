@@ -52,7 +52,7 @@ public class FollowingUsersServiceFactory
         switch (followingObjectType)
         {
             case FollowingObjectType.Database:
-            case FollowingObjectType.Schema:
+            case FollowingObjectType.Glossary:
             case FollowingObjectType.Sequence:
             case FollowingObjectType.Domain:
                 return followingUsersService;
@@ -78,7 +78,7 @@ public class FollowingUsersServiceFactory
         {
             case FollowingObjectType.Column:
                 return columnFollowingUsersService;
-            case FollowingObjectType.Entry:
+            case FollowingObjectType.Glossary_Entry:
                 return entryFollowingUsersService;
             default:
                 break;

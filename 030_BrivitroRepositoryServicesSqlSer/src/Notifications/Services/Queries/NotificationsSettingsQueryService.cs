@@ -33,8 +33,8 @@ public class NotificationsSettingsQueryService : BaseService, INotificationsSett
             {
                 return new NotificationsSettingDTO
                 {
-                    DisabledNotificationGroup = x.GetString(),
-                    Value = configuration.Any(y => y.DisabledNotificationGroup == x.GetString())
+                    DisabledNotificationGroup = GetString(x),
+                    Value = configuration.Any(y => y.DisabledNotificationGroup == GetString(x))
                 };
             });
     }

@@ -7,6 +7,7 @@ using Brivitro.Repository.Services.Features.Permissions.Roles.Interfaces.Queries
 using Microsoft.EntityFrameworkCore;
 using Sieve.Models;
 using Sieve.Services;
+using Brivitro.Persistence.Sieve;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Roles.Services
 {

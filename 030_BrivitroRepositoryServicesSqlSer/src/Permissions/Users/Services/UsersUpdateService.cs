@@ -96,7 +96,7 @@ public class UsersUpdateService : BaseUsersWriteService, IUsersUpdateService
     {
         if (userUpdateDTO.UpdateAvatar && !string.IsNullOrEmpty(userUpdateDTO.Avatar))
         {
-            var allowedExtensions = await settingsQueryService.GetWebAllowAvatarExtensions();
+            var allowedExtensions = await settingsQueryService.GetWebAllowAvatarExtensions(CancellationToken.None);
             
             // Reads the type from a data-URL style prefix, e.g. "data:image/png;base64,..." gives
             // "png"; a prefix without '/' throws IndexOutOfRangeException.

@@ -86,6 +86,6 @@ public class TableStatisticsQueryService : ITableStatisticsQueryService
 
         // View access depends on both the user's valid actions and whether profiling is enabled in
         // configuration.
-        return ProfilingTools.HasAccessToAction(RoleAction.ViewProfiling, validActions, isConfigurationEnabled);
+        return ProfilingTools.HasAccessToAction(RoleAction.ProfilingViewDistribution, validActions, isConfigurationEnabled);
     }
 }

@@ -69,9 +69,9 @@ public class FeedbackCommentCreateService : BaseService, IFeedbackCommentCreateS
     {
         return action switch
         {
-            ActionTypeEnum.ActionType.accepted => NotificationEnum.NotificationTextName.FeedbackAccepted,
-            ActionTypeEnum.ActionType.ignored => NotificationEnum.NotificationTextName.FeedbackIgnored,
-            _ => NotificationEnum.NotificationTextName.FeedbackReplyAdd
+            ActionTypeEnum.ActionType.Close => NotificationEnum.NotificationTextName.CLOSE_COM_ON_WATCH_OBJ,
+            ActionTypeEnum.ActionType.Open => NotificationEnum.NotificationTextName.OPEN_COM_ON_WATCH_OBJ,
+            _ => NotificationEnum.NotificationTextName.ANS_COM_IN_WATCH_OBJ
         };
     }
 
@@ -95,7 +95,7 @@ public class FeedbackCommentCreateService : BaseService, IFeedbackCommentCreateS
 
         var notificationText = SelectNotificationTextName(input.Action);
 
-        if (notificationText == NotificationEnum.NotificationTextName.FeedbackReplyAdd)
+        if (notificationText == NotificationEnum.NotificationTextName.ANS_COM_IN_WATCH_OBJ)
         {
             await SendNotificationToOriginalCommentAuthor(feedback, webNotificationService, currentUserService);
         }
@@ -124,7 +124,7 @@ public class FeedbackCommentCreateService : BaseService, IFeedbackCommentCreateS
             await webNotificationService.SendNotificationsAsync(
                 currentUserService.Id,
                 usersMentioned,
-                NotificationEnum.NotificationTextName.FeedbackMention,
+                NotificationEnum.NotificationTextName.PING_IN_COM,
                  feedbackLink.ObjectId,
                 feedbackLink.ObjectType
             );
@@ -151,7 +151,7 @@ public class FeedbackCommentCreateService : BaseService, IFeedbackCommentCreateS
         {
             bool userWantsNotifications = await webNotificationService.CheckIfUserWantNotificationByType(
                 feedback.UserId.Value,
-                NotificationEnum.NotificationTextName.FeedbackAuthorReplyAdd
+                NotificationEnum.NotificationTextName.ANS_YOUR_COM
             );
             if (!userWantsNotifications)
             {
@@ -161,7 +161,7 @@ public class FeedbackCommentCreateService : BaseService, IFeedbackCommentCreateS
             await webNotificationService.SendNotificationAsync(
                 currentUserService.Id,
                 feedback.UserId.Value,
-                NotificationEnum.NotificationTextName.FeedbackAuthorReplyAdd,
+                NotificationEnum.NotificationTextName.ANS_YOUR_COM,
                 feedbackLink.ObjectId,
                 feedbackLink.ObjectType
             );

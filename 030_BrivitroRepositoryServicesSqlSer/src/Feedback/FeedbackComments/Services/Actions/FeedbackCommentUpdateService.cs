@@ -105,7 +105,7 @@ public class FeedbackCommentUpdateService : BaseService, IFeedbackCommentUpdateS
             originalFeedbackComment,
             feedbackId,
             FeedbackFollowingActionMapper.GetSubcommentEditAction(FeedbackTypeEnum.StringToType(feedbackComment.Feedback.Type)),
-            NotificationEnum.NotificationTextName.FeedbackReplyChanged
+            NotificationEnum.NotificationTextName.EDIT_COM_ON_WATCH_OBJ
         );
     }
 }

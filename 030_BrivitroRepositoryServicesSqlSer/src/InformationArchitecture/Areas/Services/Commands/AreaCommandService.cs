@@ -58,12 +58,12 @@ public class AreaCommandService : IAreaCommandService
         int newAreaId = await AddAreaToDatabase(cmd, defaultStatus, cancellationToken);
 
         // Records the initial status in history using the same status the area was created with.
-        await workflowStatusHistoryCommandService.Add(SharedObjectTypeEnum.ObjectType.AREA,
+        await workflowStatusHistoryCommandService.Add(SharedObjectTypeEnum.ObjectType.Area,
             newAreaId, defaultStatus);
 
         // Registers a follower for the new area; which user is decided inside the following
         // service.
-        await followingAttachService.SaveFollower(FollowingObjectTypeEnum.FollowingObjectType.AREA,
+        await followingAttachService.SaveFollower(FollowingObjectTypeEnum.FollowingObjectType.Area,
             newAreaId);
 
         // Runs last so permission caches include the saved area and its follower.
@@ -79,7 +79,7 @@ public class AreaCommandService : IAreaCommandService
 
         var result = await mediator.Send(new GetDefaultWorkflowStatusQuery
         {
-            ObjectType = SharedObjectTypeEnum.ObjectType.AREA,
+            ObjectType = SharedObjectTypeEnum.ObjectType.Area,
             DomainSubtype = domainType
         }, cancellationToken);
 

@@ -64,13 +64,13 @@ namespace Brivitro.Repository.Services.SqlServer.Features.InformationArchitectur
 
             // Logs the starting status in the history. It uses the same status object that set
             // WorkflowStatusId, so the two always agree.
-            await workflowStatusHistoryCommandService.Add(objectType: SharedObjectTypeEnum.ObjectType.DomainFolder, objectId: domain.DomainId, status: defaultStatus);
+            await workflowStatusHistoryCommandService.Add(objectType: SharedObjectTypeEnum.ObjectType.Domain, objectId: domain.DomainId, status: defaultStatus);
 
             // The follower is attached without an explicit user id.
-            await followingAttachService.SaveFollower(type: FollowingObjectTypeEnum.FollowingObjectType.DomainFolder,
+            await followingAttachService.SaveFollower(objectType: FollowingObjectTypeEnum.FollowingObjectType.Domain,
                                                       objectId: domain.DomainId);
 
-            await permissionsWriteService.AddDefaultPermissionToContainerAsync(objectId: domain.DomainId, objectType: SharedObjectTypeEnum.ObjectType.DomainFolder);
+            await permissionsWriteService.AddDefaultPermissionToContainerAsync(domainId: domain.DomainId, objectType: SharedObjectTypeEnum.ObjectType.Domain);
 
             return domain.DomainId;
         }
@@ -79,7 +79,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.InformationArchitectur
         {
             var query = new GetDefaultWorkflowStatusQuery
             {
-                ObjectType = SharedObjectTypeEnum.ObjectType.DomainFolder, 
+                ObjectType = SharedObjectTypeEnum.ObjectType.Domain, 
                 DomainSubtype = domainType
             };
                 

@@ -117,7 +117,7 @@ public class RepositoryService : BaseService, IRepositoryService
 		return c;
 	}
 
-	public async Task<RepositoryInfoDTO> GetRepositoryInfo() => new RepositoryInfoDTO(await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.PerformEtl), ConnectionString);
+	public async Task<RepositoryInfoDTO> GetRepositoryInfo() => new RepositoryInfoDTO(await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.SourceConnectionView), ConnectionString);
 
 	public string GetConnectionString() => SimpleAES.GetEncrypted(ConnectionString);
 

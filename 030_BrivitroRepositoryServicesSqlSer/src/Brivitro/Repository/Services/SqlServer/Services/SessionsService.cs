@@ -89,6 +89,6 @@ public class SessionsService : BaseService, ISessionsService
 			return new Dictionary<string, int>();
 		}
 
-		return await permissionService.GetRoleActionsWithPermissionAssignmentByLicenseIdAsync(user.LicenseId);
+		return await permissionService.GetRoleActionsWithPermissionAssignmentByLicenseIdAsync(user.LicenseId, CancellationToken.None);
 	}
 }

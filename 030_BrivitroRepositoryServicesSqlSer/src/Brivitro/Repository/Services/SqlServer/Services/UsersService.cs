@@ -201,7 +201,7 @@ namespace Brivitro.Repository.Services.SqlServer.Services
             UserWithGroupsDTO result = new UserWithGroupsDTO()
             {
                 User = await this.GetUser(this.currentUserService.Id),
-                Groups = await groupsReadService.GetCollection(userId: this.currentUserService.Id)
+                Groups = await groupsReadService.GetCollection(filterProperty: this.currentUserService.Id)
             };
 
             return result;

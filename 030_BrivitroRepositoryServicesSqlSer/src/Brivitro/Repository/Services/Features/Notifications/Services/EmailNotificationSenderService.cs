@@ -95,7 +95,7 @@ namespace Brivitro.Repository.Services.Features.Notifications.Services
         /// </summary>
         protected virtual IMessageBuilder GetMessageBuilder(FollowingAction followingAction, List<FeedbackComments>? lastComments)
         {
-            return EmailContentService.GetMessageBuilder(followingAction, lastComments);
+            return EmailContentService.GetMessageBuilder(followingAction, lastComments, originalFeedbackComment: null, editedComment: null);
         }
 
         /// <summary>

@@ -67,10 +67,10 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
 
             switch (cfType)
             {
-                case CustomFieldTypeEnum.CustomFieldType.Multilist:
+                case CustomFieldTypeEnum.CustomFieldType.TagsOpen:
                     await SetTagsOpenCFValues(customFieldValues, value, objectClass, objectId, cfId);
                     break;
-                case CustomFieldTypeEnum.CustomFieldType.List:
+                case CustomFieldTypeEnum.CustomFieldType.ListOpen:
                     var customFieldValue = customFieldValues.FirstOrDefault();
                     await SetListOpenCFValue(customFieldValue, value, objectClass, objectId, cfId);
                     break;

@@ -49,7 +49,7 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
             // always follows a completed update.
             await customFieldsWriteService.UpdateCustomField(definition, objectToUpdate, fieldName, value, objectType, id);
 
-            if (definition.Type == CustomFieldTypeEnum.TypeToString(CustomFieldType.UserAssigned))
+            if (definition.Type == TypeToString(CustomFieldType.User))
             {
                 // The send is not awaited, so the update returns without waiting for the
                 // notification, and a failure in the notification does not reach this caller.
