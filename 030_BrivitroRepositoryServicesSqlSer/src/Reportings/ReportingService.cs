@@ -76,11 +76,11 @@ public class ReportingService : BaseDatabaseService, IReportingsService
 
         // Linked containers are looked up under the Database object type, the same as
         // GetContainers, not under Reporting.
-        good.LinkedReportings = await linkedContainersService.Get(ObjectType.Database, id, ct);
+        good.LinkedContainers = await linkedContainersService.Get(ObjectType.Database, id, ct);
         good.Description = PlainDescriptionService.GetPlainDescription(good.Description?.Plain, isUserPermitted);
         good.IsViewableOnly = !isUserPermitted;
         // Custom fields, by contrast, are keyed by the Reporting object type.
-        good.CustomFields = await unitOfWork.CustomFieldsRepository.GetByObjectAsync(ObjectType.Reporting, id);
+        good.CustomFields = (await GetCustomFields(id, ObjectType.Reporting)).ToArray();
 
         return good;
     }
@@ -171,6 +171,20 @@ public class ReportingService : BaseDatabaseService, IReportingsService
         // The whole concat, group and count is one query; an id with no visible objects yields an
         // empty list.
         return await objectTypes.ToListAsync(ct);
+    }
+
+    // The reporting source with this id; ObjectNotFoundException when there is none. Its
+    // description is a column of the row, so the joins ask for nothing more to be loaded.
+    private async Task<Databases> GetDatabaseEntity(int id, DatabasesJoinsEnum.DatabasesJoins[] includes)
+    {
+        var reporting = await RepositoryContext.Databases
+            .AsNoTracking()
+            .FirstOrDefaultAsync(x => x.DatabaseId == id);
+        if (reporting == null)
+        {
+            throw new ObjectNotFoundException($"Reporting with id: '{id}' not found.");
+        }
+        return reporting;
     }
 
     private async Task<RatingDTO> GetRatingDTO(Databases reporting, CancellationToken ct)

@@ -959,8 +959,13 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackLinkResult>(e =>
             {
+                e.HasBaseType((Type)null);
                 e.HasNoKey();
                 e.ToView(null);
+                // The link query has no feedback columns.
+                e.Ignore(x => x.CreationDate);
+                e.Ignore(x => x.Type);
+                e.Ignore(x => x.Resolved);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.TopValuesResult>(e =>

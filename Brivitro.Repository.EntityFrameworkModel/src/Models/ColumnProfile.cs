@@ -9,5 +9,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public double? ValueMin { get; set; }
         public double? ValueMax { get; set; }
         public string GroupLabel { get; set; }
+        public int ColumnId { get; set; }
+        public int? ValueSort { get; set; }
+        public Columns Column { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public int ColumnId { get; set; }
         public int RowCount { get; set; }
         public string Value { get; set; }
+        public Columns Column { get; set; }
     }
 }

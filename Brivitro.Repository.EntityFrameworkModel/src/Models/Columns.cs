@@ -6,7 +6,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class Columns : CustomFieldsData, IBaseAiProperties, IBaseDescription, IMetadata, ISourceName, ITitle
+    public class Columns : CustomFieldsData, IBaseAiProperties, IBaseDescription, IMetadataWithSource, ISourceName, ITitle
     {
         public string DataType { get; set; }
         public string SubType { get; set; }
@@ -79,8 +79,5 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime ProfilingDate { get; set; }
         public int ValuesDefaultRowCount { get; set; }
         public int ValuesListRowsCount { get; set; }
-        public string CheckIfExists { get; set; }
-        public string GetParent { get; set; }
-        public string GetDatabase { get; set; }
     }
 }

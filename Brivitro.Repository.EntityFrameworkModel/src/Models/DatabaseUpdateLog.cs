@@ -5,6 +5,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class DatabaseUpdateLog
     {
-        public int? Stable { get; set; }
+        public Guid Id { get; set; }
+        public string ErrorMessage { get; set; }
+        public bool? Stable { get; set; }
     }
 }

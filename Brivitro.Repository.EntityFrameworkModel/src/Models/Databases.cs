@@ -7,7 +7,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
     public class Databases : CustomFieldsData, IDescription, IMetadata, IName, ITitle
     {
-        public string ParseSql { get; set; }
+        public bool ParseSql { get; set; }
         public int DatabaseId { get; set; }
         public string Class { get; set; }
         public string Title { get; set; }
@@ -39,5 +39,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string SslCipher { get; set; }
         public string Description { get; set; }
         public string DescriptionSearch { get; set; }
+        public virtual ICollection<GlossaryTerms> GlossaryTerms { get; set; } = new List<GlossaryTerms>();
     }
 }

@@ -11,7 +11,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Comment { get; set; }
         public int? UserId { get; set; }
         public virtual ICollection<FeedbackLinks> FeedbackLinks { get; set; } = new List<FeedbackLinks>();
-        public long? Rating { get; set; }
+        public int? Rating { get; set; }
         public bool? Resolved { get; set; }
         public Licenses User { get; set; }
         public DateTime LastModificationDate { get; set; }

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class GlossaryMappings
+    public class GlossaryMappings : ILink
     {
         public int ObjectId { get; set; }
         public int? ElementId { get; set; }

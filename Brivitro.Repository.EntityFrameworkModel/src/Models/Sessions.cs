@@ -8,8 +8,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Product { get; set; }
         public string Status { get; set; }
         public string Login { get; set; }
-        public int UserId { get; set; }
-        public string Datetime { get; set; }
+        public int? UserId { get; set; }
+        public DateTime Datetime { get; set; }
         public string Authentication { get; set; }
         public string ProductVersion { get; set; }
         public string Ip { get; set; }
@@ -19,7 +19,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime LastModificationDate { get; set; }
         public string ModifiedBy { get; set; }
         public int SourceId { get; set; }
-        public virtual ICollection<RoleActions> RoleActions { get; set; } = new List<RoleActions>();
+        public string RoleActions { get; set; }
         public int SessionId { get; set; }
     }
 }

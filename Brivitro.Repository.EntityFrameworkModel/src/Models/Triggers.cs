@@ -5,7 +5,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class Triggers : CustomFieldsData, IBaseDescription, IMetadata
+    public class Triggers : CustomFieldsData, IBaseDescription, IMetadataWithSource
     {
         public int TriggerId { get; set; }
         public Tables Table { get; set; }

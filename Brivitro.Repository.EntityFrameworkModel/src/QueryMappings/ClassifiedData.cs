@@ -16,7 +16,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         public string Description { get; set; }
         public string DatabaseTitle { get; set; }
         public string TableName { get; set; }
-        public string CustomFieldCategories { get; set; }
+        public virtual ICollection<ClassifiedDataCategory> CustomFieldCategories { get; set; } = new List<ClassifiedDataCategory>();
         public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
         public string TableObjectType { get; set; }
         public int ColumnId { get; set; }

@@ -9,6 +9,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         string Type { get; set; }
         string Comment { get; set; }
         DateTime LastModificationDate { get; set; }
-        long? Rating { get; set; }
+        int? Rating { get; set; }
     }
 }

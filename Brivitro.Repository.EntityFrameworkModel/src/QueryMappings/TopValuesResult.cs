@@ -7,6 +7,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
     {
         public int RowCount { get; set; }
         public string Value { get; set; }
-        public int? ColumnId { get; set; }
+        public int ColumnId { get; set; }
     }
 }

@@ -25,5 +25,7 @@ namespace Brivitro.Persistence.Common.Models
 
         public IEnumerable<CustomFieldDefinitionDTO> CustomFieldDefinitions { get; set; }
         public IEnumerable<T> Objects { get; set; }
+        // The number of all matching objects when Objects holds one page of them.
+        public int TotalElements { get; set; }
     }
 }

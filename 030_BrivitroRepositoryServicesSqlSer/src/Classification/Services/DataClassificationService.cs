@@ -147,6 +147,21 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Classification.Service
             return await _repositoryDbContext.CustomFields.Where(cf => classificatorFields.Contains(cf.CustomFieldId)).ToListAsync(cancellationToken);
         }
 
+        // Orders the rows by their values in the classifier's fields, in the classifier's field order.
+        private static IOrderedQueryable<ClassifiedData> ApplyGroupingByFields(IQueryable<ClassifiedData> source, ClassificatorDTO classificator,
+            IEnumerable<EntityFrameworkModel.Models.CustomFields> definitions)
+        {
+            IOrderedQueryable<ClassifiedData> ordered = null;
+            var definitionIds = definitions.Select(d => d.CustomFieldId).ToHashSet();
+            foreach (int fieldId in classificator.Fields.Where(f => f.Id.HasValue && definitionIds.Contains(f.Id.Value)).Select(f => f.Id.Value))
+            {
+                Expression<Func<ClassifiedData, string>> key = classifiedData =>
+                    classifiedData.CustomFields.Where(x => x.CustomFieldId == fieldId).Select(x => x.FieldValue).FirstOrDefault();
+                ordered = ordered == null ? source.OrderBy(key) : ordered.ThenBy(key);
+            }
+            return ordered ?? source.OrderBy(classifiedData => 0);
+        }
+
         private static IEnumerable<CustomFieldDefinitionDTO> GetDefinitionsDTO(IEnumerable<EntityFrameworkModel.Models.CustomFields> filteredDefinitions)
         {
             return filteredDefinitions.SelectDTO();

@@ -42,7 +42,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Classification.Tools
         {
             // Lowercased to match the LOWER() columns. The value is escaped for LIKE with
             // backslash as the escape character, as declared in each condition.
-            return new SqlParameter(textFilterParameterName, textFilterValue.ToLower().Escape());
+            return new SqlParameter(textFilterParameterName, EscapingSql.Escape(textFilterValue.ToLower()));
         }
 
         private string GetTextFilterCondition(string fieldName)

@@ -86,7 +86,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.CustomFieldsDefinition
                 return Enumerable.Empty<string>().ToArray();
 
             var type = CustomFieldTypeEnum.StringToType(customField.Type);
-            var result = new HashSet<string>(customField.Definition.GetCustomFieldValue(type));
+            var result = new HashSet<string>(customField.Definition.GetCustomFieldValue(customField));
 
             // Open-definition types also accept values users have typed, so the stored values are
             // added. They are trimmed, and blanks are dropped.

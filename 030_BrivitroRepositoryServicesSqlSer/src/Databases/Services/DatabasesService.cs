@@ -376,5 +376,13 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
         {
             return await unitOfWork.GlobalPermissionsRepository.GetByCurrentUserAsync(ct);
         }
+
+        // The database with this id, only when the current user may view its documentation.
+        private IQueryable<Brivitro.Repository.EntityFrameworkModel.Models.Databases> GetPermittedQueryableObject(int id, CancellationToken ct)
+        {
+            return RepositoryContext.Databases
+                .Where(x => x.DatabaseId == id)
+                .FilterByDocumentationView(RepositoryContext, currentUserService);
+        }
     }
 }

@@ -149,7 +149,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
                     Type = x.Type
                 })
                 .ToListAsync(cancellationToken))
-                .Where(x => x.Type.CheckIfTypeIsSupported())
+                .Where(x => Brivitro.Shared.DatabasesSupport.DatabaseSupportFactoryShared.CheckIfTypeIsSupported(x.Type))
                 .SelectDTO();
         }
 
@@ -188,7 +188,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
             // than the page while TotalElements still counts them.
             var dtos = databasesData
                      .Where(x => x.Database is not null)
-                     .Select(x => DTOMapper.Map<BaseDatabaseDTO>(x.Database, x.CustomFields))
+                     .Select(x => new BaseDatabaseDTOMapper().Map<BaseDatabaseDTO>(x.Database, x.CustomFields))
                      .ToList();
 
             // Badges are attached to the final DTO list, so only databases on the returned page
@@ -197,7 +197,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
 
             return new CollectionDTO<BaseDatabaseDTO>
             {
-                Items = dtos,
+                Objects = dtos,
                 TotalElements = dataWithCount.Count
             };
         }
@@ -242,7 +242,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
                         DifferentSchema = x.DifferentSchema,
                     })
                     .ToListAsync(cancellationToken)))
-                    .Where(x => x.Type.CheckIfTypeIsSupported())
+                    .Where(x => Brivitro.Shared.DatabasesSupport.DatabaseSupportFactoryShared.CheckIfTypeIsSupported(x.Type))
                     .Select(x =>
                         new BaseDatabaseDTOMapper().Map<BaseDatabaseDTO>(x));
 
@@ -415,6 +415,11 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
         /// Custom fields are limited to those flagged for documentation visibility. This predicate
         /// feeds the custom-field lookups of this service, including those in GetObjectsAsync.
         /// </summary>
+        // The custom field definitions that the documentation shows, under this service's database
+        // class (classification fields as the object type takes them).
+        private async Task<Dictionary<string, List<CustomFields>>> GetCustomFieldsDictionary(int? objectId, CancellationToken cancellationToken)
+            => new() { [databaseClass] = await GetAllCustomFields(cancellationToken) };
+
         protected override System.Linq.Expressions.Expression<Func<CustomFields, bool>> GetVisibilityPredicate() => (customField) => customField.DocumentationVisibility == true;
 
         /// <summary>

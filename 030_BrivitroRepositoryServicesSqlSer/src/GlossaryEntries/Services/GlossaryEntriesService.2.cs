@@ -102,7 +102,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Servic
 
         private async Task<List<GlossaryEntryRelationshipDTO>> GetRelatedTerms(int entryId, CancellationToken cancellationToken = default)
         {
-            var relationships = await GetRelatedEntries(entryId, GlossaryEntryProjections.RelatedTermsGlossaryTermRelationshipsProjection,
+            var relationships = await GetRelatedEntries(new[] { entryId }, GlossaryEntryProjections.RelatedTermsGlossaryTermRelationshipsProjection,
                 cancellationToken);
 
             // A relationship where this term is the source contributes its destination, and one

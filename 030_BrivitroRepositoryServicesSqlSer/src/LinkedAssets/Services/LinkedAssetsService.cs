@@ -391,7 +391,7 @@ public class LinkedAssetsService : ILinkedAssetsService
                     .BuildDefault()
                     .AddBadges(badgesForObject)
                     .GetDTO(),
-                Container = asset.ContainerId is null ? null :
+                Container = asset.Container is null ? null :
                     new LinkedAssetObjectDTOBuilder(asset.Container!)
                         .BuildDefault()
                         .GetDTO()

@@ -5,6 +5,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces
 {
     public interface ISCTChange : IBaseSCTChange
     {
-
+        int Id { get; set; }
+        string Description { get; set; }
     }
 }

@@ -3,9 +3,10 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings.LinkedAssetsQueryMappings
 {
-    public class BaseLinkedAssetQueryModel
+    public class BaseLinkedAssetQueryModel : IBaseLinkedAsset
     {
-        public int? ObjectId { get; set; }
+        public int ObjectId { get; set; }
+        public bool IsContextContainer { get; set; }
         public bool? IsChildImportant { get; set; }
         public bool? IsImportant { get; set; }
         public int? DomainLinkId { get; set; }

@@ -227,7 +227,7 @@ public class ClassificatorsQueryService : BaseService, IClassificatorsQueryServi
 
         // we do not need more info about columns than their basic info
         return columns
-            .Select(ColumnSqlGeneratorHelper.CreateSimpleSelectDTO)
+            .Select(ColumnBasicInfoDTO.CreateFrom)
             .DistinctBy(columnBasicInfo => columnBasicInfo.Id);
     }
 

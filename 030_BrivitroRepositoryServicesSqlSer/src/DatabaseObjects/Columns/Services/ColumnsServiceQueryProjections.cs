@@ -202,9 +202,6 @@ public static class ColumnsServiceQueryProjections
             ProfilingDate = column.ProfilingDate,
             ValuesDefaultRowCount = column.ValuesDefaultRowCount,
             ValuesListRowsCount = column.ValuesListRowsCount,
-            CheckIfExists = column.CheckIfExists,
-            GetParent = column.GetParent,
-            GetDatabase = column.GetDatabase,
             InverseParent = column.InverseParent.Select(child => new EfModels.Columns { ColumnId = child.ColumnId, ParentId = child.ParentId }).ToList(),
             Parent = column.ParentId != null
                 ? new EfModels.Columns
@@ -272,9 +269,6 @@ public static class ColumnsServiceQueryProjections
                     ProfilingDate = column.Parent.ProfilingDate,
                     ValuesDefaultRowCount = column.Parent.ValuesDefaultRowCount,
                     ValuesListRowsCount = column.Parent.ValuesListRowsCount,
-                    CheckIfExists = column.Parent.CheckIfExists,
-                    GetParent = column.Parent.GetParent,
-                    GetDatabase = column.Parent.GetDatabase,
                 }
                 : null,
             Table = column.TableId != null
@@ -570,9 +564,6 @@ public static class ColumnsServiceQueryProjections
             ProfilingDate = column.ProfilingDate,
             ValuesDefaultRowCount = column.ValuesDefaultRowCount,
             ValuesListRowsCount = column.ValuesListRowsCount,
-            CheckIfExists = column.CheckIfExists,
-            GetParent = column.GetParent,
-            GetDatabase = column.GetDatabase,
             InverseParent = column.InverseParent.Select(child => new EfModels.Columns { ColumnId = child.ColumnId, ParentId = child.ParentId }).ToList(),
             Parent = column.ParentId != null
                 ? new EfModels.Columns
@@ -640,9 +631,6 @@ public static class ColumnsServiceQueryProjections
                     ProfilingDate = column.Parent.ProfilingDate,
                     ValuesDefaultRowCount = column.Parent.ValuesDefaultRowCount,
                     ValuesListRowsCount = column.Parent.ValuesListRowsCount,
-                    CheckIfExists = column.Parent.CheckIfExists,
-                    GetParent = column.Parent.GetParent,
-                    GetDatabase = column.Parent.GetDatabase,
                 }
                 : null,
             Table = column.TableId != null

@@ -144,7 +144,7 @@ public class EntryValidationService : BaseService, IEntryValidationService
         // Whitespace-only titles are rejected as well as null or empty ones.
         if (string.IsNullOrEmpty(input.Title) || input.Title.All(char.IsWhiteSpace))
         {
-            errors.Add(nameof(GlossaryEntryCreateResource.Title), "Title can not be empty.");
+            errors.Add(nameof(GlossaryEntryCreateDTO.Title), "Title can not be empty.");
         }
     }
 

@@ -286,7 +286,7 @@ public class DomainService(RepositoryDbContext repositoryContext,
         if (containers == null) return null;
         var workflowStatuses = await workflowStatusQueryService.GetAllStatuses(ct);
 
-        var mappedMenuNodes = containers.Map(workflowStatuses);
+        var mappedMenuNodes = ContainerTools.Map(containers, workflowStatuses);
         // Type names come from DomainType.TypeToString so the dictionary keys and the node filter
         // use the same strings.
         var business = DomainType.TypeToString(DomainTypeEnum.Business);

@@ -15,4 +15,7 @@ public class CustomizationSettingsDTO
     public string LoginLogoImage { get; set; }
     public string LoginLogoImageName { get; set; }
     public string DataCatalogName { get; set; }
+    // Whether the sent background image / logo images are new and are to be resized and stored.
+    public bool BackgroundImageUpdate { get; set; }
+    public bool LogoImageUpdate { get; set; }
 }
