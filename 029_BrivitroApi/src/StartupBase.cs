@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.SignalR;
 using System.Reflection;
 using System.Text.Json;
 using Brivitro.Api.Configuration;

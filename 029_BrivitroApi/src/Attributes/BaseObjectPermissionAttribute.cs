@@ -99,7 +99,6 @@ public abstract class BaseObjectPermissionAttribute : IAsyncActionFilter
             switch (objectType)
             {
                 case SharedObjectTypeEnum.ObjectType.Database:
-                case SharedObjectTypeEnum.ObjectType.LookupDatabase:
                 case SharedObjectTypeEnum.ObjectType.Reporting:
                     return databasePermissionService.IsUserPermittedToSpecificActionsAsync(id, new[] { roleAction });
             }
@@ -125,10 +124,9 @@ public abstract class BaseObjectPermissionAttribute : IAsyncActionFilter
                     return triggersPermissionService.IsUserPermittedToSpecificActionsAsync(id, new[] { roleAction });
                 case SharedObjectTypeEnum.ObjectType.Column:
                     return columnPermissionService.IsUserPermittedToSpecificActionsAsync(id, new[] { roleAction });
-                case SharedObjectTypeEnum.ObjectType.GlossaryEntry:
+                case SharedObjectTypeEnum.ObjectType.Term:
                     return glossaryEntriesPermissionService.IsUserPermittedToSpecificActionsAsync(id, new[] { roleAction });
-                case SharedObjectTypeEnum.ObjectType.LookupColumnValuesTable:
-                case SharedObjectTypeEnum.ObjectType.LookupColumnValuesView:
+                case SharedObjectTypeEnum.ObjectType.Lookup:
                     return lookupsPermissionService.IsUserPermittedToSpecificActionsAsync(id, new[] { roleAction });
                 case SharedObjectTypeEnum.ObjectType.Domain:
                     // Domain and Area call the Any variant of the service check, unlike the other

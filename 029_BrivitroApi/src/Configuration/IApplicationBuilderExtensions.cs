@@ -46,7 +46,8 @@ namespace Brivitro.Api.Configuration
             // Resolved once at startup. Only the 500 branch writes to it.
             var logger = app.ApplicationServices.GetService<ILogger<Exception>>();
 
-            app.UseExceptionHandler(configure =>
+            // The handler's own 404 is its answer: without AllowStatusCode404Response the middleware rethrows the exception.
+            app.UseExceptionHandler(new ExceptionHandlerOptions { AllowStatusCode404Response = true, ExceptionHandler = BuildExceptionHandler(app.New(), configure =>
             {
                 configure.Run(
                     async httpContext =>
@@ -127,8 +128,14 @@ namespace Brivitro.Api.Configuration
 
                         await httpContext.Response.WriteAsync(result);
                     });
-            });
+            }) });
             return app;
+        }
+
+        private static RequestDelegate BuildExceptionHandler(IApplicationBuilder handlerApp, Action<IApplicationBuilder> configure)
+        {
+            configure(handlerApp);
+            return handlerApp.Build();
         }
 
         /// <summary>

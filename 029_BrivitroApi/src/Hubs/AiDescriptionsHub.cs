@@ -1,6 +1,5 @@
 using Brivitro.Api.Services;
 using Brivitro.Repository.Services.Features.AI.Interfaces;
-using Brivitro.Repository.Services.SqlServer.Helpers.Auth;
 using Brivitro.Shared.Enums;
 using Microsoft.AspNetCore.Authentication;
 using System;

@@ -91,7 +91,7 @@ public class ActivityLogMiddleware : IMiddleware
                     ObjectType = objectType,
                     Section = section,
                     EventDate = activityLogTimeHandler.EventDate,
-                    EventDuration = activityLogTimeHandler.ElapsedMilliseconds(),
+                    EventDuration = activityLogTimeHandler.ElapsedMilliseconds().ToString(),
                     EventUrl = eventUrl,
                     Status = status.ToString()
                 });

@@ -85,7 +85,7 @@ public class BaseUserSessionsService
         var tokenHandler = new JwtSecurityTokenHandler();
         byte[] key = Tokens.GetTokensKey(this.configuration);
 
-        var roles = new List<RoleActionType.RoleAction>() { RoleActionType.RoleAction.APIClient };
+        var roles = new List<RoleActionType.RoleAction>() { RoleActionType.RoleAction.WebAccess };
 
         var claims = roles.Select(x => new Claim(ClaimTypes.Role, x.ToString())).ToList();
         claims.Add(new Claim(ClaimTypes.NameIdentifier, GetIdentifier()));
@@ -172,7 +172,7 @@ public class BaseUserSessionsService
             throw new UnauthorizedException("Token expired.");
         }
 
-        Licenses? license = await this.licenseService.GetUserLicenseByLoginAsync(username, deletedFilter: true);
+        Licenses? license = await this.licenseService.GetUserLicenseByLoginAsync(username, throwExceptionIfNotFound: false) is { Deleted: false } found ? found : null;
         if (license == null)
         {
             throw new UnauthorizedException("User not found.");
@@ -190,7 +190,7 @@ public class BaseUserSessionsService
     /// </summary>
     public async Task<Result<Licenses>> GetOrCreateLicense(string username)
     {
-        Licenses? license = await this.licenseService.GetUserLicenseByLoginAsync(username, deletedFilter: false);
+        Licenses? license = await this.licenseService.GetUserLicenseByLoginAsync(username, throwExceptionIfNotFound: false);
         if (license?.Deleted == true)
         {
             return Result<Licenses>.Failure(new ApplicationError("UNAUTHORIZED_EXCEPTION", string.Empty));

@@ -47,7 +47,7 @@ public class DemoUsersSessionsService : BaseUserSessionsService, IUsersSessionsS
             return Result<LoginResultDto>.Failure(validationResult.Errors);
         }
 
-        var result = await AuthenticateUserAsync(username, isSqlServerLoginMethod: loginMethod == LoginMethodEnum.Enum.SqlServerAuthentication);
+        var result = await AuthenticateUserAsync(username, isSqlServerLoginMethod: loginMethod == LoginMethodEnum.Enum.SqlServer);
         sessionTracker.TrackSession(result.Value, LoginMethodEnum.TypeToString(loginMethod));
         return result;
     }

@@ -40,6 +40,8 @@ public class OAuth2Authenticator : BaseOauth2Authenticator, IOAuth2Authenticator
         return new OAuthResponse(
               userName,
               AuthenticationRedirectUrlProvider.GetUrl(settings.BaseUrl, userName, resultAuthenticateUser.Value.AuthenticationResult?.Token, resultAuthenticateUser.Value.AuthenticationResult?.RefreshToken, type),
-              resultAuthenticateUser.Value.AuthenticationResult?.Token);
+              resultAuthenticateUser.Value.AuthenticationResult?.Token,
+              resultAuthenticateUser.Value.RegistrationData?.Token,
+              resultAuthenticateUser.Value.UserId);
     }
 }

@@ -5,7 +5,7 @@ public class UserAgentHelper
     /// An explicitly provided agent takes precedence; the request's User-Agent header is only a
     /// fallback.
     /// </summary>
-    public static string GetUserAgent(HttpRequest request, string providedAgent)
+    public static string GetUserAgent(HttpRequest request, string providedAgent = null)
     {
         if (string.IsNullOrEmpty(providedAgent))
         {

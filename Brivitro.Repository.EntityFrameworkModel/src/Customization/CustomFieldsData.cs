@@ -12,8 +12,9 @@ namespace Brivitro.Repository.EntityFrameworkModel.Customization
         public const int FieldsCount = 100;
         private const string FieldPrefix = "field";
 
+        // A field, not a property: the change history walks the public properties of this class as mapped columns.
         [NotMapped]
-        public string[] Fields { get; set; } = new string[FieldsCount];
+        public string[] Fields = new string[FieldsCount];
 
         /// <summary>"field12" (any case) gives 11, the slot in Fields.</summary>
         public static int GetFieldColumnIndexInArray(string fieldName)

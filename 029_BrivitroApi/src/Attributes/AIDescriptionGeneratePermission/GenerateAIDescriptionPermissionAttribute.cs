@@ -34,6 +34,6 @@ public class GenerateAIDescriptionPermissionAttribute : BasePermissionAttribute
         // every asset kind.
         var service = objectPermissionFactory.GetService(objectType);
 
-        return service.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DescriptionGenerateByAI);
+        return service.IsUserPermittedToSpecificActionsAsync(id, RoleAction.AIDescriptionGenerate);
     }
 }

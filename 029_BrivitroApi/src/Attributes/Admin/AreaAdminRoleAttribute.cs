@@ -9,7 +9,7 @@ namespace Brivitro.Api.Attributes.Admin;
 /// </summary>
 public class AreaAdminRoleAttribute : Brivitro.Api.Attributes.DocumentationViewPermission.BaseViewPermissionAttribute<int>
 {
-    public AreaAdminRoleAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.BusinessGlossaryCategory, RoleActionType.RoleAction.Admin)
+    public AreaAdminRoleAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.Area, RoleActionType.RoleAction.Admin)
     {
         requestParameter = "areaId";
     }

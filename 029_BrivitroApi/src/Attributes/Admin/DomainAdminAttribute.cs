@@ -10,7 +10,7 @@ namespace Brivitro.Api.Attributes.Admin;
 /// </summary>
 public class DomainAdminAttribute : Brivitro.Api.Attributes.DocumentationViewPermission.BaseViewPermissionAttribute<int>
 {
-    public DomainAdminAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.BusinessGlossaryDomain, RoleActionType.RoleAction.Admin)
+    public DomainAdminAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.Domain, RoleActionType.RoleAction.Admin)
     {
     }
 }

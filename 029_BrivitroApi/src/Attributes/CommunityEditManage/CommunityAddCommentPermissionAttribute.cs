@@ -34,6 +34,6 @@ public class CommunityAddCommentPermissionAttribute(IFeedbackWritePermissionServ
 
     protected async Task<bool> HasPermission(int id)
     {
-        return await feedbackWritePermissionService.IsUserPermitted(id, RoleActionType.RoleAction.FeedbackComment);
+        return await feedbackWritePermissionService.IsUserPermitted(id, RoleActionType.RoleAction.CommunityEdit);
     }
 }

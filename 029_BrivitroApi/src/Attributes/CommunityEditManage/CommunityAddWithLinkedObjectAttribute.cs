@@ -21,7 +21,7 @@ public class CommunityAddWithLinkedObjectAttribute(IFeedbackWritePermissionServi
         var input = (FeedbackWithLinkedObjectCreateDTO)context.ActionArguments[PARAM_NAME];
         // The check runs against the linked object's ID and type, because the feedback itself does
         // not exist yet.
-        if (!await feedbackWritePermissionService.IsUserPermitted(input.ObjectId, input.ObjectType, RoleActionType.RoleAction.FeedbackComment))
+        if (!await feedbackWritePermissionService.IsUserPermitted(input.ObjectId, input.ObjectType, RoleActionType.RoleAction.CommunityEdit))
         {
             context.Result = new ForbidResult();
         }

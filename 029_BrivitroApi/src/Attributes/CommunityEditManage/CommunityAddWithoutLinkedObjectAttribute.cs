@@ -27,6 +27,6 @@ public class CommunityAddWithoutLinkedObjectAttribute(IPermissionService reposit
     protected async Task<bool> HasPermission()
     {
         // The check takes no object ID, so the result depends only on the current user.
-        return await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.FeedbackComment);
+        return await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.CommunityEdit);
     }
 }

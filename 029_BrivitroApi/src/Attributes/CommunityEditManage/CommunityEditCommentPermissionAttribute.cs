@@ -21,6 +21,6 @@ public class CommunityEditCommentPermissionAttribute : BasePermissionAttribute
     {
         // Both FeedbackComment and Admin are passed, so rights beyond comment authorship may also
         // allow the edit.
-        return await feedbackCommentWritePermissionService.IsUserPermitted(id, RoleActionType.RoleAction.FeedbackComment, RoleActionType.RoleAction.Admin);
+        return await feedbackCommentWritePermissionService.IsUserPermitted(id, RoleActionType.RoleAction.CommunityEdit, RoleActionType.RoleAction.Admin);
     }
 }

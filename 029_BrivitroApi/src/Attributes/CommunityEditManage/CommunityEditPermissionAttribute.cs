@@ -20,7 +20,7 @@ public class CommunityEditPermissionAttribute : BasePermissionAttribute
 
     protected override async Task<bool> HasPermission(int id)
     {
-        var actions = new RoleActionType.RoleAction[] { RoleActionType.RoleAction.FeedbackComment, RoleActionType.RoleAction.Admin };
+        var actions = new RoleActionType.RoleAction[] { RoleActionType.RoleAction.CommunityEdit, RoleActionType.RoleAction.Admin };
         return await feedbackEditCommentPermissionService.IsUserPermitted(id, actions);
     }
 }

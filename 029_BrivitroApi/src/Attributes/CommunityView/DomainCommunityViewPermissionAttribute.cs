@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Persistence.Common.Enums;
@@ -8,7 +9,7 @@ namespace Brivitro.Api.Attributes.CommunityView;
 public class GlossaryEntryCommunityViewPermissionAttribute : BaseViewPermissionAttribute<int>
 {
     public GlossaryEntryCommunityViewPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator)
-        : base(assetVisibilityCalculator, ObjectType.GlossaryEntry, RoleAction.CommunityView)
+        : base(assetVisibilityCalculator, ObjectType.Term, RoleAction.CommunityView)
     {
     }
 }

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using System;
 using System.Threading.Tasks;
 using Brivitro.Api.Attributes;

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Application.Features.Permissions.Queries.GetHasAnyAssetPermission;
 using Brivitro.Persistence.Common.Enums;
 using MediatR;

@@ -28,11 +28,11 @@ public class StandardLoginMethodAttribute : LoginMethodAttribute
         LoginMethodEnum.Enum loginMethod = (LoginMethodEnum.Enum)context.ActionArguments[loginMethodParameter.Name];
 
         // AD, SQL and Windows each need their setting on, with missing values meaning off. Email
-        // is always allowed, whatever the settings.
-        if ((loginMethod == LoginMethodEnum.Enum.AD && authenticationMethods.AD.Value.GetValueOrDefault())
-            || (loginMethod == LoginMethodEnum.Enum.SQL && authenticationMethods.SQL.Value.GetValueOrDefault())
-            || (loginMethod == LoginMethodEnum.Enum.Windows && authenticationMethods.Windows.Value.GetValueOrDefault()
-            || loginMethod == LoginMethodEnum.Enum.Email
+        // (the e-mailed access code, Code) is always allowed, whatever the settings.
+        if ((loginMethod == LoginMethodEnum.Enum.ActiveDirectory && authenticationMethods.AD.Value.GetValueOrDefault())
+            || (loginMethod == LoginMethodEnum.Enum.SqlServer && authenticationMethods.SQL.Value.GetValueOrDefault())
+            || (loginMethod == LoginMethodEnum.Enum.LocalWindows && authenticationMethods.Windows.Value.GetValueOrDefault()
+            || loginMethod == LoginMethodEnum.Enum.Code
         ))
         {
             await next();

@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class ColumnEditPermissionAttribute : BasePermissionAttribute
 {
-    public ColumnEditPermissionAttribute(IColumnPermissionService columnPermissionService) : base(columnPermissionService, RoleActionType.RoleAction.Modify) { }
+    public ColumnEditPermissionAttribute(IColumnPermissionService columnPermissionService) : base(columnPermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class DatabaseEditPermissionAttribute : BasePermissionAttribute
 {
-    public DatabaseEditPermissionAttribute(IDatabasePermissionService databasePermissionService) : base(databasePermissionService, RoleActionType.RoleAction.Modify) { }
+    public DatabaseEditPermissionAttribute(IDatabasePermissionService databasePermissionService) : base(databasePermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

@@ -30,6 +30,6 @@ public class EntryRelationshipEditPermission : BaseRelationshipPermissionAttribu
 
     protected override Task<bool> HasPermission(int[] ids)
     {
-        return glossaryEntriesRelationshipPermissionService.IsUserPermitted(ids, RoleActionType.RoleAction.Modify);
+        return glossaryEntriesRelationshipPermissionService.IsUserPermitted(ids, RoleActionType.RoleAction.DocumentationEdit);
     }
 }

@@ -31,6 +31,6 @@ public class GlossaryEntriesRelationshipEditPermissionAttribute : BaseRelationsh
 
     protected override Task<bool> HasPermission(int[] ids)
     {
-        return glossaryEntriesRelationshipPermissionService.IsUserPermitted(ids, RoleActionType.RoleAction.Modify);
+        return glossaryEntriesRelationshipPermissionService.IsUserPermitted(ids, RoleActionType.RoleAction.DocumentationEdit);
     }
 }

@@ -15,7 +15,7 @@ public class GlossaryEntryCreatePermissionAttribute : BasePermissionAttribute
     /// The service is the database permission service, so the glossary id is checked through that
     /// service.
     /// </summary>
-    public GlossaryEntryCreatePermissionAttribute(IDatabasePermissionService glossaryPermissionService) : base(glossaryPermissionService, RoleActionType.RoleAction.Modify)
+    public GlossaryEntryCreatePermissionAttribute(IDatabasePermissionService glossaryPermissionService) : base(glossaryPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     {
         idParam = "input";
     }

@@ -11,5 +11,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class GlossaryEntryEditPermissionAttribute : BasePermissionAttribute
 {
-    public GlossaryEntryEditPermissionAttribute(IGlossaryEntriesPermissionService glossaryEntriesPermissionService) : base(glossaryEntriesPermissionService, RoleActionType.RoleAction.Modify) { }
+    public GlossaryEntryEditPermissionAttribute(IGlossaryEntriesPermissionService glossaryEntriesPermissionService) : base(glossaryEntriesPermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

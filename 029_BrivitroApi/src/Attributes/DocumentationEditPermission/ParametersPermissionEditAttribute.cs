@@ -8,6 +8,6 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class ParametersPermissionEditAttribute : BasePermissionAttribute
 {
-    public ParametersPermissionEditAttribute(IParameterPermissionService parameterPermissionService) : base(parameterPermissionService, RoleActionType.RoleAction.Modify)
+    public ParametersPermissionEditAttribute(IParameterPermissionService parameterPermissionService) : base(parameterPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     { }
 }

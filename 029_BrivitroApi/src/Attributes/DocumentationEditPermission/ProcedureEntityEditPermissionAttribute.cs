@@ -9,5 +9,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class ProcedureEntityEditPermissionAttribute : BasePermissionAttribute
 {
-    public ProcedureEntityEditPermissionAttribute(IProcedureEntityPermissionService procedureFunctionPermissionService) : base(procedureFunctionPermissionService, RoleActionType.RoleAction.Modify) { }
+    public ProcedureEntityEditPermissionAttribute(IProcedureEntityPermissionService procedureFunctionPermissionService) : base(procedureFunctionPermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

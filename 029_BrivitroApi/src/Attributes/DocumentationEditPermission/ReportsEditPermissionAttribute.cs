@@ -8,6 +8,6 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class ReportsEditPermissionAttribute : BasePermissionAttribute
 {
-    public ReportsEditPermissionAttribute(IReportPermissionService reportPermissionService) : base(reportPermissionService, RoleActionType.RoleAction.Modify)
+    public ReportsEditPermissionAttribute(IReportPermissionService reportPermissionService) : base(reportPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     { }
 }

@@ -17,7 +17,7 @@ public class RepositoryDocumentationEditPermissionAttribute : BaseRepositoryPerm
 
     protected override async Task<bool> HasPermission()
     {
-        bool hasPermission = await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.Modify);
+        bool hasPermission = await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.DocumentationEdit);
         return hasPermission;
     }
 }

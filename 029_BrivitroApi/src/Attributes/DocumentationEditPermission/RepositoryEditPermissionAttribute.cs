@@ -18,7 +18,7 @@ public class RepositoryEditPermissionAttribute : BaseRepositoryPermissionAttribu
 
     protected override async Task<bool> HasPermission()
     {
-        bool hasPermission = await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.Modify);
+        bool hasPermission = await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.DocumentationEdit);
         return hasPermission;
     }
 }

@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class TableEntityEditPermissionAttribute : BasePermissionAttribute
 {
-    public TableEntityEditPermissionAttribute(ITableEntityPermissionService tableViewStructurePermissionService) : base(tableViewStructurePermissionService, RoleActionType.RoleAction.Modify) { }
+    public TableEntityEditPermissionAttribute(ITableEntityPermissionService tableViewStructurePermissionService) : base(tableViewStructurePermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

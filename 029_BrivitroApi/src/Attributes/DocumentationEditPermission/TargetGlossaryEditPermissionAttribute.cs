@@ -34,6 +34,6 @@ public class TargetGlossaryEditPermissionAttribute : BaseRelationshipPermissionA
 
     protected override Task<bool> HasPermission(int[] ids)
     {
-        return termGlossaryModificationPermissionService.IsUserPermitted(ids, RoleActionType.RoleAction.Modify);
+        return termGlossaryModificationPermissionService.IsUserPermitted(ids, RoleActionType.RoleAction.DocumentationEdit);
     }
 }

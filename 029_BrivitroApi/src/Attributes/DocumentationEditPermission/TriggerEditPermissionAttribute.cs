@@ -8,6 +8,6 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission;
 /// </summary>
 public class TriggerEditPermissionAttribute : BasePermissionAttribute
 {
-    public TriggerEditPermissionAttribute(ITriggersPermissionService triggersPermissionService) : base(triggersPermissionService, RoleActionType.RoleAction.Modify)
+    public TriggerEditPermissionAttribute(ITriggersPermissionService triggersPermissionService) : base(triggersPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     { }
 }

@@ -20,6 +20,6 @@ public class ClassificationViewPermissionAttribute : BaseRepositoryPermissionAtt
 
     protected async override Task<bool> HasPermission()
     {
-        return await classificationPermissionService.IsUserPermittedAsync(RoleAction.View);
+        return await classificationPermissionService.IsUserPermittedAsync(RoleAction.DocumentationView);
     }
 }

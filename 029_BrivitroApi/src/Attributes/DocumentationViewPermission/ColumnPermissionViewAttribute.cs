@@ -9,7 +9,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission;
 public class ColumnPermissionViewAttribute : BasePermissionAttribute
 {
     public ColumnPermissionViewAttribute(IColumnPermissionService columnPermissionService)
-        : base(columnPermissionService, RoleAction.View)
+        : base(columnPermissionService, RoleAction.DocumentationView)
     {
     }
 }

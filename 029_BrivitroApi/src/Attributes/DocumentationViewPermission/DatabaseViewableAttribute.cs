@@ -1,5 +1,4 @@
 using Brivitro.Persistence;
-using Brivitro.Repository.Services.Controllers.Datasource;
 using Microsoft.AspNetCore.Mvc.Filters;
 
 namespace Brivitro.Api.Attributes.DocumentationViewPermission;

@@ -32,17 +32,17 @@ public class DependencyViewAttribute : BasePermissionAttribute
     {
         // Types unknown to the handler, or without dependencies, are refused before any permission
         // service is consulted.
-        var objectTypeSupport = ObjectTypeHandler.GetByStringObjectType(objectType, readOnly: true);
+        var objectTypeSupport = ObjectTypeHandler.GetByStringObjectType(objectType, throwExceptionIfNotFound: false);
         if (objectTypeSupport == null || !objectTypeSupport.HasDependencies)
         {
             return Task.FromResult(false);
         }
 
         var service = objectPermissionFactory.GetService(objectType);
-        // Needs both View and Dependencies on the object; a type with no permission service is
+        // Needs documentation view on the object (dependencies are part of it); a type with no permission service is
         // refused.
         return service != null 
-            ? service.IsUserPermittedToSpecificActionsAsync(id, RoleAction.View, RoleAction.Dependencies)
+            ? service.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView)
             : Task.FromResult(false);
     }
 }

@@ -33,6 +33,6 @@ public class DocumentationViewPermissionAttribute : BaseObjectPermissionAttribut
             lookupsPermissionService,
             areaPermissionService,
             domainPermissionService,
-            RoleAction.View)
+            RoleAction.DocumentationView)
     { }
 }

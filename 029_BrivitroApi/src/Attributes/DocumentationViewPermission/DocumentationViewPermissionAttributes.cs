@@ -7,8 +7,6 @@ using Brivitro.Repository.Services.Features.Following.DTO;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
 using Brivitro.Repository.Services.Settings;
 using Brivitro.Repository.Services.SqlServer.Features.Following.Factories;
-using Brivitro.Repository.Services.SqlServer.Features.Permissions.Interfaces;
-using Brivitro.Repository.Extensions;
 using Brivitro.Shared.Enums;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -18,7 +16,6 @@ using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Brivitro.Persistence.Features.Permissions.Models;
 using Brivitro.Persistence.Common.Enums;
 using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
@@ -32,7 +29,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission;
 public class ERDDocumentationViewPermissionAttribute : BasePermissionAttribute
 {
 	public ERDDocumentationViewPermissionAttribute(IERDPermissionService eRDPermissionService)
-			: base(eRDPermissionService, RoleAction.ViewDocumentation)
+			: base(eRDPermissionService, RoleAction.DocumentationView)
 	{
 		// Must match the action's parameter name exactly, or the base lookup will not find the id.
 		idParam = "areaId";
@@ -59,19 +56,14 @@ public class FollowingObjectDocumentationViewAttribute : BasePermissionAttribute
 	}
 	
 	/// <summary>
-	/// URL items are always allowed; any other type with no registered service is refused rather
-	/// than let through.
+	/// A type with no registered service is refused rather than let through (the follow types hold
+	/// no URL item).
 	/// </summary>
 	protected override async Task<bool> HasPermission(int id)
 	{
-		if (objectType == FollowingObjectTypeEnum.FollowingObjectType.Url)
-		{
-			return true;
-		}
-
 		var service = followingObjectPermissionServiceFactory.Get(objectType);
 
-		return service != null && await service.IsUserPermittedToSpecificActionsAsync(id, RoleAction.ViewDocumentation);
+		return service != null && await service.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
 	}
 	
 	/// <summary>
@@ -104,7 +96,7 @@ public class GlossaryAnyObjectDocumentationViewPermissionAttribute : BaseReposit
 	
 	protected override async Task<bool> HasPermission()
 	{
-		if (await repositoryPermissionService.IsUserPermittedAsync(RoleAction.ViewDocumentation))
+		if (await repositoryPermissionService.IsUserPermittedAsync(RoleAction.DocumentationView))
 		{
 			return true;
 		}
@@ -118,7 +110,7 @@ public class GlossaryAnyObjectDocumentationViewPermissionAttribute : BaseReposit
 public class GlossaryEntryViewPermissionAttribute : BaseViewPermissionAttribute<int>
 {
 	public GlossaryEntryViewPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator)
-			: base(assetVisibilityCalculator, SharedObjectTypeEnum.ObjectType.GlossaryTerm)
+			: base(assetVisibilityCalculator, SharedObjectTypeEnum.ObjectType.Term)
 	{
 	}
 }
@@ -168,14 +160,14 @@ public class HasAnyDocumentationViewAttribute : BaseRepositoryPermissionAttribut
 				.AnyAsync(ug => ug.UserId == currentUserService.Id
 					&& ug.UserGroup.Permissions
 						.Any(p => p.Role.RoleActions
-							.Any(ra => ra.ActionCode.Equals(RoleActionType.TypeToString(RoleAction.ViewDocumentation)))));
+							.Any(ra => ra.ActionCode.Equals(RoleActionType.TypeToString(RoleAction.DocumentationView)))));
 	}
 	
 	private async Task<bool> HasAnyDocumentationViewInUserPermissions()
 	{
 		return await repositoryDbContext.Permissions
 						.AnyAsync(p => p.UserId == currentUserService.Id
-			      && p.Role.RoleActions.Any(ra => ra.ActionCode.Equals(RoleActionType.TypeToString(RoleAction.ViewDocumentation))));
+			      && p.Role.RoleActions.Any(ra => ra.ActionCode.Equals(RoleActionType.TypeToString(RoleAction.DocumentationView))));
 	}
 }
 
@@ -222,7 +214,7 @@ public abstract class ViewableAttribute : IAsyncActionFilter
 public class TriggerPermissionViewAttribute : BasePermissionAttribute
 {
 	public TriggerPermissionViewAttribute(ITriggersPermissionService triggersPermissionService)
-			: base(triggersPermissionService, RoleAction.ViewDocumentation)
+			: base(triggersPermissionService, RoleAction.DocumentationView)
 	{ }
 }
 
@@ -232,6 +224,6 @@ public class TriggerPermissionViewAttribute : BasePermissionAttribute
 public class TriggerScriptViewPermissionAttribute : BasePermissionAttribute
 {
 	public TriggerScriptViewPermissionAttribute(ITriggersPermissionService triggersPermissionService)
-			: base(triggersPermissionService, RoleAction.ViewDocumentation, RoleAction.ViewTriggerScripts) 
+			: base(triggersPermissionService, RoleAction.DocumentationView, RoleAction.ScriptsView) 
 	{ }
 }

@@ -32,6 +32,6 @@ public class HistoryViewPermissionAttribute : BaseObjectPermissionAttribute
             lookupsPermissionService,
             areaPermissionService,
             domainPermissionService,
-            RoleAction.HistoryRead)
+            RoleAction.HistoryView)
     { }
 }

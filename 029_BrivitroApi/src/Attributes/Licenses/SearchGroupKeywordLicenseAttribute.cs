@@ -15,7 +15,7 @@ public class SearchGroupKeywordLicenseAttribute : BaseLicenseAttribute
         var license = await service.GetLicense(ct);
 
         // The group is fixed to Keywords, so the request's own arguments are never read.
-        var mappedFunctionality = SearchEnumMapper.Map(Persistence.Features.Search.SearchGroupEnum.SearchGroup.Keywords);
+        var mappedFunctionality = SearchEnumMapper.Map(Persistence.Features.Search.SearchGroupEnum.SearchGroup.Keyword);
 
         // A group that maps to undefined needs no module and passes; otherwise the licence must
         // list the mapped functionality, and a null licence or module list refuses.

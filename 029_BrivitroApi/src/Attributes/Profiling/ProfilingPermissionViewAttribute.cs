@@ -11,8 +11,8 @@ public class ProfilingPermissionViewAttribute : BasePermissionAttribute
     public ProfilingPermissionViewAttribute(IColumnPermissionService columnPermissionService)
         : base(columnPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewProfilingStatisticsOnly,
-            RoleActionType.RoleAction.ViewProfilingRecords
+            RoleActionType.RoleAction.ProfilingViewDistribution,
+            RoleActionType.RoleAction.ProfilingViewData
         })
     {
     }

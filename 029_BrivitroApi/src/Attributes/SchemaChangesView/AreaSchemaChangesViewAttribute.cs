@@ -14,7 +14,7 @@ public class AreaSchemaChangesViewAttribute : BaseViewPermissionAttribute<int>
     public AreaSchemaChangesViewAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator,
         SharedObjectTypeEnum.ObjectType.Area, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
         // Guarded actions are expected to supply the area id as objectId.

@@ -12,7 +12,7 @@ public class ColumnChangesViewAttribute : BasePermissionAttribute
     public ColumnChangesViewAttribute(IColumnChangesPermissionSerivce columnChangesPermissionSerivce)
         : base(columnChangesPermissionSerivce, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

@@ -12,7 +12,7 @@ public class ColumnSchemaChangesViewAttribute : BasePermissionAttribute
     public ColumnSchemaChangesViewAttribute(IColumnPermissionService columnPermissionService)
         : base(columnPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

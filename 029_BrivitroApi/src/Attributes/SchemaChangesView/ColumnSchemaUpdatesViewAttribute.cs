@@ -7,7 +7,7 @@ public class ColumnSchemaUpdatesViewAttribute : BasePermissionAttribute
 {
     public ColumnSchemaUpdatesViewAttribute(IColumnPermissionService schemaUpdatePermissionService)
         : base(schemaUpdatePermissionService,
-            new[] { RoleActionType.RoleAction.ViewChangelog })
+            new[] { RoleActionType.RoleAction.SchemaChangesView })
     {
         // This is the only difference from ColumnSchemaChangesViewAttribute: the id is expected
         // under objectId.

@@ -12,7 +12,7 @@ public class DatabaseSchemaChangesViewAttribute : BasePermissionAttribute
     public DatabaseSchemaChangesViewAttribute(IDatabasePermissionService databasePermissionService)
         : base(databasePermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

@@ -13,7 +13,7 @@ public class DomainSchemaChangesViewAttribute : BaseViewPermissionAttribute<int>
     public DomainSchemaChangesViewAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator,
         SharedObjectTypeEnum.ObjectType.Domain, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
         // Guarded actions are expected to supply the domain id as objectId.

@@ -12,7 +12,7 @@ public class ParameterChangesViewAttribute : BasePermissionAttribute
     public ParameterChangesViewAttribute(IParameterChangesPermissionService parameterChangesPermissionService)
         : base(parameterChangesPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

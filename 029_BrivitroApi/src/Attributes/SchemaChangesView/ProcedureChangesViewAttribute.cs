@@ -12,7 +12,7 @@ public class ProcedureChangesViewAttribute : BasePermissionAttribute
     public ProcedureChangesViewAttribute(IProcedureChangesPermissionService procedureChangesPermissionService)
         : base(procedureChangesPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

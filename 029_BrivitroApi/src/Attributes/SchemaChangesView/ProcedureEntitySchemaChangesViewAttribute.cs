@@ -12,7 +12,7 @@ public class ProcedureEntitySchemaChangesViewAttribute : BasePermissionAttribute
     public ProcedureEntitySchemaChangesViewAttribute(IProcedureEntityPermissionService procedureFunctionPermissionService)
         : base(procedureFunctionPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

@@ -7,7 +7,7 @@ public class ProcedureSchemaUpdatesViewAttribute : BasePermissionAttribute
 {
     public ProcedureSchemaUpdatesViewAttribute(IProcedureEntityPermissionService schemaUpdatePermissionService)
         : base(schemaUpdatePermissionService,
-            new[] { RoleActionType.RoleAction.ViewChangelog })
+            new[] { RoleActionType.RoleAction.SchemaChangesView })
     {
         // The only difference from ProcedureEntitySchemaChangesViewAttribute: the id is expected
         // under objectId.

@@ -11,7 +11,7 @@ public class ReportChangesViewAttribute : BasePermissionAttribute
     public ReportChangesViewAttribute(IReportChangesPermissionService reportChangesPermissionSerivce)
         : base(reportChangesPermissionSerivce, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

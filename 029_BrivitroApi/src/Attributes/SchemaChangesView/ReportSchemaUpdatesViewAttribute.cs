@@ -8,7 +8,7 @@ public class ReportSchemaUpdatesViewAttribute : BasePermissionAttribute
     public ReportSchemaUpdatesViewAttribute(IReportPermissionService schemaUpdatePermissionService)
         : base(schemaUpdatePermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
         // The only difference from ReportsSchemaChangesViewAttribute: the id is expected under

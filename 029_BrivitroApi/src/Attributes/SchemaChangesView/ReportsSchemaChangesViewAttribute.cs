@@ -11,7 +11,7 @@ public class ReportsSchemaChangesViewAttribute : BasePermissionAttribute
     public ReportsSchemaChangesViewAttribute(IReportPermissionService reportPermissionService)
         : base(reportPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

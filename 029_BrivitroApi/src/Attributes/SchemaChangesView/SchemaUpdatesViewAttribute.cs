@@ -10,7 +10,7 @@ public class SchemaUpdatesViewAttribute : BasePermissionAttribute
 {
     public SchemaUpdatesViewAttribute(ISchemaUpdatePermissionService schemaUpdatePermissionService)
         : base(schemaUpdatePermissionService,
-            new[] { RoleActionType.RoleAction.ViewChangelog })
+            new[] { RoleActionType.RoleAction.SchemaChangesView })
     {
     }
 }

@@ -11,7 +11,7 @@ public class TableChangesViewAttribute : BasePermissionAttribute
     public TableChangesViewAttribute(ITableChangesPermissionSerivce tableChangesPermissionSerivce)
         : base(tableChangesPermissionSerivce, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

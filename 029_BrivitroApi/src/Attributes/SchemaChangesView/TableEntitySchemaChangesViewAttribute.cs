@@ -12,7 +12,7 @@ public class TableEntitySchemaChangesViewAttribute : BasePermissionAttribute
     public TableEntitySchemaChangesViewAttribute(ITableEntityPermissionService tableViewStructurePermissionService)
         : base(tableViewStructurePermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

@@ -7,7 +7,7 @@ public class TableSchemaUpdatesViewAttribute : BasePermissionAttribute
 {
     public TableSchemaUpdatesViewAttribute(ITableEntityPermissionService schemaUpdatePermissionService)
         : base(schemaUpdatePermissionService,
-            new[] { RoleActionType.RoleAction.ViewChangelog })
+            new[] { RoleActionType.RoleAction.SchemaChangesView })
     {
         // The only difference from TableEntitySchemaChangesViewAttribute: the id is expected under
         // objectId.

@@ -11,7 +11,7 @@ public class TriggerChangesViewAttribute : BasePermissionAttribute
     public TriggerChangesViewAttribute(ITriggerChangesPermissionSerivce triggerChangesPermissionSerivce)
         : base(triggerChangesPermissionSerivce, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

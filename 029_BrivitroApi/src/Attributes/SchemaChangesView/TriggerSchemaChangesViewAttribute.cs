@@ -12,7 +12,7 @@ public class TriggerSchemaChangesViewAttribute : BasePermissionAttribute
     public TriggerSchemaChangesViewAttribute(ITriggersPermissionService triggersPermissionService)
         : base(triggersPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewChangelog
+            RoleActionType.RoleAction.SchemaChangesView
         })
     {
     }

@@ -7,7 +7,7 @@ public class TriggerSchemaUpdatesViewAttribute : BasePermissionAttribute
 {
     public TriggerSchemaUpdatesViewAttribute(ITriggersPermissionService schemaUpdatePermissionService)
         : base(schemaUpdatePermissionService,
-            new[] { RoleActionType.RoleAction.ViewChangelog })
+            new[] { RoleActionType.RoleAction.SchemaChangesView })
     {
         // The only difference from TriggerSchemaChangesViewAttribute: the id is expected under
         // objectId.

@@ -13,8 +13,8 @@ public class ProcedureEntityScriptsViewPermissionAttribute : BasePermissionAttri
         IProcedureEntityPermissionService procedureFunctionPermissionService)
         : base(procedureFunctionPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewFull,
-            RoleActionType.RoleAction.ViewRawSourceCode
+            RoleActionType.RoleAction.ScriptsView,
+            RoleActionType.RoleAction.ScriptsView
         })
     {
     }

@@ -11,8 +11,8 @@ public class TableEntityScriptsViewPermissionAttribute : BasePermissionAttribute
     public TableEntityScriptsViewPermissionAttribute(ITableEntityPermissionService tableEntityPermissionService)
         : base(tableEntityPermissionService, new[]
         {
-            RoleActionType.RoleAction.ViewFull,
-            RoleActionType.RoleAction.ViewRawSourceCode
+            RoleActionType.RoleAction.ScriptsView,
+            RoleActionType.RoleAction.ScriptsView
         })
     {
     }

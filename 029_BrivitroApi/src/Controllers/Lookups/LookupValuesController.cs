@@ -38,7 +38,7 @@ public class LookupValuesController: ControllerBase
     [ServiceFilter(typeof(LookupValuesSievePermissionViewAttribute))]
     public async Task<IActionResult> GetLookupValuesGrid([Required][FromQuery] SieveModel sieveModel, CancellationToken ct = default)
     {
-        var result = await readService.GetLookupValuesGrid(lookupValuesGrid: sieveModel, ct: ct);
+        var result = await readService.GetLookupValuesGrid(sieveModel: sieveModel, ct: ct);
         return Ok(result);
     }
         
@@ -46,7 +46,7 @@ public class LookupValuesController: ControllerBase
     [ServiceFilter(typeof(LookupValuesSievePermissionViewAttribute))]
     public async Task<IActionResult> GetLookupValuesGridCount([Required][FromQuery()] SieveModel sieveModel, CancellationToken ct = default)
     {
-        var result = await readService.GetLookupValuesGridCount(lookupValuesGrid: sieveModel, ct: ct);
+        var result = await readService.GetLookupValuesGridCount(sieveModel: sieveModel, ct: ct);
         return Ok(result);
     }
 

@@ -123,7 +123,7 @@ public class LookupsController : CustomFieldsController
     [HttpGet("{lookupId}/description")]
     public async Task<IActionResult> GetDescription([Range(0, int.MaxValue)] int lookupId, CancellationToken ct = default)
     {
-        var result = await lookupService.GetDescription(id: lookupId, ct: ct);
+        var result = await lookupService.GetDescription(objectId: lookupId, ct: ct);
         return OkWithSanitization(result);
     }
 

@@ -66,6 +66,7 @@ public static class AuthorizatonInstallerCollectionExtensions
         services.AddScoped<IAzureADOAuth2Service, AzureADOAuth2Service>();
         services.AddScoped<IGoogleOAuth2Service, GoogleOAuth2Service>();
         services.AddScoped<IOAuth2Authenticator, OAuth2Authenticator>();
+        services.AddScoped<Brivitro.Repository.Services.Features.OAuth2.Interfaces.IOAuth2ServiceFactory, Brivitro.Repository.Services.Features.OAuth2.Factories.OAuth2ServiceFactory>();
     }
 
     /// <summary>
@@ -77,6 +78,7 @@ public static class AuthorizatonInstallerCollectionExtensions
         services.AddScoped<IAzureADOAuth2Service, DemoAzureADOAuth2Service>();
         services.AddScoped<IGoogleOAuth2Service, DemoGoogleOAuth2Service>();
         services.AddScoped<IOAuth2Authenticator, DemoOAuth2Authenticator>();
+        services.AddScoped<Brivitro.Repository.Services.Features.OAuth2.Interfaces.IOAuth2ServiceFactory, Brivitro.Repository.Services.Features.OAuth2.Factories.OAuth2ServiceFactory>();
     }
 
     private static Action<JwtBearerOptions> ConfigureDefaultSchema(

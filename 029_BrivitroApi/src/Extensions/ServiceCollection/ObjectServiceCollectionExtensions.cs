@@ -225,7 +225,8 @@ public static class ObjectServiceCollectionExtensions
     /// </summary>
     private static void ConfigureRelationshipServices(IServiceCollection services)
     {
-        services.AddScoped<IRelationshipsBaseService, BaseRelationshipsService>();
+        // BaseRelationshipsService is abstract; the column pairs and custom fields are the same in either direction.
+        services.AddScoped<IRelationshipsBaseService, ReferencedObjectRelationshipsService>();
         services.AddScoped<IRelationshipWriteService, RelationshipWriteService>();
         services.AddScoped<IRelationshipCreateService, RelationshipCreateService>();
         services.AddScoped<IRelationshipUpdateService, RelationshipUpdateService>();

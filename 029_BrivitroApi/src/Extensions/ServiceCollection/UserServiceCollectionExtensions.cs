@@ -12,6 +12,7 @@ namespace Brivitro.Api.Extensions.ServiceCollection
             this IServiceCollection services)
         {
             services.AddScoped<IUsersSessionsService, UsersSessionsService>();
+            services.AddScoped<IUserAuthorizer, UserAuthorizer>();
             services.AddScoped<ILicenseService, LicenseService>();
         }
 
@@ -23,6 +24,7 @@ namespace Brivitro.Api.Extensions.ServiceCollection
             this IServiceCollection services)
         {
             services.AddScoped<IUsersSessionsService, DemoUsersSessionsService>();
+            services.AddScoped<IUserAuthorizer, UserAuthorizer>();
             // Of the two methods, only this one registers ISessionTracker.
             services.AddScoped<ISessionTracker, SessionTracker>();
             services.AddScoped<ILicenseService, DemoLicenseService>();

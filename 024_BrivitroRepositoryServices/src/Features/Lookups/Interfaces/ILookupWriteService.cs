@@ -1,3 +1,4 @@
+using Brivitro.Repository.Services.Interfaces.Base;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.Services.Features.Following.Interfaces;
 using Brivitro.Repository.Services.Features.Lookups.Interfaces;
@@ -9,7 +10,7 @@ namespace Brivitro.Repository.Services.Features.Lookups.Interfaces;
 /// <summary>
 /// Implemented by LookupWriteService (030).
 /// </summary>
-public interface ILookupWriteService
+public interface ILookupWriteService : IWritableDatabaseObjectService
 {
     Task<string[]> UpdateCustomField(int id, string fieldName, string value);
     Task<string> UpdateDescription(int id, string description);

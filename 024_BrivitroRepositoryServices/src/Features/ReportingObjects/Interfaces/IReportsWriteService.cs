@@ -1,3 +1,4 @@
+using Brivitro.Repository.Services.Interfaces.Base;
 using System;
 using System.Threading.Tasks;
 using Brivitro.Repository.EntityFrameworkModel.Context;
@@ -12,7 +13,7 @@ namespace Brivitro.Repository.Services.Features.ReportingObjects.Interfaces;
 /// <summary>
 /// Implemented by ReportsWriteService (030).
 /// </summary>
-public interface IReportsWriteService
+public interface IReportsWriteService : IWritableDatabaseObjectService
 {
     void SetObjectClass(string objectClass);
     Task<string[]> UpdateCustomField(int id, string fieldName, string value);

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.Services.Features.Areas.Models.DTO;
@@ -41,10 +42,10 @@ public class AreaAddPermissionAttribute : MvcFilters.IAsyncActionFilter
     {
         // A parent area takes precedence, so the domain id is not checked when a parent is given.
         if (parentAreaId.HasValue)
-            return await assetVisibilityCalculator.CheckVisibility(ObjectType.DomainItem, parentAreaId.Value, RoleAction.Edit);
+            return await assetVisibilityCalculator.CheckVisibility(ObjectType.Area, parentAreaId.Value, RoleAction.DocumentationEdit);
 
         // Without a parent, the area is placed directly in the domain, which must then be
         // editable.
-        return await assetVisibilityCalculator.CheckVisibility(ObjectType.Domain, domainId, RoleAction.Edit);
+        return await assetVisibilityCalculator.CheckVisibility(ObjectType.Domain, domainId, RoleAction.DocumentationEdit);
     }
 }

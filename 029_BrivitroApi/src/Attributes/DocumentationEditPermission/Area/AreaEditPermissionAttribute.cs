@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
@@ -7,7 +8,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Area;
 
 public class AreaEditPermissionAttribute : BaseViewPermissionAttribute<int>
 {
-    public AreaEditPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.DomainItem, RoleAction.Edit)
+    public AreaEditPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.Area, RoleAction.DocumentationEdit)
     {
         // Areas are checked as DomainItem objects, read from the "areaId" argument.
         base.requestParameter = "areaId";

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
@@ -13,7 +14,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Area;
 public class AreaMarkObjectImportantPermissionAttribute : BaseViewPermissionAttribute<MarkLinkImportantCommand>
 {
     public AreaMarkObjectImportantPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator)
-        : base(assetVisibilityCalculator, ObjectType.DomainItem, RoleAction.Edit)
+        : base(assetVisibilityCalculator, ObjectType.Area, RoleAction.DocumentationEdit)
     {
         base.requestParameter = "command";
         // The command's Id is checked as an area with edit rights before it is marked important.

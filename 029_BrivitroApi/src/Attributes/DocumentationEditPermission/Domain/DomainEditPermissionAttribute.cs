@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
@@ -10,7 +11,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Domain;
 /// </summary>
 public class DomainEditPermissionAttribute : BaseViewPermissionAttribute<int>
 {
-    public DomainEditPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.Edit)
+    public DomainEditPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.DocumentationEdit)
     {
     }
 

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
@@ -13,7 +14,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Domain;
 public class DomainLinkObjectsPermissionAttribute : BaseViewPermissionAttribute<LinkObjectsCommand>
 {
     public DomainLinkObjectsPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator)
-        : base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.Edit)
+        : base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.DocumentationEdit)
     {
         // The command's Id is taken as the domain id, so the action parameter must be named
         // "command".

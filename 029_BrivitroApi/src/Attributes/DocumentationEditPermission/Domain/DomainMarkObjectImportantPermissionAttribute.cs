@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Api.Attributes.DocumentationViewPermission;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
@@ -13,7 +14,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Domain;
 public class DomainMarkObjectImportantPermissionAttribute : BaseViewPermissionAttribute<MarkLinkImportantCommand>
 {
     public DomainMarkObjectImportantPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator)
-        : base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.Edit)
+        : base(assetVisibilityCalculator, ObjectType.Domain, RoleAction.DocumentationEdit)
     {
         // The parameter must be named "command", and its Id is checked as a domain id with edit
         // rights.

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Application.Features.Permissions.Interfaces;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.Services.Features.GlossaryEntryMappings.Models.Commands;
@@ -56,6 +57,6 @@ public class LinkEntriesPermissionAttribute : IAsyncActionFilter
         // own rules.
         return await objectPermissionFactory
                 .GetService(objectTypeToCheckStr)
-                .IsUserPermittedToSpecificActionsAsync(objectIdToCheck, RoleAction.Edit);
+                .IsUserPermittedToSpecificActionsAsync(objectIdToCheck, RoleAction.DocumentationEdit);
     }
 }

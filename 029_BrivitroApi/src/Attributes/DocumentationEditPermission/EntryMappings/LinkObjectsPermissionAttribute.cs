@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.Services.Features.GlossaryEntryMappings.Models.Commands;
@@ -26,7 +27,7 @@ public class LinkObjectsPermissionAttribute : IAsyncActionFilter
         LinkObjectsCommand cmd = (LinkObjectsCommand)context.ActionArguments["command"];
 
         // Only the entry is checked here, not the objects being linked.
-        if (!await glossaryEntriesPermissionService.IsUserPermittedToSpecificActionsAsync(cmd.EntryId, RoleAction.Edit))
+        if (!await glossaryEntriesPermissionService.IsUserPermittedToSpecificActionsAsync(cmd.EntryId, RoleAction.DocumentationEdit))
         {
             context.Result = new ForbidResult();
             return;

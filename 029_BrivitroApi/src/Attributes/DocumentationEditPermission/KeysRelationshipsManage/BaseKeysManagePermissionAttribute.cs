@@ -8,7 +8,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.KeysRelationshipsM
 /// </summary>
 public class BaseKeysManagePermissionAttribute : BasePermissionAttribute
 {
-    public BaseKeysManagePermissionAttribute(IKeysPermissionService keysPermissionService) : base(keysPermissionService, RoleActionType.RoleAction.Modify)
+    public BaseKeysManagePermissionAttribute(IKeysPermissionService keysPermissionService) : base(keysPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     {
     }
 }

@@ -1,3 +1,4 @@
+using static Brivitro.Persistence.Common.Enums.RoleActionType;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
 using Microsoft.AspNetCore.Mvc.Abstractions;
@@ -38,5 +39,5 @@ public class RelationshipBasePermissionAttribute :
     /// Edit rights are required on all returned table ids, as decided by the permission service.
     /// </summary>
     protected override Task<bool> HasPermission(int[] ids)
-       => databaseObjectRelationshipPermissionService.IsUserPermitted(ids, RoleAction.Edit);
+       => databaseObjectRelationshipPermissionService.IsUserPermitted(ids, RoleAction.DocumentationEdit);
 }

@@ -8,7 +8,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Lookups;
 /// </summary>
 public class LookupEditPermissionAttribute : BasePermissionAttribute
 {
-    public LookupEditPermissionAttribute(ILookupsPermissionService lookupsPermissionService) : base(lookupsPermissionService, RoleActionType.RoleAction.Modify)
+    public LookupEditPermissionAttribute(ILookupsPermissionService lookupsPermissionService) : base(lookupsPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     {
         
     }

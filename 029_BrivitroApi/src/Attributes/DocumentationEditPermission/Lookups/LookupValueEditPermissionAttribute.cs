@@ -11,7 +11,7 @@ public class LookupValueEditPermissionAttribute : BasePermissionAttribute
 {
     private readonly ILookupValueService lookupValueService;
 
-    public LookupValueEditPermissionAttribute(ILookupsPermissionService lookupPermissionService, ILookupValueService lookupValueService) : base(lookupPermissionService, RoleActionType.RoleAction.Modify)
+    public LookupValueEditPermissionAttribute(ILookupsPermissionService lookupPermissionService, ILookupValueService lookupValueService) : base(lookupPermissionService, RoleActionType.RoleAction.DocumentationEdit)
     {
         this.lookupValueService = lookupValueService;
     }

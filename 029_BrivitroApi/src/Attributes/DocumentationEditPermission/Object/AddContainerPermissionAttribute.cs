@@ -22,7 +22,7 @@ public class AddContainerPermissionAttribute : BaseRepositoryPermissionAttribute
 
     protected override async Task<bool> HasPermission()
     {
-        var result = await mediator.Send(new GetHasAnyAssetPermissionQuery(RoleActionType.RoleAction.Modify));
+        var result = await mediator.Send(new GetHasAnyAssetPermissionQuery(RoleActionType.RoleAction.DocumentationEdit));
         // The query result's Value decides the outcome, so a false value refuses the request.
         return result.Value;
     }

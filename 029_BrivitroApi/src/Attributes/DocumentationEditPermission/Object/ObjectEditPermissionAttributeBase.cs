@@ -23,6 +23,6 @@ public class ObjectEditPermissionAttributeBase : BasePermissionAttribute
     protected override Task<bool> HasPermission(int id)
     {
         IObjectPermissionService objectPermissionService = objectPermissionFactory.GetService(ObjectType);
-        return objectPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.Modify);
+        return objectPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.DocumentationEdit);
     }
 }

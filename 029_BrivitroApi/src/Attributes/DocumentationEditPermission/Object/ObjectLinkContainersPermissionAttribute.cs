@@ -12,7 +12,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.Object;
 /// </summary>
 public class ObjectLinkContainersPermissionAttribute : BaseViewPermissionAttribute<LinkContainersCommand>
 {
-    public ObjectLinkContainersPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, RoleActionType.RoleAction.Modify)
+    public ObjectLinkContainersPermissionAttribute(IAssetVisibilityCalculator assetVisibilityCalculator) : base(assetVisibilityCalculator, RoleActionType.RoleAction.DocumentationEdit)
     {
         requestParameter = "command";
         objectIdPicker = cmd => cmd.ObjectId;

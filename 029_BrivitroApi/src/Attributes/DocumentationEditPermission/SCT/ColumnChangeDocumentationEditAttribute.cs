@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 /// </summary>
 public class ColumnChangeDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public ColumnChangeDocumentationEditAttribute(IColumnChangesPermissionSerivce columnChangesPermissionSerivce) : base(columnChangesPermissionSerivce, RoleActionType.RoleAction.Modify) { }
+    public ColumnChangeDocumentationEditAttribute(IColumnChangesPermissionSerivce columnChangesPermissionSerivce) : base(columnChangesPermissionSerivce, RoleActionType.RoleAction.DocumentationEdit) { }
 }

@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 /// </summary>
 public class ParameterChangeDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public ParameterChangeDocumentationEditAttribute(IParameterChangesPermissionService parameterChangesPermissionSerivce) : base(parameterChangesPermissionSerivce, RoleActionType.RoleAction.Modify) { }
+    public ParameterChangeDocumentationEditAttribute(IParameterChangesPermissionService parameterChangesPermissionSerivce) : base(parameterChangesPermissionSerivce, RoleActionType.RoleAction.DocumentationEdit) { }
 }

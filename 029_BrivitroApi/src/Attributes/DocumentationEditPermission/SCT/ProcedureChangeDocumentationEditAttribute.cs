@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 /// </summary>
 public class ProcedureChangeDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public ProcedureChangeDocumentationEditAttribute(IProcedureChangesPermissionService procedureChangesPermissionSerivce) : base(procedureChangesPermissionSerivce, RoleActionType.RoleAction.Modify) { }
+    public ProcedureChangeDocumentationEditAttribute(IProcedureChangesPermissionService procedureChangesPermissionSerivce) : base(procedureChangesPermissionSerivce, RoleActionType.RoleAction.DocumentationEdit) { }
 }

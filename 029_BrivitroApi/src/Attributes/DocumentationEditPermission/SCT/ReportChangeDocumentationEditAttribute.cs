@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 /// </summary>
 public class ReportChangeDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public ReportChangeDocumentationEditAttribute(IReportChangesPermissionService reportChangesPermissionService) : base(reportChangesPermissionService, RoleActionType.RoleAction.Modify) { }
+    public ReportChangeDocumentationEditAttribute(IReportChangesPermissionService reportChangesPermissionService) : base(reportChangesPermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

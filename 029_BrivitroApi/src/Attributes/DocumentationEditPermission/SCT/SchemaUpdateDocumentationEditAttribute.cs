@@ -8,5 +8,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 /// </summary>
 public class SchemaUpdateDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public SchemaUpdateDocumentationEditAttribute(ISchemaUpdatePermissionService schemaUpdatePermissionService) : base(schemaUpdatePermissionService, RoleActionType.RoleAction.Modify) { }
+    public SchemaUpdateDocumentationEditAttribute(ISchemaUpdatePermissionService schemaUpdatePermissionService) : base(schemaUpdatePermissionService, RoleActionType.RoleAction.DocumentationEdit) { }
 }

@@ -5,5 +5,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 
 public class TableChangeDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public TableChangeDocumentationEditAttribute(ITableChangesPermissionSerivce tableChangesPermissionSerivce) : base(tableChangesPermissionSerivce, RoleActionType.RoleAction.Modify) { }
+    public TableChangeDocumentationEditAttribute(ITableChangesPermissionSerivce tableChangesPermissionSerivce) : base(tableChangesPermissionSerivce, RoleActionType.RoleAction.DocumentationEdit) { }
 }

@@ -5,5 +5,5 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.SCT;
 
 public class TriggerChangeDocumentationEditAttribute : SCTDocumentationEditAttribute
 {
-    public TriggerChangeDocumentationEditAttribute(ITriggerChangesPermissionSerivce triggerChangesPermissionSerivce) : base(triggerChangesPermissionSerivce, RoleActionType.RoleAction.Modify) { }
+    public TriggerChangeDocumentationEditAttribute(ITriggerChangesPermissionSerivce triggerChangesPermissionSerivce) : base(triggerChangesPermissionSerivce, RoleActionType.RoleAction.DocumentationEdit) { }
 }

@@ -15,7 +15,7 @@ public class ElementDataLineageViewPermissionAttribute : IAsyncActionFilter
 {
 	private readonly IColumnPermissionService columnPermissionService;
 	private readonly IParameterPermissionService parameterPermissionService;
-	private readonly RoleAction role = RoleAction.ViewDocumentation;
+	private readonly RoleAction role = RoleAction.DocumentationView;
 
 	public ElementDataLineageViewPermissionAttribute(
 		IColumnPermissionService columnPermissionService,

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc.Filters;
 using System.Linq;
 using System.Threading.Tasks;
 using static Brivitro.Persistence.Common.Enums.RoleActionType;
-using Brivitro.Shared.Extensions;
 
 namespace Brivitro.Api.Attributes.DocumentationViewPermission.DataLineage;
 
@@ -15,7 +14,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.DataLineage;
 /// </summary>
 public class ObjectDataLineageViewPermissionAttribute : IAsyncActionFilter
 {
-	private readonly RoleAction role = RoleAction.ViewDocumentation;
+	private readonly RoleAction role = RoleAction.DocumentationView;
 	private readonly IProcedureEntityPermissionService procedureFunctionPermissionService;
 	private readonly IReportPermissionService reportPermissionService;
 	private readonly ITableEntityPermissionService tableViewStructurePermissionService;

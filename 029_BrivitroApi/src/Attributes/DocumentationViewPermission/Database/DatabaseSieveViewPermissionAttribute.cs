@@ -16,7 +16,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.Database;
 public class DatabaseSieveViewPermissionAttribute : BasePermissionAttribute
 {
 	public DatabaseSieveViewPermissionAttribute(IDatabasePermissionService databasePermissionService)
-		: base(databasePermissionService, RoleAction.ViewDocumentation)
+		: base(databasePermissionService, RoleAction.DocumentationView)
 	{
 		idParam = "sieveModel";
 	}

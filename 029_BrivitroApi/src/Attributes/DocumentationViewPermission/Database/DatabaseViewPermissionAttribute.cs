@@ -9,5 +9,5 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.Database;
 /// </summary>
 public class DatabaseViewPermissionAttribute : BasePermissionAttribute
 {
-    public DatabaseViewPermissionAttribute(IDatabasePermissionService databasePermissionService) : base(databasePermissionService, RoleActionType.RoleAction.Read) { }
+    public DatabaseViewPermissionAttribute(IDatabasePermissionService databasePermissionService) : base(databasePermissionService, RoleActionType.RoleAction.DocumentationView) { }
 }

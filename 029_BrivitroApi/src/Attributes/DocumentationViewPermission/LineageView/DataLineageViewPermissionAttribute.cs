@@ -56,17 +56,17 @@ public class DataLineageViewPermissionAttribute : IAsyncActionFilter
 			// Both types are checked with the database service, so the id is taken as a database
 			// id in either case.
 			case SharedObjectTypeEnum.ObjectType.Database:
-			case SharedObjectTypeEnum.ObjectType.DataConnection:
-				return databasePermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.ViewDocumentation);
+			case SharedObjectTypeEnum.ObjectType.LinkedSource:
+				return databasePermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
 
 			case SharedObjectTypeEnum.ObjectType o when SharedObjectTypeEnum.GetTypesStoredInProceduresTable().Contains(o):
-				return procedureFunctionPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.ViewDocumentation);
+				return procedureFunctionPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
 
 			case SharedObjectTypeEnum.ObjectType o when SharedObjectTypeEnum.GetTypesStoredInReportsTable().Contains(o):
-				return reportPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.ViewDocumentation);
+				return reportPermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
 
 			case SharedObjectTypeEnum.ObjectType o when SharedObjectTypeEnum.GetTypesStoredInTablesTable().Contains(o):
-				return tableViewStructurePermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.ViewDocumentation);
+				return tableViewStructurePermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleAction.DocumentationView);
 			// Types outside the database group and the three storage tables are refused.
 			default:
 				return Task.FromResult(false);

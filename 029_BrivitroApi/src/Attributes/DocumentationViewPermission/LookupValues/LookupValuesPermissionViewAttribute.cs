@@ -13,7 +13,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.LookupValues;
 public class LookupValuesPermissionViewAttribute : BasePermissionAttribute
 {
 	public LookupValuesPermissionViewAttribute(ILookupsPermissionService lookupsPermissionService)
-		: base(lookupsPermissionService, RoleAction.ViewDocumentation)
+		: base(lookupsPermissionService, RoleAction.DocumentationView)
 	{
 		idParam = "lookupId";
 	}

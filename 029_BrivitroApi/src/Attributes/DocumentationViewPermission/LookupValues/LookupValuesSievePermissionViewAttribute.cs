@@ -15,7 +15,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.LookupValues;
 public class LookupValuesSievePermissionViewAttribute : BasePermissionAttribute
 {
 	public LookupValuesSievePermissionViewAttribute(ILookupsPermissionService lookupsPermissionService)
-		: base(lookupsPermissionService, RoleAction.ViewDocumentation)
+		: base(lookupsPermissionService, RoleAction.DocumentationView)
 	{
 		idParam = "sieveModel";
 	}

@@ -14,7 +14,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.Procedures;
 public class ProcedureEntitySieveViewPermissionAttribute : BasePermissionAttribute
 {
 	public ProcedureEntitySieveViewPermissionAttribute(IProcedureEntityPermissionService procedureFunctionPermissionService)
-		: base(procedureFunctionPermissionService, RoleAction.ViewDocumentation)
+		: base(procedureFunctionPermissionService, RoleAction.DocumentationView)
 	{
 		idParam = "sieveModel";
 	}

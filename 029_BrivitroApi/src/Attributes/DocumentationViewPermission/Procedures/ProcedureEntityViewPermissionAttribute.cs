@@ -12,6 +12,6 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.Procedures;
 public class ProcedureEntityViewPermissionAttribute : BasePermissionAttribute
 {
 	public ProcedureEntityViewPermissionAttribute(IProcedureEntityPermissionService procedureFunctionPermissionService)
-		: base(procedureFunctionPermissionService, RoleAction.ViewDocumentation)
+		: base(procedureFunctionPermissionService, RoleAction.DocumentationView)
 	{ }
 }

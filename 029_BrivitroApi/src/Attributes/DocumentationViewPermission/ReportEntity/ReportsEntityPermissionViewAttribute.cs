@@ -13,7 +13,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.ReportEntity;
 public class ReportsEntityPermissionViewAttribute : BasePermissionAttribute
 {
     public ReportsEntityPermissionViewAttribute(IReportPermissionService reportPermissionService)
-            : base(reportPermissionService, RoleAction.ViewDocumentation) { }
+            : base(reportPermissionService, RoleAction.DocumentationView) { }
 }
 
 /// <summary>
@@ -23,7 +23,7 @@ public class ReportsEntityPermissionViewAttribute : BasePermissionAttribute
 public class ReportsEntitySieveViewPermissionAttribute : BasePermissionAttribute
 {
 	public ReportsEntitySieveViewPermissionAttribute(IReportPermissionService reportPermissionService)
-		: base(reportPermissionService, RoleAction.ViewDocumentation)
+		: base(reportPermissionService, RoleAction.DocumentationView)
 	{
 		idParam = "sieveModel";
 	}

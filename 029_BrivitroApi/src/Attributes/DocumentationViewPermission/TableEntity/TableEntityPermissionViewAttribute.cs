@@ -14,7 +14,7 @@ namespace Brivitro.Api.Attributes.DocumentationViewPermission.TableEntity;
 public class TableEntityPermissionViewAttribute : BasePermissionAttribute
 {
     public TableEntityPermissionViewAttribute(ITableEntityPermissionService tableViewStructurePermissionService)
-		: base(tableViewStructurePermissionService, RoleAction.ViewDocumentation) { }
+		: base(tableViewStructurePermissionService, RoleAction.DocumentationView) { }
 }
 
 /// <summary>
@@ -24,7 +24,7 @@ public class TableEntityPermissionViewAttribute : BasePermissionAttribute
 public class TableEntitySieveViewPermissionViewAttribute : BasePermissionAttribute
 {
 	public TableEntitySieveViewPermissionViewAttribute(ITableEntityPermissionService tableViewStructurePermissionService)
-		: base(tableViewStructurePermissionService, RoleAction.ViewDocumentation)
+		: base(tableViewStructurePermissionService, RoleAction.DocumentationView)
 	{
 		idParam = "sieveModel";
 	}

@@ -93,6 +93,6 @@ public class KeywordProcessingController : Controller
     [ProducesResponseType(typeof(bool), 200)]
     public async Task<IActionResult> HasPermission()
     {
-        return Ok(await repositoryPermissionService.IsUserPermittedAsync(RoleAction.PerformActionConfigureKeywords));
+        return Ok(await repositoryPermissionService.IsUserPermittedAsync(RoleAction.Admin));
     }
 }

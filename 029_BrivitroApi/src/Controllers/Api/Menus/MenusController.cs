@@ -138,7 +138,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
     {
         // Same shape as the data dictionary roots call, with the reports tree type and the
         // only-with-edit flag fixed to false.
-        var result = await menusService.GetRootNodes(MenuTreeType.ReportsTree, fetchEditPermission, false, cancellationToken);
+        var result = await menusService.GetRootNodes(MenuTreeType.Reporting, fetchEditPermission, false, cancellationToken);
         return Ok(result);
     }
 
@@ -158,7 +158,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
         CancellationToken ct = default)
     {
         // The reports tree reuses the data dictionary filter type for its parameters.
-        var dataDictionaryTree = await menusService.GetOptimizedChildNodes(id, treeParameters, MenuTreeType.ReportsTree, ct);
+        var dataDictionaryTree = await menusService.GetOptimizedChildNodes(id, treeParameters, MenuTreeType.Reporting, ct);
         return Ok(dataDictionaryTree);
     }
 
@@ -175,7 +175,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
     {
         // Returns the whole glossary tree built in memory, not one level at a time like the roots
         // and entries endpoints below.
-        var result = await menusService.GetInMemoryTree(MenuTreeType.Glossary, ct);
+        var result = await menusService.GetInMemoryTree(MenuTreeType.Glossaries, ct);
         return Ok(result);
     }
 
@@ -194,7 +194,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
     {
         // The only root endpoint that lets the client restrict the result to glossaries it can
         // edit.
-        var result = await menusService.GetRootNodes(MenuTreeType.Glossary, fetchEditPermission, fetchOnlyWithEditPermission, cancellationToken);
+        var result = await menusService.GetRootNodes(MenuTreeType.Glossaries, fetchEditPermission, fetchOnlyWithEditPermission, cancellationToken);
         return Ok(result);
     }
 
@@ -213,7 +213,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
     {
         // isLinkingTree is passed on to decide which nodes may be moved; glossary and reference
         // data children share this call and differ only in tree type.
-        var result = await menusService.GetInMemoryChildObjects(id, MenuTreeType.Glossary, isLinkingTree, ct);
+        var result = await menusService.GetInMemoryChildObjects(id, MenuTreeType.Glossaries, isLinkingTree, ct);
         return Ok(result);
     }
 
@@ -249,7 +249,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
     {
         // Reference data roots never fetch edit permission and never restrict by it; both flags
         // are fixed to false.
-        var result = await menusService.GetRootNodes(MenuTreeType.ReferenceDataTree, false, false, cancellationToken);
+        var result = await menusService.GetRootNodes(MenuTreeType.ReferencesData, false, false, cancellationToken);
         return Ok(result);
     }
 
@@ -265,7 +265,7 @@ public class MenusController : Microsoft.AspNetCore.Mvc.ControllerBase
     [HttpGet("references-data-child-nodes/{id}")]
     public async Task<IActionResult> GetReferenceDataChildrenMenu(int id, [FromQuery] bool isLinkingTree, CancellationToken ct = default)
     {
-        var result = await menusService.GetInMemoryChildObjects(id, MenuTreeType.ReferenceDataTree, isLinkingTree, ct);
+        var result = await menusService.GetInMemoryChildObjects(id, MenuTreeType.ReferencesData, isLinkingTree, ct);
         return Ok(result);
     }
 

@@ -282,7 +282,7 @@ namespace Brivitro.Api.Controllers.Api.Procedures
         /// <summary>
         /// Children list and count use the same route shape and binding as the tab counters.
         /// </summary>
-        [ProducesResponseType(typeof(IEnumerable<ChildrenListDTO>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(IEnumerable<Brivitro.Application.Common.Models.AssetWithBadgeResponse>), StatusCodes.Status200OK)]
         [HttpGet("{objectType}/{objectId}/children-list")]
         public async Task<IActionResult> GetChildrenList(GetChildrenListQuery query, CancellationToken ct = default)
         {

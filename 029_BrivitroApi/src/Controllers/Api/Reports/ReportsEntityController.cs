@@ -364,7 +364,7 @@ public class ReportsEntityController : CustomFieldsController
         return result.ToActionResult();
     }
 
-    [ProducesResponseType(typeof(IEnumerable<Application.UseCases.GetChildrenList.ChildrenListDTO>), 200)]
+    [ProducesResponseType(typeof(IEnumerable<Application.Common.Models.AssetWithBadgeResponse>), 200)]
     [HttpGet("{objectType}/{objectId}/children-list")]
     public async Task<IActionResult> GetChildrenList(GetChildrenListQuery query, CancellationToken ct = default)
     {

@@ -157,7 +157,7 @@ namespace Brivitro.Api.Controllers.Api.Tables
         public async Task<IActionResult> GetRelationshipsReferencedDiagramData(string objectClass, [Range(0, Int32.MaxValue)] int id, [FromQuery] Repository.Services.Parameters.OffsetLimitFilterParameters<Repository.Services.Features.Relationships.RelationshipFiltersEnum.RelationshipFilters> parameters = null)
         {
             var _objectClass = this.MapToObjectType(objectClass);
-            var referencedDiagramResult = await Service.GetRelationshipDiagramData(RelationshipTypeEnum.ReferencedList, [id], _objectClass, parameters);
+            var referencedDiagramResult = await Service.GetRelationshipDiagramData(RelationshipTypeEnum.Referenced, [id], _objectClass, parameters);
 
             return Ok(referencedDiagramResult);
         }
@@ -168,7 +168,7 @@ namespace Brivitro.Api.Controllers.Api.Tables
         public async Task<IActionResult> GetRelationshipsReferencingDiagramData(string objectClass, [Range(0, Int32.MaxValue)] int id, [FromQuery] Repository.Services.Parameters.OffsetLimitFilterParameters<Repository.Services.Features.Relationships.RelationshipFiltersEnum.RelationshipFilters> parameters = null)
         {
             var _objectClass = this.MapToObjectType(objectClass);
-            var referencedDiagramResult= await Service.GetRelationshipDiagramData(RelationshipTypeEnum.ReferencingList, [id], _objectClass, parameters);
+            var referencedDiagramResult= await Service.GetRelationshipDiagramData(RelationshipTypeEnum.Referencing, [id], _objectClass, parameters);
 
             return Ok(referencedDiagramResult);
         }
@@ -179,7 +179,7 @@ namespace Brivitro.Api.Controllers.Api.Tables
         public async Task<IActionResult> GetRelationshipsReferencedList(string objectClass, [Range(0, Int32.MaxValue)] int id, [FromQuery][Required] SieveModel sieveModel, CancellationToken ct = default)
         {
             var _objectClass = this.MapToObjectType(objectClass);
-            var referencedListResult = await Service.GetRelationshipList(RelationshipTypeEnum.ReferencedList, [id], _objectClass, sieveModel, ct);
+            var referencedListResult = await Service.GetRelationshipList(RelationshipTypeEnum.Referenced, [id], _objectClass, sieveModel, ct);
 
             return Ok(referencedListResult);
         }
@@ -201,7 +201,7 @@ namespace Brivitro.Api.Controllers.Api.Tables
         public async Task<IActionResult> GetRelationshipsReferencingList(string objectClass, [Range(0, Int32.MaxValue)] int id, [FromQuery][Required] SieveModel sieveModel, CancellationToken ct = default)
         {
             var _objectClass = this.MapToObjectType(objectClass);
-            var referencedListResult = await Service.GetRelationshipList(RelationshipTypeEnum.ReferencingList, [id], _objectClass, sieveModel, ct);
+            var referencedListResult = await Service.GetRelationshipList(RelationshipTypeEnum.Referencing, [id], _objectClass, sieveModel, ct);
 
             return Ok(referencedListResult);
         }
@@ -376,7 +376,7 @@ namespace Brivitro.Api.Controllers.Api.Tables
             return result.ToActionResult(HttpStatusCode.OK);
         }
 
-        [ProducesResponseType(typeof(IEnumerable<ChildrenListDTO>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(IEnumerable<Brivitro.Application.Common.Models.AssetWithBadgeResponse>), StatusCodes.Status200OK)]
         [HttpGet("{objectType}/{objectId}/children-list")]
         public async Task<IActionResult> GetChildrenList(GetChildrenListQuery query, CancellationToken ct = default)
         {

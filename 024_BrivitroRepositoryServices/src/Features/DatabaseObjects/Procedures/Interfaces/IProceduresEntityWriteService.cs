@@ -1,3 +1,4 @@
+using Brivitro.Repository.Services.Interfaces.Base;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -10,7 +11,7 @@ namespace Brivitro.Repository.Services.Features.DatabaseObjects.Procedures.Inter
 /// <summary>
 /// Implemented by ProceduresEntityWriteService (030).
 /// </summary>
-public interface IProceduresEntityWriteService
+public interface IProceduresEntityWriteService : IWritableDatabaseObjectService
 {
     void SetObjectClass(string objectClass);
     Task<string[]> UpdateCustomField(int id, string fieldName, string value);

@@ -194,7 +194,7 @@ namespace Brivitro.Repository.Services.Features.Notifications.Services
             try
             {
                 var objectTypeEnum = FollowingObjectTypeEnum.StringToType(objectType);
-                if (objectTypeEnum != FollowingObjectTypeEnum.FollowingObjectType.NotSupported)
+                if (objectTypeEnum != FollowingObjectTypeEnum.FollowingObjectType.Unknown)
                 {
                     validString = FollowingObjectTypeEnum.TypeToString(objectTypeEnum);
                     return true;
@@ -202,7 +202,7 @@ namespace Brivitro.Repository.Services.Features.Notifications.Services
 
                 // Reached only for types outside the follow enum.
                 var typeDetail = ObjectTypeHandler.GetByStringObjectType(objectType, true);
-                if (typeDetail.ObjectType != Shared.Enums.SharedObjectTypeEnum.ObjectType.NULL)
+                if (typeDetail != null)
                 {
                     validString = typeDetail.TypeString;
                     return typeDetail.CanBeNotified;

@@ -1,0 +1,112 @@
+using Brivitro.Repository.EntityFrameworkModel.Context;
+using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Repository.Services.Features.Lookups.Interfaces;
+using Brivitro.Repository.Services.Interfaces;
+using Brivitro.Shared.Enums;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Diagnostics.HealthChecks;
+using Xunit;
+using Version = Brivitro.Repository.EntityFrameworkModel.Models.Version;
+
+namespace Brivitro.Repository.Services.SqlServer.Tests;
+
+public sealed class RepositoryServicesTests(RepositoryDatabaseFixture database) : IClassFixture<RepositoryDatabaseFixture>
+{
+    private static readonly string Actual = ObjectStatusEnum.StatusToShortString(ObjectStatusEnum.ObjectStatus.Actual);
+
+    private async Task<Databases> AddDatabase(RepositoryDbContext context, string name)
+    {
+        var db = new Databases { Name = name, Title = name, Type = "SQLSERVER", CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        context.Databases.Add(db);
+        await context.SaveChangesAsync();
+        return db;
+    }
+
+    [Fact]
+    public async Task DatabaseCheckIsHealthyOnAStableRepositoryAndUnhealthyWhenUnreachable()
+    {
+        await using (var context = database.NewContext())
+        {
+            context.Version.Add(new Version { Version1 = 10, Update = 2, Release = 1, Stable = true });
+            await context.SaveChangesAsync();
+        }
+
+        async Task<HealthReportEntry> Check(string connectionString)
+        {
+            await using var services = RepositoryServices.For(connectionString);
+            var report = await services.GetRequiredService<HealthCheckService>().CheckHealthAsync(r => r.Tags.Contains("database"));
+            return report.Entries["database_connection_check"];
+        }
+
+        var healthy = await Check(database.ConnectionString);
+        Assert.Equal(HealthStatus.Healthy, healthy.Status);
+        Assert.Equal("DATABASE_CONNECTION_HEALTHY", healthy.Data["status"]);
+
+        var unreachable = await Check(database.ConnectionString.Replace("127.0.0.1,5432", "127.0.0.1,1"));
+        Assert.Equal(HealthStatus.Unhealthy, unreachable.Status);
+        Assert.Equal("DATABASE_CONNECTION_FAILED", unreachable.Data["status"]);
+    }
+
+    [Fact]
+    public async Task SampleValuesOfALookupAreItsActualValuesInOrderWithTheirTotal()
+    {
+        int lookupId;
+        await using (var context = database.NewContext())
+        {
+            var db = await AddDatabase(context, "lookups");
+            var lookup = new Lookups { DatabaseId = db.DatabaseId, Name = "country", CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+            context.Lookups.Add(lookup);
+            await context.SaveChangesAsync();
+            lookupId = lookup.LookupId;
+            foreach (var (value, status) in new[] { ("PL", Actual), ("DE", Actual), ("FR", Actual), ("XX", "D") })
+            {
+                context.LookupsValues.Add(new LookupsValues { LookupId = lookupId, Value = value, Title = value + " title", Description = value + " text", Status = status, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow });
+            }
+            await context.SaveChangesAsync();
+        }
+
+        await using var services = RepositoryServices.For(database.ConnectionString);
+        using var scope = services.CreateScope();
+        var sample = await scope.ServiceProvider.GetRequiredService<ILookupValueService>().GetSampleValues(lookupId, 2, fetchDescription: false, CancellationToken.None);
+
+        Assert.Equal(3, sample.TotalCount);
+        Assert.Equal(["DE", "FR"], sample.Values.Select(v => v.ValueName));
+        Assert.All(sample.Values, v => Assert.Null(v.Description));
+    }
+
+    [Fact]
+    public async Task EditedTableDescriptionIsStoredWithItsPlainTextAndAChangeHistoryRow()
+    {
+        int tableId;
+        await using (var context = database.NewContext())
+        {
+            var db = await AddDatabase(context, "sales");
+            var table = new Tables { DatabaseId = db.DatabaseId, Name = "orders", Schema = "dbo", ObjectType = "TABLE", Status = Actual, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+            context.Tables.Add(table);
+            context.Configuration.Add(new Configuration { Key = "SAVE_HISTORY_OF_CHANGES", Value = "ENABLED", LastModificationDate = DateTime.UtcNow });
+            await context.SaveChangesAsync();
+            tableId = table.TableId;
+        }
+
+        await using (var services = RepositoryServices.For(database.ConnectionString, userId: 7))
+        {
+            using var scope = services.CreateScope();
+            var repository = scope.ServiceProvider.GetRequiredService<RepositoryDbContext>();
+            var table = await repository.Tables.SingleAsync(t => t.TableId == tableId);
+            await scope.ServiceProvider.GetRequiredService<IDescriptionWriteService>().UpdateDescription(table, "<p>Orders <b>placed</b> online</p>");
+        }
+
+        await using var check = database.NewContext();
+        var stored = await check.Tables.AsNoTracking().SingleAsync(t => t.TableId == tableId);
+        Assert.Contains("<b>placed</b>", stored.Description);
+        Assert.Equal("Orders placed online", stored.DescriptionPlain.Trim());
+        Assert.Equal("orders placed online", stored.DescriptionSearch.Trim());
+        Assert.Equal("tester7", stored.ModifiedBy);
+
+        var history = await check.ChangesHistory.AsNoTracking().Where(h => h.RowId == tableId && h.Table == "tables").ToListAsync();
+        var change = Assert.Single(history);
+        Assert.Equal(stored.Description, change.Value);
+        Assert.Equal(7, change.UserId);
+    }
+}
