@@ -7,7 +7,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Diagnostics.HealthChecks;
 using Xunit;
-using Version = Brivitro.Repository.EntityFrameworkModel.Models.Version;
 
 namespace Brivitro.Repository.Services.SqlServer.Tests;
 
@@ -26,12 +25,7 @@ public sealed class RepositoryServicesTests(RepositoryDatabaseFixture database) 
     [Fact]
     public async Task DatabaseCheckIsHealthyOnAStableRepositoryAndUnhealthyWhenUnreachable()
     {
-        await using (var context = database.NewContext())
-        {
-            context.Version.Add(new Version { Version1 = 10, Update = 2, Release = 1, Stable = true });
-            await context.SaveChangesAsync();
-        }
-
+        // The schema (stubs/SqlServer/views/08_version.sql) gives the repository its stable version row.
         async Task<HealthReportEntry> Check(string connectionString)
         {
             await using var services = RepositoryServices.For(connectionString);
