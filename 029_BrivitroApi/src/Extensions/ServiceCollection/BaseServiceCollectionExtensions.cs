@@ -74,6 +74,16 @@ public static class BaseServiceCollectionExtensions
         services.AddScoped<IBaseCurrentUserService, BaseCurrentUserService>();
         services.AddScoped<ICurrentUserService, CurrentUserService>();
         services.AddScoped<IRepositoryService, RepositoryService>();
+        // What RepositoryService sets up, checks and upgrades a repository with (Brivitro.Repository).
+        services.AddScoped<Brivitro.Repository.Interfaces.IRepositoryManagementService, Brivitro.Repository.Management.RepositoryManagementService>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IAzureSqlDatabaseChecker, Brivitro.Repository.Management.AzureSqlDatabaseChecker>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IRepositoryUserManager, Brivitro.Repository.Management.RepositoryUserManager>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IRepositorySettingsProvider, Brivitro.Repository.Management.RepositorySettingsProvider>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IAppSettingsService>(_ => new Brivitro.Repository.Management.AppSettingsService());
+        services.AddScoped<Brivitro.Repository.Interfaces.IRepositoryUpgradeService, Brivitro.Repository.Management.RepositoryUpgradeService>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IRepositoryConfigurationService, Brivitro.Repository.Management.RepositoryConfigurationService>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IRepositoryVersionProvider, Brivitro.Repository.Management.RepositoryVersionProvider>();
+        services.AddScoped<Brivitro.Repository.Interfaces.IDatabaseConnectionBuilder, Brivitro.Repository.Management.DatabaseConnectionBuilder>();
         services.AddScoped<ISessionsService, SessionsService>();
         services.AddScoped<SourceValidationService>();
         services.AddScoped<CustomFieldJoinMethod>();
