@@ -11,6 +11,21 @@ using Brivitro.Repository.Services.Settings;
 using Brivitro.Repository.Services.SqlServer.Features.Lookups.Services;
 using Brivitro.Repository.Services.SqlServer.Features.Lookups.Services.Queries;
 using Brivitro.Repository.Services.SqlServer.Services.WriteServices;
+using Brivitro.Repository.Services.Features.Dependencies.Interfaces;
+using Brivitro.Repository.Services.SqlServer.Features.Dependencies.Services;
+using Brivitro.Repository.Services.SqlServer.Features.DataLineage.ObjectLevel.Services;
+using Brivitro.Repository.Services.Features.Permissions.Groups.Interfaces;
+using Brivitro.Repository.Services.Features.Permissions.Groups.Interfaces.Queries;
+using Brivitro.Repository.Services.Features.Permissions.UserGroups.Interfaces;
+using Brivitro.Repository.Services.Features.Permissions.UserGroups.Interfaces.Queries;
+using Brivitro.Repository.Services.Features.Permissions.Users.Interfaces.Validation;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.Groups.Services;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.Groups.Services.Queries;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.UserGroups.Services;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.UserGroups.Services.Queries;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.Users.Interfaces;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.Users.Services.Queries;
+using Brivitro.Repository.Services.SqlServer.Features.Permissions.Users.Services.Validation;
 using Brivitro.Settings.Cryptography;
 using Brivitro.UserContext.Features.ChangesHistory.Services;
 using Brivitro.UserContext.Features.RepositoryConnection;
@@ -24,7 +39,7 @@ using Sieve.Services;
 namespace Brivitro.Repository.Services.SqlServer.Tests;
 
 /// <summary>
-/// The services under test registered as the API registers them (AddBase, AddObject, the settings' DefaultConnection,
+/// The services under test registered as the API registers them (AddBase, AddObject, AddDataLineage, AddUsersManagement, the settings' DefaultConnection,
 /// AddPersistence, AddBrivitroHealthChecks), with an in-memory configuration whose stored connection string is encrypted
 /// as in appsettings.json.
 /// </summary>
@@ -59,6 +74,15 @@ internal static class RepositoryServices
         services.AddScoped<IDescriptionWriteService, DescriptionWriteService>();
         services.AddScoped<ILookupValueService, LookupValueService>();
         services.AddScoped<ILookupQueryService, LookupQueryService>();
+        services.AddScoped<IDependenciesService, DependenciesService>();
+        services.AddScoped<DataLineageLazyDataService>();
+        services.AddScoped<IAdminUsersQueryService, AdminUsersQueryService>();
+        services.AddScoped<IGroupsQueryService, GroupsQueryService>();
+        services.AddScoped<IGroupsValidationService, GroupValidationService>();
+        services.AddScoped<IUserGroupsQueryService, UserGroupsQueryService>();
+        services.AddScoped<IUserGroupWriteValidationService, UserGroupWriteValidationService>();
+        services.AddScoped<IUserValidationService, UserValidationService>();
+        services.AddScoped<IUsersGroupWriteService, UserGroupWriteService>();
         return services.BuildServiceProvider();
     }
 
