@@ -48,12 +48,13 @@ namespace Brivitro.Web.Installer.Tests
 
                 var api = ConfigFilesManager.GetApiConfig();
                 Assert.NotEqual(string.Empty, (string)api.SelectToken("JwtAuthentication.TokensKey"));
-                Assert.Equal($"http://localhost:{port}", (string)api.SelectToken("ClientSettings.ClientUrl"));
+                Assert.Equal($"http://localhost:{port}", (string)api.SelectToken("Saml2Client.ClientUrl"));
                 Assert.Equal(string.Empty, (string)api.SelectToken("DefaultConnection.ConnectionString"));
                 var ui = ConfigFilesManager.GetUiConfig();
                 Assert.Equal("/api/", ui["apiUrl"]);
                 Assert.Equal("yes", ui["backgroundCrashReporting"]);
                 Assert.Equal(Settings.Default.WebPortalVersion, File.ReadAllText(Path.Combine(appsDir, "API", "version")));
+                Assert.Contains("Brivitro.Api.exe", File.ReadAllText(Path.Combine(appsDir, "API", "web.config")));
                 Assert.True(File.Exists(Path.Combine(appsDir, "installer.settings")));
             }
         }
