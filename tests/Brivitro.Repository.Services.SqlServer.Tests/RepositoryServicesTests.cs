@@ -2,6 +2,9 @@ using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Lookups.Interfaces;
 using Brivitro.Repository.Services.Interfaces;
+using Brivitro.Repository.Services.SqlServer.Extensions;
+using static Brivitro.Repository.Services.Features.DatabaseObjects.Columns.ColumnFiltersEnum;
+using static Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
 using Brivitro.Shared.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -102,5 +105,36 @@ public sealed class RepositoryServicesTests(RepositoryDatabaseFixture database) 
         var change = Assert.Single(history);
         Assert.Equal(stored.Description, change.Value);
         Assert.Equal(7, change.UserId);
+    }
+
+    [Fact]
+    public async Task ListFiltersNarrowColumnsByTextOrCustomFieldAndTablesByDatabaseAndName()
+    {
+        await using var context = database.NewContext();
+        var sales = await AddDatabase(context, "sales_filters");
+        var archive = await AddDatabase(context, "archive_filters");
+        var orders = new Tables { DatabaseId = sales.DatabaseId, Name = "orders", Schema = "dbo", ObjectType = "TABLE", Status = Actual, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        var lines = new Tables { DatabaseId = archive.DatabaseId, Name = "order_lines", Schema = "dbo", ObjectType = "TABLE", Status = Actual, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        context.Tables.AddRange(orders, lines, new Tables { DatabaseId = archive.DatabaseId, Name = "customers", Schema = "dbo", ObjectType = "TABLE", Status = Actual, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow });
+        await context.SaveChangesAsync();
+        foreach (var (name, field1) in new[] { ("order_id", null), ("amount", "money"), ("note", null) })
+        {
+            context.Columns.Add(new Columns { TableId = orders.TableId, Name = name, Field1 = field1, Status = Actual, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow });
+        }
+        await context.SaveChangesAsync();
+
+        async Task<string[]> ColumnNames(string text, params CustomFields[] definitions) => await context.Columns.Where(c => c.TableId == orders.TableId)
+            .QueryFilters(new Dictionary<ColumnFilters, string> { [ColumnFilters.Text] = text }, definitions).Select(c => c.Name).OrderBy(n => n).ToArrayAsync();
+        Assert.Equal(new[] { "order_id" }, await ColumnNames("order"));
+        Assert.Empty(await ColumnNames("money"));
+        Assert.Equal(new[] { "amount" }, await ColumnNames("money", new CustomFields { FieldName = "Field1" }));
+        Assert.Equal(3, (await ColumnNames("")).Length);
+
+        var tables = await context.Tables.QueryFilters(new Dictionary<DataDictionaryFilters, string>
+        {
+            [DataDictionaryFilters.DatabaseIn] = $"{archive.DatabaseId}",
+            [DataDictionaryFilters.Name] = "order",
+        }).Select(t => t.Name).ToArrayAsync();
+        Assert.Equal(new[] { "order_lines" }, tables);
     }
 }
