@@ -13,26 +13,15 @@ namespace Microsoft.Data.SqlClient
         private const int SqlServerDefaultPort = 1433;
         private const string UnixSocketDirectory = "/var/run/postgresql";
 
-        private static readonly object switchesLock = new object();
-        private static bool switchesApplied;
-
         /// <summary>
         /// SQL Server's datetime has no time zone kind and no infinity: DateTime values of any Kind
         /// go to timestamp (without time zone), and DateTime.MinValue/MaxValue stay plain dates.
-        /// Runs before the first Npgsql connection of the process.
+        /// Runs before the first Npgsql connection of the process; running it again changes nothing.
         /// </summary>
         internal static void ApplySwitches()
         {
-            lock (switchesLock)
-            {
-                if (switchesApplied)
-                {
-                    return;
-                }
-                AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
-                AppContext.SetSwitch("Npgsql.DisableDateTimeInfinityConversions", true);
-                switchesApplied = true;
-            }
+            AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+            AppContext.SetSwitch("Npgsql.DisableDateTimeInfinityConversions", true);
         }
 
         /// <summary>
@@ -42,8 +31,10 @@ namespace Microsoft.Data.SqlClient
         /// through the local socket (peer authentication) when the server is this machine.
         /// </summary>
         internal static string FromSqlServer(string connectionString)
+            => FromSqlServer(new SqlConnectionStringBuilder(connectionString ?? string.Empty));
+
+        internal static string FromSqlServer(SqlConnectionStringBuilder sql)
         {
-            var sql = new SqlConnectionStringBuilder(connectionString ?? string.Empty);
             var pg = new NpgsqlConnectionStringBuilder();
 
             string host = sql.DataSource?.Trim() ?? string.Empty;

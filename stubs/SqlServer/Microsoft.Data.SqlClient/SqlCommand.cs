@@ -109,53 +109,25 @@ namespace Microsoft.Data.SqlClient
         public override int ExecuteNonQuery()
         {
             Bind();
-            try
-            {
-                return inner.ExecuteNonQuery();
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
+            return SqlException.Run(() => inner.ExecuteNonQuery(), connection);
         }
 
         public override async Task<int> ExecuteNonQueryAsync(CancellationToken cancellationToken)
         {
             Bind();
-            try
-            {
-                return await inner.ExecuteNonQueryAsync(cancellationToken).ConfigureAwait(false);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
+            return await SqlException.RunAsync(() => inner.ExecuteNonQueryAsync(cancellationToken), connection).ConfigureAwait(false);
         }
 
         public override object ExecuteScalar()
         {
             Bind();
-            try
-            {
-                return inner.ExecuteScalar();
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
+            return SqlException.Run(() => inner.ExecuteScalar(), connection);
         }
 
         public override async Task<object> ExecuteScalarAsync(CancellationToken cancellationToken)
         {
             Bind();
-            try
-            {
-                return await inner.ExecuteScalarAsync(cancellationToken).ConfigureAwait(false);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
+            return await SqlException.RunAsync(() => inner.ExecuteScalarAsync(cancellationToken), connection).ConfigureAwait(false);
         }
 
         public new SqlDataReader ExecuteReader() => ExecuteReader(CommandBehavior.Default);
@@ -164,7 +136,7 @@ namespace Microsoft.Data.SqlClient
         {
             Bind();
             bool buffered = connection?.MultipleActiveResultSets == true;
-            try
+            return SqlException.Run(() =>
             {
                 NpgsqlDataReader reader = inner.ExecuteReader(buffered ? behavior & ~CommandBehavior.CloseConnection : behavior);
                 if (!buffered)
@@ -186,11 +158,7 @@ namespace Microsoft.Data.SqlClient
                     while (reader.NextResult());
                 }
                 return new SqlDataReader(new DataTableReader(tables.ToArray()), connection, (behavior & CommandBehavior.CloseConnection) != 0);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
+            }, connection);
         }
 
         public new Task<SqlDataReader> ExecuteReaderAsync() => ExecuteReaderAsync(CommandBehavior.Default, CancellationToken.None);
@@ -203,7 +171,7 @@ namespace Microsoft.Data.SqlClient
         {
             Bind();
             bool buffered = connection?.MultipleActiveResultSets == true;
-            try
+            return await SqlException.RunAsync(async () =>
             {
                 NpgsqlDataReader reader = await inner.ExecuteReaderAsync(buffered ? behavior & ~CommandBehavior.CloseConnection : behavior, cancellationToken).ConfigureAwait(false);
                 if (!buffered)
@@ -225,11 +193,7 @@ namespace Microsoft.Data.SqlClient
                     while (await reader.NextResultAsync(cancellationToken).ConfigureAwait(false));
                 }
                 return new SqlDataReader(new DataTableReader(tables.ToArray()), connection, (behavior & CommandBehavior.CloseConnection) != 0);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
+            }, connection).ConfigureAwait(false);
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => ExecuteReader(behavior);

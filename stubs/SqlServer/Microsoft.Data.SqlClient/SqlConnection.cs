@@ -43,7 +43,7 @@ namespace Microsoft.Data.SqlClient
             set
             {
                 var builder = new SqlConnectionStringBuilder(value ?? string.Empty);
-                Inner.ConnectionString = PostgresConnectionString.FromSqlServer(value);
+                Inner.ConnectionString = PostgresConnectionString.FromSqlServer(builder);
                 connectionString = value ?? string.Empty;
                 dataSource = builder.DataSource;
                 MultipleActiveResultSets = builder.MultipleActiveResultSets;
@@ -60,57 +60,17 @@ namespace Microsoft.Data.SqlClient
 
         public override ConnectionState State => Inner.State;
 
-        public override void Open()
-        {
-            try
-            {
-                Inner.Open();
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, dataSource);
-            }
-        }
+        public override void Open() => SqlException.Run(() => Inner.Open(), this);
 
-        public override async Task OpenAsync(CancellationToken cancellationToken)
-        {
-            try
-            {
-                await Inner.OpenAsync(cancellationToken).ConfigureAwait(false);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, dataSource);
-            }
-        }
+        public override Task OpenAsync(CancellationToken cancellationToken) => SqlException.RunAsync(() => Inner.OpenAsync(cancellationToken), this);
 
         public override void Close() => Inner.Close();
 
-        public override void ChangeDatabase(string database)
-        {
-            try
-            {
-                Inner.ChangeDatabase(database);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, dataSource);
-            }
-        }
+        public override void ChangeDatabase(string database) => SqlException.Run(() => Inner.ChangeDatabase(database), this);
 
         public new SqlTransaction BeginTransaction() => BeginTransaction(IsolationLevel.Unspecified);
 
-        public new SqlTransaction BeginTransaction(IsolationLevel isolationLevel)
-        {
-            try
-            {
-                return new SqlTransaction(this, Inner.BeginTransaction(isolationLevel));
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, dataSource);
-            }
-        }
+        public new SqlTransaction BeginTransaction(IsolationLevel isolationLevel) => SqlException.Run(() => new SqlTransaction(this, Inner.BeginTransaction(isolationLevel)), this);
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => BeginTransaction(isolationLevel);
 

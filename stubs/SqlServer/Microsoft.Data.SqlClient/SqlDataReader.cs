@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.Common;
 using System.Threading;
 using System.Threading.Tasks;
-using Npgsql;
 
 namespace Microsoft.Data.SqlClient
 {
@@ -37,13 +36,13 @@ namespace Microsoft.Data.SqlClient
 
         public override object this[string name] => inner[name];
 
-        public override bool Read() => Run(() => inner.Read());
+        public override bool Read() => SqlException.Run(() => inner.Read(), connection);
 
-        public override Task<bool> ReadAsync(CancellationToken cancellationToken) => RunAsync(() => inner.ReadAsync(cancellationToken));
+        public override Task<bool> ReadAsync(CancellationToken cancellationToken) => SqlException.RunAsync(() => inner.ReadAsync(cancellationToken), connection);
 
-        public override bool NextResult() => Run(() => inner.NextResult());
+        public override bool NextResult() => SqlException.Run(() => inner.NextResult(), connection);
 
-        public override Task<bool> NextResultAsync(CancellationToken cancellationToken) => RunAsync(() => inner.NextResultAsync(cancellationToken));
+        public override Task<bool> NextResultAsync(CancellationToken cancellationToken) => SqlException.RunAsync(() => inner.NextResultAsync(cancellationToken), connection);
 
         public override void Close()
         {
@@ -115,29 +114,5 @@ namespace Microsoft.Data.SqlClient
         public override Task<bool> IsDBNullAsync(int ordinal, CancellationToken cancellationToken) => inner.IsDBNullAsync(ordinal, cancellationToken);
 
         public override IEnumerator GetEnumerator() => new DbEnumerator(this, closeReader: false);
-
-        private bool Run(Func<bool> action)
-        {
-            try
-            {
-                return action();
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
-        }
-
-        private async Task<bool> RunAsync(Func<Task<bool>> action)
-        {
-            try
-            {
-                return await action().ConfigureAwait(false);
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection?.DataSource);
-            }
-        }
     }
 }

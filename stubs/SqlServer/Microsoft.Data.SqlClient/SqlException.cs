@@ -7,6 +7,7 @@ using System.Collections;
 using System.Data.Common;
 using System.IO;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using Npgsql;
 
 namespace Microsoft.Data.SqlClient
@@ -79,6 +80,55 @@ namespace Microsoft.Data.SqlClient
                 return new SqlException(client.Message, new SqlErrorCollection(error), client.InnerException);
             }
             return exception;
+        }
+
+        /// <summary>Runs the action; an error of Npgsql comes out as From gives it, for the connection's data source.</summary>
+        internal static T Run<T>(Func<T> action, SqlConnection connection)
+        {
+            try
+            {
+                return action();
+            }
+            catch (NpgsqlException e)
+            {
+                throw From(e, connection?.DataSource);
+            }
+        }
+
+        internal static void Run(Action action, SqlConnection connection)
+        {
+            try
+            {
+                action();
+            }
+            catch (NpgsqlException e)
+            {
+                throw From(e, connection?.DataSource);
+            }
+        }
+
+        internal static async Task<T> RunAsync<T>(Func<Task<T>> action, SqlConnection connection)
+        {
+            try
+            {
+                return await action().ConfigureAwait(false);
+            }
+            catch (NpgsqlException e)
+            {
+                throw From(e, connection?.DataSource);
+            }
+        }
+
+        internal static async Task RunAsync(Func<Task> action, SqlConnection connection)
+        {
+            try
+            {
+                await action().ConfigureAwait(false);
+            }
+            catch (NpgsqlException e)
+            {
+                throw From(e, connection?.DataSource);
+            }
         }
 
         private static (int, byte, string) Map(PostgresException e)

@@ -26,29 +26,9 @@ namespace Microsoft.Data.SqlClient
 
         public override IsolationLevel IsolationLevel => Inner.IsolationLevel;
 
-        public override void Commit()
-        {
-            try
-            {
-                Inner.Commit();
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection.DataSource);
-            }
-        }
+        public override void Commit() => SqlException.Run(() => Inner.Commit(), connection);
 
-        public override void Rollback()
-        {
-            try
-            {
-                Inner.Rollback();
-            }
-            catch (NpgsqlException e)
-            {
-                throw SqlException.From(e, connection.DataSource);
-            }
-        }
+        public override void Rollback() => SqlException.Run(() => Inner.Rollback(), connection);
 
         protected override void Dispose(bool disposing)
         {
