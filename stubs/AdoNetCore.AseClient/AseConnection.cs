@@ -7,6 +7,7 @@ using System.Data.Common;
 using System.Data.Odbc;
 using System.Threading;
 using System.Threading.Tasks;
+using Brivitro.StandIns;
 
 namespace AdoNetCore.AseClient
 {
@@ -37,7 +38,7 @@ namespace AdoNetCore.AseClient
             set
             {
                 connectionString = value ?? string.Empty;
-                inner.ConnectionString = ToOdbc(connectionString);
+                inner.ConnectionString = OdbcConnectionString.ToOdbc(connectionString, OdbcDriver, OdbcKeys);
             }
         }
 
@@ -60,16 +61,6 @@ namespace AdoNetCore.AseClient
         {
             if (disposing) inner.Dispose();
             base.Dispose(disposing);
-        }
-
-        internal static string ToOdbc(string connectionString)
-        {
-            var source = new DbConnectionStringBuilder { ConnectionString = connectionString };
-            if (source.Count == 0 || source.ContainsKey("Driver") || source.ContainsKey("DSN")) return connectionString;
-            var odbc = new OdbcConnectionStringBuilder { Driver = OdbcDriver };
-            foreach (string key in source.Keys)
-                odbc[OdbcKeys.TryGetValue(key, out var odbcKey) ? odbcKey : key] = source[key];
-            return odbc.ConnectionString;
         }
     }
 }

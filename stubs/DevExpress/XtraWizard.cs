@@ -129,9 +129,7 @@ namespace DevExpress.XtraWizard
 
         internal void Attach(BaseWizardPage page)
         {
-            page.Wizard = this;
-            if (page.Parent != body) body.Controls.Add(page);
-            page.Dock = DockStyle.Fill;
+            Adopt(page);
             page.Visible = false;
             if (selectedPage == null) Show(page, null, Direction.Forward, false);
         }
@@ -142,11 +140,17 @@ namespace DevExpress.XtraWizard
             // The designer adds the pages to Controls as well: they go into the page area.
             if (e.Control is BaseWizardPage page)
             {
-                page.Wizard = this;
-                body.Controls.Add(page);
-                page.Dock = DockStyle.Fill;
+                Adopt(page);
                 page.Visible = page == selectedPage;
             }
+        }
+
+        /// <summary>Makes the page one of this wizard's, filling the page area.</summary>
+        void Adopt(BaseWizardPage page)
+        {
+            page.Wizard = this;
+            if (page.Parent != body) body.Controls.Add(page);
+            page.Dock = DockStyle.Fill;
         }
 
 
@@ -165,8 +169,7 @@ namespace DevExpress.XtraWizard
 
         void Show(BaseWizardPage page, BaseWizardPage prev, Direction direction, bool raise)
         {
-            if (page.Wizard != this) page.Wizard = this;
-            if (page.Parent != body) { body.Controls.Add(page); page.Dock = DockStyle.Fill; }
+            Adopt(page);
             selectedPage = page;
             foreach (var p in body.Controls.OfType<BaseWizardPage>()) p.Visible = p == page;
             UpdateHeader();

@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using Brivitro.StandIns;
 
 namespace Microsoft.Dism
 {
@@ -67,23 +68,13 @@ namespace Microsoft.Dism
             "IIS-ManagementConsole", "NetFx4Extended-ASPNET45"
         };
 
-        private static readonly object gate = new object();
-        private static readonly XmlSerializer serializer = new XmlSerializer(typeof(List<FeatureState>));
+        private const string FileName = "dism.xml";
+        private static readonly object gate = HostStandInState.Gate;
+        private static readonly XmlSerializer serializer = HostStandInState.Serializer<List<FeatureState>>.Instance;
         private static int initializeCount;
         private static string lastError = string.Empty;
 
-        private static string FilePath
-        {
-            get
-            {
-                var dir = Environment.GetEnvironmentVariable("BRIVITRO_STANDIN_DIR");
-                if (string.IsNullOrEmpty(dir))
-                {
-                    dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrivitroHostStandIns");
-                }
-                return Path.Combine(dir, "dism.xml");
-            }
-        }
+        private static string FilePath => HostStandInState.Path(FileName);
 
         public static void Initialize(DismLogLevel logLevel)
         {
@@ -179,20 +170,8 @@ namespace Microsoft.Dism
             }
         }
 
-        private static List<FeatureState> Load()
-        {
-            lock (gate)
-            {
-                if (!File.Exists(FilePath))
-                {
-                    return offeredFeatures.Select(n => new FeatureState { Name = n, State = DismPackageFeatureState.Staged }).ToList();
-                }
-                using (var stream = File.OpenRead(FilePath))
-                {
-                    return (List<FeatureState>)serializer.Deserialize(stream);
-                }
-            }
-        }
+        private static List<FeatureState> Load() =>
+            HostStandInState.Load(FileName, () => offeredFeatures.Select(n => new FeatureState { Name = n, State = DismPackageFeatureState.Staged }).ToList());
 
         private static void Save(List<FeatureState> features)
         {

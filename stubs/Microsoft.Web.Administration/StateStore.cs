@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
+using Brivitro.StandIns;
 
 namespace Microsoft.Web.Administration
 {
@@ -82,36 +83,13 @@ namespace Microsoft.Web.Administration
 
     internal static class StateStore
     {
-        private static readonly object gate = new object();
-        private static readonly XmlSerializer serializer = new XmlSerializer(typeof(IisState));
+        private const string FileName = "iis.xml";
+        private static readonly object gate = HostStandInState.Gate;
+        private static readonly XmlSerializer serializer = HostStandInState.Serializer<IisState>.Instance;
 
-        public static string FilePath
-        {
-            get
-            {
-                var dir = Environment.GetEnvironmentVariable("BRIVITRO_STANDIN_DIR");
-                if (string.IsNullOrEmpty(dir))
-                {
-                    dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrivitroHostStandIns");
-                }
-                return Path.Combine(dir, "iis.xml");
-            }
-        }
+        public static string FilePath => HostStandInState.Path(FileName);
 
-        public static IisState Load()
-        {
-            lock (gate)
-            {
-                if (!File.Exists(FilePath))
-                {
-                    return new IisState();
-                }
-                using (var stream = File.OpenRead(FilePath))
-                {
-                    return (IisState)serializer.Deserialize(stream);
-                }
-            }
-        }
+        public static IisState Load() => HostStandInState.Load(FileName, () => new IisState());
 
         public static void Save(IisState state)
         {

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Xml.Serialization;
+using Brivitro.StandIns;
 
 namespace System.ServiceProcess
 {
@@ -28,8 +29,9 @@ namespace System.ServiceProcess
 
     public class ServiceController : IDisposable
     {
-        private static readonly object gate = new object();
-        private static readonly XmlSerializer serializer = new XmlSerializer(typeof(List<ServiceStatusRecord>));
+        private const string FileName = "services.xml";
+        private static readonly object gate = HostStandInState.Gate;
+        private static readonly XmlSerializer serializer = HostStandInState.Serializer<List<ServiceStatusRecord>>.Instance;
 
         public ServiceController(string name)
         {
@@ -92,32 +94,8 @@ namespace System.ServiceProcess
             }
         }
 
-        private static string FilePath
-        {
-            get
-            {
-                var dir = Environment.GetEnvironmentVariable("BRIVITRO_STANDIN_DIR");
-                if (string.IsNullOrEmpty(dir))
-                {
-                    dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrivitroHostStandIns");
-                }
-                return Path.Combine(dir, "services.xml");
-            }
-        }
+        private static string FilePath => HostStandInState.Path(FileName);
 
-        private static List<ServiceStatusRecord> Load()
-        {
-            lock (gate)
-            {
-                if (!File.Exists(FilePath))
-                {
-                    return new List<ServiceStatusRecord>();
-                }
-                using (var stream = File.OpenRead(FilePath))
-                {
-                    return (List<ServiceStatusRecord>)serializer.Deserialize(stream);
-                }
-            }
-        }
+        private static List<ServiceStatusRecord> Load() => HostStandInState.Load(FileName, () => new List<ServiceStatusRecord>());
     }
 }
