@@ -1,24 +1,9 @@
 namespace Brivitro.Repository.Services.SqlServer.Features.Databases;
 
 /// <summary>
-/// The kinds of object a custom field definition can be shown on; each has its own visibility
-/// flag on the definition.
+/// The kinds of object a custom field definition is read for here (the callers name Database).
 /// </summary>
 public enum CustomFieldObjectClass
 {
-    Database,
-    Table,
-    Column,
-    Procedure,
-    Parameter,
-    Trigger,
-    Key,
-    Relation,
-    Report,
-    Lookup,
-    LookupValue,
-    Term,
-    Domain,
-    Area,
-    ColumnLineage
+    Database
 }

@@ -26,20 +26,6 @@ public static class CustomFieldsQueryExtensions
         return objectClass switch
         {
             CustomFieldObjectClass.Database => x => x.DocumentationVisibility == true,
-            CustomFieldObjectClass.Table => x => x.TableVisibility == true,
-            CustomFieldObjectClass.Column => x => x.ColumnVisibility == true,
-            CustomFieldObjectClass.Procedure => x => x.ProcedureVisibility == true,
-            CustomFieldObjectClass.Parameter => x => x.ParameterVisibility == true,
-            CustomFieldObjectClass.Trigger => x => x.TriggerVisibility == true,
-            CustomFieldObjectClass.Key => x => x.KeyVisibility == true,
-            CustomFieldObjectClass.Relation => x => x.RelationVisibility == true,
-            CustomFieldObjectClass.Report => x => x.ReportVisibility == true,
-            CustomFieldObjectClass.Lookup => x => x.LookupVisibility == true,
-            CustomFieldObjectClass.LookupValue => x => x.LookupValueVisibility == true,
-            CustomFieldObjectClass.Term => x => x.TermVisibility == true,
-            CustomFieldObjectClass.Domain => x => x.DomainVisibility == true,
-            CustomFieldObjectClass.Area => x => x.AreaVisibility == true,
-            CustomFieldObjectClass.ColumnLineage => x => x.ColumnLineageVisibility == true,
             _ => throw new ArgumentOutOfRangeException(nameof(objectClass), objectClass, null)
         };
     }

@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.LinkedAssetsQueryMappings;
+using Brivitro.Repository.Services.Tools;
 using Brivitro.Shared.Enums;
 using EfModels = Brivitro.Repository.EntityFrameworkModel.Models;
 
@@ -419,18 +420,13 @@ public static class LinkedAssetsProjections
         if (parent != null)
         {
             bindings.Add(Expression.Bind(typeof(BaseAssetQueryModel).GetProperty(nameof(BaseAssetQueryModel.Parent))!,
-                new ParameterRebinder(parent.Parameters[0], row).Visit(parent.Body)));
+                new ReplaceVisitor(parent.Parameters[0], row).Visit(parent.Body)));
         }
         if (container != null)
         {
             bindings.Add(Expression.Bind(typeof(BaseAssetQueryModel).GetProperty(nameof(BaseAssetQueryModel.Container))!,
-                new ParameterRebinder(container.Parameters[0], row).Visit(container.Body)));
+                new ReplaceVisitor(container.Parameters[0], row).Visit(container.Body)));
         }
         return Expression.Lambda<Func<T, BaseAssetQueryModel>>(Expression.MemberInit(init.NewExpression, bindings), row);
-    }
-
-    private sealed class ParameterRebinder(ParameterExpression from, ParameterExpression to) : ExpressionVisitor
-    {
-        protected override Expression VisitParameter(ParameterExpression node) => node == from ? to : base.VisitParameter(node);
     }
 }

@@ -20,20 +20,12 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services
             var contextFlows = GetContextFlowsQuery(query, oppositeDirection);
             var columnIds = query.DirectColumnsIds;
 
-            return GetBaseDataFlowsQuery(direction)
+            var flows = GetBaseDataFlowsQuery(direction)
                 .Where(df => contextFlows.Any(cf => cf.ProcessId == df.ProcessId))
-                .Where(df => !query.SkipObjectFlows || !(df.ObjectId == query.FlowObjectId && df.ObjectType == query.FlowObjectType))
                 .Where(df => columnIds == null || (direction == inflowDirection
                     ? !df.DataColumnsFlowsInflow.Any(dcf => dcf.Status == activeStatus) || df.DataColumnsFlowsInflow.Any(dcf => dcf.Status == activeStatus && dcf.OutflowColumnId != null && columnIds.Contains((int)dcf.OutflowColumnId))
-                    : !df.DataColumnsFlowsOutflow.Any(dcf => dcf.Status == activeStatus) || df.DataColumnsFlowsOutflow.Any(dcf => dcf.Status == activeStatus && dcf.InflowColumnId != null && columnIds.Contains((int)dcf.InflowColumnId))))
-                .Select(df => new QueryModel
-                {
-                    ObjectType = df.ObjectType,
-                    ObjectId = df.ObjectId,
-                    FlowId = df.FlowId,
-                    ProcessId = df.ProcessId,
-                    Source = df.Process.Source
-                });
+                    : !df.DataColumnsFlowsOutflow.Any(dcf => dcf.Status == activeStatus) || df.DataColumnsFlowsOutflow.Any(dcf => dcf.Status == activeStatus && dcf.InflowColumnId != null && columnIds.Contains((int)dcf.InflowColumnId))));
+            return SelectFlowObjects(flows, query);
         }
 
         // Objects reached through a processor: the processor of a process of the context object
@@ -42,9 +34,15 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services
         {
             var contextProcesses = GetContextFlowsQuery(query, oppositeDirection).Select(df => df.Process);
 
-            return GetBaseDataFlowsQuery(direction)
+            var flows = GetBaseDataFlowsQuery(direction)
                 .Where(df => contextProcesses.Any(p => p.ProcessorId == df.Process.ProcessorId && p.ProcessorType == df.Process.ProcessorType
-                    && p.ProcessId != df.ProcessId))
+                    && p.ProcessId != df.ProcessId));
+            return SelectFlowObjects(flows, query);
+        }
+
+        // The objects of the flows as rows; with SkipObjectFlows the flow object (the way back) is left out.
+        private static IQueryable<QueryModel> SelectFlowObjects(IQueryable<DataFlows> flows, GetObjectDataLineageBaseQuery query)
+            => flows
                 .Where(df => !query.SkipObjectFlows || !(df.ObjectId == query.FlowObjectId && df.ObjectType == query.FlowObjectType))
                 .Select(df => new QueryModel
                 {
@@ -54,6 +52,5 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Services
                     ProcessId = df.ProcessId,
                     Source = df.Process.Source
                 });
-        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Repository.Services.Tools;
 using Sieve.Models;
 using DatabaseEntity = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 
@@ -57,14 +58,9 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Servic
             }
 
             var row = Expression.Parameter(typeof(ObjectDatabaseWithCustomFieldsQuery), "row");
-            var body = new ParameterReplacer(predicate.Parameters[0], Expression.Property(row, nameof(ObjectDatabaseWithCustomFieldsQuery.Database)))
+            var body = new ReplaceVisitor(predicate.Parameters[0], Expression.Property(row, nameof(ObjectDatabaseWithCustomFieldsQuery.Database)))
                 .Visit(predicate.Body);
             return source.Where(Expression.Lambda<Func<ObjectDatabaseWithCustomFieldsQuery, bool>>(body, row));
-        }
-
-        private sealed class ParameterReplacer(ParameterExpression parameter, Expression replacement) : ExpressionVisitor
-        {
-            protected override Expression VisitParameter(ParameterExpression node) => node == parameter ? replacement : base.VisitParameter(node);
         }
     }
 }

@@ -28,23 +28,11 @@ public class ColumnFollowingAttachService : FollowingAttachService, IColumnFollo
             })
             .FirstOrDefaultAsync();
 
-        if (parent?.Id != null && await FollowsAsync(parent.ObjectType, parent.Id.Value))
+        if (parent?.Id != null && await FollowsAsync(FollowingObjectTypeEnum.StringToType(parent.ObjectType), parent.Id.Value))
         {
             return;
         }
 
         await base.AddFollower(objectType, objectId);
-    }
-
-    /// <summary>
-    /// Whether the current user follows the object stored with the given type string.
-    /// </summary>
-    protected Task<bool> FollowsAsync(string objectType, int objectId)
-    {
-        string followingType = FollowingObjectTypeEnum.TypeToString(FollowingObjectTypeEnum.StringToType(objectType));
-        int userId = currentUserService.Id;
-
-        return RepositoryContext.Following
-            .AnyAsync(x => x.UserId == userId && x.ObjectId == objectId && x.ObjectType == followingType);
     }
 }

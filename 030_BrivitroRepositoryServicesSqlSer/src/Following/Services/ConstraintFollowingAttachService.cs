@@ -24,14 +24,9 @@ public class ConstraintFollowingAttachService : FollowingAttachService, IConstra
             .Select(x => new { x.TableId, x.Table.ObjectType })
             .FirstOrDefaultAsync();
 
-        if (table != null)
+        if (table != null && await FollowsAsync(FollowingObjectTypeEnum.StringToType(table.ObjectType), table.TableId))
         {
-            string followingType = FollowingObjectTypeEnum.TypeToString(FollowingObjectTypeEnum.StringToType(table.ObjectType));
-            int userId = currentUserService.Id;
-            if (await RepositoryContext.Following.AnyAsync(x => x.UserId == userId && x.ObjectId == table.TableId && x.ObjectType == followingType))
-            {
-                return;
-            }
+            return;
         }
 
         await base.AddFollower(objectType, objectId);

@@ -38,7 +38,7 @@ public class FollowingAttachService : BaseService, IFollowingAttachService
         int userId = currentUserService.Id;
 
         bool follows = RepositoryContext.Following.Local.Any(x => x.UserId == userId && x.ObjectId == objectId && x.ObjectType == type)
-                       || await RepositoryContext.Following.AnyAsync(x => x.UserId == userId && x.ObjectId == objectId && x.ObjectType == type);
+                       || await FollowsAsync(objectType, objectId);
         if (follows)
         {
             return;
@@ -50,5 +50,16 @@ public class FollowingAttachService : BaseService, IFollowingAttachService
             ObjectId = objectId,
             ObjectType = type
         });
+    }
+
+    /// <summary>
+    /// Whether the current user follows the object (saved rows only).
+    /// </summary>
+    protected Task<bool> FollowsAsync(FollowingObjectTypeEnum.FollowingObjectType objectType, int objectId)
+    {
+        string type = FollowingObjectTypeEnum.TypeToString(objectType);
+        int userId = currentUserService.Id;
+
+        return RepositoryContext.Following.AnyAsync(x => x.UserId == userId && x.ObjectId == objectId && x.ObjectType == type);
     }
 }

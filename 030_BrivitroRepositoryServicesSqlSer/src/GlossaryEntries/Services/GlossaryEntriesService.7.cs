@@ -1,6 +1,5 @@
 using Brivitro.Application.Features.Permissions.Extensions;
 using Brivitro.Application.Features.Permissions.Tools;
-using Brivitro.Repository.Services.Builders;
 using Brivitro.Repository.Services.DTO;
 using Brivitro.Repository.Services.Tools;
 using Microsoft.EntityFrameworkCore;
@@ -33,16 +32,9 @@ public partial class GlossaryEntriesService
         return ids.ToDictionary(id => id, id => PermissionTools.GetPermittedActions(id, permissionObjects));
     }
 
-    public async Task<DescriptionDTO> GetDescription(int objectId, CancellationToken ct = default)
-    {
-        var term = await RepositoryContext.GlossaryTerms
-            .Where(x => x.TermId == objectId)
-            .Select(x => new { x.Description })
-            .FirstOrDefaultAsync(ct);
-
-        // A missing entry gives a null description rather than an exception.
-        return new DescriptionDTOBuilder().JoinDescriptionFormatted(term?.Description, true).Description;
-    }
+    // A missing entry gives a null description rather than an exception.
+    public Task<DescriptionDTO> GetDescription(int objectId, CancellationToken ct = default)
+        => GetDescriptionTextAsync(objectId, ct);
 
     /// <summary>
     /// Entries have a title only; it serves as both name and title. Throws when no entry has this id.

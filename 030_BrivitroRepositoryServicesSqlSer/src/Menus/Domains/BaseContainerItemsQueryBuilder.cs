@@ -10,6 +10,7 @@ using Brivitro.Repository.EntityFrameworkModel.QueryMappings;
 using Brivitro.Repository.Services.Features.Menus;
 using Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 using Brivitro.Repository.Services.Features.Menus.Domains.Tools;
+using Brivitro.Repository.Services.Tools;
 using Brivitro.Shared.Enums;
 using Microsoft.EntityFrameworkCore;
 
@@ -161,26 +162,7 @@ public abstract class BaseContainerItemsQueryBuilder : IBaseContainerItemsQueryB
             DatabaseType = x.Database.Type,
             DatabaseTitle = x.Database.Title
         };
-        var body = new ParameterReplacer(shape.Parameters[0], row, shape.Parameters[1], id.Body).Visit(shape.Body);
+        var body = new ReplaceVisitor(shape.Parameters[1], id.Body).Visit(new ReplaceVisitor(shape.Parameters[0], row).Visit(shape.Body));
         return query.Select(Expression.Lambda<Func<T, ContainerTreeQueryModel>>(body, row));
-    }
-
-    private sealed class ParameterReplacer : ExpressionVisitor
-    {
-        private readonly ParameterExpression row;
-        private readonly Expression rowReplacement;
-        private readonly ParameterExpression id;
-        private readonly Expression idReplacement;
-
-        public ParameterReplacer(ParameterExpression row, Expression rowReplacement, ParameterExpression id, Expression idReplacement)
-        {
-            this.row = row;
-            this.rowReplacement = rowReplacement;
-            this.id = id;
-            this.idReplacement = idReplacement;
-        }
-
-        protected override Expression VisitParameter(ParameterExpression node)
-            => node == row ? rowReplacement : node == id ? idReplacement : base.VisitParameter(node);
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
+using Brivitro.Application.Common.Tools;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;
@@ -102,14 +103,31 @@ public abstract class BaseRelationshipsService : BaseService
     public async Task<CollectionDTO<RelationshipDTO>> GetDiagramObjects(int parentId,
         OffsetLimitFilterParameters<RelationshipFiltersEnum.RelationshipFilters> parameters = null, CancellationToken ct = default)
     {
+        var customFields = await GetObjectCustomFields(parentId, SharedObjectTypeEnum.ObjectType.Relation, ct);
+        var relations = await GetFilteredRelations(x => x.FkTable.DatabaseId == parentId || x.PkTable.DatabaseId == parentId,
+            parameters, customFields, ct);
+
+        return new CollectionDTO<RelationshipDTO>
+        {
+            Objects = relations.Select(rel => BuildRelationshipDTO(rel, customFields)).ToList()
+        };
+    }
+
+    /// <summary>
+    /// The relations matching the filter whose tables the user may both view, with both tables and
+    /// their databases and the column pairs, filtered and paged by the parameters.
+    /// </summary>
+    protected async Task<List<TablesRelations>> GetFilteredRelations(Expression<Func<TablesRelations, bool>> filter,
+        OffsetLimitFilterParameters<RelationshipFiltersEnum.RelationshipFilters> parameters, IEnumerable<CustomFields> customFields,
+        CancellationToken ct)
+    {
         var permissions = await globalPermissionsRepository.GetByCurrentUserAsync(ct);
         var visibleTables = RepositoryContext.Tables
             .FilterByDocumentationView(RepositoryContext, currentUserService, permissions)
             .Select(t => t.TableId);
-        var customFields = await GetObjectCustomFields(parentId, SharedObjectTypeEnum.ObjectType.Relation, ct);
 
         IQueryable<TablesRelations> query = RepositoryContext.TablesRelations
-            .Where(x => x.FkTable.DatabaseId == parentId || x.PkTable.DatabaseId == parentId)
+            .Where(filter)
             .Where(x => visibleTables.Contains(x.FkTableId) && visibleTables.Contains(x.PkTableId))
             .QueryFilters(parameters?.Filter, customFields)
             .OrderBy(x => x.FkTable.Name).ThenBy(x => x.PkTable.Name).ThenBy(x => x.TableRelationId);
@@ -118,21 +136,14 @@ public abstract class BaseRelationshipsService : BaseService
             query = query.LimitAndOffset(parameters);
         }
 
-        var relations = await query
+        return await query
             .Include(x => x.PkTable).ThenInclude(t => t.Database)
             .Include(x => x.FkTable).ThenInclude(t => t.Database)
             .Include(x => x.TablesRelationsColumns)
             .AsSplitQuery()
             .ToListAsync(ct);
-
-        return new CollectionDTO<RelationshipDTO>
-        {
-            Objects = relations.Select(rel => BuildRelationshipDTO(rel, customFields)).ToList()
-        };
     }
 
     private static bool ShowSchema(EntityFrameworkModel.Models.Tables table)
-    {
-        return table?.Database != null && (table.Database.ShowSchemaOverride ?? table.Database.ShowSchema);
-    }
+        => ShowSchemaService.GetShowSchema(table?.Database?.ShowSchema, table?.Database?.ShowSchemaOverride);
 }

@@ -163,31 +163,4 @@ public abstract class ObjectRelationshipsService : BaseRelationshipsService, IRe
             Objects = relations.Select(rel => BuildRelationshipDTO(rel, customFields)).ToList()
         };
     }
-
-    private async Task<List<TablesRelations>> GetFilteredRelations(Expression<Func<TablesRelations, bool>> filter,
-        OffsetLimitFilterParameters<RelationshipFiltersEnum.RelationshipFilters> parameters, IEnumerable<CustomFields> customFields,
-        CancellationToken ct)
-    {
-        var permissions = await globalPermissionsRepository.GetByCurrentUserAsync(ct);
-        var visibleTables = RepositoryContext.Tables
-            .FilterByDocumentationView(RepositoryContext, currentUserService, permissions)
-            .Select(t => t.TableId);
-
-        IQueryable<TablesRelations> query = RepositoryContext.TablesRelations
-            .Where(filter)
-            .Where(x => visibleTables.Contains(x.FkTableId) && visibleTables.Contains(x.PkTableId))
-            .QueryFilters(parameters?.Filter, customFields)
-            .OrderBy(x => x.FkTable.Name).ThenBy(x => x.PkTable.Name).ThenBy(x => x.TableRelationId);
-        if (parameters != null)
-        {
-            query = query.LimitAndOffset(parameters);
-        }
-
-        return await query
-            .Include(x => x.PkTable).ThenInclude(t => t.Database)
-            .Include(x => x.FkTable).ThenInclude(t => t.Database)
-            .Include(x => x.TablesRelationsColumns)
-            .AsSplitQuery()
-            .ToListAsync(ct);
-    }
 }

@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Brivitro.Repository.Services.Tools;
 using EfModels = Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.Areas.Services.Queries;
@@ -20,125 +21,16 @@ public static class AreaQueryServiceProjection
 
     /// <summary>
     /// Built anew on each read as an expression tree, so Entity Framework selects only these columns; the result is a detached copy.
+    /// The custom fields projection with the domain, workflow status and parent area bindings appended, bound to the same parameter.
     /// </summary>
-    private static Expression<Func<EfModels.Areas, EfModels.Areas>> AreaWithParents =>
-        area => new EfModels.Areas
+    private static Expression<Func<EfModels.Areas, EfModels.Areas>> AreaWithParents
+    {
+        get
+        {
+            var withFields = GetCustomFieldsDataProjection;
+            var initializer = (MemberInitExpression)withFields.Body;
+            Expression<Func<EfModels.Areas, EfModels.Areas>> parents = area => new EfModels.Areas
             {
-                Field1 = area.Field1,
-                Field2 = area.Field2,
-                Field3 = area.Field3,
-                Field4 = area.Field4,
-                Field5 = area.Field5,
-                Field6 = area.Field6,
-                Field7 = area.Field7,
-                Field8 = area.Field8,
-                Field9 = area.Field9,
-                Field10 = area.Field10,
-                Field11 = area.Field11,
-                Field12 = area.Field12,
-                Field13 = area.Field13,
-                Field14 = area.Field14,
-                Field15 = area.Field15,
-                Field16 = area.Field16,
-                Field17 = area.Field17,
-                Field18 = area.Field18,
-                Field19 = area.Field19,
-                Field20 = area.Field20,
-                Field21 = area.Field21,
-                Field22 = area.Field22,
-                Field23 = area.Field23,
-                Field24 = area.Field24,
-                Field25 = area.Field25,
-                Field26 = area.Field26,
-                Field27 = area.Field27,
-                Field28 = area.Field28,
-                Field29 = area.Field29,
-                Field30 = area.Field30,
-                Field31 = area.Field31,
-                Field32 = area.Field32,
-                Field33 = area.Field33,
-                Field34 = area.Field34,
-                Field35 = area.Field35,
-                Field36 = area.Field36,
-                Field37 = area.Field37,
-                Field38 = area.Field38,
-                Field39 = area.Field39,
-                Field40 = area.Field40,
-                Field41 = area.Field41,
-                Field42 = area.Field42,
-                Field43 = area.Field43,
-                Field44 = area.Field44,
-                Field45 = area.Field45,
-                Field46 = area.Field46,
-                Field47 = area.Field47,
-                Field48 = area.Field48,
-                Field49 = area.Field49,
-                Field50 = area.Field50,
-                Field51 = area.Field51,
-                Field52 = area.Field52,
-                Field53 = area.Field53,
-                Field54 = area.Field54,
-                Field55 = area.Field55,
-                Field56 = area.Field56,
-                Field57 = area.Field57,
-                Field58 = area.Field58,
-                Field59 = area.Field59,
-                Field60 = area.Field60,
-                Field61 = area.Field61,
-                Field62 = area.Field62,
-                Field63 = area.Field63,
-                Field64 = area.Field64,
-                Field65 = area.Field65,
-                Field66 = area.Field66,
-                Field67 = area.Field67,
-                Field68 = area.Field68,
-                Field69 = area.Field69,
-                Field70 = area.Field70,
-                Field71 = area.Field71,
-                Field72 = area.Field72,
-                Field73 = area.Field73,
-                Field74 = area.Field74,
-                Field75 = area.Field75,
-                Field76 = area.Field76,
-                Field77 = area.Field77,
-                Field78 = area.Field78,
-                Field79 = area.Field79,
-                Field80 = area.Field80,
-                Field81 = area.Field81,
-                Field82 = area.Field82,
-                Field83 = area.Field83,
-                Field84 = area.Field84,
-                Field85 = area.Field85,
-                Field86 = area.Field86,
-                Field87 = area.Field87,
-                Field88 = area.Field88,
-                Field89 = area.Field89,
-                Field90 = area.Field90,
-                Field91 = area.Field91,
-                Field92 = area.Field92,
-                Field93 = area.Field93,
-                Field94 = area.Field94,
-                Field95 = area.Field95,
-                Field96 = area.Field96,
-                Field97 = area.Field97,
-                Field98 = area.Field98,
-                Field99 = area.Field99,
-                Field100 = area.Field100,
-                Title = area.Title,
-                Description = area.Description,
-                DescriptionPlain = area.DescriptionPlain,
-                DescriptionSearch = area.DescriptionSearch,
-                CreationDate = area.CreationDate,
-                LastModificationDate = area.LastModificationDate,
-                CreatedBy = area.CreatedBy,
-                ModifiedBy = area.ModifiedBy,
-                WorkflowStatusId = area.WorkflowStatusId,
-                AreaId = area.AreaId,
-                DomainId = area.DomainId,
-                ParentAreaId = area.ParentAreaId,
-                ErdLinkStyle = area.ErdLinkStyle,
-                ErdShowTypes = area.ErdShowTypes,
-                ErdShowNullable = area.ErdShowNullable,
                 Domain = new EfModels.Domains
                 {
                     Title = area.Domain.Title,
@@ -240,6 +132,11 @@ public static class AreaQueryServiceProjection
                     }
                     : null,
             };
+            var parentsInit = (MemberInitExpression)new ReplaceVisitor(parents.Parameters[0], withFields.Parameters[0]).Visit(parents.Body);
+            return Expression.Lambda<Func<EfModels.Areas, EfModels.Areas>>(
+                initializer.Update(initializer.NewExpression, initializer.Bindings.Concat(parentsInit.Bindings)), withFields.Parameters);
+        }
+    }
 
     /// <summary>
     /// Only the description of one area.

@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Brivitro.Repository.Services.Tools;
 using EfModels = Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Columns.Services;
@@ -432,15 +433,10 @@ public static class ColumnsServiceQueryProjections
                             UpdateId = ucc.UniqueConstraint.UpdateId,
                         },
                     }).ToList();
-            var keysBody = new ParameterReplacer(keys.Parameters[0], withParents.Parameters[0]).Visit(keys.Body);
+            var keysBody = new ReplaceVisitor(keys.Parameters[0], withParents.Parameters[0]).Visit(keys.Body);
             var binding = Expression.Bind(typeof(EfModels.Columns).GetProperty(nameof(EfModels.Columns.UniqueConstraintsColumns)), keysBody);
             return Expression.Lambda<Func<EfModels.Columns, EfModels.Columns>>(
                 initializer.Update(initializer.NewExpression, initializer.Bindings.Append(binding)), withParents.Parameters);
         }
-    }
-
-    private sealed class ParameterReplacer(ParameterExpression from, ParameterExpression to) : ExpressionVisitor
-    {
-        protected override Expression VisitParameter(ParameterExpression node) => node == from ? to : node;
     }
 }
