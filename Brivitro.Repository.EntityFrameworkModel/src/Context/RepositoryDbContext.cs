@@ -896,63 +896,45 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 e.ToView("dwh_user_sessions_v");
             });
 
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DependencyQueryModel>(e =>
+            // The keyless query result types.
+            foreach (Type type in new[]
             {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Query.IntResult>(e =>
+                typeof(Brivitro.Repository.EntityFrameworkModel.Models.DependencyQueryModel),
+                typeof(Brivitro.Repository.EntityFrameworkModel.Models.Query.IntResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.Models.Query.DataLineageDiagramDataResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.Models.Query.DataLineageDistinctModel),
+                typeof(Brivitro.Repository.EntityFrameworkModel.Models.Query.CustomFieldCountResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.ColumnDataLineageResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.ClassifiedData),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackCommentsResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.ObjectFeedbackIDsResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.TopValuesResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.SearchModel),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.AssetTypeFilter),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.DataSourceTypeFilter),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.DatabaseFilter),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.PlatformFilter),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.SubtypeFilter),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.HostFilter),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackIDsResult),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.NotificationObjectLinkInfo),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.LinkedAssetsQueryMappings.BaseLinkedAssetQueryModel),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordColumn),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordReport),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordReportField),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordTable),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordTermDetailed),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.Similars.KeywordSimple),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.Statistics.KeywordReloadInfo),
+                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.Statistics.KeywordStatistics)
+            })
             {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Query.DataLineageDiagramDataResult>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Query.DataLineageDistinctModel>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Query.CustomFieldCountResult>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.ColumnDataLineageResult>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.ClassifiedData>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackCommentsResult>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
+                modelBuilder.Entity(type).HasNoKey().ToView(null);
+            }
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackWithLinkResult>(e =>
             {
                 e.HasBaseType((Type)null);
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.ObjectFeedbackIDsResult>(e =>
-            {
                 e.HasNoKey();
                 e.ToView(null);
             });
@@ -968,123 +950,9 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 e.Ignore(x => x.Resolved);
             });
 
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.TopValuesResult>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.SearchModel>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.AssetTypeFilter>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.DataSourceTypeFilter>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.DatabaseFilter>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.PlatformFilter>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.SubtypeFilter>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.HostFilter>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackIDsResult>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackResult>(e =>
             {
                 e.HasBaseType((Type)null);
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.NotificationObjectLinkInfo>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.LinkedAssetsQueryMappings.BaseLinkedAssetQueryModel>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordColumn>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordReport>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordReportField>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordTable>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.KeywordTermDetailed>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.Similars.KeywordSimple>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.Statistics.KeywordReloadInfo>(e =>
-            {
-                e.HasNoKey();
-                e.ToView(null);
-            });
-
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.Keywords.Statistics.KeywordStatistics>(e =>
-            {
                 e.HasNoKey();
                 e.ToView(null);
             });

@@ -20,5 +20,19 @@ namespace Brivitro.Repository.EntityFrameworkModel.Customization
         public string Status { get; set; }
         public string Subtype { get; set; }
         public string DescriptionSearch { get; set; }
+        public DateTime CreationDate { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime LastModificationDate { get; set; }
+        public string ModifiedBy { get; set; }
+        public DateTime DbmsCreationDate { get; set; }
+        public DateTime DbmsLastModificationDate { get; set; }
+        public DateTime SynchronizationDate { get; set; }
+        public string SynchronizedBy { get; set; }
+        public string Description { get; set; }
+        public string DescriptionPlain { get; set; }
+        public string Language { get; set; }
+        public int ParentId { get; set; }
+        public string ParentObjectType { get; set; }
+        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
     }
 }

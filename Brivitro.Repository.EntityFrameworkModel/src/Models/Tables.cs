@@ -11,30 +11,19 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         [NotMapped] public override int Id => TableId;
         public int TableId { get; set; }
         public int StatsRowCount { get; set; }
-        public string DescriptionPlain { get; set; }
         public string Location { get; set; }
         public DateTime? StatsDatetime { get; set; }
         public long? StatsRowCountFiltered { get; set; }
         public virtual ICollection<Columns> Columns { get; set; } = new List<Columns>();
         public string StatsWhereFilter { get; set; }
         public string DescriptionAi { get; set; }
-        public string Language { get; set; }
         public string StatsSource { get; set; }
         public string ExternalId { get; set; }
         public int LinkedSourceId { get; set; }
-        public DateTime DbmsCreationDate { get; set; }
-        public DateTime DbmsLastModificationDate { get; set; }
-        public DateTime SynchronizationDate { get; set; }
-        public string SynchronizedBy { get; set; }
-        public DateTime LastModificationDate { get; set; }
-        public string ModifiedBy { get; set; }
-        public DateTime CreationDate { get; set; }
-        public string CreatedBy { get; set; }
         public DateTime DescriptionAiCreationDate { get; set; }
         public string DescriptionAiBy { get; set; }
         public string EmbedUrl { get; set; }
         public string Url { get; set; }
-        public string Description { get; set; }
         public virtual ICollection<UniqueConstraints> UniqueConstraints { get; set; } = new List<UniqueConstraints>();
         public DateTime? LastQueryDatetime { get; set; }
         public DateTime? LastUserUpdate { get; set; }
@@ -42,8 +31,5 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public virtual ICollection<TablesStats> TablesStats { get; set; } = new List<TablesStats>();
         public long? NumberOfUserQueries { get; set; }
         public long? NumberOfUserUpdates { get; set; }
-        public int ParentId { get; set; }
-        public string ParentObjectType { get; set; }
-        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
     }
 }

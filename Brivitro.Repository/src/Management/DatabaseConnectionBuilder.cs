@@ -14,6 +14,17 @@ public class DatabaseConnectionBuilder : IDatabaseConnectionBuilder
         string login, string password, string connectionString)
     {
         var builder = new SqlConnectionStringBuilder(connectionString);
+        SetCredentials(builder, repositoryConnectionType, login, password);
+        return builder;
+    }
+
+    /// <summary>
+    /// Signs the builder in as the given user: Windows authentication drops any login and password it has, the other
+    /// types set the given login, password and authentication method in their place.
+    /// </summary>
+    internal static void SetCredentials(SqlConnectionStringBuilder builder,
+        RepositoryConnectionTypeEnum.RepositoryConnectionType repositoryConnectionType, string login, string password)
+    {
         builder.IntegratedSecurity = repositoryConnectionType == RepositoryConnectionTypeEnum.RepositoryConnectionType.Windows;
         builder.Remove("User ID");
         builder.Remove("Password");
@@ -23,7 +34,5 @@ public class DatabaseConnectionBuilder : IDatabaseConnectionBuilder
             builder.Password = password ?? "";
             builder.Authentication = RepositoryConnectionTypeEnum.GetSqlServerAuthenticationMethod(repositoryConnectionType);
         }
-
-        return builder;
     }
 }

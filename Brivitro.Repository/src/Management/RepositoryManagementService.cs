@@ -68,16 +68,9 @@ public class RepositoryManagementService : IRepositoryManagementService
         var builder = new SqlConnectionStringBuilder
         {
             DataSource = data.Port is not null && data.Port != 1433 ? $"{data.ServerName},{data.Port}" : data.ServerName,
-            TrustServerCertificate = true,
-            IntegratedSecurity = data.RepositoryConnectionType == RepositoryConnectionTypeEnum.RepositoryConnectionType.Windows
+            TrustServerCertificate = true
         };
-        if (!builder.IntegratedSecurity)
-        {
-            builder.UserID = data.Login ?? "";
-            builder.Password = data.Password ?? "";
-            builder.Authentication = RepositoryConnectionTypeEnum.GetSqlServerAuthenticationMethod(data.RepositoryConnectionType);
-        }
-
+        DatabaseConnectionBuilder.SetCredentials(builder, data.RepositoryConnectionType, data.Login, data.Password);
         return builder;
     }
 }
