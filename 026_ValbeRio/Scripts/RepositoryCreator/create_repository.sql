@@ -229,23 +229,6 @@ CREATE TABLE [dbo].[classificators] (
 GO
 
 
-CREATE TABLE [dbo].[column_profile] (
-    [row_count] int NOT NULL,
-    [value_min] float NULL,
-    [value_max] float NULL,
-    [group_label] nvarchar(max) NULL
-);
-GO
-
-
-CREATE TABLE [dbo].[column_values] (
-    [column_id] int NOT NULL,
-    [row_count] int NOT NULL,
-    [value] nvarchar(max) NULL
-);
-GO
-
-
 CREATE TABLE [dbo].[columns_changes] (
     [id] int NOT NULL IDENTITY,
     [column_id] int NOT NULL,
@@ -403,14 +386,16 @@ GO
 
 
 CREATE TABLE [dbo].[database_update_log] (
-    [stable] int NULL
+    [id] uniqueidentifier NOT NULL,
+    [error_message] nvarchar(max) NULL,
+    [stable] bit NULL
 );
 GO
 
 
 CREATE TABLE [dbo].[databases] (
     [database_id] int NOT NULL IDENTITY,
-    [parse_sql] nvarchar(max) NULL,
+    [parse_sql] bit NOT NULL,
     [class] nvarchar(max) NULL,
     [title] nvarchar(max) NULL,
     [type] nvarchar(max) NULL,
@@ -558,6 +543,8 @@ CREATE TABLE [dbo].[dq_failed_rows] (
     [rule_instance_id] int NOT NULL IDENTITY,
     [last_seen] nvarchar(max) NULL,
     [row_values] nvarchar(max) NULL,
+    [row_id] nvarchar(max) NULL,
+    [first_seen] datetime2 NOT NULL,
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_dq_failed_rows] PRIMARY KEY ([rule_instance_id])
@@ -879,8 +866,8 @@ CREATE TABLE [dbo].[sessions] (
     [product] nvarchar(max) NULL,
     [status] nvarchar(max) NULL,
     [login] nvarchar(max) NULL,
-    [user_id] int NOT NULL,
-    [datetime] nvarchar(max) NULL,
+    [user_id] int NULL,
+    [datetime] datetime2 NOT NULL,
     [authentication] nvarchar(max) NULL,
     [product_version] nvarchar(max) NULL,
     [ip] nvarchar(max) NULL,
@@ -890,6 +877,7 @@ CREATE TABLE [dbo].[sessions] (
     [last_modification_date] datetime2 NOT NULL,
     [modified_by] nvarchar(max) NULL,
     [source_id] int NOT NULL,
+    [role_actions] nvarchar(max) NULL,
     CONSTRAINT [PK_sessions] PRIMARY KEY ([session_id])
 );
 GO
@@ -1035,13 +1023,13 @@ GO
 
 
 CREATE TABLE [dbo].[version] (
-    [version] int NOT NULL IDENTITY,
+    [release] int NOT NULL,
+    [update] int NOT NULL,
+    [version] int NOT NULL,
     [stable] bit NULL,
-    [release] int NULL,
-    [update] int NULL,
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_version] PRIMARY KEY ([version])
+    CONSTRAINT [PK_version] PRIMARY KEY ([version], [update], [release])
 );
 GO
 
@@ -1156,22 +1144,9 @@ GO
 
 CREATE TABLE [dbo].[procedures] (
     [procedure_id] int NOT NULL IDENTITY,
-    [description_plain] nvarchar(max) NULL,
     [function_type] nvarchar(max) NULL,
-    [language] nvarchar(max) NULL,
     [external_id] nvarchar(max) NULL,
     [linked_source_id] int NOT NULL,
-    [dbms_creation_date] datetime2 NOT NULL,
-    [dbms_last_modification_date] datetime2 NOT NULL,
-    [synchronization_date] datetime2 NOT NULL,
-    [synchronized_by] nvarchar(max) NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [modified_by] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [parent_id] int NOT NULL,
-    [parent_object_type] nvarchar(max) NULL,
-    [description] nvarchar(max) NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -1283,6 +1258,19 @@ CREATE TABLE [dbo].[procedures] (
     [status] nvarchar(max) NULL,
     [subtype] nvarchar(max) NULL,
     [description_search] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [modified_by] nvarchar(max) NULL,
+    [dbms_creation_date] datetime2 NOT NULL,
+    [dbms_last_modification_date] datetime2 NOT NULL,
+    [synchronization_date] datetime2 NOT NULL,
+    [synchronized_by] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [description_plain] nvarchar(max) NULL,
+    [language] nvarchar(max) NULL,
+    [parent_id] int NOT NULL,
+    [parent_object_type] nvarchar(max) NULL,
     CONSTRAINT [PK_procedures] PRIMARY KEY ([procedure_id]),
     CONSTRAINT [FK_procedures_databases_database_id] FOREIGN KEY ([database_id]) REFERENCES [dbo].[databases] ([database_id]) ON DELETE CASCADE
 );
@@ -1296,22 +1284,9 @@ CREATE TABLE [dbo].[reports] (
     [display_name_filter] nvarchar(max) NULL,
     [show_schema] bit NOT NULL,
     [data_source_id] int NULL,
-    [description_plain] nvarchar(max) NULL,
     [embed_url] nvarchar(max) NULL,
     [url] nvarchar(max) NULL,
     [location] nvarchar(max) NULL,
-    [language] nvarchar(max) NULL,
-    [synchronized_by] nvarchar(max) NULL,
-    [synchronization_date] datetime2 NOT NULL,
-    [dbms_creation_date] datetime2 NOT NULL,
-    [dbms_last_modification_date] datetime2 NOT NULL,
-    [modified_by] nvarchar(max) NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [description] nvarchar(max) NULL,
-    [parent_id] int NOT NULL,
-    [parent_object_type] nvarchar(max) NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -1423,6 +1398,19 @@ CREATE TABLE [dbo].[reports] (
     [status] nvarchar(max) NULL,
     [subtype] nvarchar(max) NULL,
     [description_search] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [modified_by] nvarchar(max) NULL,
+    [dbms_creation_date] datetime2 NOT NULL,
+    [dbms_last_modification_date] datetime2 NOT NULL,
+    [synchronization_date] datetime2 NOT NULL,
+    [synchronized_by] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [description_plain] nvarchar(max) NULL,
+    [language] nvarchar(max) NULL,
+    [parent_id] int NOT NULL,
+    [parent_object_type] nvarchar(max) NULL,
     CONSTRAINT [PK_reports] PRIMARY KEY ([report_id]),
     CONSTRAINT [FK_reports_databases_database_id] FOREIGN KEY ([database_id]) REFERENCES [dbo].[databases] ([database_id]) ON DELETE CASCADE
 );
@@ -1432,36 +1420,23 @@ GO
 CREATE TABLE [dbo].[tables] (
     [table_id] int NOT NULL IDENTITY,
     [stats_row_count] int NOT NULL,
-    [description_plain] nvarchar(max) NULL,
     [location] nvarchar(max) NULL,
     [stats_datetime] datetime2 NULL,
     [stats_row_count_filtered] bigint NULL,
     [stats_where_filter] nvarchar(max) NULL,
     [description_ai] nvarchar(max) NULL,
-    [language] nvarchar(max) NULL,
     [stats_source] nvarchar(max) NULL,
     [external_id] nvarchar(max) NULL,
     [linked_source_id] int NOT NULL,
-    [dbms_creation_date] datetime2 NOT NULL,
-    [dbms_last_modification_date] datetime2 NOT NULL,
-    [synchronization_date] datetime2 NOT NULL,
-    [synchronized_by] nvarchar(max) NULL,
-    [last_modification_date] datetime2 NOT NULL,
-    [modified_by] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [created_by] nvarchar(max) NULL,
     [description_ai_creation_date] datetime2 NOT NULL,
     [description_ai_by] nvarchar(max) NULL,
     [embed_url] nvarchar(max) NULL,
     [url] nvarchar(max) NULL,
-    [description] nvarchar(max) NULL,
     [last_query_datetime] datetime2 NULL,
     [last_user_update] datetime2 NULL,
     [last_load_time] datetime2 NULL,
     [number_of_user_queries] bigint NULL,
     [number_of_user_updates] bigint NULL,
-    [parent_id] int NOT NULL,
-    [parent_object_type] nvarchar(max) NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -1573,6 +1548,19 @@ CREATE TABLE [dbo].[tables] (
     [status] nvarchar(max) NULL,
     [subtype] nvarchar(max) NULL,
     [description_search] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [modified_by] nvarchar(max) NULL,
+    [dbms_creation_date] datetime2 NOT NULL,
+    [dbms_last_modification_date] datetime2 NOT NULL,
+    [synchronization_date] datetime2 NOT NULL,
+    [synchronized_by] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [description_plain] nvarchar(max) NULL,
+    [language] nvarchar(max) NULL,
+    [parent_id] int NOT NULL,
+    [parent_object_type] nvarchar(max) NULL,
     CONSTRAINT [PK_tables] PRIMARY KEY ([table_id]),
     CONSTRAINT [FK_tables_databases_database_id] FOREIGN KEY ([database_id]) REFERENCES [dbo].[databases] ([database_id]) ON DELETE CASCADE
 );
@@ -1616,7 +1604,7 @@ CREATE TABLE [dbo].[feedback] (
     [type] nvarchar(max) NULL,
     [comment] nvarchar(max) NULL,
     [user_id] int NULL,
-    [rating] bigint NULL,
+    [rating] int NULL,
     [resolved] bit NULL,
     [last_modification_date] datetime2 NOT NULL,
     [creation_date] datetime2 NOT NULL,
@@ -1658,14 +1646,26 @@ GO
 CREATE TABLE [dbo].[notifications] (
     [notification_id] int NOT NULL IDENTITY,
     [notified_user_id] int NOT NULL,
-    [show] nvarchar(max) NULL,
-    [initiator_user_id] int NOT NULL,
-    [object_id] int NOT NULL,
+    [show] bit NOT NULL,
+    [initiator_user_id] int NULL,
+    [object_id] int NULL,
     [object_type] nvarchar(max) NULL,
     [notification_text_id] int NOT NULL,
-    [from_api] nvarchar(max) NULL,
+    [from_api] bit NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
     CONSTRAINT [PK_notifications] PRIMARY KEY ([notification_id]),
     CONSTRAINT [FK_notifications_notification_texts_notification_text_id] FOREIGN KEY ([notification_text_id]) REFERENCES [dbo].[notification_texts] ([notification_text_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[role_actions] (
+    [role_id] int NOT NULL,
+    [action_code] nvarchar(450) NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_role_actions] PRIMARY KEY ([role_id], [action_code]),
+    CONSTRAINT [FK_role_actions_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]) ON DELETE CASCADE
 );
 GO
 
@@ -1685,19 +1685,6 @@ CREATE TABLE [dbo].[portal_activity_logs] (
     [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_portal_activity_logs] PRIMARY KEY ([portal_activity_log_id]),
     CONSTRAINT [FK_portal_activity_logs_sessions_session_id] FOREIGN KEY ([session_id]) REFERENCES [dbo].[sessions] ([session_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[role_actions] (
-    [role_id] int NOT NULL,
-    [action_code] nvarchar(450) NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    [sessions_session_id] int NULL,
-    CONSTRAINT [PK_role_actions] PRIMARY KEY ([role_id], [action_code]),
-    CONSTRAINT [FK_role_actions_roles_role_id] FOREIGN KEY ([role_id]) REFERENCES [dbo].[roles] ([role_id]) ON DELETE CASCADE,
-    CONSTRAINT [FK_role_actions_sessions_sessions_session_id] FOREIGN KEY ([sessions_session_id]) REFERENCES [dbo].[sessions] ([session_id])
 );
 GO
 
@@ -3106,9 +3093,6 @@ CREATE TABLE [dbo].[columns] (
     [profiling_date] datetime2 NOT NULL,
     [values_default_row_count] int NOT NULL,
     [values_list_rows_count] int NOT NULL,
-    [check_if_exists] nvarchar(max) NULL,
-    [get_parent] nvarchar(max) NULL,
-    [get_database] nvarchar(max) NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -3462,6 +3446,27 @@ CREATE TABLE [dbo].[erd_post_its] (
 GO
 
 
+CREATE TABLE [dbo].[column_profile] (
+    [row_count] int NOT NULL,
+    [value_min] float NULL,
+    [value_max] float NULL,
+    [group_label] nvarchar(max) NULL,
+    [column_id] int NOT NULL,
+    [value_sort] int NULL,
+    CONSTRAINT [FK_column_profile_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[column_values] (
+    [column_id] int NOT NULL,
+    [row_count] int NOT NULL,
+    [value] nvarchar(max) NULL,
+    CONSTRAINT [FK_column_values_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE
+);
+GO
+
+
 CREATE TABLE [dbo].[tables_relations_columns] (
     [table_relation_column_id] int NOT NULL IDENTITY,
     [table_relation_id] int NOT NULL,
@@ -3573,6 +3578,14 @@ GO
 
 
 CREATE INDEX [IX_badge_links_badge_id] ON [dbo].[badge_links] ([badge_id]);
+GO
+
+
+CREATE INDEX [IX_column_profile_column_id] ON [dbo].[column_profile] ([column_id]);
+GO
+
+
+CREATE INDEX [IX_column_values_column_id] ON [dbo].[column_values] ([column_id]);
 GO
 
 
@@ -3808,10 +3821,6 @@ CREATE INDEX [IX_reports_database_id] ON [dbo].[reports] ([database_id]);
 GO
 
 
-CREATE INDEX [IX_role_actions_sessions_session_id] ON [dbo].[role_actions] ([sessions_session_id]);
-GO
-
-
 CREATE INDEX [IX_tables_database_id] ON [dbo].[tables] ([database_id]);
 GO
 
@@ -3893,7 +3902,5 @@ GRANT SELECT, INSERT, UPDATE, DELETE, EXECUTE ON SCHEMA::[dbo] TO [users];
 GO
 GRANT SELECT, INSERT, UPDATE, DELETE, EXECUTE ON SCHEMA::[dbo] TO [admins];
 GO
-SET IDENTITY_INSERT [version] ON;
 INSERT INTO [version] ([version], [update], [release], [stable]) VALUES (10, N'3', N'0', N'1');
-SET IDENTITY_INSERT [version] OFF;
 GO

@@ -574,7 +574,9 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Version>(e =>
             {
-                e.HasKey(x => x.Version1);
+                // One row per version.update.release (the upgrade scripts add one each), none generated.
+                e.HasKey(x => new { x.Version1, x.Update, x.Release });
+                e.Property(x => x.Version1).ValueGeneratedNever();
                 e.ToTable("version");
             });
 

@@ -33,9 +33,7 @@ using (var writer = new StreamWriter(output, false, new System.Text.UTF8Encoding
     writer.WriteLine("GO");
     writer.WriteLine("GRANT SELECT, INSERT, UPDATE, DELETE, EXECUTE ON SCHEMA::[dbo] TO [admins];");
     writer.WriteLine("GO");
-    writer.WriteLine("SET IDENTITY_INSERT [version] ON;");
     writer.WriteLine($"INSERT INTO [version] ([version], [update], [release], [stable]) VALUES ({version}, N'{update}', N'0', N'1');");
-    writer.WriteLine("SET IDENTITY_INSERT [version] OFF;");
     writer.WriteLine("GO");
 }
 Console.Error.WriteLine($"[create script] {output}: {context.Model.GetEntityTypes().Count(e => e.GetTableName() != null)} tables");
