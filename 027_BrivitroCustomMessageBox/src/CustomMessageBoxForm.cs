@@ -338,13 +338,13 @@ namespace Brivitro.CustomMessageBox
                     foreach (Run run in runs)
                     {
                         Font font = run.Link != null ? linkFont : run.Bold ? boldFont : Font;
+                        // Spaces are advanced over by their own width: text measuring drops trailing white space.
+                        int spaceWidth = TextRenderer.MeasureText(measure, "x x", font, new Size(int.MaxValue, int.MaxValue), TextFormatFlags.NoPadding).Width
+                            - TextRenderer.MeasureText(measure, "xx", font, new Size(int.MaxValue, int.MaxValue), TextFormatFlags.NoPadding).Width;
                         string[] lines = run.Text.Replace("\r\n", "\n").Split('\n');
                         for (int l = 0; l < lines.Length; l++)
                         {
                             if (l > 0) { x = 0; y += lineHeight; }
-                            // Spaces are advanced over by their own width: text measuring drops trailing white space.
-                            int spaceWidth = TextRenderer.MeasureText(measure, "x x", font, new Size(int.MaxValue, int.MaxValue), TextFormatFlags.NoPadding).Width
-                                - TextRenderer.MeasureText(measure, "xx", font, new Size(int.MaxValue, int.MaxValue), TextFormatFlags.NoPadding).Width;
                             foreach (string word in Regex.Split(lines[l], @"(\s+)"))
                             {
                                 if (word.Length == 0) continue;

@@ -1,6 +1,6 @@
 using System;
 using DevExpress.XtraEditors;
-using Brivitro.LicenseHelperLibrary.Repository;
+using Brivitro.Shared.Enums;
 
 namespace ValbeRio.Classes
 {
@@ -10,10 +10,10 @@ namespace ValbeRio.Classes
     /// </summary>
     public static class Authentication
     {
-        public const int WindowsIndex = 1;
-        public const int SqlServerIndex = 2;
-        public const int ActiveDirectoryPasswordIndex = 3;
-        public const int ActiveDirectoryIntegratedIndex = 4;
+        public const int WindowsIndex = AuthenticationType.WINDOWS_AUTHENTICATION_INDEX;
+        public const int SqlServerIndex = AuthenticationType.STANDARD_AUTHENTICATION;
+        public const int ActiveDirectoryPasswordIndex = AuthenticationType.ACTIVE_DIRECTORY_PASSWORD_INDEX;
+        public const int ActiveDirectoryIntegratedIndex = AuthenticationType.ACTIVE_DIRECTORY_INTEGRATED_INDEX;
 
         public static bool IsWindowsAuthentication(LookUpEdit authenticationLookUpEdit)
         {
@@ -23,24 +23,6 @@ namespace ValbeRio.Classes
         public static bool IsActiveDirectoryIntegrated(LookUpEdit authenticationLookUpEdit)
         {
             return Convert.ToInt32(authenticationLookUpEdit.EditValue) == ActiveDirectoryIntegratedIndex;
-        }
-
-        /// <summary>
-        /// The method's name as LicenseHelper's connection strings take it (null for SQL Server authentication).
-        /// </summary>
-        public static string GetAuthenticationType(LookUpEdit authenticationLookUpEdit)
-        {
-            switch (Convert.ToInt32(authenticationLookUpEdit.EditValue))
-            {
-                case WindowsIndex:
-                    return LicenseHelper.WindowsAuthentication;
-                case ActiveDirectoryPasswordIndex:
-                    return LicenseHelper.ActiveDirectoryPassword;
-                case ActiveDirectoryIntegratedIndex:
-                    return LicenseHelper.ActiveDirectoryIntegrated;
-                default:
-                    return null;
-            }
         }
     }
 }

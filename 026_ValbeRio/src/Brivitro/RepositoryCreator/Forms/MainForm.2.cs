@@ -18,6 +18,7 @@ using Brivitro.LicenseHelperLibrary.Repository;
 using Brivitro.LicenseHelperLibrary;
 using Brivitro.RepositoryCreator.Data;
 using Brivitro.RepositoryCreator.Helpers;
+using Brivitro.Shared.Enums;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraWizard;
@@ -555,9 +556,12 @@ namespace Brivitro.RepositoryCreator.Forms
             string userLogin = newUserLoginTextEdit.Text;
             bool publicDocumentation = authenticationRadioGroup.SelectedIndex == 0;
 
-            ConfigurationFileHelper.SaveLoginValuesInRepositoryCreator(repositoryExists, host, database, login, windowsLogin ? "WINDOWS_AUTHENTICATION" : "SQL_SERVER_AUTHENTICATION", string.Empty, userLogin, publicDocumentation ? "WINDOWS_AUTHENTICATION" : "SQL_SERVER_AUTHENTICATION", string.Empty);
+            string sqlServerAuthentication = AuthenticationType.TypeToString(AuthenticationType.AuthenticationTypeEnum.StandardAuthentication);
+            string userAuthentication = publicDocumentation ? LicenseHelper.WindowsAuthentication : sqlServerAuthentication;
 
-            RecentProjectsLibrary.RecentProject recentProject = new RecentProjectsLibrary.RecentProject(database, host, userLogin, publicDocumentation ? "WINDOWS_AUTHENTICATION" : "SQL_SERVER_AUTHENTICATION", string.Empty, null, null);
+            ConfigurationFileHelper.SaveLoginValuesInRepositoryCreator(repositoryExists, host, database, login, windowsLogin ? LicenseHelper.WindowsAuthentication : sqlServerAuthentication, string.Empty, userLogin, userAuthentication, string.Empty);
+
+            RecentProjectsLibrary.RecentProject recentProject = new RecentProjectsLibrary.RecentProject(database, host, userLogin, userAuthentication, string.Empty, null, null);
             try
             {
                 RecentProjectsLibrary.RecentProjectsHelper.Add(recentProject);

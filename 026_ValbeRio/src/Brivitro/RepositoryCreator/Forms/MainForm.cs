@@ -580,7 +580,7 @@ namespace Brivitro.RepositoryCreator.Forms
             completionWizardPage.FinishText = "Repository has been successfully created.";
         }
 
-        private static string EscapeIdentifier(string value)
+        internal static string EscapeIdentifier(string value)
         {
             // This doubles the closing bracket for a [name] identifier, so "a]b" becomes "a]]b". A
             // null value is returned unchanged.

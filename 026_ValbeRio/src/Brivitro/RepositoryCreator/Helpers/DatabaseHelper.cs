@@ -7,6 +7,7 @@ using Brivitro.LicenseHelperLibrary;
 using Brivitro.LicenseHelperLibrary.License;
 using Brivitro.LicenseHelperLibrary.Repository;
 using Brivitro.RepositoryCreator.Data;
+using Brivitro.RepositoryCreator.Forms;
 
 namespace Brivitro.RepositoryCreator.Helpers
 {
@@ -92,7 +93,7 @@ namespace Brivitro.RepositoryCreator.Helpers
                     }
                     using (SqlCommand command = new SqlCommand(string.Format(
                         "SELECT COUNT(*), SUM(CASE WHEN TABLE_NAME = 'version' THEN 1 ELSE 0 END) FROM [{0}].INFORMATION_SCHEMA.TABLES",
-                        EscapeIdentifier(database)), connection))
+                        MainForm.EscapeIdentifier(database)), connection))
                     using (SqlDataReader reader = command.ExecuteReader())
                     {
                         reader.Read();
@@ -146,7 +147,7 @@ namespace Brivitro.RepositoryCreator.Helpers
         public static bool IsDatabaseEmpty(string connectionString, string database)
         {
             using (SqlConnection connection = new SqlConnection(connectionString))
-            using (SqlCommand command = new SqlCommand(string.Format("SELECT COUNT(*) FROM [{0}].INFORMATION_SCHEMA.TABLES", EscapeIdentifier(database)), connection))
+            using (SqlCommand command = new SqlCommand(string.Format("SELECT COUNT(*) FROM [{0}].INFORMATION_SCHEMA.TABLES", MainForm.EscapeIdentifier(database)), connection))
             {
                 connection.Open();
                 return Convert.ToInt32(command.ExecuteScalar()) == 0;
@@ -212,7 +213,7 @@ namespace Brivitro.RepositoryCreator.Helpers
             try
             {
                 using (SqlConnection connection = new SqlConnection(connectionString))
-                using (SqlCommand command = new SqlCommand(string.Format("SELECT COUNT(*) FROM [{0}].[dbo].[licenses]", EscapeIdentifier(database)), connection))
+                using (SqlCommand command = new SqlCommand(string.Format("SELECT COUNT(*) FROM [{0}].[dbo].[licenses]", MainForm.EscapeIdentifier(database)), connection))
                 {
                     connection.Open();
                     return Convert.ToInt32(command.ExecuteScalar());
@@ -233,7 +234,7 @@ namespace Brivitro.RepositoryCreator.Helpers
             using (SqlConnection connection = new SqlConnection(connectionString))
             using (SqlCommand command = new SqlCommand(string.Format(
                 "SELECT dp.name FROM [{0}].sys.database_principals dp JOIN sys.server_principals sp ON dp.sid = sp.sid WHERE sp.name = @login",
-                EscapeIdentifier(database)), connection))
+                MainForm.EscapeIdentifier(database)), connection))
             {
                 connection.Open();
                 command.Parameters.AddWithValue("@login", login);
@@ -248,7 +249,7 @@ namespace Brivitro.RepositoryCreator.Helpers
         {
             using (SqlConnection connection = new SqlConnection(connectionString))
             using (SqlCommand command = new SqlCommand(string.Format(
-                "SELECT COUNT(*) FROM [{0}].sys.database_principals WHERE name = @user", EscapeIdentifier(database)), connection))
+                "SELECT COUNT(*) FROM [{0}].sys.database_principals WHERE name = @user", MainForm.EscapeIdentifier(database)), connection))
             {
                 connection.Open();
                 command.Parameters.AddWithValue("@user", (object)user ?? DBNull.Value);
@@ -296,7 +297,7 @@ namespace Brivitro.RepositoryCreator.Helpers
                       IF @@ROWCOUNT = 0
                           INSERT INTO licenses([login], [name], [key], [guid], is_offline, deleted, creation_date, last_modification_date)
                           VALUES (@login, @name, @key, NEWID(), 0, 0, GETDATE(), GETDATE());",
-                    EscapeIdentifier(database)), connection))
+                    MainForm.EscapeIdentifier(database)), connection))
                 {
                     connection.Open();
                     command.Parameters.AddWithValue("@key", LicenseHelper.FREE_KEY);
@@ -334,7 +335,7 @@ namespace Brivitro.RepositoryCreator.Helpers
                 using (SqlCommand command = new SqlCommand(string.Format(
                     @"USE [{0}];
                       INSERT INTO licenses([login], [name], [key], [guid], is_offline, deleted, creation_date, last_modification_date)
-                      VALUES (@login, @name, @key, NEWID(), 0, 0, GETDATE(), GETDATE());", EscapeIdentifier(database)), connection))
+                      VALUES (@login, @name, @key, NEWID(), 0, 0, GETDATE(), GETDATE());", MainForm.EscapeIdentifier(database)), connection))
                 {
                     connection.Open();
                     command.Parameters.AddWithValue("@login", license.Login);
@@ -371,7 +372,7 @@ namespace Brivitro.RepositoryCreator.Helpers
                     connection.Open();
                     if (!license.IsActive)
                     {
-                        using (SqlCommand command = new SqlCommand(string.Format("USE [{0}]; DELETE FROM licenses WHERE [login] = @login;", EscapeIdentifier(databaseName)), connection))
+                        using (SqlCommand command = new SqlCommand(string.Format("USE [{0}]; DELETE FROM licenses WHERE [login] = @login;", MainForm.EscapeIdentifier(databaseName)), connection))
                         {
                             command.Parameters.AddWithValue("@login", license.Login);
                             command.ExecuteNonQuery();
@@ -392,7 +393,7 @@ namespace Brivitro.RepositoryCreator.Helpers
                     using (SqlCommand command = new SqlCommand(string.Format(
                         @"USE [{0}];
                           UPDATE licenses SET [key] = @key, [name] = @userName, last_modification_date = GETDATE()
-                          WHERE [login] = @login;", EscapeIdentifier(databaseName)), connection))
+                          WHERE [login] = @login;", MainForm.EscapeIdentifier(databaseName)), connection))
                     {
                         command.Parameters.AddWithValue("@key", code);
                         command.Parameters.AddWithValue("@userName", (object)license.Name ?? DBNull.Value);
@@ -450,14 +451,6 @@ namespace Brivitro.RepositoryCreator.Helpers
                 CustomMessageBoxForm.ShowException(ex, "Unable to read connected users");
             }
             return users;
-        }
-
-        /// <summary>
-        /// Doubles ']' so a name stays inside its [ ] brackets.
-        /// </summary>
-        private static string EscapeIdentifier(string name)
-        {
-            return name == null ? null : name.Replace("]", "]]");
         }
     }
 }
