@@ -14,8 +14,7 @@ namespace Brivitro.Shared.DatabasesSupport
     /// </summary>
     public static class DatabaseSupportFactoryShared
     {
-        private static readonly Lazy<Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>> supports =
-            new Lazy<Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>>(CreateSupports);
+        private static readonly Lazy<Supports> supports = new Lazy<Supports>(CreateSupports);
 
         /// <summary>
         /// A null or unsupported type gives null when returnNullIfNotSupported is true (the
@@ -23,7 +22,7 @@ namespace Brivitro.Shared.DatabasesSupport
         /// </summary>
         public static IDatabaseSupportShared GetDatabaseSupport(SharedDatabaseTypeEnum.DatabaseType? databaseType, bool returnNullIfNotSupported = true)
         {
-            if (databaseType.HasValue && supports.Value.TryGetValue(databaseType.Value, out var support))
+            if (databaseType.HasValue && supports.Value.ByType.TryGetValue(databaseType.Value, out var support))
             {
                 return support;
             }
@@ -47,9 +46,7 @@ namespace Brivitro.Shared.DatabasesSupport
                 return null;
             }
 
-            var trimmed = typeValue.Trim();
-            var support = supports.Value.Values.FirstOrDefault(x => string.Equals(x.TypeValue, trimmed, StringComparison.OrdinalIgnoreCase));
-            return support?.SupportedDatabaseType;
+            return supports.Value.ByTypeValue.TryGetValue(typeValue.Trim(), out var databaseType) ? databaseType : null;
         }
 
         /// <summary>
@@ -60,9 +57,9 @@ namespace Brivitro.Shared.DatabasesSupport
             return GetDatabaseType(typeValue).HasValue;
         }
 
-        private static Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared> CreateSupports()
+        private static Supports CreateSupports()
         {
-            var result = new Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>();
+            var result = new Supports();
             var supportTypes = typeof(DatabaseSupportFactoryShared).Assembly.GetTypes()
                 .Where(x => x.IsClass && !x.IsAbstract && typeof(IDatabaseSupportShared).IsAssignableFrom(x)
                             && x.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
@@ -71,15 +68,33 @@ namespace Brivitro.Shared.DatabasesSupport
             foreach (var supportType in supportTypes)
             {
                 var support = (IDatabaseSupportShared)Activator.CreateInstance(supportType, true);
-                if (result.ContainsKey(support.SupportedDatabaseType))
+                if (result.ByType.ContainsKey(support.SupportedDatabaseType))
                 {
-                    throw new InvalidOperationException($"Two support classes for {support.SupportedDatabaseType}: {result[support.SupportedDatabaseType].GetType().Name} and {supportType.Name}.");
+                    throw new InvalidOperationException($"Two support classes for {support.SupportedDatabaseType}: {result.ByType[support.SupportedDatabaseType].GetType().Name} and {supportType.Name}.");
                 }
 
-                result.Add(support.SupportedDatabaseType, support);
+                result.ByType.Add(support.SupportedDatabaseType, support);
+
+                // Of two descriptors with the same type key (ignoring case), the first one wins.
+                if (support.TypeValue != null && !result.ByTypeValue.ContainsKey(support.TypeValue))
+                {
+                    result.ByTypeValue.Add(support.TypeValue, support.SupportedDatabaseType);
+                }
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The descriptors by type, and the types by stored type key (ignoring case).
+        /// </summary>
+        private sealed class Supports
+        {
+            public Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared> ByType { get; } =
+                new Dictionary<SharedDatabaseTypeEnum.DatabaseType, IDatabaseSupportShared>();
+
+            public Dictionary<string, SharedDatabaseTypeEnum.DatabaseType> ByTypeValue { get; } =
+                new Dictionary<string, SharedDatabaseTypeEnum.DatabaseType>(StringComparer.OrdinalIgnoreCase);
         }
     }
 }

@@ -34,9 +34,6 @@ public class MainForm : XtraForm
 
     public MainFormService MainFormService { get; }
 
-    /// <summary>False until the run has ended (and on a fatal error or failed task).</summary>
-    public bool? RunSucceeded { get; private set; }
-
     protected override async void OnShown(EventArgs e)
     {
         base.OnShown(e);
@@ -45,12 +42,11 @@ public class MainForm : XtraForm
             var installer = MainFormService.BuildInstaller();
             installer.TaskFailed += OnTaskFailed;
             installer.FatalError += OnFatalError;
-            RunSucceeded = await installer.RunAsync();
+            await installer.RunAsync();
         }
         catch (Exception ex)
         {
             LoggerTool.LogException(ex, nameof(OnShown));
-            RunSucceeded = false;
             await errorsHandler.ShowFatalErrorAsync(ex);
         }
         Close();

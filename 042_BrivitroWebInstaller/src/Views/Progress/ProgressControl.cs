@@ -1,4 +1,5 @@
 using Brivitro.Web.Installer.Base;
+using Brivitro.Web.Installer.Views.CartoonProgress;
 using Brivitro.Web.Installer.Views.Progress.Events;
 using DevExpress.XtraEditors;
 using System;
@@ -49,25 +50,7 @@ public class ProgressControl : InstallerStepControl
     }
 }
 
-/// <summary>What the tasks tell the progress page: a title and the progress of the work.</summary>
-public class ProgressControlService
+/// <summary>What the tasks tell the progress page: a title and the progress of the work (as for the cartoon page).</summary>
+public class ProgressControlService : CartoonProgressControlService
 {
-    public event EventHandler<string> TitleChanged;
-    public event EventHandler<ProgressChangedEvent> PercentageChanged;
-
-    public void SetTitle(string title = null)
-    {
-        TitleChanged?.Invoke(this, title);
-    }
-
-    public void Report(int percentage, string status = null)
-    {
-        PercentageChanged?.Invoke(this, new ProgressChangedEvent { Progress = percentage, Status = status });
-    }
-
-    /// <summary>Shows a marquee instead of a percentage until the next Report.</summary>
-    public void ReportUnmeasurable(string status = null)
-    {
-        PercentageChanged?.Invoke(this, new ProgressChangedEvent { Progress = null, Status = status });
-    }
 }

@@ -1,5 +1,6 @@
 using Brivitro.Web.Installer.Base;
 using Brivitro.Web.Installer.Interfaces.DataModels;
+using DevExpress.XtraEditors;
 using System;
 using System.Windows.Forms;
 
@@ -8,7 +9,7 @@ namespace Brivitro.Web.Installer.Views.UpgradeWarning;
 /// <summary>Shows the warning that comes with this version (Resources.UpgradeWarning) before an upgrade.</summary>
 public class ShowUpgradeWarningControl : InstallerStepControl
 {
-    private readonly SimpleButtonHolder holder;
+    private readonly SimpleButton continueButton;
 
     public ShowUpgradeWarningControl(ShowUpgradeWarningControlService viewService)
     {
@@ -16,7 +17,7 @@ public class ShowUpgradeWarningControl : InstallerStepControl
         Title = "Before you upgrade";
         var text = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical, Text = Properties.Resources.UpgradeWarning ?? string.Empty };
         Body.Controls.Add(text);
-        holder = new SimpleButtonHolder(AddButton("Continue", (s, e) => ViewService.Accept()));
+        continueButton = AddButton("Continue", (s, e) => ViewService.Accept());
         AddButton("Back", (s, e) => ViewService.Back());
     }
 
@@ -24,12 +25,7 @@ public class ShowUpgradeWarningControl : InstallerStepControl
 
     public bool IsWarningEmpty() => string.IsNullOrWhiteSpace(Properties.Resources.UpgradeWarning);
 
-    public void AfterNavigating() => holder.Button.Focus();
-
-    private sealed class SimpleButtonHolder(DevExpress.XtraEditors.SimpleButton button)
-    {
-        public DevExpress.XtraEditors.SimpleButton Button { get; } = button;
-    }
+    public void AfterNavigating() => continueButton.Focus();
 }
 
 public class ShowUpgradeWarningControlService
