@@ -88,17 +88,12 @@ public static class DisplayNameHelper
             IsReportLikeObject(objectTypeSuport?.ObjectType) ||
             IsProcedureLikeObject(objectTypeSuport?.ObjectType))
             return GetDisplayName(linkObject.Schema, linkObject.Name, linkObject.Title, showSchema);
-        if (objectTypeSuport?.ObjectType == ObjectType.Column ||
-            objectTypeSuport?.ObjectType == ObjectType.Column)
+        if (objectTypeSuport?.ObjectType == ObjectType.Column)
             return GetColumnDisplayName(linkObject.Name, linkObject.Title);
         if (objectTypeSuport?.ObjectType == ObjectType.SqlQuery)
             return linkObject.Name;
         if (objectTypeSuport?.ObjectType == ObjectType.Table ||
-            objectTypeSuport?.ObjectType == ObjectType.Table ||
-            objectTypeSuport?.ObjectType == ObjectType.Table ||
-            objectTypeSuport?.ObjectType == ObjectType.Table ||
-            objectTypeSuport?.ObjectType == ObjectType.Parameter ||
-            objectTypeSuport?.ObjectType == ObjectType.Table)
+            objectTypeSuport?.ObjectType == ObjectType.Parameter)
         {
             return linkObject.Title;
         }
@@ -122,17 +117,12 @@ public static class DisplayNameHelper
             IsReportLikeObject(objectTypeSupport?.ObjectType) ||
             IsProcedureLikeObject(objectTypeSupport?.ObjectType))
             return GetDisplayName(schema, name, title, ShowSchemaService.GetContextShowSchema(showSchema, showSchemaOverride, contextShowSchema));
-        if (objectTypeSupport?.ObjectType == ObjectType.Column ||
-            objectTypeSupport?.ObjectType == ObjectType.Column)
+        if (objectTypeSupport?.ObjectType == ObjectType.Column)
             return GetColumnDisplayName(name, title);
         if (objectTypeSupport?.ObjectType == ObjectType.SqlQuery)
             return name;
         if (objectTypeSupport?.ObjectType == ObjectType.Table ||
-            objectTypeSupport?.ObjectType == ObjectType.Table ||
-            objectTypeSupport?.ObjectType == ObjectType.Table ||
-            objectTypeSupport?.ObjectType == ObjectType.Table ||
-            objectTypeSupport?.ObjectType == ObjectType.Parameter ||
-            objectTypeSupport?.ObjectType == ObjectType.Table)
+            objectTypeSupport?.ObjectType == ObjectType.Parameter)
         {
             return title;
         }

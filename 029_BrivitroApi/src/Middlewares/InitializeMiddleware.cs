@@ -18,16 +18,13 @@ public class InitializeMiddleware : IMiddleware
     private static bool done;
     private static DateTime nextAttemptUtc = DateTime.MinValue;
 
-    private readonly IEnumerable<IInitializer> initializers;
     private readonly IOptionsSnapshot<DefaultConnection> connection;
     private readonly ILogger<InitializeMiddleware> logger;
 
     public InitializeMiddleware(
-        IEnumerable<IInitializer> initializers,
         IOptionsSnapshot<DefaultConnection> connection,
         ILogger<InitializeMiddleware> logger)
     {
-        this.initializers = initializers;
         this.connection = connection;
         this.logger = logger;
     }
@@ -41,7 +38,8 @@ public class InitializeMiddleware : IMiddleware
             {
                 if (!done && DateTime.UtcNow >= nextAttemptUtc)
                 {
-                    bool succeeded = await RunInitializers(context.RequestAborted);
+                    // Resolved only here, so a request that runs no initializers does not build them.
+                    bool succeeded = await RunInitializers(context.RequestServices.GetServices<IInitializer>(), context.RequestAborted);
                     Volatile.Write(ref done, succeeded);
                     nextAttemptUtc = succeeded ? DateTime.MaxValue : DateTime.UtcNow + retryDelay;
                 }
@@ -68,7 +66,7 @@ public class InitializeMiddleware : IMiddleware
         }
     }
 
-    private async Task<bool> RunInitializers(CancellationToken ct)
+    private async Task<bool> RunInitializers(IEnumerable<IInitializer> initializers, CancellationToken ct)
     {
         bool succeeded = true;
         foreach (IInitializer initializer in initializers)

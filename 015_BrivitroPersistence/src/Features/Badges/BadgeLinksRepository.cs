@@ -84,7 +84,7 @@ internal class BadgeLinksRepository : Repository<BadgeLinks>, IBadgeLinksReposit
     /// Builds one predicate that ORs an (ObjectId AND ObjectType) match per requested object,
     /// because pairs of values cannot be matched with a single Contains.
     /// </summary>
-    private static Expression<Func<BadgeLinks, bool>> GetWhereExpression(HashSet<ObjectIdWithType> objects)
+    internal static Expression<Func<BadgeLinks, bool>> GetWhereExpression(HashSet<ObjectIdWithType> objects)
     {
         var parameter = Expression.Parameter(typeof(BadgeLinks), "badgeLinks");
         // Always-false seed (1 == 2) so each pair can be ORed onto it; two objects give false OR

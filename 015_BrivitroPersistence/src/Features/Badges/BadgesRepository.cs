@@ -99,7 +99,7 @@ internal class BadgesRepository : Repository<BadgeDefinition>, IBadgesRepository
             return new List<BadgeDefinitionForObjectModel>();
         }
 
-        IQueryable<BadgeLinks> links = context.BadgeLinks.AsNoTracking().Where(ObjectsFilter(objects));
+        IQueryable<BadgeLinks> links = context.BadgeLinks.AsNoTracking().Where(BadgeLinksRepository.GetWhereExpression(objects));
         if (filterExpression is not null)
         {
             links = links.Where(filterExpression);
@@ -151,22 +151,5 @@ internal class BadgesRepository : Repository<BadgeDefinition>, IBadgesRepository
         var links = badgeIds.Count == 0 ? context.BadgeLinks : context.BadgeLinks.Where(link => badgeIds.Contains(link.BadgeId));
         var assets = await grouppedAssetsQueryProvider.GetObjectsWithViewPermissionGrouppedByTypeQuery<BaseAssetModelWithDescription>(group, cancellationToken);
         return assets.Where(asset => links.Any(link => link.ObjectId == asset.Id && link.ObjectType == asset.Type));
-    }
-
-    /// <summary>
-    /// (ObjectId AND ObjectType) for each object, ORed together.
-    /// </summary>
-    private static Expression<Func<BadgeLinks, bool>> ObjectsFilter(IEnumerable<ObjectIdWithType> objects)
-    {
-        var link = Expression.Parameter(typeof(BadgeLinks), "link");
-        Expression body = Expression.Constant(false);
-        foreach (var item in objects)
-        {
-            body = Expression.OrElse(body, Expression.AndAlso(
-                Expression.Equal(Expression.Property(link, nameof(BadgeLinks.ObjectId)), Expression.Constant(item.ObjectId)),
-                Expression.Equal(Expression.Property(link, nameof(BadgeLinks.ObjectType)), Expression.Constant(item.ObjectType, typeof(string)))));
-        }
-
-        return Expression.Lambda<Func<BadgeLinks, bool>>(body, link);
     }
 }

@@ -1,9 +1,12 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
+using Brivitro.Persistence.Features.CustomFields.Services;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Persistence.Features.Permissions.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Shared.Enums;
+using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 using Brivitro.UserContext.Features.RepositoryConnection;
 using Brivitro.UserContext.Features.User;
@@ -85,5 +88,19 @@ internal class DataSetsQueryProvider : IDataSetsQueryProvider
                 query.FilterByDocumentationEdit(customRepositoryContext, currentUserService, globalPermissions),
             filterExpression,
             cancellationToken);
+    }
+
+    public Task<List<int>> GetDatabasesLinkedWithReportLikeObjectAsync(IList<CustomFieldFilter> filters, CancellationToken cancellationToken = default)
+    {
+        string glossaryClass = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Glossary);
+        return customRepositoryContext.Databases.Where(database => database.Class != glossaryClass)
+            .WhereCustomFields(filters).Select(database => database.DatabaseId).ToListAsync(cancellationToken);
+    }
+
+    public Task<List<int>> GetGlossariesLinkedWithReportLikeObjectAsync(IList<CustomFieldFilter> filters, CancellationToken cancellationToken = default)
+    {
+        string glossaryClass = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Glossary);
+        return customRepositoryContext.Databases.Where(database => database.Class == glossaryClass)
+            .WhereCustomFields(filters).Select(database => database.DatabaseId).ToListAsync(cancellationToken);
     }
 }

@@ -4,19 +4,15 @@ using Brivitro.Persistence.Features.GlossaryEntries;
 using Brivitro.Persistence.Features.Lookups;
 using Brivitro.Persistence.Features.Programs;
 using Brivitro.Persistence.Features.Reports;
-using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
-using Brivitro.Shared.Enums;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Ef = Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Persistence.Features.CustomFields.Services;
 
 /// <summary>
 /// Ids of the objects of each kind whose custom field columns meet every given <see cref="CustomFieldFilter"/>
-/// (without permission checks): data sets, programs, reports, lookups and glossary entries by their own ids, data
-/// sources and glossaries by their database ids.
+/// (without permission checks): data sets, programs, reports, lookups and glossary entries by their own ids.
 /// </summary>
 internal static class CustomFieldFilterQueryExtensions
 {
@@ -40,26 +36,7 @@ internal static class CustomFieldFilterQueryExtensions
         IList<CustomFieldFilter> filters, CancellationToken cancellationToken = default)
         => provider.GetBaseQueryWithoutPermissions().WhereCustomFields(filters).Select(term => term.TermId).ToListAsync(cancellationToken);
 
-    /// <summary>
-    /// Data sources (all classes but glossaries) whose own custom fields meet the filters.
-    /// </summary>
-    public static Task<List<int>> GetDatabasesLinkedWithReportLikeObjectAsync(this IDataSetsQueryProvider provider,
-        IList<CustomFieldFilter> filters, CancellationToken cancellationToken = default)
-    {
-        string glossaryClass = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Glossary);
-        return ContextOf(provider).Databases.Where(database => database.Class != glossaryClass)
-            .WhereCustomFields(filters).Select(database => database.DatabaseId).ToListAsync(cancellationToken);
-    }
-
-    public static Task<List<int>> GetGlossariesLinkedWithReportLikeObjectAsync(this IDataSetsQueryProvider provider,
-        IList<CustomFieldFilter> filters, CancellationToken cancellationToken = default)
-    {
-        string glossaryClass = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Glossary);
-        return ContextOf(provider).Databases.Where(database => database.Class == glossaryClass)
-            .WhereCustomFields(filters).Select(database => database.DatabaseId).ToListAsync(cancellationToken);
-    }
-
-    private static IQueryable<T> WhereCustomFields<T>(this IQueryable<T> query, IEnumerable<CustomFieldFilter> filters)
+    internal static IQueryable<T> WhereCustomFields<T>(this IQueryable<T> query, IEnumerable<CustomFieldFilter> filters)
         where T : CustomFieldsData
     {
         foreach (CustomFieldFilter filter in filters ?? Enumerable.Empty<CustomFieldFilter>())
@@ -88,19 +65,5 @@ internal static class CustomFieldFilterQueryExtensions
         }
 
         return query;
-    }
-
-    /// <summary>
-    /// The repository context behind the provider's unfiltered query (its DbSet).
-    /// </summary>
-    private static RepositoryDbContext ContextOf(IDataSetsQueryProvider provider)
-    {
-        if (provider.GetBaseQueryWithoutPermissions() is IInfrastructure<IServiceProvider> infrastructure
-            && infrastructure.GetService<ICurrentDbContext>().Context is RepositoryDbContext context)
-        {
-            return context;
-        }
-
-        throw new InvalidOperationException("The data set query provider is not backed by the repository context.");
     }
 }
