@@ -101,8 +101,8 @@ public class PermissionRecalculationService : IPermissionRecalculationService
 
     private async Task RecalculateRepository(IReadOnlyList<Grant> grants)
     {
-        var rows = grants.Select(g => g.UserId).Distinct()
-            .Select(userId => ToRepositoryRow(userId, grants.Where(g => g.UserId == userId && g.ObjectType == REPOSITORY)
+        var rows = grants.ToLookup(g => g.UserId)
+            .Select(user => ToRepositoryRow(user.Key, user.Where(g => g.ObjectType == REPOSITORY)
                 .Select(g => g.ActionCode).ToHashSet()))
             .ToList();
         await CacheTableWriter.ReplaceAsync(context, rows);
@@ -115,18 +115,18 @@ public class PermissionRecalculationService : IPermissionRecalculationService
     {
         var databaseIds = await context.Databases.AsNoTracking().Select(d => d.DatabaseId).ToListAsync();
         var rows = new List<CachePermissionsDatabasesFull>();
-        foreach (int userId in grants.Select(g => g.UserId).Distinct())
+        foreach (var user in grants.ToLookup(g => g.UserId))
         {
             foreach (int databaseId in databaseIds)
             {
-                var actions = ActionsOn(grants, userId, DATABASE, databaseId);
+                var actions = ActionsOn(user, DATABASE, databaseId);
                 bool edit = actions.Contains(DOCUMENTATION_EDIT);
                 bool view = edit || actions.Contains(DOCUMENTATION_VIEW);
                 if (view)
                 {
                     rows.Add(new CachePermissionsDatabasesFull
                     {
-                        UserId = userId, ObjectId = databaseId, DocumentationView = 1, DocumentationEdit = edit ? 1 : 0
+                        UserId = user.Key, ObjectId = databaseId, DocumentationView = 1, DocumentationEdit = edit ? 1 : 0
                     });
                 }
             }
@@ -137,16 +137,16 @@ public class PermissionRecalculationService : IPermissionRecalculationService
     private async Task RecalculateDomainsAndAreas(IReadOnlyList<Grant> grants)
     {
         var domainIds = await context.Domains.AsNoTracking().Select(d => d.DomainId).ToListAsync();
-        var users = grants.Select(g => g.UserId).Distinct().ToList();
+        var users = grants.ToLookup(g => g.UserId);
         var domainRows = new List<CachePermissionsDomainsFull>();
-        foreach (int userId in users)
+        foreach (var user in users)
         {
             foreach (int domainId in domainIds)
             {
-                var actions = ActionsOn(grants, userId, DOMAIN, domainId);
+                var actions = ActionsOn(user, DOMAIN, domainId);
                 if (actions.Contains(DOCUMENTATION_VIEW) || actions.Contains(DOCUMENTATION_EDIT))
                 {
-                    domainRows.Add(new CachePermissionsDomainsFull { UserId = userId, ObjectId = domainId, DocumentationView = 1 });
+                    domainRows.Add(new CachePermissionsDomainsFull { UserId = user.Key, ObjectId = domainId, DocumentationView = 1 });
                 }
             }
         }
@@ -154,19 +154,20 @@ public class PermissionRecalculationService : IPermissionRecalculationService
 
         // One row per user: whether the user sees areas at all (repository view, or view on a domain or area).
         var areaRows = users
-            .Where(userId => grants.Any(g => g.UserId == userId
-                && (g.ObjectType == REPOSITORY || g.ObjectType == DOMAIN || g.ObjectType == AREA)
+            .Where(user => user.Any(g => (g.ObjectType == REPOSITORY || g.ObjectType == DOMAIN || g.ObjectType == AREA)
                 && (g.ActionCode == DOCUMENTATION_VIEW || g.ActionCode == DOCUMENTATION_EDIT)))
-            .Select(userId => new CachePermissionsAreasFull { UserId = userId, DocumentationView = 1 })
+            .Select(user => new CachePermissionsAreasFull { UserId = user.Key, DocumentationView = 1 })
             .ToList();
         await CacheTableWriter.ReplaceAsync(context, areaRows);
     }
 
-    private static HashSet<string> ActionsOn(IReadOnlyList<Grant> grants, int userId, string objectType, int objectId)
+    /// <summary>
+    /// The actions of one user's grants (grouped once by user, not searched for per object) on one object.
+    /// </summary>
+    private static HashSet<string> ActionsOn(IEnumerable<Grant> userGrants, string objectType, int objectId)
     {
-        return grants
-            .Where(g => g.UserId == userId
-                && (g.ObjectType == REPOSITORY || (g.ObjectType == objectType && g.ObjectId == objectId)))
+        return userGrants
+            .Where(g => g.ObjectType == REPOSITORY || (g.ObjectType == objectType && g.ObjectId == objectId))
             .Select(g => g.ActionCode)
             .ToHashSet();
     }

@@ -1,11 +1,13 @@
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Microsoft.EntityFrameworkCore;
 
-namespace Brivitro.Repository.Services.SqlServer.Tests;
+namespace Brivitro.Tests.Shared;
 
 /// <summary>
 /// A repository database of its own on the PostgreSQL stand-in (stubs/SqlServer/start.sh), with the tables of the
-/// EF model and the repository views of the schema step; dropped at the end.
+/// EF model, and the repository views of the schema step in the test projects that define REPOSITORY_VIEWS (they
+/// link stubs/SqlServer/SchemaStep/RepositoryViews.cs and copy the views); dropped at the end. Linked into each
+/// test project that uses it.
 /// </summary>
 public sealed class RepositoryDatabaseFixture : IDisposable
 {
@@ -20,9 +22,11 @@ public sealed class RepositoryDatabaseFixture : IDisposable
         ConnectionString = (Environment.GetEnvironmentVariable("BRIVITRO_TEST_REPOSITORY") ?? Server) + ";Initial Catalog=" + name;
         using var context = NewContext();
         context.Database.EnsureCreated();
+#if REPOSITORY_VIEWS
         var connection = context.Database.GetDbConnection();
         connection.Open();
         RepositoryViews.Apply(connection, Path.Combine(AppContext.BaseDirectory, "views"));
+#endif
     }
 
     public RepositoryDbContext NewContext()
