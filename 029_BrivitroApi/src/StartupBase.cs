@@ -9,8 +9,10 @@ using Brivitro.Api.Hubs;
 using Brivitro.Api.Middlewares;
 using Brivitro.Api.Services.BackgroundServices;
 using Brivitro.Application;
+using Brivitro.Application.Common.ObjectTypesSupport;
 using Brivitro.HealthChecks;
 using Brivitro.Persistence;
+using Brivitro.Shared.ObjectTypesSupport;
 using Brivitro.Repository.Services.Settings;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Diagnostics.HealthChecks;
@@ -51,6 +53,9 @@ namespace Brivitro.Api
 
         public virtual void ConfigureServices(IServiceCollection services)
         {
+            // The web's object kinds (tree nodes, feedback, dependencies ...) for the shared enums.
+            ObjectTypesStrategy.SetStrategy(new WebObjectTypesStrategy());
+
             // Settings bound from appsettings.json.
             services.ConfigureAppSettings(Configuration);
             services.Configure<Settings.NotificationSettings>(Configuration.GetSection("Notifications"));
