@@ -1,0 +1,145 @@
+using System.Net;
+using System.Text.Json.Nodes;
+using Brivitro.Repository.EntityFrameworkModel.Models;
+using Xunit;
+
+namespace Brivitro.Api.Tests;
+
+/// <summary>
+/// The data dictionary's jobs through the API over seed A: databases, tables and views, procedures and functions,
+/// metadata and lookups, as alice (Admin on the repository) or bob (viewer of database 1) asks for them.
+/// </summary>
+public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
+{
+    private static async Task<JsonNode> Get(HttpClient client, string url)
+    {
+        var response = await client.GetAsync(url);
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        return JsonNode.Parse(await response.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task Database_DetailPageGridCountAndRelationships()
+    {
+        var alice = api.Client();
+        var detail = await Get(alice, "/api/Databases/1");
+        Assert.Equal("Shop DB", (string)detail["title"]);
+        Assert.Equal("db1.local", (string)detail["host"]);
+        Assert.Equal("PostgreSQL", (string)detail["dbms"]["displayName"]);
+        var page = await Get(alice, "/api/Databases/1/page");
+        Assert.Equal("<p>Online shop orders</p>", (string)page["description"]["formatted"]);
+        Assert.Equal(0, (int)page["rating"]["votes"]);
+
+        // The grid counts the databases (not the glossary) that the caller may view.
+        Assert.Equal(2, (int)await Get(alice, "/api/Databases/dataGrid/count"));
+        Assert.Equal(1, (int)await Get(api.Client("bob", 2), "/api/Databases/dataGrid/count"));
+
+        var relationship = (await Get(alice, "/api/Databases/1/relationships"))["objects"].AsArray().Single();
+        Assert.Equal("fk_orders_customers", (string)relationship["name"]);
+        Assert.Equal((2, "MANY", 1, "ONE"), ((int)relationship["foreignDatabaseObjectId"], (string)relationship["foreignKeyCardinality"],
+            (int)relationship["primaryDatabaseObjectId"], (string)relationship["primaryKeyCardinality"]));
+    }
+
+    [Fact]
+    public async Task Table_OverviewDescriptionColumnsKeysAndTriggers()
+    {
+        var alice = api.Client();
+        var overview = await Get(alice, "/api/TablesEntity/table/2/overview");
+        Assert.Equal("public.orders (Orders)", (string)overview["displayName"]);
+        Assert.Equal("Shop DB", (string)overview["simpleDatabase"]["title"]);
+        Assert.Equal("Sales team", (string)overview["customFields"][0]["value"][0]);
+        Assert.Contains("Orders area (Sales)", overview["linkedContainers"]["dataObjects"].AsArray().Select(x => (string)x["displayName"]));
+
+        Assert.Equal("<p>Placed orders</p>", (string)(await Get(alice, "/api/TablesEntity/table/2/description"))["formatted"]);
+
+        var columns = (await Get(alice, "/api/TablesEntity/2/columns"))["objects"].AsArray();
+        Assert.Equal(new[] { "order_id", "customer_id", "amount" }, columns.Select(x => (string)x["name"]));
+        Assert.Equal("numeric(10,2)", (string)columns[2]["datatype"]);
+
+        var keys = (await Get(alice, "/api/TablesEntity/keys?filters=tableId==1"))["objects"].AsArray();
+        Assert.Equal(new[] { ("pk_customers", true), ("uq_customers_email", false) },
+            keys.Select(x => ((string)x["name"], (bool)x["isPrimaryKey"])).OrderBy(x => x.Item1));
+
+        var trigger = (await Get(alice, "/api/TablesEntity/triggers?filters=tableId==2"))["objects"].AsArray().Single();
+        Assert.Equal("trg_orders_audit", (string)trigger["name"]);
+        Assert.Equal("After Insert, Update", (string)trigger["when"]);
+    }
+
+    [Fact]
+    public async Task View_OverviewAndScript()
+    {
+        var alice = api.Client();
+        var overview = await Get(alice, "/api/TablesEntity/view/3/overview");
+        Assert.Equal("public.big_orders (Big orders)", (string)overview["displayName"]);
+        Assert.Equal("VIEW", (string)overview["class"]["value"]);
+        Assert.Equal("SELECT * FROM orders WHERE amount > 100", (string)(await Get(alice, "/api/TablesEntity/view/3/script"))["script"]);
+    }
+
+    [Fact]
+    public async Task Table_TitleAndDescriptionWrites_AreReadBack()
+    {
+        var alice = api.Client();
+        // A write finds the table by its object class as stored (TABLE).
+        var title = await alice.PostAsync("/api/TablesEntity/TABLE/1/put-title", new FormUrlEncodedContent(new Dictionary<string, string> { ["title"] = "Clients" }));
+        Assert.Equal("Clients", await title.Content.ReadAsStringAsync());
+        var description = await alice.PostAsync("/api/TablesEntity/TABLE/1/put-description", new FormUrlEncodedContent(new Dictionary<string, string> { ["description"] = "<p>Buyers</p>" }));
+        Assert.Equal(HttpStatusCode.OK, description.StatusCode);
+
+        var overview = await Get(alice, "/api/TablesEntity/table/1/overview");
+        Assert.Equal("public.customers (Clients)", (string)overview["displayName"]);
+        Assert.Equal("Buyers", (string)overview["description"]["plain"]);
+        Assert.Contains("Buyers</p>", (string)(await Get(alice, "/api/TablesEntity/table/1/description"))["formatted"]);
+    }
+
+    [Fact]
+    public async Task Procedure_OverviewParametersAndScript()
+    {
+        var alice = api.Client();
+        var overview = await Get(alice, "/api/ProceduresEntity/procedure/1/overview");
+        Assert.Equal("public.place_order (Place order)", (string)overview["displayName"]);
+        Assert.Equal("Creates an order", (string)overview["description"]["plain"]);
+
+        var parameters = (await Get(alice, "/api/ProceduresEntity/parameters?filters=procedureId==1"))["objects"].AsArray();
+        Assert.Equal(new[] { ("p_customer", "int", "IN"), ("p_amount", "numeric", "IN") },
+            parameters.Select(x => ((string)x["name"], (string)x["datatype"], (string)x["parameterMode"])));
+
+        Assert.Equal("CREATE FUNCTION order_total() ...", (string)(await Get(alice, "/api/ProceduresEntity/function/2/script"))["script"]);
+    }
+
+    [Fact]
+    public async Task Metadata_OfATable()
+    {
+        var metadata = await Get(api.Client(), "/api/Metadata?id=2&objectClass=TABLE");
+        Assert.Equal("DBMS", (string)metadata["source"]);
+        Assert.NotNull(metadata["importDate"]);
+    }
+
+    [Fact]
+    public async Task Lookup_DefinitionsDetailsAndValues()
+    {
+        int id;
+        using (var context = api.Database.NewContext())
+        {
+            var lookup = new Lookups { DatabaseId = 1, WorkflowStatusId = 2, Name = "order_status", Title = "Order status", Description = "<p>States of an order</p>", DescriptionPlain = "States of an order", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
+            context.Lookups.Add(lookup);
+            context.SaveChanges();
+            id = lookup.LookupId;
+            context.LookupsValues.AddRange(
+                new LookupsValues { LookupId = id, Value = "N", Title = "New", Status = "A", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now },
+                new LookupsValues { LookupId = id, Value = "S", Title = "Shipped", Status = "A", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now });
+            context.SaveChanges();
+        }
+        var alice = api.Client();
+
+        var definition = (await Get(alice, "/api/Lookups/definitions?filters=databaseId==1"))["objects"].AsArray().Single();
+        Assert.Equal("order_status (Order status)", (string)definition["displayName"]);
+        Assert.True((bool)definition["permissions"]["hasDocumentationEdit"]);
+
+        var details = await Get(alice, $"/api/Lookups/details/{id}");
+        Assert.Equal("Shop DB", (string)details["database"]["title"]);
+        Assert.Equal("<p>States of an order</p>", (string)details["description"]["formatted"]);
+
+        var values = (await Get(alice, $"/api/LookupValues/lookup-values-grid?filters=lookupId=={id}"))["objects"].AsArray();
+        Assert.Equal(new[] { ("N", "New"), ("S", "Shipped") }, values.Select(x => ((string)x["valueName"], (string)x["title"])));
+    }
+}
