@@ -1,0 +1,73 @@
+using System.Net;
+using Brivitro.Application.Features.DataLineage.Queries.GetGlobalLineageDiagram;
+using Brivitro.Application.Features.DataQuality._Common.Models;
+using Brivitro.Application.Features.DataQuality.Rules.Queries.GetDataQualityRules;
+using Brivitro.Application.Features.DataQuality.Summaries.Queries.Common.Models;
+using Brivitro.Application.Features.DataQuality.Summaries.Queries.GetDataQualityTableSummary;
+using Brivitro.Application.Features.StewardHub.Queries.GetTablesWithoutPK;
+using Brivitro.Persistence.Common.Models;
+using Brivitro.Persistence.Common.Models.StewardHub;
+using Brivitro.Public.Models.Public.v1.Common;
+using Brivitro.Repository.EntityFrameworkModel.Models;
+using MediatR;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace Brivitro.Api.Tests;
+
+/// <summary>
+/// Data lineage, data quality and the steward hub over seed B. Their requests need a licence, which does not exist
+/// here: the routes answer 403, so each handler runs as the API registers it, in a request scope of alice.
+/// </summary>
+public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
+{
+    private Task<T> Handle<TQuery, T>(TQuery query) where TQuery : IRequest<Result<T>>
+        => api.Send(async services => (await services.GetRequiredService<IRequestHandler<TQuery, Result<T>>>().Handle(query, default)).Value);
+
+    [Fact]
+    public async Task DataLineage_GlobalDiagram_LinksTheDataSourcesByTheirFlows()
+    {
+        using var client = api.Client();
+        Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync("/api/data-lineage/global")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await client.PostAsync("/api/data-lineage/refresh-data-lineage-cache", null)).StatusCode);
+
+        var diagram = await Handle<GetGlobalLineageDiagramQuery, GetGlobalLineageDiagramResponse>(new GetGlobalLineageDiagramQuery());
+        var nodes = diagram.Nodes.ToDictionary(node => node.NodeId);
+        Assert.Equal((1, 0), (nodes["DATABASE_1"].OutflowCount, nodes["DATABASE_1"].InflowCount));
+        Assert.Equal((0, 1), (nodes["DATABASE_2"].OutflowCount, nodes["DATABASE_2"].InflowCount));
+        // Two objects of the sales database flow into two of the warehouse.
+        var link = Assert.Single(diagram.Links);
+        Assert.Equal(("DATABASE_1", 2, "DATABASE_2", 2), (link.NodeIdFrom, link.NodeCounterFrom, link.NodeIdTo, link.NodeCounterTo));
+    }
+
+    [Fact]
+    public async Task DataQuality_RulesAndTheTableSummaryOfTheLatestRuns()
+    {
+        var rules = await Handle<GetDataQualityRulesQuery, CollectionResponse<DataQualityDefinition>>(new GetDataQualityRulesQuery());
+        Assert.Equal(new[] { "Value is not null", "Value is positive" }, rules.Items.Select(rule => rule.Name));
+        Assert.Equal("{column} > 0", rules.Items.Last().Definition);
+
+        // customers: the latest run of its one rule failed 10 rows of 200; orders: no row failed.
+        var customers = await Handle<GetDataQualityTableSummaryQuery, DataQualitySummary>(new GetDataQualityTableSummaryQuery { TableId = 102 });
+        Assert.Equal((95d, 0d), (customers.ValidityScore, customers.ValidityRatio));
+        var orders = await Handle<GetDataQualityTableSummaryQuery, DataQualitySummary>(new GetDataQualityTableSummaryQuery { TableId = 101 });
+        Assert.Equal((100d, 100d), (orders.ValidityScore, orders.ValidityRatio));
+    }
+
+    [Fact]
+    public async Task StewardHub_TablesWithoutPrimaryKey_LeaveOutTablesWithOne()
+    {
+        using (var context = api.Database.NewContext())
+        {
+            context.UniqueConstraints.Add(new UniqueConstraints { TableId = 101, PrimaryKey = true, Name = "pk_orders", Status = "A", Source = "DBMS" });
+            context.SaveChanges();
+        }
+
+        var tables = (await Handle<GetTablesWithoutPKQuery, CollectionResponse<TableWithoutPKDTO>>(new GetTablesWithoutPKQuery())).Items.ToList();
+        Assert.DoesNotContain(tables, table => table.Asset.Id == 101);
+        var factSales = Assert.Single(tables, table => table.Asset.Id == 201);
+        Assert.Equal("Warehouse DB", factSales.DataSource.Title);
+        Assert.Equal(20100, factSales.TableStats.RowCount);
+        Assert.Contains(tables, table => table.Asset.Id == 102);
+    }
+}
