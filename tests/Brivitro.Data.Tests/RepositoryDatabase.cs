@@ -22,6 +22,7 @@ namespace Brivitro.Data.Tests
             Execute(ConnectionString, @"
 CREATE SCHEMA dbo;
 CREATE TABLE dbo.""version"" (""version"" int NOT NULL, ""update"" int, ""release"" int, stable int, created_by text, modified_by text);
+CREATE TABLE dbo.licenses (license_id int PRIMARY KEY, login text, ""key"" text, deleted boolean NOT NULL DEFAULT false);
 CREATE TABLE dbo.custom_fields (custom_field_id int PRIMARY KEY, field_name text, title text);
 CREATE TABLE dbo.classificators (classificator_id int PRIMARY KEY, title text, display_name text, description text,
     description_plain text, description_search text,

@@ -42,10 +42,10 @@ SELECT
     c.custom_field5_profiling_disabled AS custom_field_5_profiling_disabled,
     c.custom_field5_profiling_values_disabled AS custom_field_5_profiling_values_disabled,
     cf5.field_name AS cf5_field_name
-FROM dbo.classificators c
-LEFT JOIN dbo.custom_fields cf1 ON cf1.custom_field_id = c.custom_field1_id
-LEFT JOIN dbo.custom_fields cf2 ON cf2.custom_field_id = c.custom_field2_id
-LEFT JOIN dbo.custom_fields cf3 ON cf3.custom_field_id = c.custom_field3_id
-LEFT JOIN dbo.custom_fields cf4 ON cf4.custom_field_id = c.custom_field4_id
-LEFT JOIN dbo.custom_fields cf5 ON cf5.custom_field_id = c.custom_field5_id
+FROM classificators c
+LEFT JOIN custom_fields cf1 ON cf1.custom_field_id = c.custom_field1_id
+LEFT JOIN custom_fields cf2 ON cf2.custom_field_id = c.custom_field2_id
+LEFT JOIN custom_fields cf3 ON cf3.custom_field_id = c.custom_field3_id
+LEFT JOIN custom_fields cf4 ON cf4.custom_field_id = c.custom_field4_id
+LEFT JOIN custom_fields cf5 ON cf5.custom_field_id = c.custom_field5_id
 ORDER BY c.title

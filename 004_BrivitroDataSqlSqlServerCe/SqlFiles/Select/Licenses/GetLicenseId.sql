@@ -1,5 +1,5 @@
 -- The licence (user) id of a login that is not deleted; no row when there is none.
 SELECT l.license_id
-FROM dbo.licenses l
+FROM licenses l
 WHERE l.login = @login
-  AND l.deleted = 'false'
+  AND CAST(l.deleted AS int) = 0

@@ -12,5 +12,5 @@ SELECT
     v.created_by,
     NULL AS last_modification_date,
     v.modified_by
-FROM dbo."version" v
+FROM "version" v
 ORDER BY v."version", v."update", v."release"
