@@ -6,6 +6,10 @@
 -- CREATEROLE, dbcreator one with CREATEDB; db_owner is the owner of the database (or a superuser);
 -- other database roles are PostgreSQL roles. Results are int 1/0, NULL for an unknown role or login.
 
+-- As on SQL Server, every login may call the built-in functions: schema dbo is open to all (its tables keep
+-- their own grants).
+GRANT USAGE ON SCHEMA dbo TO PUBLIC;
+
 -- GETDATE(): the server's local date and time of the statement, as timestamp without time zone.
 CREATE OR REPLACE FUNCTION dbo.getdate() RETURNS timestamp
 LANGUAGE sql STABLE AS $$ SELECT statement_timestamp()::timestamp $$;

@@ -37,7 +37,6 @@ namespace Brivitro.AdministratorConsole.Tests
                 "CREATE TABLE dbo.licenses (license_id serial PRIMARY KEY, login text NOT NULL, \"key\" text, is_offline boolean NOT NULL DEFAULT false)",
                 "CREATE TABLE dbo.databases (database_id serial PRIMARY KEY, title text, type text, name text)",
                 "CREATE TABLE dbo.version (version int NOT NULL, \"update\" int, release int, stable int)",
-                $"GRANT USAGE ON SCHEMA dbo TO {PlainLogin}",
                 $"GRANT SELECT ON ALL TABLES IN SCHEMA dbo TO {PlainLogin}");
         }
 
