@@ -664,17 +664,17 @@ GO
 CREATE TABLE [dbo].[licenses] (
     [license_id] int NOT NULL IDENTITY,
     [login] nvarchar(max) NULL,
-    [deleted] bit NOT NULL,
+    [deleted] bit NOT NULL DEFAULT CAST(0 AS bit),
     [email] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [source] nvarchar(max) NULL,
     [external_id] nvarchar(max) NULL,
     [avatar] nvarchar(max) NULL,
-    [guid] uniqueidentifier NOT NULL,
+    [guid] uniqueidentifier NOT NULL DEFAULT (NEWID()),
     [is_offline] bit NOT NULL,
     [key] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [last_modification_date] datetime2 NOT NULL,
+    [creation_date] datetime2 NOT NULL DEFAULT (CURRENT_TIMESTAMP),
+    [last_modification_date] datetime2 NOT NULL DEFAULT (CURRENT_TIMESTAMP),
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
     CONSTRAINT [PK_licenses] PRIMARY KEY ([license_id])
@@ -994,6 +994,14 @@ CREATE TABLE [dbo].[triggers_changes] (
     [description_by] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
     CONSTRAINT [PK_triggers_changes] PRIMARY KEY ([id])
+);
+GO
+
+
+CREATE TABLE [dbo].[user_connections] (
+    [connection_id] int NOT NULL IDENTITY,
+    [license_id] int NOT NULL,
+    CONSTRAINT [PK_user_connections] PRIMARY KEY ([connection_id])
 );
 GO
 

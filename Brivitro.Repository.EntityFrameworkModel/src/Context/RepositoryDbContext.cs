@@ -35,6 +35,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.Areas> Areas { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.ColumnsChanges> ColumnsChanges { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.Licenses> Licenses { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.UserConnections> UserConnections { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.Lookups> Lookups { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.Domains> Domains { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.Feedback> Feedback { get; set; }
@@ -265,6 +266,17 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.LicenseId);
                 e.ToTable("licenses");
+                // What the programs' INSERTs that name only some columns (login, key, is_offline ...) leave to the database.
+                e.Property(x => x.Deleted).HasDefaultValue(false);
+                e.Property(x => x.Guid).HasDefaultValueSql("NEWID()");
+                e.Property(x => x.CreationDate).HasDefaultValueSql("CURRENT_TIMESTAMP");
+                e.Property(x => x.LastModificationDate).HasDefaultValueSql("CURRENT_TIMESTAMP");
+            });
+
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.UserConnections>(e =>
+            {
+                e.HasKey(x => x.ConnectionId);
+                e.ToTable("user_connections");
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Lookups>(e =>
@@ -1046,13 +1058,13 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
         private static readonly HashSet<Type> NotCreatedByStamped = new HashSet<Type>
         {
             typeof(Notifications), typeof(LoginAccessCodes), typeof(Bookmarks), typeof(SystemEvents),
-            typeof(ObjectKeywords), typeof(Sessions), typeof(Hash), typeof(CustomFieldsValues)
+            typeof(ObjectKeywords), typeof(Sessions), typeof(Hash), typeof(CustomFieldsValues), typeof(UserConnections)
         };
 
         private static readonly HashSet<Type> NotModifiedByStamped = new HashSet<Type>
         {
             typeof(Notifications), typeof(LoginAccessCodes), typeof(WorkflowStatusHistory), typeof(SystemEvents),
-            typeof(CustomFieldsValues)
+            typeof(CustomFieldsValues), typeof(UserConnections)
         };
 
         partial void OnModelCreatingPartial(ModelBuilder modelBuilder);
