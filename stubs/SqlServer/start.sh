@@ -72,7 +72,7 @@ SQL
 # 5. SQL Server's built-in functions, in dbo.
 psql_as_postgres -d "$DB" < "$HERE/sqlserver-builtins.sql"
 
-# 6. Repository schema (issue 6): the schema step, a small net10.0 program, runs here against the
+# 6. Repository schema: the schema step, a small net10.0 program, runs here against the
 #    connection string below once it exists.
 CONNECTION_STRING="Data Source=127.0.0.1,$PORT;Initial Catalog=$DB;User ID=$DB_USER;Password=$DB_PASSWORD;TrustServerCertificate=True"
 # --- schema step: begin ---
