@@ -1,4 +1,3 @@
-using Brivitro.Shared.Helpers;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 

@@ -6,7 +6,6 @@ using Brivitro.Public.Models.Public.v1.Features.Columns.Responses;
 using Brivitro.Public.Models.Public.v1.Features.LinkedObjects;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
-using Brivitro.Shared.Helpers;
 
 namespace Brivitro.Persistence.Profiles.Columns
 {

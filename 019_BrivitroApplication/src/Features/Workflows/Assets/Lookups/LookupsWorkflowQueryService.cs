@@ -3,7 +3,6 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.StewardHubQueryMappings;
 using Brivitro.Application.Features.Workflows.Helpers;
 using Brivitro.Persistence.Features.Workflows.Builders;
-using Brivitro.Shared.Helpers;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 using Brivitro.Persistence.Features.Lookups;
