@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Brivitro.Repository.Services.SqlServer.Projections;
 using EfModels = Brivitro.Repository.EntityFrameworkModel.Models;
 
 namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntries.Projections;
@@ -284,116 +285,14 @@ public static class GlossaryEntryProjections
             };
 
     /// <summary>
-    /// Tables mapped to an entry with their data source. Built anew on each read as an expression tree, so Entity Framework selects only these columns; the result is a detached copy.
+    /// Tables mapped to an entry with their data source (the data source object list's shape).
     /// </summary>
-    public static Expression<Func<EfModels.Tables, EfModels.Tables>> LinkedTableProjection =>
-        table => new EfModels.Tables
-            {
-                Definition = table.Definition,
-                ObjectType = table.ObjectType,
-                Name = table.Name,
-                Schema = table.Schema,
-                Title = table.Title,
-                DescriptionSource = table.DescriptionSource,
-                DatabaseId = table.DatabaseId,
-                Source = table.Source,
-                Status = table.Status,
-                Subtype = table.Subtype,
-                DescriptionSearch = table.DescriptionSearch,
-                TableId = table.TableId,
-                StatsRowCount = table.StatsRowCount,
-                DescriptionPlain = table.DescriptionPlain,
-                Location = table.Location,
-                StatsDatetime = table.StatsDatetime,
-                StatsRowCountFiltered = table.StatsRowCountFiltered,
-                StatsWhereFilter = table.StatsWhereFilter,
-                DescriptionAi = table.DescriptionAi,
-                Language = table.Language,
-                StatsSource = table.StatsSource,
-                ExternalId = table.ExternalId,
-                LinkedSourceId = table.LinkedSourceId,
-                DbmsCreationDate = table.DbmsCreationDate,
-                DbmsLastModificationDate = table.DbmsLastModificationDate,
-                SynchronizationDate = table.SynchronizationDate,
-                SynchronizedBy = table.SynchronizedBy,
-                LastModificationDate = table.LastModificationDate,
-                ModifiedBy = table.ModifiedBy,
-                CreationDate = table.CreationDate,
-                CreatedBy = table.CreatedBy,
-                DescriptionAiCreationDate = table.DescriptionAiCreationDate,
-                DescriptionAiBy = table.DescriptionAiBy,
-                EmbedUrl = table.EmbedUrl,
-                Url = table.Url,
-                Description = table.Description,
-                LastQueryDatetime = table.LastQueryDatetime,
-                LastUserUpdate = table.LastUserUpdate,
-                LastLoadTime = table.LastLoadTime,
-                NumberOfUserQueries = table.NumberOfUserQueries,
-                NumberOfUserUpdates = table.NumberOfUserUpdates,
-                ParentId = table.ParentId,
-                ParentObjectType = table.ParentObjectType,
-                Database = new EfModels.Databases
-                {
-                    DatabaseId = table.Database.DatabaseId,
-                    Title = table.Database.Title,
-                    Name = table.Database.Name,
-                    Class = table.Database.Class,
-                    Type = table.Database.Type,
-                    ShowSchema = table.Database.ShowSchema,
-                    ShowSchemaOverride = table.Database.ShowSchemaOverride,
-                },
-            };
+    public static Expression<Func<EfModels.Tables, EfModels.Tables>> LinkedTableProjection => TablesQueryProjections.GetObjectsProjection;
 
     /// <summary>
-    /// Reports mapped to an entry with their data source. Built anew on each read as an expression tree, so Entity Framework selects only these columns; the result is a detached copy.
+    /// Reports mapped to an entry with their data source (the data source object list's shape).
     /// </summary>
-    public static Expression<Func<EfModels.Reports, EfModels.Reports>> LinkedReportsProjection =>
-        report => new EfModels.Reports
-            {
-                Definition = report.Definition,
-                ObjectType = report.ObjectType,
-                Name = report.Name,
-                Schema = report.Schema,
-                Title = report.Title,
-                DescriptionSource = report.DescriptionSource,
-                DatabaseId = report.DatabaseId,
-                Source = report.Source,
-                Status = report.Status,
-                Subtype = report.Subtype,
-                DescriptionSearch = report.DescriptionSearch,
-                Type = report.Type,
-                SubType = report.SubType,
-                DisplayNameFilter = report.DisplayNameFilter,
-                ShowSchema = report.ShowSchema,
-                DataSourceId = report.DataSourceId,
-                ReportId = report.ReportId,
-                DescriptionPlain = report.DescriptionPlain,
-                EmbedUrl = report.EmbedUrl,
-                Url = report.Url,
-                Location = report.Location,
-                Language = report.Language,
-                SynchronizedBy = report.SynchronizedBy,
-                SynchronizationDate = report.SynchronizationDate,
-                DbmsCreationDate = report.DbmsCreationDate,
-                DbmsLastModificationDate = report.DbmsLastModificationDate,
-                ModifiedBy = report.ModifiedBy,
-                LastModificationDate = report.LastModificationDate,
-                CreatedBy = report.CreatedBy,
-                CreationDate = report.CreationDate,
-                Description = report.Description,
-                ParentId = report.ParentId,
-                ParentObjectType = report.ParentObjectType,
-                Database = new EfModels.Databases
-                {
-                    DatabaseId = report.Database.DatabaseId,
-                    Title = report.Database.Title,
-                    Name = report.Database.Name,
-                    Class = report.Database.Class,
-                    Type = report.Database.Type,
-                    ShowSchema = report.Database.ShowSchema,
-                    ShowSchemaOverride = report.Database.ShowSchemaOverride,
-                },
-            };
+    public static Expression<Func<EfModels.Reports, EfModels.Reports>> LinkedReportsProjection => ReportsQueryProjections.GetObjectsProjection;
 
     /// <summary>
     /// Columns mapped to an entry with their parent table or report and its data source.

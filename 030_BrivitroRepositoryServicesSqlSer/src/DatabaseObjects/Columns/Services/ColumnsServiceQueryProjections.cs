@@ -35,175 +35,21 @@ public static class ColumnsServiceQueryProjections
     public static Expression<Func<EfModels.Columns, EfModels.Columns>> GetDiagramColumnsProjection => ColumnWithKeys;
 
     /// <summary>
+    /// ColumnProjections.GetColumn (every column value and custom field, the child column ids) with the members below
+    /// added or put in place of its own: the parent column, the table or report with its data source, the fuller lookup.
     /// Built anew on each read as an expression tree, so Entity Framework selects only these columns; the result is a detached copy.
     /// </summary>
     private static Expression<Func<EfModels.Columns, EfModels.Columns>> ColumnWithParents =>
-        column => new EfModels.Columns
+        Extend(ColumnProjections.GetColumn, column => new EfModels.Columns
         {
-            Field1 = column.Field1,
-            Field2 = column.Field2,
-            Field3 = column.Field3,
-            Field4 = column.Field4,
-            Field5 = column.Field5,
-            Field6 = column.Field6,
-            Field7 = column.Field7,
-            Field8 = column.Field8,
-            Field9 = column.Field9,
-            Field10 = column.Field10,
-            Field11 = column.Field11,
-            Field12 = column.Field12,
-            Field13 = column.Field13,
-            Field14 = column.Field14,
-            Field15 = column.Field15,
-            Field16 = column.Field16,
-            Field17 = column.Field17,
-            Field18 = column.Field18,
-            Field19 = column.Field19,
-            Field20 = column.Field20,
-            Field21 = column.Field21,
-            Field22 = column.Field22,
-            Field23 = column.Field23,
-            Field24 = column.Field24,
-            Field25 = column.Field25,
-            Field26 = column.Field26,
-            Field27 = column.Field27,
-            Field28 = column.Field28,
-            Field29 = column.Field29,
-            Field30 = column.Field30,
-            Field31 = column.Field31,
-            Field32 = column.Field32,
-            Field33 = column.Field33,
-            Field34 = column.Field34,
-            Field35 = column.Field35,
-            Field36 = column.Field36,
-            Field37 = column.Field37,
-            Field38 = column.Field38,
-            Field39 = column.Field39,
-            Field40 = column.Field40,
-            Field41 = column.Field41,
-            Field42 = column.Field42,
-            Field43 = column.Field43,
-            Field44 = column.Field44,
-            Field45 = column.Field45,
-            Field46 = column.Field46,
-            Field47 = column.Field47,
-            Field48 = column.Field48,
-            Field49 = column.Field49,
-            Field50 = column.Field50,
-            Field51 = column.Field51,
-            Field52 = column.Field52,
-            Field53 = column.Field53,
-            Field54 = column.Field54,
-            Field55 = column.Field55,
-            Field56 = column.Field56,
-            Field57 = column.Field57,
-            Field58 = column.Field58,
-            Field59 = column.Field59,
-            Field60 = column.Field60,
-            Field61 = column.Field61,
-            Field62 = column.Field62,
-            Field63 = column.Field63,
-            Field64 = column.Field64,
-            Field65 = column.Field65,
-            Field66 = column.Field66,
-            Field67 = column.Field67,
-            Field68 = column.Field68,
-            Field69 = column.Field69,
-            Field70 = column.Field70,
-            Field71 = column.Field71,
-            Field72 = column.Field72,
-            Field73 = column.Field73,
-            Field74 = column.Field74,
-            Field75 = column.Field75,
-            Field76 = column.Field76,
-            Field77 = column.Field77,
-            Field78 = column.Field78,
-            Field79 = column.Field79,
-            Field80 = column.Field80,
-            Field81 = column.Field81,
-            Field82 = column.Field82,
-            Field83 = column.Field83,
-            Field84 = column.Field84,
-            Field85 = column.Field85,
-            Field86 = column.Field86,
-            Field87 = column.Field87,
-            Field88 = column.Field88,
-            Field89 = column.Field89,
-            Field90 = column.Field90,
-            Field91 = column.Field91,
-            Field92 = column.Field92,
-            Field93 = column.Field93,
-            Field94 = column.Field94,
-            Field95 = column.Field95,
-            Field96 = column.Field96,
-            Field97 = column.Field97,
-            Field98 = column.Field98,
-            Field99 = column.Field99,
-            Field100 = column.Field100,
             DataType = column.DataType,
             SubType = column.SubType,
             IsNullable = column.IsNullable,
             ComputedDefault = column.ComputedDefault,
             DisplayNameFilter = column.DisplayNameFilter,
             Id = column.Id,
-            ColumnId = column.ColumnId,
-            TableId = column.TableId,
-            Name = column.Name,
-            Title = column.Title,
-            ItemType = column.ItemType,
-            Source = column.Source,
-            Status = column.Status,
-            Path = column.Path,
-            ValuesUniqueValues = column.ValuesUniqueValues,
             ReportId = column.ReportId,
-            ValuesListMode = column.ValuesListMode,
-            Datatype = column.Datatype,
-            Description = column.Description,
-            RowCount = column.RowCount,
-            ValuesNullRowCount = column.ValuesNullRowCount,
-            ParentId = column.ParentId,
-            Nullable = column.Nullable,
-            Sort = column.Sort,
-            Level = column.Level,
-            ProfilingDataType = column.ProfilingDataType,
-            IsIdentity = column.IsIdentity,
-            DefaultValue = column.DefaultValue,
-            DataLength = column.DataLength,
-            OrdinalPosition = column.OrdinalPosition,
-            DescriptionSource = column.DescriptionSource,
-            LookupId = column.LookupId,
-            IsComputed = column.IsComputed,
-            ComputedFormula = column.ComputedFormula,
-            ValueMin = column.ValueMin,
-            ValueMax = column.ValueMax,
-            LastModificationDate = column.LastModificationDate,
-            ModifiedBy = column.ModifiedBy,
-            CreationDate = column.CreationDate,
-            CreatedBy = column.CreatedBy,
-            DescriptionAi = column.DescriptionAi,
-            DescriptionAiBy = column.DescriptionAiBy,
-            PrimaryKey = column.PrimaryKey,
-            ValuesEmptyRowCount = column.ValuesEmptyRowCount,
-            ValuesDistinctRowCount = column.ValuesDistinctRowCount,
-            ValuesNondistinctRowCount = column.ValuesNondistinctRowCount,
-            StringLengthMax = column.StringLengthMax,
-            StringLengthMin = column.StringLengthMin,
-            ValueMinString = column.ValueMinString,
-            ValueMaxString = column.ValueMaxString,
-            ValueMinDate = column.ValueMinDate,
-            ValueMaxDate = column.ValueMaxDate,
-            StringLengthAvg = column.StringLengthAvg,
-            StringLengthStddev = column.StringLengthStddev,
-            StringLengthVar = column.StringLengthVar,
-            ValueAvg = column.ValueAvg,
-            ValueStddev = column.ValueStddev,
-            ValueVar = column.ValueVar,
             DescriptionAiCreationDate = column.DescriptionAiCreationDate,
-            DefaultDef = column.DefaultDef,
-            ProfilingDate = column.ProfilingDate,
-            ValuesDefaultRowCount = column.ValuesDefaultRowCount,
-            ValuesListRowsCount = column.ValuesListRowsCount,
-            InverseParent = column.InverseParent.Select(child => new EfModels.Columns { ColumnId = child.ColumnId, ParentId = child.ParentId }).ToList(),
             Parent = column.ParentId != null
                 ? new EfModels.Columns
                 {
@@ -394,49 +240,53 @@ public static class ColumnsServiceQueryProjections
                     Description = column.Lookup.Description,
                 }
                 : null,
-        };
+        });
 
     /// <summary>
-    /// As ColumnWithParents, plus the unique constraints of the column: ColumnWithParents' initializer with one more
-    /// member, bound to the same parameter, so Entity Framework still sees one select.
+    /// As ColumnWithParents, plus the unique constraints of the column.
     /// </summary>
-    private static Expression<Func<EfModels.Columns, EfModels.Columns>> ColumnWithKeys
-    {
-        get
+    private static Expression<Func<EfModels.Columns, EfModels.Columns>> ColumnWithKeys =>
+        Extend(ColumnWithParents, column => new EfModels.Columns
         {
-            var withParents = ColumnWithParents;
-            var initializer = (MemberInitExpression)withParents.Body;
-            Expression<Func<EfModels.Columns, List<EfModels.UniqueConstraintsColumns>>> keys = column =>
-                column.UniqueConstraintsColumns.Select(ucc => new EfModels.UniqueConstraintsColumns
+            UniqueConstraintsColumns = column.UniqueConstraintsColumns.Select(ucc => new EfModels.UniqueConstraintsColumns
+                {
+                    ColumnId = ucc.ColumnId,
+                    OrdinalPosition = ucc.OrdinalPosition,
+                    UniqueConstraintId = ucc.UniqueConstraintId,
+                    Status = ucc.Status,
+                    UniqueConstraintColumnId = ucc.UniqueConstraintColumnId,
+                    UniqueConstraint = new EfModels.UniqueConstraints
                     {
-                        ColumnId = ucc.ColumnId,
-                        OrdinalPosition = ucc.OrdinalPosition,
-                        UniqueConstraintId = ucc.UniqueConstraintId,
-                        Status = ucc.Status,
-                        UniqueConstraintColumnId = ucc.UniqueConstraintColumnId,
-                        UniqueConstraint = new EfModels.UniqueConstraints
-                        {
-                            UniqueConstraintId = ucc.UniqueConstraint.UniqueConstraintId,
-                            PrimaryKey = ucc.UniqueConstraint.PrimaryKey,
-                            TableId = ucc.UniqueConstraint.TableId,
-                            Source = ucc.UniqueConstraint.Source,
-                            Name = ucc.UniqueConstraint.Name,
-                            Description = ucc.UniqueConstraint.Description,
-                            Status = ucc.UniqueConstraint.Status,
-                            Disabled = ucc.UniqueConstraint.Disabled,
-                            CreatedBy = ucc.UniqueConstraint.CreatedBy,
-                            CreationDate = ucc.UniqueConstraint.CreationDate,
-                            LastModificationDate = ucc.UniqueConstraint.LastModificationDate,
-                            ModifiedBy = ucc.UniqueConstraint.ModifiedBy,
-                            SourceId = ucc.UniqueConstraint.SourceId,
-                            TempSyncStatus = ucc.UniqueConstraint.TempSyncStatus,
-                            UpdateId = ucc.UniqueConstraint.UpdateId,
-                        },
-                    }).ToList();
-            var keysBody = new ReplaceVisitor(keys.Parameters[0], withParents.Parameters[0]).Visit(keys.Body);
-            var binding = Expression.Bind(typeof(EfModels.Columns).GetProperty(nameof(EfModels.Columns.UniqueConstraintsColumns)), keysBody);
-            return Expression.Lambda<Func<EfModels.Columns, EfModels.Columns>>(
-                initializer.Update(initializer.NewExpression, initializer.Bindings.Append(binding)), withParents.Parameters);
-        }
+                        UniqueConstraintId = ucc.UniqueConstraint.UniqueConstraintId,
+                        PrimaryKey = ucc.UniqueConstraint.PrimaryKey,
+                        TableId = ucc.UniqueConstraint.TableId,
+                        Source = ucc.UniqueConstraint.Source,
+                        Name = ucc.UniqueConstraint.Name,
+                        Description = ucc.UniqueConstraint.Description,
+                        Status = ucc.UniqueConstraint.Status,
+                        Disabled = ucc.UniqueConstraint.Disabled,
+                        CreatedBy = ucc.UniqueConstraint.CreatedBy,
+                        CreationDate = ucc.UniqueConstraint.CreationDate,
+                        LastModificationDate = ucc.UniqueConstraint.LastModificationDate,
+                        ModifiedBy = ucc.UniqueConstraint.ModifiedBy,
+                        SourceId = ucc.UniqueConstraint.SourceId,
+                        TempSyncStatus = ucc.UniqueConstraint.TempSyncStatus,
+                        UpdateId = ucc.UniqueConstraint.UpdateId,
+                    },
+                }).ToList(),
+        });
+
+    /// <summary>
+    /// The initializer of baseProjection with the members of extra added, or put in place of the same members of
+    /// baseProjection, bound to one parameter, so Entity Framework still sees one select.
+    /// </summary>
+    private static Expression<Func<EfModels.Columns, EfModels.Columns>> Extend(
+        Expression<Func<EfModels.Columns, EfModels.Columns>> baseProjection, Expression<Func<EfModels.Columns, EfModels.Columns>> extra)
+    {
+        var initializer = (MemberInitExpression)baseProjection.Body;
+        var added = (MemberInitExpression)new ReplaceVisitor(extra.Parameters[0], baseProjection.Parameters[0]).Visit(extra.Body);
+        var names = added.Bindings.Select(binding => binding.Member.Name).ToHashSet();
+        return Expression.Lambda<Func<EfModels.Columns, EfModels.Columns>>(initializer.Update(initializer.NewExpression,
+            initializer.Bindings.Where(binding => !names.Contains(binding.Member.Name)).Concat(added.Bindings)), baseProjection.Parameters);
     }
 }
