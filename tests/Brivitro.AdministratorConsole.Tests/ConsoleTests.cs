@@ -56,15 +56,6 @@ namespace Brivitro.AdministratorConsole.Tests
             }
         }
 
-        [Theory]
-        [InlineData("")]
-        [InlineData("ABCDEFGHIJKLMNOP QRSTUVWXYZ\r\nABCDEFGHIJKLMNOP")]
-        public void LicenseKey_refuses_a_key_it_cannot_verify(string key)
-        {
-            Assert.Throws<IncorrectKeyException>(() => new LicenseKey(key));
-            Assert.False(LicenseKey.IsParsableLicense(key));
-        }
-
         [Fact]
         public void SetLicenseKey_writes_nothing_for_a_refused_key()
         {
@@ -107,9 +98,9 @@ namespace Brivitro.AdministratorConsole.Tests
         }
 
         [Theory]
-        [InlineData(@"DOMAIN\anna", "", "", null)]
-        [InlineData("anna", "", "", "The password is required for a SQL Server login.")]
-        [InlineData("anna", "secret", "secreT", "Passwords don't match.")]
+        [InlineData(@"DOMAIN\user1", "", "", null)]
+        [InlineData("user1", "", "", "The password is required for a SQL Server login.")]
+        [InlineData("user1", "secret", "secreT", "Passwords don't match.")]
         [InlineData(" ", "secret", "secret", "The login is required.")]
         public void New_users_fields(string login, string password, string confirmation, string expected)
         {

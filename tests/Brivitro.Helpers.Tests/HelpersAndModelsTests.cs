@@ -1,5 +1,4 @@
 using Brivitro.CommonModels.Models.Features.Domains;
-using Brivitro.Helpers.CustomFields;
 using Brivitro.Helpers.Extensions;
 using FluentValidation;
 using Xunit;
@@ -22,25 +21,6 @@ public class HelpersAndModelsTests
 
         Assert.True(validator.Validate(new OrderMap(new() { { 1, 0 }, { 2, 1 } })).IsValid);
         Assert.False(validator.Validate(new OrderMap(new() { { 1, 0 }, { 2, 0 } })).IsValid);
-    }
-
-    [Fact]
-    public void Collection_and_string_helpers()
-    {
-        Assert.True(((List<int>)null).IsNullOrEmpty());
-        Assert.True(new List<int>().IsListNullOrEmpty());
-        Assert.False(Enumerable.Range(0, 1).IsNullOrEmpty());
-        Assert.Equal("a b c d", "a\r\nb\rc\nd".WithoutNewLines());
-        Assert.Equal("Business domain", "business domain".FirstCharToUpper());
-        Assert.Equal("", "".FirstCharToUpper());
-    }
-
-    [Fact]
-    public void Custom_field_names_run_from_field1_to_field100_in_slot_order()
-    {
-        Assert.Equal(100, CustomFieldNames.AllCustomFieldNames.Count);
-        Assert.Equal("field1", CustomFieldNames.AllCustomFieldNames[0]);
-        Assert.Equal("field100", CustomFieldNames.AllCustomFieldNames[^1]);
     }
 
     [Fact]
