@@ -51,8 +51,8 @@ public class GlossaryEntriesMenuTreeService : IGlossaryEntriesMenuTreeService
         var childObjects = await nodesService.GetChildObjects(rootObjectId, filterByEditPermission: false, ct: ct);
         var groups = childObjects.GroupBy(x => x.ParentId);
         // Terms with no ParentId belong directly to the glossary, so the walk starts from the
-        // glossary id only when such a group exists; otherwise it starts from the null key.
-        var parentEntryId = groups.Any(x => !x.Key.HasValue) ? rootObjectId : (int?)null;
+        // null key when such a group exists; otherwise it starts from the glossary id.
+        var parentEntryId = groups.Any(x => !x.Key.HasValue) ? (int?)null : rootObjectId;
         IEnumerable<WorkflowStatuses>? workflowStatuses = await workflowStatusQueryService.GetAllStatuses(ct);
         // Top-level term nodes hang under the menu id "G_" plus the glossary id, e.g. "G_7" for
         // glossary 7.

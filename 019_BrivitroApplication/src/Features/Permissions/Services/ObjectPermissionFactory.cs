@@ -64,9 +64,11 @@ internal class ObjectPermissionFactory : IObjectPermissionFactory
     /// </summary>
     public IObjectPermissionService GetService(SharedObjectTypeEnum.ObjectType objectType)
     {
-        // Schemas, databases and server entries all share the data source permission service.
+        // Schemas, databases, glossaries (rows of the databases table) and server entries all share
+        // the data source permission service.
         if (objectType == SharedObjectTypeEnum.ObjectType.Schema ||
             objectType == SharedObjectTypeEnum.ObjectType.Database ||
+            objectType == SharedObjectTypeEnum.ObjectType.Glossary ||
             objectType == SharedObjectTypeEnum.ObjectType.Folder_DataSources)
         {
             return databasePermissionService;
