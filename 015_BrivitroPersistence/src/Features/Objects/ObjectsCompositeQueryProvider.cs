@@ -154,7 +154,7 @@ internal class ObjectsCompositeQueryProvider : IObjectsCompositeQueryProvider
                 // that key.
                 if (tableTypes.Contains(linkType.Value))
                 {
-                    linkType = SharedObjectTypeEnum.ObjectType.Dataset;
+                    linkType = SharedObjectTypeEnum.ObjectType.Table;
                 }
                 else if (procedureTypes.Contains(linkType.Value))
                 {
