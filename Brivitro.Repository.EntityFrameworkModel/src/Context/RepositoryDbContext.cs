@@ -277,8 +277,10 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.DomainId);
                 e.ToTable("domains");
-                // Only areas load their workflow status row; a domain keeps just its workflow_status_id.
-                e.Ignore(x => x.WorkflowStatus);
+                // The workflow status a domain is in, read through workflow_status_id; no constraint is made (a null
+                // constraint name), as the domains table has none.
+                e.HasOne(x => x.WorkflowStatus).WithMany(x => x.Domains).HasForeignKey(x => x.WorkflowStatusId)
+                    .Metadata.SetAnnotation(RelationalAnnotationNames.Name, null);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.Feedback>(e =>
@@ -388,6 +390,14 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.CustomFieldId);
                 e.ToTable("custom_fields");
+                // The classificators using this field as their field 1..5, read through custom_field1_id ..
+                // custom_field5_id; no constraint is made (a null constraint name): a classificator may name a field id
+                // that is not defined.
+                e.HasMany(x => x.ClassificatorsCustomField1).WithOne().HasForeignKey(x => x.CustomField1Id).Metadata.SetAnnotation(RelationalAnnotationNames.Name, null);
+                e.HasMany(x => x.ClassificatorsCustomField2).WithOne().HasForeignKey(x => x.CustomField2Id).Metadata.SetAnnotation(RelationalAnnotationNames.Name, null);
+                e.HasMany(x => x.ClassificatorsCustomField3).WithOne().HasForeignKey(x => x.CustomField3Id).Metadata.SetAnnotation(RelationalAnnotationNames.Name, null);
+                e.HasMany(x => x.ClassificatorsCustomField4).WithOne().HasForeignKey(x => x.CustomField4Id).Metadata.SetAnnotation(RelationalAnnotationNames.Name, null);
+                e.HasMany(x => x.ClassificatorsCustomField5).WithOne().HasForeignKey(x => x.CustomField5Id).Metadata.SetAnnotation(RelationalAnnotationNames.Name, null);
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.FeedbackLinks>(e =>

@@ -16,7 +16,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public string Format { get; set; }
         public bool? DocumentationVisibility { get; set; }
         public CustomFieldClasses CustomFieldClass { get; set; }
-        public string ClassificatorsCustomField1 { get; set; }
         public string Code { get; set; }
         public string Description { get; set; }
         public string Definition { get; set; }
@@ -37,9 +36,11 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
         public DateTime LastModificationDate { get; set; }
         public bool? RelationVisibility { get; set; }
         public virtual ICollection<CustomFieldsValues> CustomFieldsValues { get; set; } = new List<CustomFieldsValues>();
-        public string ClassificatorsCustomField2 { get; set; }
-        public string ClassificatorsCustomField3 { get; set; }
-        public string ClassificatorsCustomField4 { get; set; }
-        public string ClassificatorsCustomField5 { get; set; }
+        /// <summary>The classificators whose custom_field1_id .. custom_field5_id refer to this field.</summary>
+        public virtual ICollection<Classificators> ClassificatorsCustomField1 { get; set; } = new List<Classificators>();
+        public virtual ICollection<Classificators> ClassificatorsCustomField2 { get; set; } = new List<Classificators>();
+        public virtual ICollection<Classificators> ClassificatorsCustomField3 { get; set; } = new List<Classificators>();
+        public virtual ICollection<Classificators> ClassificatorsCustomField4 { get; set; } = new List<Classificators>();
+        public virtual ICollection<Classificators> ClassificatorsCustomField5 { get; set; } = new List<Classificators>();
     }
 }
