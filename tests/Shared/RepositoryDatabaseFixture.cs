@@ -34,7 +34,20 @@ public sealed class RepositoryDatabaseFixture : IDisposable
 
     public void Dispose()
     {
-        using var context = NewContext();
-        context.Database.EnsureDeleted();
+        // The drop forces other connections off, which PostgreSQL refuses while an autovacuum worker is on the
+        // database: then it is tried again once the worker is done.
+        for (int attempt = 1; ; attempt++)
+        {
+            try
+            {
+                using var context = NewContext();
+                context.Database.EnsureDeleted();
+                return;
+            }
+            catch (System.Data.Common.DbException) when (attempt < 20)
+            {
+                Thread.Sleep(500);
+            }
+        }
     }
 }
