@@ -4,9 +4,9 @@
 -- fields, sorts and pages. custom_field_categories stays empty here.
 SELECT c.column_id, c.name, c.title, c.description, c.ordinal_position, COALESCE(c.sort, 0) AS sort,
     c.source, c.status, c.datatype, c.data_length,
-    CASE WHEN c.nullable = 'true' THEN 'YES' WHEN c.nullable = 'false' THEN 'NO' END AS nullable,
+    c.nullable,
     c.default_value, COALESCE(c.is_identity, 'false') AS is_identity, COALESCE(c.is_computed, 'false') AS is_computed,
-    c.computed_formula,
+    c.computed_formula, c.creation_date, c.last_modification_date, c.created_by, c.modified_by,
     t.table_id, t.name AS table_name, t."schema" AS table_schema, t.object_type AS table_object_type,
     t.subtype AS table_subtype, t.source AS table_source,
     d.database_id, d.title AS database_title, d.type AS database_type, d.class AS database_class,

@@ -6,7 +6,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Models
     public class DqFailedRows
     {
         public int RuleInstanceId { get; set; }
-        public string LastSeen { get; set; }
+        public DateTime LastSeen { get; set; }
         public string RowValues { get; set; }
         public string RowId { get; set; }
         public DateTime FirstSeen { get; set; }

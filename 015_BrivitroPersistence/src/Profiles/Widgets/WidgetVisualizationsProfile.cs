@@ -13,6 +13,10 @@ public class WidgetVisualizationsProfile:Profile
         CreateMap<DashboardsDatasetsVisualizations, VisualizationEntity>()
             .ForMember(dest => dest.VisualizationId,
                 opt => opt.MapFrom(src => src.DashboardDatasetVisualizationId))
+            .ForMember(dest => dest.VisualizationTypeId,
+                opt => opt.MapFrom(src => src.DashboardDatasetVisualizationTypeId))
+            .ForMember(dest => dest.DataSetId,
+                opt => opt.MapFrom(src => src.DashboardDatasetId))
             .ForMember(dest => dest.DataSet,
                 opt => opt.MapFrom(src => src.DashboardDataset));
     }

@@ -27,9 +27,10 @@ public static class WorkflowCategoryTools
             case StewardHubRootNodesEnum.StewardHubRootNodes.ReferenceData:
                 workflowCategoryTypes.Add(WorkflowCategoryTypeEnum.WorkflowCategoryType.Lookup);
                 break;
-            // Any section with no workflow categories throws instead of returning an empty list.
+            // A section with no workflow categories (data roles, data model ...) gets none, so it lists no
+            // statuses and no assets.
             default:
-                throw new ArgumentException("Given type is not valid");
+                break;
         }
 
         // Select runs lazily, but the list is already filled by this point.

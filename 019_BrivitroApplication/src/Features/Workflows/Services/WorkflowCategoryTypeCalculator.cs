@@ -15,8 +15,8 @@ public static class WorkflowCategoryTypeCalculator
                 $"Can not find {nameof(SharedObjectTypeEnum.ObjectType)} for " +
                 $"given argument: '{objectType}'.");
         
-        // A null subtype falls back to the object type string, so Function and StoredProcedure
-        // still get a subtype to parse.
+        // A null subtype falls back to the object type string; for a domain or an area that is no
+        // domain type, so such a call ends in the ObjectNotFoundException below.
         var databaseClass = GetDatabaseClass((SharedObjectTypeEnum.ObjectType)objType, objectSubtype ?? objectType);
 
         var type = WorkflowCategoryTypeEnum.GetTypeByObjectTypeOrClass((SharedObjectTypeEnum.ObjectType)objType, databaseClass);

@@ -20,8 +20,8 @@ public class GetVisualizationQueryAuthorizer : PermissionAuthorizer<GetVisualiza
                 // passes false.
                 var widgetProperties = await unitOfWork.VisualizationsRepository.GetByIdAsync(query.Id, query.RefreshCache);
                 var dashboardAccessType = DashboardRoleActionEnum.TypeToString(DashboardRoleActionEnum.DashboardRoleAction.Admin);
-                // A null widget or data set throws here instead of returning false.
-                return widgetProperties.DataSet.RoleAction == dashboardAccessType;
+                // A missing widget needs no role here; the handler answers it as not found.
+                return widgetProperties?.DataSet?.RoleAction == dashboardAccessType;
             });
     }
 }
