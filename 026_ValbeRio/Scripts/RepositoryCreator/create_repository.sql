@@ -160,7 +160,7 @@ GO
 
 CREATE TABLE [dbo].[changes_history] (
     [changes_history_id] int NOT NULL IDENTITY,
-    [creation_date] datetime2 NOT NULL,
+    [creation_date] datetime2 NOT NULL DEFAULT (CURRENT_TIMESTAMP),
     [column] nvarchar(max) NULL,
     [value_plain] nvarchar(max) NULL,
     [value] nvarchar(max) NULL,

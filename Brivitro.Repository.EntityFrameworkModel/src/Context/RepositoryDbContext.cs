@@ -608,6 +608,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.ChangesHistoryId);
                 e.ToTable("changes_history");
+                // The history services leave the date to the database, as the repository's table does.
+                e.Property(x => x.CreationDate).HasDefaultValueSql("CURRENT_TIMESTAMP");
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ClassificatorValues>(e =>
