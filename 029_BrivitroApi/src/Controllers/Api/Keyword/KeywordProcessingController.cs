@@ -39,12 +39,15 @@ public class KeywordProcessingController : Controller
             return NoContent();
         }
 
+        // The service of the run is made while the request lasts: its current user is read from the request, which
+        // the run outlives.
+        var scope = serviceScopeFactory.CreateScope();
+        var keywordProcessingService = scope.ServiceProvider.GetRequiredService<IKeywordProcessingService>();
         keywordsBackgroundProcessing.Start();
         Task.Run(async () =>
         {
-            using (var scope = serviceScopeFactory.CreateScope())
+            using (scope)
             {
-                var keywordProcessingService = scope.ServiceProvider.GetRequiredService<IKeywordProcessingService>();
                 await keywordProcessingService.GenerateData();
             }
         });
