@@ -160,7 +160,7 @@ GO
 
 CREATE TABLE [dbo].[changes_history] (
     [changes_history_id] int NOT NULL IDENTITY,
-    [creation_date] datetime2 NOT NULL,
+    [creation_date] datetime2 NOT NULL DEFAULT (CURRENT_TIMESTAMP),
     [column] nvarchar(max) NULL,
     [value_plain] nvarchar(max) NULL,
     [value] nvarchar(max) NULL,
@@ -539,9 +539,126 @@ CREATE TABLE [dbo].[documentation_custom_fields] (
 GO
 
 
+CREATE TABLE [dbo].[domains] (
+    [domain_id] int NOT NULL IDENTITY,
+    [type] nvarchar(max) NULL,
+    [field1] nvarchar(max) NULL,
+    [field2] nvarchar(max) NULL,
+    [field3] nvarchar(max) NULL,
+    [field4] nvarchar(max) NULL,
+    [field5] nvarchar(max) NULL,
+    [field6] nvarchar(max) NULL,
+    [field7] nvarchar(max) NULL,
+    [field8] nvarchar(max) NULL,
+    [field9] nvarchar(max) NULL,
+    [field10] nvarchar(max) NULL,
+    [field11] nvarchar(max) NULL,
+    [field12] nvarchar(max) NULL,
+    [field13] nvarchar(max) NULL,
+    [field14] nvarchar(max) NULL,
+    [field15] nvarchar(max) NULL,
+    [field16] nvarchar(max) NULL,
+    [field17] nvarchar(max) NULL,
+    [field18] nvarchar(max) NULL,
+    [field19] nvarchar(max) NULL,
+    [field20] nvarchar(max) NULL,
+    [field21] nvarchar(max) NULL,
+    [field22] nvarchar(max) NULL,
+    [field23] nvarchar(max) NULL,
+    [field24] nvarchar(max) NULL,
+    [field25] nvarchar(max) NULL,
+    [field26] nvarchar(max) NULL,
+    [field27] nvarchar(max) NULL,
+    [field28] nvarchar(max) NULL,
+    [field29] nvarchar(max) NULL,
+    [field30] nvarchar(max) NULL,
+    [field31] nvarchar(max) NULL,
+    [field32] nvarchar(max) NULL,
+    [field33] nvarchar(max) NULL,
+    [field34] nvarchar(max) NULL,
+    [field35] nvarchar(max) NULL,
+    [field36] nvarchar(max) NULL,
+    [field37] nvarchar(max) NULL,
+    [field38] nvarchar(max) NULL,
+    [field39] nvarchar(max) NULL,
+    [field40] nvarchar(max) NULL,
+    [field41] nvarchar(max) NULL,
+    [field42] nvarchar(max) NULL,
+    [field43] nvarchar(max) NULL,
+    [field44] nvarchar(max) NULL,
+    [field45] nvarchar(max) NULL,
+    [field46] nvarchar(max) NULL,
+    [field47] nvarchar(max) NULL,
+    [field48] nvarchar(max) NULL,
+    [field49] nvarchar(max) NULL,
+    [field50] nvarchar(max) NULL,
+    [field51] nvarchar(max) NULL,
+    [field52] nvarchar(max) NULL,
+    [field53] nvarchar(max) NULL,
+    [field54] nvarchar(max) NULL,
+    [field55] nvarchar(max) NULL,
+    [field56] nvarchar(max) NULL,
+    [field57] nvarchar(max) NULL,
+    [field58] nvarchar(max) NULL,
+    [field59] nvarchar(max) NULL,
+    [field60] nvarchar(max) NULL,
+    [field61] nvarchar(max) NULL,
+    [field62] nvarchar(max) NULL,
+    [field63] nvarchar(max) NULL,
+    [field64] nvarchar(max) NULL,
+    [field65] nvarchar(max) NULL,
+    [field66] nvarchar(max) NULL,
+    [field67] nvarchar(max) NULL,
+    [field68] nvarchar(max) NULL,
+    [field69] nvarchar(max) NULL,
+    [field70] nvarchar(max) NULL,
+    [field71] nvarchar(max) NULL,
+    [field72] nvarchar(max) NULL,
+    [field73] nvarchar(max) NULL,
+    [field74] nvarchar(max) NULL,
+    [field75] nvarchar(max) NULL,
+    [field76] nvarchar(max) NULL,
+    [field77] nvarchar(max) NULL,
+    [field78] nvarchar(max) NULL,
+    [field79] nvarchar(max) NULL,
+    [field80] nvarchar(max) NULL,
+    [field81] nvarchar(max) NULL,
+    [field82] nvarchar(max) NULL,
+    [field83] nvarchar(max) NULL,
+    [field84] nvarchar(max) NULL,
+    [field85] nvarchar(max) NULL,
+    [field86] nvarchar(max) NULL,
+    [field87] nvarchar(max) NULL,
+    [field88] nvarchar(max) NULL,
+    [field89] nvarchar(max) NULL,
+    [field90] nvarchar(max) NULL,
+    [field91] nvarchar(max) NULL,
+    [field92] nvarchar(max) NULL,
+    [field93] nvarchar(max) NULL,
+    [field94] nvarchar(max) NULL,
+    [field95] nvarchar(max) NULL,
+    [field96] nvarchar(max) NULL,
+    [field97] nvarchar(max) NULL,
+    [field98] nvarchar(max) NULL,
+    [field99] nvarchar(max) NULL,
+    [field100] nvarchar(max) NULL,
+    [title] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [description_plain] nvarchar(max) NULL,
+    [description_search] nvarchar(max) NULL,
+    [creation_date] datetime2 NOT NULL,
+    [last_modification_date] datetime2 NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    [workflow_status_id] int NOT NULL,
+    CONSTRAINT [PK_domains] PRIMARY KEY ([domain_id])
+);
+GO
+
+
 CREATE TABLE [dbo].[dq_failed_rows] (
     [rule_instance_id] int NOT NULL IDENTITY,
-    [last_seen] nvarchar(max) NULL,
+    [last_seen] datetime2 NOT NULL,
     [row_values] nvarchar(max) NULL,
     [row_id] nvarchar(max) NULL,
     [first_seen] datetime2 NOT NULL,
@@ -1575,6 +1692,20 @@ CREATE TABLE [dbo].[tables] (
 GO
 
 
+CREATE TABLE [dbo].[domain_links] (
+    [domain_link_id] int NOT NULL IDENTITY,
+    [object_type] nvarchar(max) NULL,
+    [domain_id] int NOT NULL,
+    [object_id] int NOT NULL,
+    [is_important] bit NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_domain_links] PRIMARY KEY ([domain_link_id]),
+    CONSTRAINT [FK_domain_links_domains_domain_id] FOREIGN KEY ([domain_id]) REFERENCES [dbo].[domains] ([domain_id]) ON DELETE CASCADE
+);
+GO
+
+
 CREATE TABLE [dbo].[dq_rule_instances] (
     [rule_instance_id] int NOT NULL IDENTITY,
     [object_type] nvarchar(max) NULL,
@@ -2481,10 +2612,13 @@ CREATE TABLE [dbo].[feedback_links] (
 GO
 
 
-CREATE TABLE [dbo].[domains] (
-    [domain_id] int NOT NULL IDENTITY,
-    [type] nvarchar(max) NULL,
-    [workflow_statuses_workflow_status_id] int NULL,
+CREATE TABLE [dbo].[areas] (
+    [area_id] int NOT NULL IDENTITY,
+    [domain_id] int NOT NULL,
+    [parent_area_id] int NULL,
+    [erd_link_style] nvarchar(max) NULL,
+    [erd_show_types] bit NULL,
+    [erd_show_nullable] bit NOT NULL,
     [field1] nvarchar(max) NULL,
     [field2] nvarchar(max) NULL,
     [field3] nvarchar(max) NULL,
@@ -2594,8 +2728,10 @@ CREATE TABLE [dbo].[domains] (
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
     [workflow_status_id] int NOT NULL,
-    CONSTRAINT [PK_domains] PRIMARY KEY ([domain_id]),
-    CONSTRAINT [FK_domains_workflow_statuses_workflow_statuses_workflow_status_id] FOREIGN KEY ([workflow_statuses_workflow_status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id])
+    CONSTRAINT [PK_areas] PRIMARY KEY ([area_id]),
+    CONSTRAINT [FK_areas_areas_parent_area_id] FOREIGN KEY ([parent_area_id]) REFERENCES [dbo].[areas] ([area_id]),
+    CONSTRAINT [FK_areas_domains_domain_id] FOREIGN KEY ([domain_id]) REFERENCES [dbo].[domains] ([domain_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_areas_workflow_statuses_workflow_status_id] FOREIGN KEY ([workflow_status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id]) ON DELETE CASCADE
 );
 GO
 
@@ -2866,140 +3002,72 @@ CREATE TABLE [dbo].[workflow_status_history] (
 GO
 
 
-CREATE TABLE [dbo].[areas] (
-    [area_id] int NOT NULL IDENTITY,
-    [domain_id] int NOT NULL,
-    [parent_area_id] int NULL,
-    [erd_link_style] nvarchar(max) NULL,
-    [erd_show_types] bit NULL,
-    [erd_show_nullable] bit NOT NULL,
-    [field1] nvarchar(max) NULL,
-    [field2] nvarchar(max) NULL,
-    [field3] nvarchar(max) NULL,
-    [field4] nvarchar(max) NULL,
-    [field5] nvarchar(max) NULL,
-    [field6] nvarchar(max) NULL,
-    [field7] nvarchar(max) NULL,
-    [field8] nvarchar(max) NULL,
-    [field9] nvarchar(max) NULL,
-    [field10] nvarchar(max) NULL,
-    [field11] nvarchar(max) NULL,
-    [field12] nvarchar(max) NULL,
-    [field13] nvarchar(max) NULL,
-    [field14] nvarchar(max) NULL,
-    [field15] nvarchar(max) NULL,
-    [field16] nvarchar(max) NULL,
-    [field17] nvarchar(max) NULL,
-    [field18] nvarchar(max) NULL,
-    [field19] nvarchar(max) NULL,
-    [field20] nvarchar(max) NULL,
-    [field21] nvarchar(max) NULL,
-    [field22] nvarchar(max) NULL,
-    [field23] nvarchar(max) NULL,
-    [field24] nvarchar(max) NULL,
-    [field25] nvarchar(max) NULL,
-    [field26] nvarchar(max) NULL,
-    [field27] nvarchar(max) NULL,
-    [field28] nvarchar(max) NULL,
-    [field29] nvarchar(max) NULL,
-    [field30] nvarchar(max) NULL,
-    [field31] nvarchar(max) NULL,
-    [field32] nvarchar(max) NULL,
-    [field33] nvarchar(max) NULL,
-    [field34] nvarchar(max) NULL,
-    [field35] nvarchar(max) NULL,
-    [field36] nvarchar(max) NULL,
-    [field37] nvarchar(max) NULL,
-    [field38] nvarchar(max) NULL,
-    [field39] nvarchar(max) NULL,
-    [field40] nvarchar(max) NULL,
-    [field41] nvarchar(max) NULL,
-    [field42] nvarchar(max) NULL,
-    [field43] nvarchar(max) NULL,
-    [field44] nvarchar(max) NULL,
-    [field45] nvarchar(max) NULL,
-    [field46] nvarchar(max) NULL,
-    [field47] nvarchar(max) NULL,
-    [field48] nvarchar(max) NULL,
-    [field49] nvarchar(max) NULL,
-    [field50] nvarchar(max) NULL,
-    [field51] nvarchar(max) NULL,
-    [field52] nvarchar(max) NULL,
-    [field53] nvarchar(max) NULL,
-    [field54] nvarchar(max) NULL,
-    [field55] nvarchar(max) NULL,
-    [field56] nvarchar(max) NULL,
-    [field57] nvarchar(max) NULL,
-    [field58] nvarchar(max) NULL,
-    [field59] nvarchar(max) NULL,
-    [field60] nvarchar(max) NULL,
-    [field61] nvarchar(max) NULL,
-    [field62] nvarchar(max) NULL,
-    [field63] nvarchar(max) NULL,
-    [field64] nvarchar(max) NULL,
-    [field65] nvarchar(max) NULL,
-    [field66] nvarchar(max) NULL,
-    [field67] nvarchar(max) NULL,
-    [field68] nvarchar(max) NULL,
-    [field69] nvarchar(max) NULL,
-    [field70] nvarchar(max) NULL,
-    [field71] nvarchar(max) NULL,
-    [field72] nvarchar(max) NULL,
-    [field73] nvarchar(max) NULL,
-    [field74] nvarchar(max) NULL,
-    [field75] nvarchar(max) NULL,
-    [field76] nvarchar(max) NULL,
-    [field77] nvarchar(max) NULL,
-    [field78] nvarchar(max) NULL,
-    [field79] nvarchar(max) NULL,
-    [field80] nvarchar(max) NULL,
-    [field81] nvarchar(max) NULL,
-    [field82] nvarchar(max) NULL,
-    [field83] nvarchar(max) NULL,
-    [field84] nvarchar(max) NULL,
-    [field85] nvarchar(max) NULL,
-    [field86] nvarchar(max) NULL,
-    [field87] nvarchar(max) NULL,
-    [field88] nvarchar(max) NULL,
-    [field89] nvarchar(max) NULL,
-    [field90] nvarchar(max) NULL,
-    [field91] nvarchar(max) NULL,
-    [field92] nvarchar(max) NULL,
-    [field93] nvarchar(max) NULL,
-    [field94] nvarchar(max) NULL,
-    [field95] nvarchar(max) NULL,
-    [field96] nvarchar(max) NULL,
-    [field97] nvarchar(max) NULL,
-    [field98] nvarchar(max) NULL,
-    [field99] nvarchar(max) NULL,
-    [field100] nvarchar(max) NULL,
-    [title] nvarchar(max) NULL,
-    [description] nvarchar(max) NULL,
-    [description_plain] nvarchar(max) NULL,
-    [description_search] nvarchar(max) NULL,
-    [creation_date] datetime2 NOT NULL,
-    [last_modification_date] datetime2 NOT NULL,
+CREATE TABLE [dbo].[area_links] (
+    [area_link_id] int NOT NULL IDENTITY,
+    [is_important] bit NOT NULL,
+    [object_type] nvarchar(max) NULL,
+    [area_id] int NOT NULL,
+    [object_id] int NOT NULL,
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
-    [workflow_status_id] int NOT NULL,
-    CONSTRAINT [PK_areas] PRIMARY KEY ([area_id]),
-    CONSTRAINT [FK_areas_areas_parent_area_id] FOREIGN KEY ([parent_area_id]) REFERENCES [dbo].[areas] ([area_id]),
-    CONSTRAINT [FK_areas_domains_domain_id] FOREIGN KEY ([domain_id]) REFERENCES [dbo].[domains] ([domain_id]) ON DELETE CASCADE,
-    CONSTRAINT [FK_areas_workflow_statuses_workflow_status_id] FOREIGN KEY ([workflow_status_id]) REFERENCES [dbo].[workflow_statuses] ([workflow_status_id]) ON DELETE CASCADE
+    CONSTRAINT [PK_area_links] PRIMARY KEY ([area_link_id]),
+    CONSTRAINT [FK_area_links_areas_area_id] FOREIGN KEY ([area_id]) REFERENCES [dbo].[areas] ([area_id]) ON DELETE CASCADE
 );
 GO
 
 
-CREATE TABLE [dbo].[domain_links] (
-    [domain_link_id] int NOT NULL IDENTITY,
-    [object_type] nvarchar(max) NULL,
-    [domain_id] int NOT NULL,
-    [object_id] int NOT NULL,
-    [is_important] bit NOT NULL,
+CREATE TABLE [dbo].[erd_links] (
+    [link_id] int NOT NULL IDENTITY,
+    [relation_id] int NOT NULL,
+    [area_id] int NOT NULL,
+    [link_style] nvarchar(max) NULL,
+    [show_label] bit NOT NULL,
+    [show_join_condition] bit NOT NULL,
+    [hidden] bit NOT NULL,
+    [areas_area_id] int NULL,
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_domain_links] PRIMARY KEY ([domain_link_id]),
-    CONSTRAINT [FK_domain_links_domains_domain_id] FOREIGN KEY ([domain_id]) REFERENCES [dbo].[domains] ([domain_id]) ON DELETE CASCADE
+    CONSTRAINT [PK_erd_links] PRIMARY KEY ([link_id]),
+    CONSTRAINT [FK_erd_links_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id]),
+    CONSTRAINT [FK_erd_links_tables_relations_relation_id] FOREIGN KEY ([relation_id]) REFERENCES [dbo].[tables_relations] ([table_relation_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[erd_nodes] (
+    [node_id] int NOT NULL IDENTITY,
+    [area_id] int NOT NULL,
+    [table_id] int NOT NULL,
+    [pos_x] int NULL,
+    [pos_y] int NULL,
+    [width] int NULL,
+    [color] nvarchar(max) NULL,
+    [areas_area_id] int NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_erd_nodes] PRIMARY KEY ([node_id]),
+    CONSTRAINT [FK_erd_nodes_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id]),
+    CONSTRAINT [FK_erd_nodes_tables_table_id] FOREIGN KEY ([table_id]) REFERENCES [dbo].[tables] ([table_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[erd_post_its] (
+    [post_it_id] int NOT NULL IDENTITY,
+    [area_id] int NOT NULL,
+    [pos_x] int NULL,
+    [pos_y] int NULL,
+    [pos_z] int NULL,
+    [color] nvarchar(max) NULL,
+    [width] int NULL,
+    [height] int NULL,
+    [text] nvarchar(max) NULL,
+    [text_position] nvarchar(max) NULL,
+    [areas_area_id] int NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_erd_post_its] PRIMARY KEY ([post_it_id]),
+    CONSTRAINT [FK_erd_post_its_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id])
 );
 GO
 
@@ -3223,7 +3291,6 @@ CREATE TABLE [dbo].[custom_fields] (
     [format] nvarchar(max) NULL,
     [documentation_visibility] bit NULL,
     [custom_field_class_id] int NULL,
-    [classificators_custom_field1] nvarchar(max) NULL,
     [code] nvarchar(max) NULL,
     [description] nvarchar(max) NULL,
     [definition] nvarchar(max) NULL,
@@ -3243,10 +3310,6 @@ CREATE TABLE [dbo].[custom_fields] (
     [is_overriding_normal_field] bit NOT NULL,
     [last_modification_date] datetime2 NOT NULL,
     [relation_visibility] bit NULL,
-    [classificators_custom_field2] nvarchar(max) NULL,
-    [classificators_custom_field3] nvarchar(max) NULL,
-    [classificators_custom_field4] nvarchar(max) NULL,
-    [classificators_custom_field5] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
     [databases_database_id] int NULL,
     [glossary_terms_term_id] int NULL,
@@ -3384,76 +3447,6 @@ CREATE TABLE [dbo].[lookups_values] (
 GO
 
 
-CREATE TABLE [dbo].[area_links] (
-    [area_link_id] int NOT NULL IDENTITY,
-    [is_important] bit NOT NULL,
-    [object_type] nvarchar(max) NULL,
-    [area_id] int NOT NULL,
-    [object_id] int NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_area_links] PRIMARY KEY ([area_link_id]),
-    CONSTRAINT [FK_area_links_areas_area_id] FOREIGN KEY ([area_id]) REFERENCES [dbo].[areas] ([area_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[erd_links] (
-    [link_id] int NOT NULL IDENTITY,
-    [relation_id] int NOT NULL,
-    [area_id] int NOT NULL,
-    [link_style] nvarchar(max) NULL,
-    [show_label] bit NOT NULL,
-    [show_join_condition] bit NOT NULL,
-    [hidden] bit NOT NULL,
-    [areas_area_id] int NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_erd_links] PRIMARY KEY ([link_id]),
-    CONSTRAINT [FK_erd_links_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id]),
-    CONSTRAINT [FK_erd_links_tables_relations_relation_id] FOREIGN KEY ([relation_id]) REFERENCES [dbo].[tables_relations] ([table_relation_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[erd_nodes] (
-    [node_id] int NOT NULL IDENTITY,
-    [area_id] int NOT NULL,
-    [table_id] int NOT NULL,
-    [pos_x] int NULL,
-    [pos_y] int NULL,
-    [width] int NULL,
-    [color] nvarchar(max) NULL,
-    [areas_area_id] int NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_erd_nodes] PRIMARY KEY ([node_id]),
-    CONSTRAINT [FK_erd_nodes_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id]),
-    CONSTRAINT [FK_erd_nodes_tables_table_id] FOREIGN KEY ([table_id]) REFERENCES [dbo].[tables] ([table_id]) ON DELETE CASCADE
-);
-GO
-
-
-CREATE TABLE [dbo].[erd_post_its] (
-    [post_it_id] int NOT NULL IDENTITY,
-    [area_id] int NOT NULL,
-    [pos_x] int NULL,
-    [pos_y] int NULL,
-    [pos_z] int NULL,
-    [color] nvarchar(max) NULL,
-    [width] int NULL,
-    [height] int NULL,
-    [text] nvarchar(max) NULL,
-    [text_position] nvarchar(max) NULL,
-    [areas_area_id] int NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_erd_post_its] PRIMARY KEY ([post_it_id]),
-    CONSTRAINT [FK_erd_post_its_areas_areas_area_id] FOREIGN KEY ([areas_area_id]) REFERENCES [dbo].[areas] ([area_id])
-);
-GO
-
-
 CREATE TABLE [dbo].[column_profile] (
     [row_count] int NOT NULL,
     [value_min] float NULL,
@@ -3471,6 +3464,21 @@ CREATE TABLE [dbo].[column_values] (
     [row_count] int NOT NULL,
     [value] nvarchar(max) NULL,
     CONSTRAINT [FK_column_values_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE
+);
+GO
+
+
+CREATE TABLE [dbo].[erd_nodes_columns] (
+    [node_column_id] int NOT NULL IDENTITY,
+    [node_id] int NOT NULL,
+    [column_id] int NOT NULL,
+    [area_id] int NOT NULL,
+    [created_by] nvarchar(max) NULL,
+    [modified_by] nvarchar(max) NULL,
+    CONSTRAINT [PK_erd_nodes_columns] PRIMARY KEY ([node_column_id]),
+    CONSTRAINT [FK_erd_nodes_columns_areas_area_id] FOREIGN KEY ([area_id]) REFERENCES [dbo].[areas] ([area_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_erd_nodes_columns_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE,
+    CONSTRAINT [FK_erd_nodes_columns_erd_nodes_node_id] FOREIGN KEY ([node_id]) REFERENCES [dbo].[erd_nodes] ([node_id]) ON DELETE CASCADE
 );
 GO
 
@@ -3554,21 +3562,6 @@ CREATE TABLE [dbo].[lookups_values_count] (
 GO
 
 
-CREATE TABLE [dbo].[erd_nodes_columns] (
-    [node_column_id] int NOT NULL IDENTITY,
-    [node_id] int NOT NULL,
-    [column_id] int NOT NULL,
-    [area_id] int NOT NULL,
-    [created_by] nvarchar(max) NULL,
-    [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_erd_nodes_columns] PRIMARY KEY ([node_column_id]),
-    CONSTRAINT [FK_erd_nodes_columns_areas_area_id] FOREIGN KEY ([area_id]) REFERENCES [dbo].[areas] ([area_id]) ON DELETE CASCADE,
-    CONSTRAINT [FK_erd_nodes_columns_columns_column_id] FOREIGN KEY ([column_id]) REFERENCES [dbo].[columns] ([column_id]) ON DELETE CASCADE,
-    CONSTRAINT [FK_erd_nodes_columns_erd_nodes_node_id] FOREIGN KEY ([node_id]) REFERENCES [dbo].[erd_nodes] ([node_id]) ON DELETE CASCADE
-);
-GO
-
-
 CREATE INDEX [IX_area_links_area_id] ON [dbo].[area_links] ([area_id]);
 GO
 
@@ -3586,6 +3579,26 @@ GO
 
 
 CREATE INDEX [IX_badge_links_badge_id] ON [dbo].[badge_links] ([badge_id]);
+GO
+
+
+CREATE INDEX [IX_classificators_custom_field1_id] ON [dbo].[classificators] ([custom_field1_id]);
+GO
+
+
+CREATE INDEX [IX_classificators_custom_field2_id] ON [dbo].[classificators] ([custom_field2_id]);
+GO
+
+
+CREATE INDEX [IX_classificators_custom_field3_id] ON [dbo].[classificators] ([custom_field3_id]);
+GO
+
+
+CREATE INDEX [IX_classificators_custom_field4_id] ON [dbo].[classificators] ([custom_field4_id]);
+GO
+
+
+CREATE INDEX [IX_classificators_custom_field5_id] ON [dbo].[classificators] ([custom_field5_id]);
 GO
 
 
@@ -3693,7 +3706,7 @@ CREATE INDEX [IX_domain_links_domain_id] ON [dbo].[domain_links] ([domain_id]);
 GO
 
 
-CREATE INDEX [IX_domains_workflow_statuses_workflow_status_id] ON [dbo].[domains] ([workflow_statuses_workflow_status_id]);
+CREATE INDEX [IX_domains_workflow_status_id] ON [dbo].[domains] ([workflow_status_id]);
 GO
 
 
