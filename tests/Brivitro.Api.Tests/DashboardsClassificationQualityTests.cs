@@ -8,7 +8,6 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataQuality.Common.Enums;
 using Brivitro.Public.Models.Public.v1.Common;
 using MediatR;
-using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -36,27 +35,23 @@ public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<See
     }
 
     [Fact]
-    public async Task ClassifiedDataByValueAndByFieldAnswer()
+    public async Task ClassifiedDataByValueAndByFieldAreTheEmailColumnsHoldingPII()
     {
         var client = api.Client();
 
-        var byValue = await client.GetAsync("/api/DataClassification/1/value/PII");
-        var byField = await client.GetAsync("/api/DataClassification/1/field/1");
-
-        Assert.True(byValue.IsSuccessStatusCode, await byValue.Content.ReadAsStringAsync());
-        Assert.True(byField.IsSuccessStatusCode, await byField.Content.ReadAsStringAsync());
+        foreach (var route in new[] { "/api/DataClassification/1/value/PII", "/api/DataClassification/1/field/1" })
+        {
+            var objects = (await client.GetFromJsonAsync<JsonElement>(route)).GetProperty("objects").EnumerateArray().ToList();
+            Assert.Equal(new[] { 1012, 2012 }, objects.Select(o => o.GetProperty("id").GetInt32()).Order());
+            var value = Assert.Single(objects[0].GetProperty("customFields").EnumerateArray());
+            Assert.Equal((1, "PII"), (value.GetProperty("customFieldDefinitionId").GetInt32(), value.GetProperty("value")[0].GetString()));
+        }
+        Assert.Empty((await client.GetFromJsonAsync<JsonElement>("/api/DataClassification/1/value/Public")).GetProperty("objects").EnumerateArray());
     }
 
     [Fact]
     public async Task QualityInstancesCarryTheirLastRunAndFailedRowsTheirDates()
     {
-        // The run statuses and saved row values as the repository keeps them (OK, FAIL, ERROR; a list of column values).
-        using (var context = api.Database.NewContext())
-        {
-            await context.Database.ExecuteSqlRawAsync("UPDATE dbo.dq_rule_runs SET status = CASE WHEN failed_rows > 0 THEN 'FAIL' ELSE 'OK' END; " +
-                "UPDATE dbo.dq_failed_rows SET row_values = {0}", "[{\"columnId\":1011,\"value\":\"7\"},{\"columnId\":1012,\"value\":null}]");
-        }
-
         var instances = await Handle<GetDataQualityInstancesQuery, CollectionResponse<DataQualityColumnInstance>>(new GetDataQualityInstancesQuery());
         var email = Assert.Single(instances.Value.Items, instance => instance.InstanceInfo.InstanceId == 1);
         Assert.Equal(DataQualityStatus.FAIL, email.LastInstanceRun.Status);

@@ -1,7 +1,7 @@
 -- The documented columns of data sources with their custom fields (DataClassificationService): one row per column
 -- of a table, view ... that the user @user_id may view (or every column with @global_view), with its table and
 -- database and the values of its custom fields field1 .. field100. The caller filters by the classificator
--- fields, sorts and pages. custom_field_categories stays empty here.
+-- fields (over the model's values and categories of each column), sorts and pages.
 SELECT c.column_id, c.name, c.title, c.description, c.ordinal_position, COALESCE(c.sort, 0) AS sort,
     c.source, c.status, c.datatype, c.data_length,
     c.nullable,
@@ -10,7 +10,6 @@ SELECT c.column_id, c.name, c.title, c.description, c.ordinal_position, COALESCE
     t.table_id, t.name AS table_name, t."schema" AS table_schema, t.object_type AS table_object_type,
     t.subtype AS table_subtype, t.source AS table_source,
     d.database_id, d.title AS database_title, d.type AS database_type, d.class AS database_class,
-    CAST(NULL AS VARCHAR(4000)) AS custom_field_categories,
     c.field1, c.field2, c.field3, c.field4, c.field5, c.field6, c.field7, c.field8, c.field9, c.field10,
     c.field11, c.field12, c.field13, c.field14, c.field15, c.field16, c.field17, c.field18, c.field19, c.field20,
     c.field21, c.field22, c.field23, c.field24, c.field25, c.field26, c.field27, c.field28, c.field29, c.field30,

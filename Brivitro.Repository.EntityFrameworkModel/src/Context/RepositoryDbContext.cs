@@ -929,7 +929,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 typeof(Brivitro.Repository.EntityFrameworkModel.Models.Query.DataLineageDistinctModel),
                 typeof(Brivitro.Repository.EntityFrameworkModel.Models.Query.CustomFieldCountResult),
                 typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.ColumnDataLineageResult),
-                typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.ClassifiedData),
                 typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackCommentsResult),
                 typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.ObjectFeedbackIDsResult),
                 typeof(Brivitro.Repository.EntityFrameworkModel.QueryMappings.TopValuesResult),
@@ -955,6 +954,31 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 modelBuilder.Entity(type).HasNoKey().ToView(null);
             }
+
+            // A classified column (read by its own query) with the values it holds in the defined custom fields
+            // (CustomFields) and the fields it is classified under, one for each value it holds (CustomFieldCategories): the
+            // classification filters on them run in the database, as EXISTS over these rows.
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.ClassifiedData>(e =>
+            {
+                e.HasKey(x => x.ColumnId);
+                e.ToTable((string)null);
+                e.HasMany(x => x.CustomFields).WithOne().HasForeignKey("ColumnId");
+                e.HasMany(x => x.CustomFieldCategories).WithOne().HasForeignKey("ColumnId");
+            });
+            string classifiedValues = "SELECT v.column_id, v.custom_field_id, v.custom_field_id AS custom_field_category_id, v.field_value FROM "
+                + "(SELECT c.column_id, f.custom_field_id, CASE LOWER(f.field_name) "
+                + string.Join(" ", Enumerable.Range(1, Customization.CustomFieldsData.FieldsCount).Select(i => $"WHEN 'field{i}' THEN c.field{i}"))
+                + " END AS field_value FROM dbo.columns c CROSS JOIN dbo.custom_fields f) v WHERE v.field_value IS NOT NULL";
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.ClassifiedDataValue>(e =>
+            {
+                e.HasKey("ColumnId", nameof(QueryMappings.ClassifiedDataValue.CustomFieldId));
+                e.ToSqlQuery(classifiedValues);
+            });
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.ClassifiedDataCategory>(e =>
+            {
+                e.HasKey("ColumnId", nameof(QueryMappings.ClassifiedDataCategory.CustomFieldCategoryId), nameof(QueryMappings.ClassifiedDataCategory.CustomFieldId));
+                e.ToSqlQuery(classifiedValues);
+            });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.QueryMappings.FeedbackWithLinkResult>(e =>
             {
@@ -1068,13 +1092,14 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
         private static readonly HashSet<Type> NotCreatedByStamped = new HashSet<Type>
         {
             typeof(Notifications), typeof(LoginAccessCodes), typeof(Bookmarks), typeof(SystemEvents),
-            typeof(ObjectKeywords), typeof(Sessions), typeof(Hash), typeof(CustomFieldsValues), typeof(UserConnections)
+            typeof(ObjectKeywords), typeof(Sessions), typeof(Hash), typeof(CustomFieldsValues), typeof(UserConnections),
+            typeof(QueryMappings.ClassifiedDataValue), typeof(QueryMappings.ClassifiedDataCategory)
         };
 
         private static readonly HashSet<Type> NotModifiedByStamped = new HashSet<Type>
         {
             typeof(Notifications), typeof(LoginAccessCodes), typeof(WorkflowStatusHistory), typeof(SystemEvents),
-            typeof(CustomFieldsValues), typeof(UserConnections)
+            typeof(CustomFieldsValues), typeof(UserConnections), typeof(QueryMappings.ClassifiedDataValue), typeof(QueryMappings.ClassifiedDataCategory)
         };
 
         partial void OnModelCreatingPartial(ModelBuilder modelBuilder);

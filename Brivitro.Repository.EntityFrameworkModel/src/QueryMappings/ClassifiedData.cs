@@ -17,7 +17,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         public string DatabaseTitle { get; set; }
         public string TableName { get; set; }
         public virtual ICollection<ClassifiedDataCategory> CustomFieldCategories { get; set; } = new List<ClassifiedDataCategory>();
-        public virtual ICollection<CustomFields> CustomFields { get; set; } = new List<CustomFields>();
+        public virtual ICollection<ClassifiedDataValue> CustomFields { get; set; } = new List<ClassifiedDataValue>();
         public string TableObjectType { get; set; }
         public int ColumnId { get; set; }
         public int? OrdinalPosition { get; set; }
