@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using Brivitro.Settings.Cryptography;
 using Brivitro.Web.Installer.Services;
+using Brivitro.Web.Installer.Tools;
 using Brivitro.Web.Installer.Views.ChangeApiUrlInUIConfig;
 using Brivitro.Web.Installer.Views.ChangeApiUrlInUIConfigSummary;
 using Brivitro.Web.Installer.Views.ChooseConfigurationAction;
@@ -17,6 +18,7 @@ using Brivitro.Web.Installer.Views.SqlServerOnDemand;
 using Brivitro.Web.Installer.Views.UninstallSummary;
 using Brivitro.Web.Installer.Views.UpgradeSummary;
 using Brivitro.Web.Installer.Views.UpgradeWarning;
+using Microsoft.Dism;
 using Microsoft.Web.Administration;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -41,6 +43,9 @@ namespace Brivitro.Web.Installer.Tests
                 Assert.Equal(Settings.Default.ApplicationPoolName, site.ApplicationDefaults.ApplicationPoolName);
                 Assert.Equal(ObjectState.Started, site.State);
                 Assert.Equal(ObjectState.Started, iis.ApplicationPools[Settings.Default.ApplicationPoolName].State);
+                DismApi.Initialize(DismLogLevel.LogErrors);
+                Assert.True(IISFeatures.HasFeaturesInstalled(DismApi.OpenOnlineSession()));
+                DismApi.Shutdown();
                 var appsDir = Path.Combine(host.Root, "Brivitro Web", "Applications");
                 Assert.Equal(Path.Combine(appsDir, "API"), site.Applications["/api"].VirtualDirectories["/"].PhysicalPath);
                 Assert.Equal(Path.Combine(appsDir, "UI"), site.Applications["/"].VirtualDirectories["/"].PhysicalPath);
@@ -78,7 +83,7 @@ namespace Brivitro.Web.Installer.Tests
                     InstallerRun.ChooseInstalledFolder(installDir);
                     run.WaitFor<SelectInstanceControl>().ViewService.ReportSuccess();
                     run.WaitFor<ShowUpgradeWarningControl>().ViewService.Accept();
-                    run.WaitFor<MissingFeaturesControlNew>().ViewService.Skip();
+                    // Every prerequisite is in place since the install: no missing-features page.
                     var summary = run.WaitFor<UpgradeSummaryControl>();
                     Assert.Equal(Settings.Default.WebPortalVersion, summary.ViewService.AppVersion);
                     summary.ViewService.Close();
@@ -190,9 +195,9 @@ namespace Brivitro.Web.Installer.Tests
                 Assert.Contains("privacy policy", policy.PolicyText);
                 policy.ViewService.Accept();
                 run.WaitFor<CrashReportsConsentControl>().ViewService.GiveConsent();
-                // This host has neither the .NET 8 hosting bundle nor URL Rewrite (and no Internet to get them):
-                // the user goes on without them.
-                run.WaitFor<MissingFeaturesControlNew>().ViewService.Skip();
+                // The prepared host has the .NET 8 runtimes, URL Rewrite and their modules but not the IIS features:
+                // "Continue installation" turns those on, and the hosting bundle and URL Rewrite steps find theirs installed.
+                run.WaitFor<MissingFeaturesControlNew>().ViewService.DownloadAndInstall();
                 run.WaitFor<SqlServerOnDemandControl>().ViewService.SkipInstallation();
                 run.WaitFor<ConfigureDomainControl>().ViewService.TryConnectAsync("localhost", port).GetAwaiter().GetResult();
                 var summary = run.WaitFor<InstallSummaryControl>();

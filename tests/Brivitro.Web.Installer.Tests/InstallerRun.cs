@@ -18,8 +18,9 @@ namespace Brivitro.Web.Installer.Tests
     using Settings = Brivitro.Web.Installer.Properties.Settings;
 
     /// <summary>
-    /// A temporary stand-in host (IIS, DISM and service state in a temp folder) and installation folder; the
-    /// installer's settings are set back to their defaults.
+    /// A temporary stand-in host (IIS, DISM and service state in a temp folder) and installation folder, prepared by
+    /// stubs/HostingBundle/prepare-host.sh (the .NET 8 runtimes, URL Rewrite and their IIS modules); the installer's
+    /// settings are set back to their defaults.
     /// </summary>
     public sealed class TestHost : IDisposable
     {
@@ -34,6 +35,21 @@ namespace Brivitro.Web.Installer.Tests
             Root = Path.Combine(Path.GetTempPath(), "brivitro-installer-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Root);
             Environment.SetEnvironmentVariable("BRIVITRO_STANDIN_DIR", Path.Combine(Root, "host"));
+            var script = Path.Combine(Path.GetDirectoryName(typeof(TestHost).Assembly.Location), "prepare-host.sh");
+            using (var prepare = Process.Start(new ProcessStartInfo("bash", $"\"{script}\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            }))
+            {
+                var output = prepare.StandardOutput.ReadToEnd() + prepare.StandardError.ReadToEnd();
+                prepare.WaitForExit();
+                if (prepare.ExitCode != 0)
+                {
+                    throw new InvalidOperationException("prepare-host.sh failed: " + output);
+                }
+            }
             foreach (System.Configuration.SettingsProperty property in Settings.Default.Properties)
             {
                 var value = property.DefaultValue?.ToString();
