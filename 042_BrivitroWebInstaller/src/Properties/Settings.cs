@@ -13,6 +13,20 @@ internal sealed partial class Settings : ApplicationSettingsBase
 
     public static Settings Default => defaultInstance;
 
+    /// <summary>
+    /// Mono's settings provider writes a setting that still holds its default as empty, and reads that back in place
+    /// of the default (an empty AppsReleaseDir, ApiAppSubdirectory or AutoBackupDir): each setting is set to its
+    /// value before it saves.
+    /// </summary>
+    public override void Save()
+    {
+        foreach (SettingsProperty property in Properties)
+        {
+            this[property.Name] = this[property.Name];
+        }
+        base.Save();
+    }
+
     [UserScopedSetting]
     [DefaultSettingValue("Brivitro")]
     public string AppName
