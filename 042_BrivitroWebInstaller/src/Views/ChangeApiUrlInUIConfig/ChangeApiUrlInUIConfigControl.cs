@@ -11,7 +11,7 @@ namespace Brivitro.Web.Installer.Views.ChangeApiUrlInUIConfig;
 public class ChangeApiUrlInUIConfigControl : InstallerStepControl
 {
     private readonly TextBox apiUrlTextBox;
-    private readonly ErrorProvider errorProvider = new ErrorProvider();
+    private readonly Label errorLabel;
 
     public ChangeApiUrlInUIConfigControl(ChangeApiUrlInUIConfigControlService viewService)
     {
@@ -21,11 +21,10 @@ public class ChangeApiUrlInUIConfigControl : InstallerStepControl
         apiUrlTextBox = new TextBox { Dock = DockStyle.Top, Width = 400 };
         Body.Controls.Add(apiUrlTextBox);
         apiUrlTextBox.BringToFront();
-        AddButton("Save", (s, e) =>
-        {
-            var error = ViewService.Save(apiUrlTextBox.Text);
-            errorProvider.SetError(apiUrlTextBox, error ?? string.Empty);
-        });
+        // The reason a Save is refused shows under the box (an error icon beside a full-width box falls outside the page).
+        errorLabel = AddText(string.Empty);
+        errorLabel.ForeColor = System.Drawing.Color.Red;
+        AddButton("Save", (s, e) => errorLabel.Text = ViewService.Save(apiUrlTextBox.Text) ?? string.Empty);
         AddButton("Back", (s, e) => ViewService.Back());
     }
 
