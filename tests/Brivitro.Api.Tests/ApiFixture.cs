@@ -91,9 +91,15 @@ public abstract class ApiFixture : IDisposable
     public Task Send(Func<IServiceProvider, Task> job, string login = "alice", int id = 1)
         => Send(async services => { await job(services); return true; }, login, id);
 
-    /// <summary>A MediatR request through the API's registration (validators, authorizers and handler).</summary>
-    public Task<T> Send<T>(IRequest<T> request, string login = "alice", int id = 1)
-        => Send(services => services.GetRequiredService<IMediator>().Send(request), login, id);
+    /// <summary>
+    /// A MediatR request's own handler, as the API registers it, in a request scope of the given user; the pipeline's
+    /// licence authorizers stay out (for handlers behind a licence filter).
+    /// </summary>
+    public Task<T> Handle<T>(IRequest<T> request, string login = "alice", int id = 1) => Send(services =>
+    {
+        var handlerType = typeof(IRequestHandler<,>).MakeGenericType(request.GetType(), typeof(T));
+        return (Task<T>)handlerType.GetMethod("Handle").Invoke(services.GetRequiredService(handlerType), new object[] { request, CancellationToken.None });
+    }, login, id);
 
     public void Dispose()
     {

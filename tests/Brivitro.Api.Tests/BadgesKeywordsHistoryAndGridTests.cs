@@ -6,7 +6,6 @@ using Brivitro.Application.Features.Badges.Queries.GetAllDefinitions;
 using Brivitro.Persistence;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Shared.Enums;
-using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -19,23 +18,16 @@ namespace Brivitro.Api.Tests;
 /// </summary>
 public class BadgesKeywordsHistoryAndGridTests(SeedA api) : IClassFixture<SeedA>
 {
-    /// <summary>The request's own handler, as the API registers it, without the pipeline's licence authorizer.</summary>
-    private Task<T> Handle<T>(IRequest<T> request) => api.Send(services =>
-    {
-        var handlerType = typeof(IRequestHandler<,>).MakeGenericType(request.GetType(), typeof(T));
-        return (Task<T>)handlerType.GetMethod("Handle")!.Invoke(services.GetRequiredService(handlerType), [request, CancellationToken.None])!;
-    });
-
     [Fact]
     public async Task Badge_handlers_behind_the_licence_list_the_definitions_add_a_link_and_read_the_links_of_a_table()
     {
         // No licence holds the badges modules, so the routes are refused by the authorizers' licence rule.
         Assert.Equal(HttpStatusCode.Forbidden, (await api.Client().GetAsync("/api/BadgesDefinitions/all")).StatusCode);
 
-        var definitions = await Handle(new GetAllDefinitionsQuery());
+        var definitions = await api.Handle(new GetAllDefinitionsQuery());
         Assert.Equal(["Certified", "Deprecated"], definitions.Value.Items.Select(d => d.Title));
 
-        var added = await Handle(new AddLinkCommand(1, "TABLE", 2, "old address"));
+        var added = await api.Handle(new AddLinkCommand(1, "TABLE", 2, "old address"));
         // The links of an object: the handler's service answers none without the badges module, so its repository is read.
         var links = await api.Send(services => services.GetRequiredService<IUnitOfWork>().BadgeLinksRepository
             .GetBadgesForObject(1, SharedObjectTypeEnum.ObjectType.Table, CancellationToken.None));

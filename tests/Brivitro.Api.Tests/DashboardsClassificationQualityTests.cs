@@ -7,8 +7,6 @@ using Brivitro.Application.Features.DataQuality.Instances.Queries.GetDataQuality
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataQuality.Common.Enums;
 using Brivitro.Public.Models.Public.v1.Common;
-using MediatR;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Brivitro.Api.Tests;
@@ -19,9 +17,6 @@ namespace Brivitro.Api.Tests;
 /// </summary>
 public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<SeedB>
 {
-    private Task<Result<TResponse>> Handle<TRequest, TResponse>(TRequest request) where TRequest : IRequest<Result<TResponse>>
-        => api.Send(services => services.GetRequiredService<IRequestHandler<TRequest, Result<TResponse>>>().Handle(request, default));
-
     [Fact]
     public async Task VisualizationAnswersItsTypeAndAMissingOneIsNotFound()
     {
@@ -52,13 +47,13 @@ public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<See
     [Fact]
     public async Task QualityInstancesCarryTheirLastRunAndFailedRowsTheirDates()
     {
-        var instances = await Handle<GetDataQualityInstancesQuery, CollectionResponse<DataQualityColumnInstance>>(new GetDataQualityInstancesQuery());
+        var instances = await api.Handle(new GetDataQualityInstancesQuery());
         var email = Assert.Single(instances.Value.Items, instance => instance.InstanceInfo.InstanceId == 1);
         Assert.Equal(DataQualityStatus.FAIL, email.LastInstanceRun.Status);
         Assert.Equal(95, email.LastInstanceRun.Validity);
         Assert.Equal(new DateTime(2026, 12, 2, 1, 0, 0, DateTimeKind.Utc), email.LastInstanceRun.StartDate);
 
-        var failed = await Handle<GetDataQualityFailedRowsQuery, CollectionResponse<GetDataQualityFailedRowsResponse>>(new GetDataQualityFailedRowsQuery { InstanceId = 1 });
+        var failed = await api.Handle(new GetDataQualityFailedRowsQuery { InstanceId = 1 });
         var row = Assert.Single(failed.Value.Items);
         Assert.Equal(new DateTime(2026, 12, 2, 1, 0, 0, DateTimeKind.Utc), row.LastSeen);
         Assert.Equal(new[] { 1011, 1012 }, row.Values.Select(value => value.ColumnId));

@@ -6,8 +6,6 @@ using Brivitro.Application.Features.DataLineage.Queries.GetObjectFlowsDetails;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using MediatR;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Brivitro.Api.Tests;
@@ -113,9 +111,7 @@ public class ObjectFlowDetailsTests(SeedB api) : IClassFixture<SeedB>
     [Fact]
     public async Task ObjectFlowDetails_OfAProcessRunByATable_AnswerItsProcessor()
     {
-        var result = await api.Send(services => services
-            .GetRequiredService<IRequestHandler<GetObjectFlowsDetailsQuery, Result<CollectionResponse<DataProcessDTO>>>>()
-            .Handle(new GetObjectFlowsDetailsQuery { ProcessIds = [1] }, default));
+        var result = await api.Handle(new GetObjectFlowsDetailsQuery { ProcessIds = [1] });
 
         Assert.True(result.IsSuccess);
         var process = Assert.Single(result.Value.Items);

@@ -9,8 +9,6 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Common.Models.StewardHub;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.Models;
-using MediatR;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Brivitro.Api.Tests;
@@ -21,9 +19,6 @@ namespace Brivitro.Api.Tests;
 /// </summary>
 public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
 {
-    private Task<T> Handle<TQuery, T>(TQuery query) where TQuery : IRequest<Result<T>>
-        => api.Send(async services => (await services.GetRequiredService<IRequestHandler<TQuery, Result<T>>>().Handle(query, default)).Value);
-
     [Fact]
     public async Task DataLineage_GlobalDiagram_LinksTheDataSourcesByTheirFlows()
     {
@@ -31,7 +26,7 @@ public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
         Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync("/api/data-lineage/global")).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await client.PostAsync("/api/data-lineage/refresh-data-lineage-cache", null)).StatusCode);
 
-        var diagram = await Handle<GetGlobalLineageDiagramQuery, GetGlobalLineageDiagramResponse>(new GetGlobalLineageDiagramQuery());
+        var diagram = (await api.Handle(new GetGlobalLineageDiagramQuery())).Value;
         var nodes = diagram.Nodes.ToDictionary(node => node.NodeId);
         Assert.Equal((1, 0), (nodes["DATABASE_1"].OutflowCount, nodes["DATABASE_1"].InflowCount));
         Assert.Equal((0, 1), (nodes["DATABASE_2"].OutflowCount, nodes["DATABASE_2"].InflowCount));
@@ -43,14 +38,14 @@ public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
     [Fact]
     public async Task DataQuality_RulesAndTheTableSummaryOfTheLatestRuns()
     {
-        var rules = await Handle<GetDataQualityRulesQuery, CollectionResponse<DataQualityDefinition>>(new GetDataQualityRulesQuery());
+        var rules = (await api.Handle(new GetDataQualityRulesQuery())).Value;
         Assert.Equal(new[] { "Value is not null", "Value is positive" }, rules.Items.Select(rule => rule.Name));
         Assert.Equal("{column} > 0", rules.Items.Last().Definition);
 
         // customers: the latest run of its one rule failed 10 rows of 200; orders: no row failed.
-        var customers = await Handle<GetDataQualityTableSummaryQuery, DataQualitySummary>(new GetDataQualityTableSummaryQuery { TableId = 102 });
+        var customers = (await api.Handle(new GetDataQualityTableSummaryQuery { TableId = 102 })).Value;
         Assert.Equal((95d, 0d), (customers.ValidityScore, customers.ValidityRatio));
-        var orders = await Handle<GetDataQualityTableSummaryQuery, DataQualitySummary>(new GetDataQualityTableSummaryQuery { TableId = 101 });
+        var orders = (await api.Handle(new GetDataQualityTableSummaryQuery { TableId = 101 })).Value;
         Assert.Equal((100d, 100d), (orders.ValidityScore, orders.ValidityRatio));
     }
 
@@ -63,7 +58,7 @@ public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
             context.SaveChanges();
         }
 
-        var tables = (await Handle<GetTablesWithoutPKQuery, CollectionResponse<TableWithoutPKDTO>>(new GetTablesWithoutPKQuery())).Items.ToList();
+        var tables = (await api.Handle(new GetTablesWithoutPKQuery())).Value.Items.ToList();
         Assert.DoesNotContain(tables, table => table.Asset.Id == 101);
         var factSales = Assert.Single(tables, table => table.Asset.Id == 201);
         Assert.Equal("Warehouse DB", factSales.DataSource.Title);

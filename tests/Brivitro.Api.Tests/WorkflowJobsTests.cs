@@ -5,8 +5,6 @@ using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Application.Features.WorkflowStatuses.Queries.GetAssetsInStatusCountQuery;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Workflows.Models;
-using MediatR;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using static Brivitro.Application.Features.Workflows.Models.Enums.WorkflowRuleTypeEnum;
 
@@ -20,9 +18,7 @@ public class WorkflowJobsTests(SeedB api) : IClassFixture<SeedB>
     [Fact]
     public async Task AStewardHubSectionWithoutWorkflowsCountsNoAssets()
     {
-        var result = await api.Send(services => services
-            .GetRequiredService<IRequestHandler<GetAssetsInStatusCountQuery, Result<RefreshableCollectionResponse<GetAssetsInStatusCountResponse>>>>()
-            .Handle(new GetAssetsInStatusCountQuery(StewardHubRootNodesEnum.StewardHubRootNodes.DataModel, true), default));
+        var result = await api.Handle(new GetAssetsInStatusCountQuery(StewardHubRootNodesEnum.StewardHubRootNodes.DataModel, true));
 
         Assert.True(result.IsSuccess);
         Assert.Empty(result.Value.Items);
@@ -39,8 +35,7 @@ public class WorkflowJobsTests(SeedB api) : IClassFixture<SeedB>
             await context.SaveChangesAsync();
         }
 
-        var result = await api.Send(services => services
-            .GetRequiredService<IRequestHandler<GetDefaultWorkflowQuery, Result<WorkflowSettingsDTO>>>().Handle(new GetDefaultWorkflowQuery(), default));
+        var result = await api.Handle(new GetDefaultWorkflowQuery());
 
         var statuses = result.Value.Statuses.ToList();
         Assert.Equal(new[] { "Idea", "In definition", "For review", "Ready to publish", "Published", "Rejected", "Obsolete" }, statuses.Select(s => s.Name));
