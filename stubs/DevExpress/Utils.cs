@@ -227,16 +227,20 @@ namespace DevExpress.Utils
                 using (var f = new Font(font, font.Style | style))
                 {
                     var parts = Regex.Split(run.Text.Replace("\r", ""), @"(?<=[ \n])");
+                    var unbounded = new Size(int.MaxValue, int.MaxValue);
+                    // A measure may leave out a trailing space (Mono's does): the space after a word is measured
+                    // on its own, as the widening that it gives between two letters.
+                    int space = TextRenderer.MeasureText(g, "a a", f, unbounded, flags).Width - TextRenderer.MeasureText(g, "aa", f, unbounded, flags).Width;
                     foreach (var part in parts)
                     {
                         if (part.Length == 0) continue;
                         string word = part.TrimEnd('\n');
-                        var size = TextRenderer.MeasureText(g, word, f, new Size(int.MaxValue, int.MaxValue), flags);
+                        var size = TextRenderer.MeasureText(g, word.TrimEnd(' '), f, unbounded, flags);
                         if (wrap && x > bounds.X && x + size.Width > bounds.Right) { x = bounds.X; y += lineHeight; }
                         var rect = new Rectangle(x, y, size.Width, lineHeight);
                         if (draw) TextRenderer.DrawText(g, word, f, rect.Location, run.Link != null ? SystemColors.HotTrack : color, flags);
                         if (run.Link != null) areas.Add(Tuple.Create(rect, run.Link, run.Text));
-                        x += size.Width;
+                        x += size.Width + (word.Length - word.TrimEnd(' ').Length) * space;
                         if (part.EndsWith("\n")) { x = bounds.X; y += lineHeight; }
                     }
                 }
