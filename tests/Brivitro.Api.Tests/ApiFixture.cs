@@ -1,6 +1,8 @@
 using System.IdentityModel.Tokens.Jwt;
+using System.Net;
 using System.Net.Http.Headers;
 using System.Security.Claims;
+using System.Text.Json.Nodes;
 using Brivitro.Api.Authorization.JWT;
 using Brivitro.MaterializedCacheRecalculator.CachePermissions;
 using Brivitro.Settings.Cryptography;
@@ -11,6 +13,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
+using Xunit;
 
 namespace Brivitro.Api.Tests;
 
@@ -65,6 +68,14 @@ public abstract class ApiFixture : IDisposable
         var client = Server.CreateClient();
         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token(login, id));
         return client;
+    }
+
+    /// <summary>The JSON answer of a GET that succeeds.</summary>
+    public static async Task<JsonNode> Get(HttpClient client, string url)
+    {
+        var response = await client.GetAsync(url);
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        return JsonNode.Parse(await response.Content.ReadAsStringAsync());
     }
 
     /// <summary>

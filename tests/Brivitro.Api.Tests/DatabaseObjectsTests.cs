@@ -2,6 +2,7 @@ using System.Net;
 using System.Text.Json.Nodes;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Xunit;
+using static Brivitro.Api.Tests.ApiFixture;
 
 namespace Brivitro.Api.Tests;
 
@@ -11,13 +12,6 @@ namespace Brivitro.Api.Tests;
 /// </summary>
 public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
 {
-    private static async Task<JsonNode> Get(HttpClient client, string url)
-    {
-        var response = await client.GetAsync(url);
-        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-        return JsonNode.Parse(await response.Content.ReadAsStringAsync());
-    }
-
     [Fact]
     public async Task Database_DetailPageGridCountAndRelationships()
     {

@@ -3,6 +3,7 @@ using System.Text.Json.Nodes;
 using Brivitro.Application.Features.Menus.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Xunit;
+using static Brivitro.Api.Tests.ApiFixture;
 
 namespace Brivitro.Api.Tests;
 
@@ -12,13 +13,6 @@ namespace Brivitro.Api.Tests;
 /// </summary>
 public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
 {
-    private static async Task<JsonNode> Get(HttpClient client, string url)
-    {
-        var response = await client.GetAsync(url);
-        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-        return JsonNode.Parse(await response.Content.ReadAsStringAsync());
-    }
-
     [Fact]
     public async Task Area_OverviewImportantAssetsAndLinks()
     {
