@@ -26,11 +26,11 @@ public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
     private static string[] Names(JsonElement nodes) => nodes.EnumerateArray().Select(node => node.GetProperty("displayName").GetString()).ToArray();
 
     [Fact]
-    public async Task DataDictionaryChildNodes_ShowTheFoldersOfTheDatabase()
+    public async Task DataDictionaryChildNodes_ShowTheFoldersOfTheDatabaseWithTheTablesOfTheExpandedOne()
     {
-        var tree = await Json(await api.Client().PostAsync("/api/menus/data-dictionary-child-nodes?id=1", new FormUrlEncodedContent([])));
+        var tree = await Json(await api.Client().PostAsync("/api/menus/data-dictionary-child-nodes?id=1", new FormUrlEncodedContent([new("ExpandedNodesIds", "TF_1")])));
 
-        Assert.Equal(new[] { "Tables", "Views", "Procedures", "Functions" }, Names(tree.GetProperty("nodes")));
+        Assert.Equal(new[] { "Tables", "Shop DB.public.customers (Customers)", "Shop DB.public.orders (Orders)", "Views", "Procedures", "Functions" }, Names(tree.GetProperty("nodes")));
     }
 
     [Fact]

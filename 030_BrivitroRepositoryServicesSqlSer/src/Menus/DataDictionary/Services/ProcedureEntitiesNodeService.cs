@@ -122,7 +122,8 @@ public class ProcedureEntitiesNodeService : BaseTreeNodeService, IDynamicNodesSe
                 Title = procedure.Title,
                 Schema = procedure.Schema,
                 ShowSchema = procedure.Database.ShowSchema,
-                ShowSchemaOverride = procedure.Database.ShowSchemaOverride
+                ShowSchemaOverride = procedure.Database.ShowSchemaOverride,
+                DatabaseTitle = procedure.Database.Title
             });
 
         // The query runs here, fetching only the requested page, and SelectDTO then maps it in

@@ -127,7 +127,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Menus.DataDictionary.S
                 Title = table.Title,
                 Schema = table.Schema,
                 ShowSchema = table.Database.ShowSchema,
-                ShowSchemaOverride = table.Database.ShowSchemaOverride
+                ShowSchemaOverride = table.Database.ShowSchemaOverride,
+                DatabaseTitle = table.Database.Title
             })
             .LimitAndOffset(parameters)
             .ToListAsync(ct))

@@ -100,7 +100,8 @@ public class ReportEntitiesService : BaseTreeNodeService, IDynamicNodesService
                 Title = report.Title,
                 Schema = report.Schema,
                 ShowSchema = report.Database.ShowSchema,
-                ShowSchemaOverride = report.Database.ShowSchemaOverride
+                ShowSchemaOverride = report.Database.ShowSchemaOverride,
+                DatabaseTitle = report.Database.Title
             })
             .LimitAndOffset(parameters)
             .ToListAsync(ct))
