@@ -18,12 +18,13 @@ namespace Brivitro.Api.Tests;
 public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<SeedB>
 {
     [Fact]
-    public async Task VisualizationAnswersItsTypeAndAMissingOneIsNotFound()
+    public async Task VisualizationAnswersItsTitleAndTypeAndAMissingOneIsNotFound()
     {
         var client = api.Client();
 
         var widget = await client.GetFromJsonAsync<JsonElement>("/api/Visualizations/1");
         Assert.Equal(1, widget.GetProperty("visualizationId").GetInt32());
+        Assert.Equal("Tables per DB", widget.GetProperty("title").GetString());
         Assert.Equal("BAR", widget.GetProperty("type").GetString());
 
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/Visualizations/99")).StatusCode);

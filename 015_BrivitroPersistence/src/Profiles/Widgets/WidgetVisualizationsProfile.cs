@@ -13,6 +13,7 @@ public class WidgetVisualizationsProfile:Profile
         CreateMap<DashboardsDatasetsVisualizations, VisualizationEntity>()
             .ForMember(dest => dest.VisualizationId,
                 opt => opt.MapFrom(src => src.DashboardDatasetVisualizationId))
+            .ForMember(dest => dest.Title, opt => opt.MapFrom(src => src.Name))
             .ForMember(dest => dest.VisualizationTypeId,
                 opt => opt.MapFrom(src => src.DashboardDatasetVisualizationTypeId))
             .ForMember(dest => dest.DataSetId,
