@@ -51,7 +51,7 @@ public class SessionsService : BaseService, ISessionsService
 		// assigned actions.
 		var roleActionsDict = await GetRoleActionsDict(login);
 		// An unknown login is still recorded, with a null user id.
-		int? userId = (await licenseService.GetUserLicenseByLoginAsync(login))?.LicenseId;
+		int? userId = (await licenseService.GetUserLicenseByLoginAsync(login, throwExceptionIfNotFound: false))?.LicenseId;
 			
 		var session = new Sessions
 		{
@@ -83,7 +83,7 @@ public class SessionsService : BaseService, ISessionsService
 			return new Dictionary<string, int>();
 		}
 
-		var user = await licenseService.GetUserLicenseByLoginAsync(login);
+		var user = await licenseService.GetUserLicenseByLoginAsync(login, throwExceptionIfNotFound: false);
 		if (user is null)
 		{
 			return new Dictionary<string, int>();
