@@ -1,6 +1,13 @@
 using Brivitro.Api.DTO;
 using Brivitro.Api.Extensions;
+using Brivitro.Api.Authorization.Users;
+using Brivitro.Api.Services;
 using Brivitro.Api.Services.Interfaces;
+using Brivitro.Persistence.Common.Models;
+using Brivitro.Repository.Services.Interfaces;
+using Brivitro.Repository.Services.Tools;
+using Brivitro.UserContext.Features.User;
+using Brivitro.UserContext.Tools;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -15,21 +22,37 @@ namespace Brivitro.Api.Controllers.Api.Auth;
 public class LoginController : ControllerBase
 {
     private readonly IUsersSessionsService usersSessionsService;
+    private readonly ISessionsService sessionsService;
+    private readonly IWebHostEnvironment webHostEnvironment;
 
-    public LoginController(IUsersSessionsService usersSessionsService)
+    public LoginController(IUsersSessionsService usersSessionsService, ISessionsService sessionsService, IWebHostEnvironment webHostEnvironment)
     {
         this.usersSessionsService = usersSessionsService;
+        this.sessionsService = sessionsService;
+        this.webHostEnvironment = webHostEnvironment;
     }
 
     /// <summary>
     /// The login method's validator checks the credentials; the answer holds the access and refresh tokens, or the
-    /// service's errors.
+    /// service's errors. Every attempt is stored as one session, as OAuth2Controller stores it: a successful one
+    /// ends the first-user grant of the repository roles.
     /// </summary>
     [HttpPost]
     [ProducesResponseType(typeof(LoginResultDto), StatusCodes.Status200OK)]
     public async Task<IActionResult> Login([FromBody] LoginRequestDto request, CancellationToken ct)
     {
-        var result = await usersSessionsService.Login(request.Login, request.Password, request.LoginMethod, ct);
-        return result.ToActionResult();
+        Result<LoginResultDto> result = null;
+        try
+        {
+            result = await usersSessionsService.Login(request.Login, request.Password, request.LoginMethod, ct);
+            return result.ToActionResult();
+        }
+        finally
+        {
+            var sessionId = await sessionsService.InsertAsync(request.Login, request.LoginMethod.ToString(), result?.IsSuccess == true,
+                ForwardedHeadersHelper.GetUserIpAddress(Request), UserAgentHelper.GetUserAgent(Request),
+                ProductVersion.GetVersionWithEnvironmentString(webHostEnvironment.IsProduction()), result?.Value?.RegistrationData?.Token);
+            UsersStorage.GetUser(JWTService.GetIdentifier(result?.Value?.AuthenticationResult?.Token))?.SetSessionId(sessionId);
+        }
     }
 }
