@@ -74,10 +74,10 @@ public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
             context.Permissions.Add(new Permissions { DatabaseId = 3, ObjectType = "DATABASE", UserId = 2, RoleId = 2, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now });
             context.SaveChanges();
         }
-        Assert.Equal(HttpStatusCode.Forbidden, (await bob.GetAsync("/api/Databases/3")).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await bob.GetAsync("/api/Tooltips/glossary/3")).StatusCode);
         Assert.Equal(HttpStatusCode.Forbidden, (await bob.PostAsync("/api/system-settings/refresh-permissions-cache", null)).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync("/api/system-settings/refresh-permissions-cache", null)).StatusCode);
-        Assert.Equal("Business Glossary", (string)(await Get(bob, "/api/Databases/3"))["title"]);
+        Assert.Equal("Business Glossary", (string)(await Get(bob, "/api/Tooltips/glossary/3"))["displayName"]);
     }
 
     [Fact]

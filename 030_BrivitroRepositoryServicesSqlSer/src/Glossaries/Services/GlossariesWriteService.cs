@@ -88,7 +88,7 @@ using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
         /// </summary>
         protected async Task<Databases?> GetObject(int id)
         {
-            return await this.RepositoryContext.Databases.FirstOrDefaultAsync(x => x.DatabaseId == id && x.Class.Equals(this.ObjectClass));
+            return await this.RepositoryContext.Databases.FirstOrDefaultAsync(x => x.DatabaseId == id && x.Type.Equals(this.ObjectClass));
         }
 
         /// <summary>

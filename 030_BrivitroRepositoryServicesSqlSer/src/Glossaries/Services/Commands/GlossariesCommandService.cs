@@ -40,7 +40,7 @@ public class GlossariesCommandService : IGlossariesCommandService
 
     /// <summary>
     /// Name, Type, Host and Class all get the glossary type string. Queries find glossaries by
-    /// Class, so changing that value hides them from those queries.
+    /// Type, so changing that value hides them from those queries.
     /// </summary>
     private static Databases CreateGlossaryObject(GlossaryCreateDTO glossaryCreateDTO)
     {

@@ -114,7 +114,7 @@ public class GlossariesQueryService : IGlossariesQueryService
         // With AsNoTracking, rows read through this query are not tracked, so changes made to them
         // are not saved by SaveChanges on this context.
         IQueryable<Databases> query = repositoryDbContext.Databases
-            .AsNoTracking().Where(database => database.Class.Equals(glossaryType));
+            .AsNoTracking().Where(database => database.Type.Equals(glossaryType));
             
         if (filterExpression != null)
         {
