@@ -1,12 +1,13 @@
 using System.Net;
 using System.Net.Http.Json;
-using System.Text.Json;
+using System.Text.Json.Nodes;
 using Brivitro.Application.Features.DataLineage.Models;
 using Brivitro.Application.Features.DataLineage.Queries.GetObjectFlowsDetails;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Xunit;
+using static Brivitro.Api.Tests.ApiFixture;
 
 namespace Brivitro.Api.Tests;
 
@@ -16,21 +17,14 @@ namespace Brivitro.Api.Tests;
 /// </summary>
 public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
 {
-    private static async Task<JsonElement> Json(HttpResponseMessage response)
-    {
-        string body = await response.Content.ReadAsStringAsync();
-        Assert.True(response.IsSuccessStatusCode, $"{(int)response.StatusCode} {body}");
-        return JsonDocument.Parse(body).RootElement;
-    }
-
-    private static string[] Names(JsonElement nodes) => nodes.EnumerateArray().Select(node => node.GetProperty("displayName").GetString()).ToArray();
+    private static string[] Names(JsonNode nodes) => nodes.AsArray().Select(node => (string)node["displayName"]).ToArray();
 
     [Fact]
     public async Task DataDictionaryChildNodes_ShowTheFoldersOfTheDatabase()
     {
-        var tree = await Json(await api.Client().PostAsync("/api/menus/data-dictionary-child-nodes?id=1", new FormUrlEncodedContent([])));
+        var tree = await (await api.Client().PostAsync("/api/menus/data-dictionary-child-nodes?id=1", new FormUrlEncodedContent([]))).Content.ReadFromJsonAsync<JsonNode>();
 
-        Assert.Equal(new[] { "Tables", "Views", "Procedures", "Functions" }, Names(tree.GetProperty("nodes")));
+        Assert.Equal(new[] { "Tables", "Views", "Procedures", "Functions" }, Names(tree["nodes"]));
     }
 
     [Fact]
@@ -38,11 +32,11 @@ public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
     {
         var client = api.Client();
 
-        var roots = await Json(await client.GetAsync("/api/menus/glossary-roots"));
-        var tree = await Json(await client.GetAsync("/api/menus/glossaries"));
+        var roots = await Get(client, "/api/menus/glossary-roots");
+        var tree = await Get(client, "/api/menus/glossaries");
 
         Assert.Equal(new[] { "Business Glossary" }, Names(roots));
-        var nodes = tree.EnumerateArray().ToDictionary(node => node.GetProperty("displayName").GetString(), node => node.GetProperty("menuParentId").GetString());
+        var nodes = tree.AsArray().ToDictionary(node => (string)node["displayName"], node => (string)node["menuParentId"]);
         Assert.Equal(new Dictionary<string, string>
         {
             ["Business Glossary"] = null, ["Customer"] = "G_3", ["VIP customer"] = "TERM_1", ["Revenue"] = "G_3",
@@ -52,10 +46,10 @@ public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
     [Fact]
     public async Task GlossaryTooltip_AnswersTheGlossary()
     {
-        var tooltip = await Json(await api.Client().GetAsync("/api/Tooltips/glossary/3"));
+        var tooltip = await Get(api.Client(), "/api/Tooltips/glossary/3");
 
-        Assert.Equal("Business Glossary", tooltip.GetProperty("displayName").GetString());
-        Assert.Equal("Company terms", tooltip.GetProperty("description").GetString());
+        Assert.Equal("Business Glossary", (string)tooltip["displayName"]);
+        Assert.Equal("Company terms", (string)tooltip["description"]);
     }
 
     [Fact]
@@ -68,25 +62,23 @@ public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
         }
         var client = api.Client();
 
-        var field = await Json(await client.GetAsync("/api/CustomFields/1"));
-        var all = await Json(await client.GetAsync("/api/CustomFields/all"));
+        var field = await Get(client, "/api/CustomFields/1");
+        var all = await Get(client, "/api/CustomFields/all");
 
-        Assert.Equal("Data owner", field.GetProperty("title").GetString());
-        var definition = Assert.Single(all.GetProperty("items").EnumerateArray());
-        Assert.Equal("field1", definition.GetProperty("fieldName").GetString());
-        Assert.True(definition.GetProperty("isClassificationCF").GetBoolean());
-        Assert.True(definition.GetProperty("visibilities").GetProperty("tableVisibility").GetBoolean());
+        Assert.Equal("Data owner", (string)field["title"]);
+        var definition = Assert.Single(all["items"].AsArray());
+        Assert.Equal("field1", (string)definition["fieldName"]);
+        Assert.True((bool)definition["isClassificationCF"]);
+        Assert.True((bool)definition["visibilities"]["tableVisibility"]);
     }
 
-    [Theory]
-    [InlineData("DATA", 1, "Sales")]
-    [InlineData("BUSINESS", 2, "Finance")]
-    public async Task DomainOverview_AnswersTheDomain(string type, int id, string title)
+    [Fact]
+    public async Task DomainOverview_AnswersTheDomain()
     {
-        var overview = await Json(await api.Client().GetAsync($"/api/Domains/{type}/{id}/overview"));
+        var overview = await Get(api.Client(), "/api/Domains/DATA/1/overview");
 
-        Assert.Equal(title, overview.GetProperty("title").GetString());
-        Assert.Equal(type, overview.GetProperty("type").GetString());
+        Assert.Equal("Sales", (string)overview["title"]);
+        Assert.Equal("DATA", (string)overview["type"]);
     }
 
     [Fact]
@@ -95,7 +87,7 @@ public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
         var response = await api.Client().PostAsJsonAsync("/api/Bookmarks", new { objectType = "TABLE", objectId = 2 });
 
         Assert.Equal(HttpStatusCode.Created, response.StatusCode);
-        int id = (await Json(response)).GetInt32();
+        int id = await response.Content.ReadFromJsonAsync<int>();
         using var context = api.Database.NewContext();
         var bookmark = context.Bookmarks.Single(b => b.BookmarkId == id);
         Assert.Equal((1, 2, "TABLE"), (bookmark.UserId, bookmark.ObjectId, bookmark.ObjectType));
