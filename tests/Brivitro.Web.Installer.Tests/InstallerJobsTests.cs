@@ -13,6 +13,7 @@ using Brivitro.Web.Installer.Views.InstallSummary;
 using Brivitro.Web.Installer.Views.MissingFeatures;
 using Brivitro.Web.Installer.Views.Policy;
 using Brivitro.Web.Installer.Views.ResetRepositoryConnectionSummary;
+using Brivitro.Web.Installer.Views.SelectExistingInstance;
 using Brivitro.Web.Installer.Views.SelectInstance;
 using Brivitro.Web.Installer.Views.SqlServerOnDemand;
 using Brivitro.Web.Installer.Views.UninstallSummary;
@@ -77,11 +78,15 @@ namespace Brivitro.Web.Installer.Tests
                 ConfigFilesManager.SetApiConfig("ConnectionString", new SimpleAES().EncryptToString("Server=db;Database=repo"));
                 ConfigFilesManager.SetUiConfig("apiUrl", "https://api.example.org/");
 
+                var siteName = Settings.Default.AppName;
+
                 using (var run = new InstallerRun())
                 {
                     run.WaitFor<ChooseStartActionControl>().ViewService.Upgrade();
-                    InstallerRun.ChooseInstalledFolder(installDir);
-                    run.WaitFor<SelectInstanceControl>().ViewService.ReportSuccess();
+                    // The installed site is offered in the list of existing instances, and chosen there.
+                    var instance = Assert.Single(run.ChooseListedInstance().Instances);
+                    Assert.Equal(siteName, instance.SiteName);
+                    Assert.Equal(installDir, instance.PhysicalPath);
                     run.WaitFor<ShowUpgradeWarningControl>().ViewService.Accept();
                     // Every prerequisite is in place since the install: no missing-features page.
                     var summary = run.WaitFor<UpgradeSummaryControl>();
@@ -111,8 +116,7 @@ namespace Brivitro.Web.Installer.Tests
                 using (var run = new InstallerRun())
                 {
                     run.WaitFor<ChooseStartActionControl>().ViewService.Uninstall();
-                    InstallerRun.ChooseInstalledFolder(installDir);
-                    run.WaitFor<SelectInstanceControl>().ViewService.ReportSuccess();
+                    run.ChooseListedInstance();
                     run.WaitFor<UninstallSummaryControl>().ViewService.Close();
                     Assert.True(run.Finish());
                 }
@@ -130,13 +134,11 @@ namespace Brivitro.Web.Installer.Tests
             using (var host = new TestHost())
             {
                 Install(host);
-                var installDir = Settings.Default.InstallationPath;
 
                 using (var run = new InstallerRun())
                 {
                     run.WaitFor<ChooseStartActionControl>().ViewService.Configure();
-                    InstallerRun.ChooseInstalledFolder(installDir);
-                    run.WaitFor<SelectInstanceControl>().ViewService.ReportSuccess();
+                    run.ChooseListedInstance();
                     run.WaitFor<ChooseConfigurationActionControl>().ViewService.ChangeApiUrl();
                     var change = run.WaitFor<ChangeApiUrlInUIConfigControl>();
                     Assert.Equal("/api/", change.ApiUrl);
@@ -164,6 +166,8 @@ namespace Brivitro.Web.Installer.Tests
                 using (var run = new InstallerRun())
                 {
                     run.WaitFor<ChooseStartActionControl>().ViewService.Configure();
+                    // "Other folder...": the installed folder chosen by hand.
+                    run.WaitFor<SelectExistingInstanceControl>().ViewService.ChooseOtherLocation();
                     InstallerRun.ChooseInstalledFolder(installDir);
                     run.WaitFor<SelectInstanceControl>().ViewService.ReportSuccess();
                     run.WaitFor<ChooseConfigurationActionControl>().ViewService.ResetRepositoryConnection();

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Brivitro.Web.Installer.Views.Main;
+using Brivitro.Web.Installer.Views.SelectExistingInstance;
 using Microsoft.Web.Administration;
 using Ninject;
 
@@ -116,6 +117,14 @@ namespace Brivitro.Web.Installer.Tests
                 Thread.Sleep(50);
             }
             throw new TimeoutException($"{typeof(T).Name} was not shown; the page is {Service.CurrentControl?.GetType().Name}.");
+        }
+
+        /// <summary>Chooses the first instance of the list of existing instances, as its page's Next does; returns the page.</summary>
+        public SelectExistingInstanceControl ChooseListedInstance()
+        {
+            var page = WaitFor<SelectExistingInstanceControl>();
+            Xunit.Assert.True(page.ViewService.Select(page.ChosenActionType, page.SelectedInstance));
+            return page;
         }
 
         public bool Finish()

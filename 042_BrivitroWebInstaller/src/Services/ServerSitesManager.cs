@@ -279,8 +279,8 @@ internal class ServerSitesManager
             try
             {
                 // The suffix test depends on the UI being deployed under a path ending in "Brivitro
-                // Web\Applications\UI"; a site deployed anywhere else is not recognised.
-                if (site.Applications["/"].VirtualDirectories["/"].PhysicalPath.EndsWith("Brivitro Web\\Applications\\UI"))
+                // Web\Applications\UI" (with the host's separator); a site deployed anywhere else is not recognised.
+                if (site.Applications["/"].VirtualDirectories["/"].PhysicalPath.EndsWith(Path.Combine("Brivitro Web", "Applications", "UI")))
                 {
                     sites.Add(site);
                 }
