@@ -171,8 +171,9 @@ internal sealed partial class Settings : ApplicationSettingsBase
         set => this[nameof(UiAppPort)] = value;
     }
 
+    /// <summary>The portal's version: the product version (Version in Directory.Build.props).</summary>
     [UserScopedSetting]
-    [DefaultSettingValue("10.0.0")]
+    [DefaultSettingValue("10.3.0")]
     public string WebPortalVersion
     {
         get => (string)this[nameof(WebPortalVersion)];
