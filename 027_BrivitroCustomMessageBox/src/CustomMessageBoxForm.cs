@@ -56,8 +56,9 @@ namespace Brivitro.CustomMessageBox
             textLabel.Location = new Point(left, 16);
             textLabel.Width = ClientSize.Width - left - 14;
             textLabel.Markup = text ?? string.Empty;
-            textLabel.Height = Math.Max(32, textLabel.PreferredHeight);
+            // Measured on the form, in the form's font it is drawn in.
             Controls.Add(textLabel);
+            textLabel.Height = Math.Max(32, textLabel.PreferredHeight);
 
             int y = Math.Max(textLabel.Bottom, iconBox.Bottom) + 12;
             if (checkBoxParameters?.Show == true)
