@@ -45,7 +45,7 @@ public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<See
     }
 
     [Fact]
-    public async Task QualityInstancesCarryTheirLastRunAndFailedRowsTheirDates()
+    public async Task QualityInstancesCarryTheirLastRunAndEachFailedRowItsDates()
     {
         var instances = await api.Handle(new GetDataQualityInstancesQuery());
         var email = Assert.Single(instances.Value.Items, instance => instance.InstanceInfo.InstanceId == 1);
@@ -53,8 +53,16 @@ public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<See
         Assert.Equal(95, email.LastInstanceRun.Validity);
         Assert.Equal(new DateTime(2026, 12, 2, 1, 0, 0, DateTimeKind.Utc), email.LastInstanceRun.StartDate);
 
+        // A second failed row of the same instance, beside seed B's row 7.
+        using (var context = api.Database.NewContext())
+        {
+            context.DqFailedRows.Add(new() { RuleInstanceId = 1, RowId = "8", RowValues = "[{\"columnId\":1011,\"value\":\"8\"}]",
+                FirstSeen = new DateTime(2026, 12, 2, 1, 0, 0), LastSeen = new DateTime(2026, 12, 2, 1, 0, 0) });
+            context.SaveChanges();
+        }
         var failed = await api.Handle(new GetDataQualityFailedRowsQuery { InstanceId = 1 });
-        var row = Assert.Single(failed.Value.Items);
+        Assert.Equal(2, failed.Value.Items.Count());
+        var row = Assert.Single(failed.Value.Items, row => row.FirstSeen == new DateTime(2026, 12, 1, 1, 0, 0, DateTimeKind.Utc));
         Assert.Equal(new DateTime(2026, 12, 2, 1, 0, 0, DateTimeKind.Utc), row.LastSeen);
         Assert.Equal(new[] { 1011, 1012 }, row.Values.Select(value => value.ColumnId));
     }

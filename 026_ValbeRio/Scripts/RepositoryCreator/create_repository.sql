@@ -657,14 +657,14 @@ GO
 
 
 CREATE TABLE [dbo].[dq_failed_rows] (
-    [rule_instance_id] int NOT NULL IDENTITY,
+    [rule_instance_id] int NOT NULL,
+    [row_id] nvarchar(450) NOT NULL,
     [last_seen] datetime2 NOT NULL,
     [row_values] nvarchar(max) NULL,
-    [row_id] nvarchar(max) NULL,
     [first_seen] datetime2 NOT NULL,
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_dq_failed_rows] PRIMARY KEY ([rule_instance_id])
+    CONSTRAINT [PK_dq_failed_rows] PRIMARY KEY ([rule_instance_id], [row_id])
 );
 GO
 

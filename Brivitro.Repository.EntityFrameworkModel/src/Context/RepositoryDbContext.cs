@@ -1055,7 +1055,8 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DqFailedRows>(e =>
             {
-                e.HasKey(x => x.RuleInstanceId);
+                // One row of an instance per failed row.
+                e.HasKey(x => new { x.RuleInstanceId, x.RowId });
                 e.ToTable("dq_failed_rows");
             });
 
