@@ -98,7 +98,7 @@ public class DataDictionaryJobsTests(SeedA api) : IClassFixture<SeedA>
         int id = (await Json(response)).GetInt32();
         using var context = api.Database.NewContext();
         var bookmark = context.Bookmarks.Single(b => b.BookmarkId == id);
-        Assert.Equal((1, 2, "TABLE"), (bookmark.UserId, bookmark.ObjectId, bookmark.ObjectType));
+        Assert.Equal((1, 2, "TABLE", DateTime.Today), (bookmark.UserId, bookmark.ObjectId, bookmark.ObjectType, bookmark.CreationDate.Date));
     }
 }
 

@@ -1063,6 +1063,15 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
 
             OnModelCreatingPartial(modelBuilder);
 
+            // The dates that the code leaves unset when it adds a row (a bookmark, a session, a permission ...) are the
+            // database's current time, as the licenses' and history's are: the unset 0001-01-01 is not sent.
+            foreach (IMutableProperty property in modelBuilder.Model.GetEntityTypes().Where(e => e.GetTableName() != null)
+                .SelectMany(e => e.GetDeclaredProperties()).Where(p => (p.Name == "CreationDate" || p.Name == "LastModificationDate")
+                    && !p.IsKey() && p.GetDefaultValueSql() == null).ToList())
+            {
+                property.SetDefaultValueSql("CURRENT_TIMESTAMP");
+            }
+
             // The audit columns that the deriving context stamps by name (CreatedBy on added rows, ModifiedBy on modified
             // rows, DescriptionBy on IBaseSCTChange rows): a shadow property where the entity class has none. The types the
             // context never stamps get none.
