@@ -269,8 +269,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 // What the programs' INSERTs that name only some columns (login, key, is_offline ...) leave to the database.
                 e.Property(x => x.Deleted).HasDefaultValue(false);
                 e.Property(x => x.Guid).HasDefaultValueSql("NEWID()");
-                e.Property(x => x.CreationDate).HasDefaultValueSql("CURRENT_TIMESTAMP");
-                e.Property(x => x.LastModificationDate).HasDefaultValueSql("CURRENT_TIMESTAMP");
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.UserConnections>(e =>
@@ -630,8 +628,6 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
             {
                 e.HasKey(x => x.ChangesHistoryId);
                 e.ToTable("changes_history");
-                // The history services leave the date to the database, as the repository's table does.
-                e.Property(x => x.CreationDate).HasDefaultValueSql("CURRENT_TIMESTAMP");
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ClassificatorValues>(e =>
@@ -1063,11 +1059,11 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
 
             OnModelCreatingPartial(modelBuilder);
 
-            // The dates that the code leaves unset when it adds a row (a bookmark, a session, a permission ...) are the
-            // database's current time, as the licenses' and history's are: the unset 0001-01-01 is not sent.
+            // The dates that the code leaves unset when it adds a row (a bookmark, a licence, a change in the history ...)
+            // are the database's current time: the unset 0001-01-01 is not sent.
             foreach (IMutableProperty property in modelBuilder.Model.GetEntityTypes().Where(e => e.GetTableName() != null)
                 .SelectMany(e => e.GetDeclaredProperties()).Where(p => (p.Name == "CreationDate" || p.Name == "LastModificationDate")
-                    && !p.IsKey() && p.GetDefaultValueSql() == null).ToList())
+                    && !p.IsKey()).ToList())
             {
                 property.SetDefaultValueSql("CURRENT_TIMESTAMP");
             }
