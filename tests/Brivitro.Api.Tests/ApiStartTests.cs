@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text.Json;
 using Brivitro.Api;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
 using Xunit;
 
@@ -30,5 +31,15 @@ public class ApiStartTests
 
         var refused = await client.GetAsync("/api/WorkflowStatuses/table/statuses");
         Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
+    }
+
+    [Fact]
+    public async Task Development_ServesTheSwaggerDocument()
+    {
+        using var server = new TestServer(Program.CreateWebHostBuilder(new[] { "--protocol", "http", "--port", "5000" }).UseEnvironment("Development"));
+        using var client = server.CreateClient();
+
+        var document = await client.GetAsync("/swagger/v1/swagger.json");
+        Assert.Equal(HttpStatusCode.OK, document.StatusCode);
     }
 }

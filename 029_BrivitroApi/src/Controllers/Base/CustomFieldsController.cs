@@ -27,7 +27,7 @@ namespace Brivitro.Api.Controllers.Base
         /// Sets the custom field <paramref name="fieldName"/> of object <paramref name="id"/>; answers the new and
         /// the old value.
         /// </summary>
-        [HttpPut("{objectClass}/{id}/custom-field")]
+        [HttpPost("{id}/put-custom-field")]
         public virtual async Task<IActionResult> UpdateCustomField([FromForm] string fieldName, [FromForm] string value, [FromForm] string objectClass, int id)
         {
             MapToObjectType(objectClass);
