@@ -32,6 +32,7 @@ public abstract class ApiFixture : IDisposable
 
     protected ApiFixture(string seed)
     {
+        if (seed != null)
         using (var context = Database.NewContext())
         {
             var connection = context.Database.GetDbConnection();
@@ -122,3 +123,6 @@ public abstract class ApiFixture : IDisposable
 public sealed class SeedA() : ApiFixture("api-seed-a.sql");
 
 public sealed class SeedB() : ApiFixture("api-seed-b.sql");
+
+/// <summary>A new repository as stubs/SqlServer/start.sh makes it, with no seed.</summary>
+public sealed class NoSeed() : ApiFixture(null);

@@ -66,3 +66,19 @@ public class SignInTests(SeedA api) : IClassFixture<SeedA>
         }
     }
 }
+
+/// <summary>A new repository (no seed): its first sign-in, with the repository's own login, is let in.</summary>
+public class FirstSignInTests(NoSeed api) : IClassFixture<NoSeed>
+{
+    [Fact]
+    public async Task The_first_sign_in_to_a_new_repository_answers_tokens_that_may_view_documentation()
+    {
+        var login = new Microsoft.Data.SqlClient.SqlConnectionStringBuilder(api.Database.ConnectionString);
+        var signedIn = await api.Server.CreateClient().PostAsJsonAsync("/api/Login", new { login = login.UserID, password = login.Password, loginMethod = 0 });
+        Assert.Equal(HttpStatusCode.OK, signedIn.StatusCode);
+        using var result = JsonDocument.Parse(await signedIn.Content.ReadAsStringAsync());
+        var user = api.Server.CreateClient();
+        user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", result.RootElement.GetProperty("authenticationResult").GetProperty("token").GetString());
+        Assert.Equal(HttpStatusCode.OK, (await user.GetAsync("/api/Menus/data-classification")).StatusCode);
+    }
+}

@@ -3925,3 +3925,7 @@ GRANT SELECT, INSERT, UPDATE, DELETE, EXECUTE ON SCHEMA::[dbo] TO [admins];
 GO
 INSERT INTO [version] ([version], [update], [release], [stable]) VALUES (10, N'3', N'0', N'1');
 GO
+INSERT INTO [roles] ([name], [default]) VALUES (N'Admin', 0);
+GO
+INSERT INTO [role_actions] ([role_id], [action_code]) SELECT [role_id], [action_code] FROM [roles] CROSS JOIN (VALUES (N'WEB_ACCESS'), (N'DOCUMENTATION_VIEW'), (N'DOCUMENTATION_EDIT'), (N'COMMUNITY_VIEW'), (N'COMMUNITY_EDIT'), (N'SOURCE_CONNECTION_VIEW'), (N'PROFILING_VIEW_DISTRIBUTION'), (N'PROFILING_VIEW_DATA'), (N'SCRIPTS_VIEW'), (N'SCHEMA_CHANGES_VIEW'), (N'AI_DESCRIPTION_GENERATE'), (N'ADMIN'), (N'HISTORY_VIEW'), (N'BADGE'), (N'MANAGE_EXTERNAL_QUERIES')) AS [actions] ([action_code]) WHERE [name] = N'Admin';
+GO

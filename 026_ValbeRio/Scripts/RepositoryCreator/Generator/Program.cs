@@ -1,8 +1,10 @@
 // Writes the Repository Creator's create_repository.sql: the repository schema from the EF Core model (RepositoryDbContext)
 // in SQL Server's dialect (EF Core's SQL Server provider, GenerateCreateScript: batches separated by GO lines, which the
 // Creator's SplitScript cuts on), then the database roles that the Creator and the Administrator Console grant (users,
-// admins) and the repository's version row (the program's version; the Creator compares it for upgrades).
+// admins), the repository's version row (the program's version; the Creator compares it for upgrades) and its Admin role
+// with every role action (the first sign-in to the web is given every role there is).
 // Usage: Brivitro.RepositoryCreator.Scripts [output path] [version] [update]
+using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Microsoft.EntityFrameworkCore;
 
@@ -34,6 +36,12 @@ using (var writer = new StreamWriter(output, false, new System.Text.UTF8Encoding
     writer.WriteLine("GRANT SELECT, INSERT, UPDATE, DELETE, EXECUTE ON SCHEMA::[dbo] TO [admins];");
     writer.WriteLine("GO");
     writer.WriteLine($"INSERT INTO [version] ([version], [update], [release], [stable]) VALUES ({version}, N'{update}', N'0', N'1');");
+    writer.WriteLine("GO");
+    writer.WriteLine("INSERT INTO [roles] ([name], [default]) VALUES (N'Admin', 0);");
+    writer.WriteLine("GO");
+    writer.WriteLine("INSERT INTO [role_actions] ([role_id], [action_code]) SELECT [role_id], [action_code] FROM [roles] CROSS JOIN (VALUES "
+        + string.Join(", ", Enum.GetValues<RoleActionType.RoleAction>().Select(action => $"(N'{RoleActionType.TypeToString(action)}')"))
+        + ") AS [actions] ([action_code]) WHERE [name] = N'Admin';");
     writer.WriteLine("GO");
 }
 Console.Error.WriteLine($"[create script] {output}: {context.Model.GetEntityTypes().Count(e => e.GetTableName() != null)} tables");
