@@ -86,6 +86,15 @@ public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
     }
 
     [Fact]
+    public async Task Table_CustomFieldWrite_IsReadBack()
+    {
+        var alice = api.Client();
+        var update = await alice.PostAsync("/api/TablesEntity/1/put-custom-field", new FormUrlEncodedContent(new Dictionary<string, string> { ["objectClass"] = "TABLE", ["fieldName"] = "field1", ["value"] = "Support team" }));
+        Assert.Equal(HttpStatusCode.OK, update.StatusCode);
+        Assert.Equal("Support team", (string)(await Get(alice, "/api/TablesEntity/table/1/overview"))["customFields"][0]["value"][0]);
+    }
+
+    [Fact]
     public async Task Procedure_OverviewParametersAndScript()
     {
         var alice = api.Client();

@@ -1,5 +1,6 @@
 using Brivitro.Repository.Services.Exceptions;
 using Brivitro.Repository.Services.Features.CustomFields.Interfaces;
+using Brivitro.Repository.Services.Interfaces;
 using Brivitro.Repository.Services.Interfaces.Base;
 using Brivitro.Shared.Enums;
 using Microsoft.AspNetCore.Mvc;
@@ -31,6 +32,7 @@ namespace Brivitro.Api.Controllers.Base
         public virtual async Task<IActionResult> UpdateCustomField([FromForm] string fieldName, [FromForm] string value, [FromForm] string objectClass, int id)
         {
             MapToObjectType(objectClass);
+            (WriteService as IManyObjectTypeService)?.SetObjectClass(objectClass);
             if (string.IsNullOrWhiteSpace(fieldName))
             {
                 throw new BadRequestException("The custom field name is missing.");

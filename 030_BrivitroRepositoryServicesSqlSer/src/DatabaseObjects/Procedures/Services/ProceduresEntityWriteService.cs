@@ -3,6 +3,7 @@ using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Following.Interfaces;
 using Brivitro.Repository.Services.Features.DatabaseObjects.Procedures.Interfaces;
+using Brivitro.Repository.Services.Interfaces;
 using Brivitro.Repository.Services.SqlServer.Services;
 using Microsoft.EntityFrameworkCore;
 
@@ -12,7 +13,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Proced
     /// Writes for procedure-like objects share one entity table and are told apart by ObjectClass,
     /// so SetObjectClass must run before any update or lookup.
     /// </summary>
-    public class ProceduresEntityWriteService : BaseService, IProceduresEntityWriteService
+    public class ProceduresEntityWriteService : BaseService, IProceduresEntityWriteService, IManyObjectTypeService
     {
         private readonly IFollowingDatabaseObjectWriteService writeService;
         private string objectClass;
