@@ -25,8 +25,8 @@ namespace Brivitro.Api.Controllers.Base
         protected ICustomFieldsWriteMarkerService WriteService { get; }
 
         /// <summary>
-        /// Sets the custom field <paramref name="fieldName"/> of object <paramref name="id"/>; answers the new and
-        /// the old value.
+        /// Sets the custom field <paramref name="fieldName"/> of object <paramref name="id"/>; answers the
+        /// field's new value.
         /// </summary>
         [HttpPost("{id}/put-custom-field")]
         public virtual async Task<IActionResult> UpdateCustomField([FromForm] string fieldName, [FromForm] string value, [FromForm] string objectClass, int id)
