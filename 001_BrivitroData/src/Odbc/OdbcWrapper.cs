@@ -82,8 +82,13 @@ namespace Brivitro.Data.Odbc
             short BufferLength,
             ref short TextLengthPtr);
 
-        [DllImport("odbc32.dll")]
-        public static extern short SQLSetEnvAttr(IntPtr EnvironmentHandle, short Attribute, short ValuePtr, short StringLength);
+        public static short SQLSetEnvAttr(IntPtr EnvironmentHandle, short Attribute, short ValuePtr, short StringLength)
+        {
+            return SQLSetEnvAttrNative(EnvironmentHandle, Attribute, new IntPtr(ValuePtr), StringLength);
+        }
+
+        [DllImport("odbc32.dll", EntryPoint = "SQLSetEnvAttr")]
+        private static extern short SQLSetEnvAttrNative(IntPtr EnvironmentHandle, int Attribute, IntPtr ValuePtr, int StringLength);
 
         /// <summary>
         /// Start with SQL_FETCH_FIRST, then repeat with SQL_FETCH_NEXT until SQL_NO_DATA is
