@@ -31,10 +31,9 @@ namespace Brivitro.Model.Data.BusinessGlossary
                     this.RelationshipDestinationTermId = i;
                 }
                 relationshipType = value;
-                // Value is dereferenced here, so assigning null throws after any swap has already
-                // happened.
-                this.RelationshipTypeId = relationshipType.TypeId;
-                this.RelationshipTitle = relationshipType.TypeTitle;
+                // A null value clears the id and title.
+                this.RelationshipTypeId = relationshipType?.TypeId;
+                this.RelationshipTitle = relationshipType?.TypeTitle;
             }
         }
         public bool IsSelected { get; set; }

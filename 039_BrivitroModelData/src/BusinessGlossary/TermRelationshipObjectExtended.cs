@@ -18,8 +18,8 @@ namespace Brivitro.Model.Data.BusinessGlossary
             get => relationshipType;
             set
             {
-                // Source and destination are swapped only when the direction really flips; value
-                // is dereferenced below, so null throws.
+                // Source and destination are swapped only when the direction really flips; a null
+                // value clears the id and title below.
                 if ((relationshipType?.IsReverse != true && value?.IsReverse == true)
                     || ((relationshipType?.IsReverse ?? false) && value?.IsReverse != true))
                 {
@@ -28,8 +28,8 @@ namespace Brivitro.Model.Data.BusinessGlossary
                     this.DestinationTermId = i;
                 }
                 relationshipType = value;
-                this.RelationshipTypeId = relationshipType.TypeId;
-                this.RelationshipTitle = relationshipType.TypeTitle;
+                this.RelationshipTypeId = relationshipType?.TypeId;
+                this.RelationshipTitle = relationshipType?.TypeTitle;
             }
         }
         bool isModified;

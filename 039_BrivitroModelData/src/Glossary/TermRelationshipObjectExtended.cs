@@ -25,9 +25,9 @@ namespace Brivitro.Model.Data.Glossary
                 }
 
                 this.relationshipType = value;
-                // Throws when value is null, after the swap.
-                this.RelationshipTypeId = relationshipType.TypeId;
-                this.RelationshipTitle = relationshipType.TypeTitle;
+                // A null value clears the id and title.
+                this.RelationshipTypeId = relationshipType?.TypeId;
+                this.RelationshipTitle = relationshipType?.TypeTitle;
             }
         }
 

@@ -33,11 +33,10 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
                     RelationshipDestinationTermId = orgSource;
                 }
 
-                // A null value gets past the direction check but then throws on the TypeId read
-                // below.
+                // A null value clears the id and title.
                 relationshipType = value;
-                RelationshipTypeId = relationshipType.TypeId;
-                RelationshipTitle = relationshipType.TypeTitle;
+                RelationshipTypeId = relationshipType?.TypeId;
+                RelationshipTitle = relationshipType?.TypeTitle;
             }
         }
 

@@ -33,8 +33,8 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
                 }
 
                 relationshipType = value;
-                RelationshipTypeId = relationshipType.TypeId;
-                RelationshipTitle = relationshipType.TypeTitle;
+                RelationshipTypeId = relationshipType?.TypeId;
+                RelationshipTitle = relationshipType?.TypeTitle;
             }
         }
 
