@@ -31,7 +31,7 @@ namespace Brivitro.Data.Sql.Oracle.Commands.Synchronization.Tables
                 .AddParameter("database_id", databaseId)
                 .AddParameter("object_type", objectType)
                 .AddParameter("description", description)
-                .AddParameter("description-search", descriptionSearch)
+                .AddParameter("description_search", descriptionSearch)
                 .AddParameter("definition", definition)
                 .AddParameter("dbms_creation_date", dbmsCreationDate)
                 .AddParameter("dbms_last_modification_date", dbmsModificationDate)
