@@ -234,7 +234,17 @@ namespace Brivitro.DataSources.DbConnection.Commands.Base
 						{
 							// The commit runs once the returned task has been awaited, so
 							// asynchronous work inside the transaction completes first.
-							return await InvokeAction<Task<ResultType>>(function, transaction, true);
+							ResultType result = default;
+							try
+							{
+								result = await function(transaction);
+							}
+							catch (Exception e)
+							{
+								HandleExceptionInTransaction(transaction, function.Method.Name, e);
+							}
+							transaction.Commit();
+							return result;
 						}
 					}
 					return await InvokeAction<Task<ResultType>>(function, customTransaction, false);
