@@ -108,6 +108,10 @@ namespace Brivitro.DataSources.DbConnection.Support.Extensions
                     return result.Value;
                 }
             }
+            catch (OperationCanceledException)
+            {
+                throw;
+            }
             catch (Exception exc)
             {
                 ThrowExceptionWithCallerMethodName("Executing non query SQL command exception.", exc, nesting: 1);
