@@ -23,7 +23,7 @@ namespace Brivitro.DataSources.DbConnection.Support.Extensions
         public static DateTime? GetNullableDateTimeValue(this DbParameter parameter)
         {
             // The cast to DateTime? is needed so both branches of the conditional share a type.
-            return parameter.Value != null
+            return parameter.Value != null && !(parameter.Value is DBNull)
                 ? (DateTime?)Convert.ToDateTime(parameter.Value)
                 : null;
         }
