@@ -132,7 +132,7 @@ namespace Brivitro.DBTConnector.ParserModels
         public List<Node> GetRelationshipTestNodes()
         {
             List<Node> relationships = new List<Node>();
-            relationships.AddRange(JsonObj.Nodes.Values.Where(x => x.Resource_type == NodeTypeEnum.NodeType.Test && x.Test_metadata.Name == "relationships"));
+            relationships.AddRange(JsonObj.Nodes.Values.Where(x => x.Resource_type == NodeTypeEnum.NodeType.Test && x.Test_metadata?.Name == "relationships"));
 
             return relationships;
         }
@@ -144,7 +144,7 @@ namespace Brivitro.DBTConnector.ParserModels
         public bool IsColumnNullable(string nodeUniqueId, string columnName)
         {
             // A default KeyValuePair has a null Key, which is how no match is detected.
-            KeyValuePair<string, Node> notNullTest = JsonObj.Nodes.Where(x => x.Value.Resource_type == NodeTypeEnum.NodeType.Test && x.Value.Test_metadata.Name == "not_null" && x.Value.Depends_on.Nodes.Contains(nodeUniqueId) && x.Value.Test_metadata.Kwargs.Column_name == columnName).FirstOrDefault();
+            KeyValuePair<string, Node> notNullTest = JsonObj.Nodes.Where(x => x.Value.Resource_type == NodeTypeEnum.NodeType.Test && x.Value.Test_metadata?.Name == "not_null" && x.Value.Depends_on.Nodes.Contains(nodeUniqueId) && x.Value.Test_metadata.Kwargs.Column_name == columnName).FirstOrDefault();
 
             if (notNullTest.Key == null)
             { 
@@ -157,7 +157,7 @@ namespace Brivitro.DBTConnector.ParserModels
         public bool IsColumnUnique(string nodeUniqueId, string columnName)
         {
             // Reads the node-level Column_name, not Kwargs.Column_name as the not_null check does.
-            KeyValuePair<string, Node> uniqueTest = JsonObj.Nodes.Where(x => x.Value.Resource_type == NodeTypeEnum.NodeType.Test && x.Value.Test_metadata.Name == "unique" && x.Value.Depends_on.Nodes.Contains(nodeUniqueId) && x.Value.Column_name == columnName).FirstOrDefault();
+            KeyValuePair<string, Node> uniqueTest = JsonObj.Nodes.Where(x => x.Value.Resource_type == NodeTypeEnum.NodeType.Test && x.Value.Test_metadata?.Name == "unique" && x.Value.Depends_on.Nodes.Contains(nodeUniqueId) && x.Value.Column_name == columnName).FirstOrDefault();
 
             if (uniqueTest.Key != null)
             { 
@@ -175,7 +175,7 @@ namespace Brivitro.DBTConnector.ParserModels
         {
             List<object> values = new List<object>();
 
-            Node acceptedValuesTest = JsonObj.Nodes.Values.Where(x => x.Resource_type == NodeTypeEnum.NodeType.Test && x.Test_metadata.Name == "accepted_values" && x.Depends_on.Nodes.Contains(nodeUniqueId) && x.Column_name == columnName).FirstOrDefault();
+            Node acceptedValuesTest = JsonObj.Nodes.Values.Where(x => x.Resource_type == NodeTypeEnum.NodeType.Test && x.Test_metadata?.Name == "accepted_values" && x.Depends_on.Nodes.Contains(nodeUniqueId) && x.Column_name == columnName).FirstOrDefault();
 
             if (acceptedValuesTest == null)
             {
