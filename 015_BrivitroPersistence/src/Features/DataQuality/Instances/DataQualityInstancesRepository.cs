@@ -280,7 +280,10 @@ internal sealed class DataQualityInstancesRepository(
 
                 // This flips the current flag rather than setting it to enabled, so calling it
                 // twice returns the check to its original state. A null Enabled value throws here.
-                instance.Enabled = !instance.Enabled!.Value;
+                if (tries == 0)
+                {
+                    instance.Enabled = !instance.Enabled!.Value;
+                }
 
                 // Only the Enabled column is marked modified, so the update touches nothing else
                 // on the row.
@@ -379,7 +382,13 @@ internal sealed class DataQualityInstancesRepository(
             Parameters = null,
             FilterSql = null,
             LastModifiedDate = DateTime.UtcNow,
-            LastModifiedBy = 0
+            LastModifiedBy = 0,
+            ColumnId = dataQualityInstance.ColumnId,
+            Enabled = dataQualityInstance.Enabled,
+            NullIsError = dataQualityInstance.NullIsError,
+            UseOnlyCompleteStatistics = dataQualityInstance.UseOnlyCompleteStatistics,
+            FailedRowsColumnsAdditional = dataQualityInstance.FailedRowsColumnsAdditional,
+            FailedRowsColumnsSorting = dataQualityInstance.FailedRowsColumnsSorting
         };
 
         context.DqRuleInstances.Attach(dataQualityInstance).Property(x => x.SaveFailedRows).IsModified = true;
@@ -411,8 +420,13 @@ internal sealed class DataQualityInstancesRepository(
                 .Property(x => x.DatabaseId).IsModified = false;
 
         DqRuleInstanceHistory? historyInstance = null;
+        var modifiedProperties = context.Entry(dataQualityInstance).Properties
+            .Where(property => property.IsModified)
+            .Select(property => property.Metadata.Name)
+            .ToList();
         // Only the history row is staged inside the strategy. The instance changes were staged
-        // before it, so a retry that clears the tracker discards them.
+        // before it, so a retry that clears the tracker attaches them again with the same
+        // modified columns.
         await SqlExecutionStrategy.ExecuteAsync(context,
             () => context.Database.CreateExecutionStrategy(),
             async (byte tries) =>
@@ -421,6 +435,11 @@ internal sealed class DataQualityInstancesRepository(
                 {
                     context.ChangeTracker.Clear();
                     await context.Database.UseUserTransactionAsync();
+                    var entry = context.DqRuleInstances.Attach(dataQualityInstance);
+                    foreach (var name in modifiedProperties)
+                    {
+                        entry.Property(name).IsModified = true;
+                    }
                 }
 
                 historyInstance = new()
