@@ -42,8 +42,8 @@ internal sealed class DataQualityRulesRepository : Repository<DqRuleDefinitions>
             rulesQuery = rulesQuery.OrderBy(rule => rule.Name);
         }
 
-        // Only ApplyFiltering is called, so any Sorts value is not applied here.
-        return await sieveProcessor.ApplyFiltering(sieveModel, rulesQuery).ToListAsync(cancellationToken);
+        // Apply runs filtering, sorting and paging from the model.
+        return await sieveProcessor.Apply(sieveModel, rulesQuery).ToListAsync(cancellationToken);
     }
     
     public async Task<int> GetRuleCountAsync(
