@@ -52,12 +52,12 @@ internal class LookupPermissionsRepository : BasePermissionsRepository, ILookupP
 	}
 
 	/// <summary>
-	/// Unlike the domain collection method, this keeps only the current user's rows.
+	/// Like the domain collection method, this keeps the rows of all users.
 	/// </summary>
 	public Task<IEnumerable<PermissionObject>> GetLookupPermissionsCollectionAsync(int lookupId)
 	{
 		var query = customRepositoryContext.PermissionsLookupsFullV
-			.Where(l => l.ObjectId == lookupId && l.UserId == currentUserService.Id)
+			.Where(l => l.ObjectId == lookupId)
 			.Select(GetPermissionObjectProjection());
 
 		return GetFullPermissions(query);
