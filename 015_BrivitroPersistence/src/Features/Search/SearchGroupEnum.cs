@@ -286,9 +286,8 @@ public static class SearchGroupEnum
     /// </summary>
     public static Func<CustomFields, bool> GetCustomFieldFilterPredicate(SearchGroup? group)
     {
-        // Null means no group, and matches a field visible for any asset kind. This list leaves
-        // out DomainVisibility and AreaVisibility, which the expression version includes, so the
-        // two differ for a field seen only in domains.
+        // Null means no group, and matches a field visible for any asset kind. This list matches
+        // the expression version, including DomainVisibility and AreaVisibility.
         return group switch
         {
             SearchGroup.DataSet => x => x.TableVisibility == true,
@@ -301,7 +300,7 @@ public static class SearchGroupEnum
             SearchGroup.Program => x => x.ProcedureVisibility == true || x.TriggerVisibility == true,
             SearchGroup.ProgramInput => x => x.ParameterVisibility == true,
             SearchGroup.Keyword => x => false,
-            null => x => x.TableVisibility == true || x.ColumnVisibility == true || x.TriggerVisibility == true || x.ProcedureVisibility == true || x.ParameterVisibility == true || x.TermVisibility == true || x.LookupValueVisibility == true || x.LookupVisibility == true || x.DocumentationVisibility == true || x.ReportVisibility == true,
+            null => x => x.TableVisibility == true || x.ColumnVisibility == true || x.TriggerVisibility == true || x.ProcedureVisibility == true || x.ParameterVisibility == true || x.TermVisibility == true || x.LookupValueVisibility == true || x.LookupVisibility == true || x.DocumentationVisibility == true || x.ReportVisibility == true || x.DomainVisibility == true || x.AreaVisibility == true,
             _ => x => false
         };
     }
