@@ -7,5 +7,5 @@ public class PdfSettings
     /// <summary>
     ///  Default value is null. In this case, the whole Dashboard.
     /// </summary>
-    public string? PdfGridHtmlElementId { get; }
+    public string? PdfGridHtmlElementId { get; set; }
 }
