@@ -9,6 +9,9 @@ using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -31,9 +34,10 @@ public sealed class WidgetDataSetsRepository : IWidgetDataSetsRepository
 
     public async Task<DataSetSourceOutput> GetWidgetData(DashboardDataSetEntity dataSetEntity, IEnumerable<InputParameter>? parameters, string source, bool forceRefreshCache, CancellationToken cancellationToken = default)
     {
-        // The key uses only dataset id and user id, not the parameters or source, so calls that
-        // differ only in parameters share one cached result until refreshed.
-        var cacheParameter = widgetDataSetMemoryCache.GetCacheParameter(dataSetEntity.WidgetDataSetId, baseCurrentUserService.Id);
+        // The key holds a hash of the source and the parameters beside dataset id and user id, so
+        // calls that differ in them never share a cached result.
+        var cacheParameter = widgetDataSetMemoryCache.GetCacheParameter(dataSetEntity.WidgetDataSetId, baseCurrentUserService.Id)
+            + "-" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new { source, parameters }))));
 
         if (forceRefreshCache)
         {
