@@ -44,7 +44,7 @@ internal class AssetWorkflowStatusesCompositeRepository : IAssetWorkflowStatuses
     {
         var assetsQuery = GetWorkflowAsset(objectType, objectId);
         if (assetsQuery is null)
-        { return null; }
+        { return Task.FromResult(0); }
 
         return assetsQuery
             .Select(asset => asset.WorkflowStatusId)
