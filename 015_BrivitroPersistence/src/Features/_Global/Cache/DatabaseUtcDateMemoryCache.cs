@@ -16,7 +16,7 @@ public class DatabaseUtcDateMemoryCache : BasicCache<TimeSpan>, IDatabaseUtcDate
     /// </summary>
     protected override string CacheKey => "DatabaseDateTimeOffSet";
     /// <summary>
-    /// A year-long entry means the cached offset is rarely re-read.
+    /// A short-lived entry means the cached offset is re-read soon after a seasonal clock change.
     /// </summary>
-    protected override TimeSpan Expiration => TimeSpan.FromDays(365);
+    protected override TimeSpan Expiration => TimeSpan.FromHours(1);
 }
