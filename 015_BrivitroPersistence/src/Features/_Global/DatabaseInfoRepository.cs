@@ -50,7 +50,7 @@ internal sealed class DatabaseInfoRepository : IDatabaseInfoRepository
         var offset = GetDateTimeOffsetSpan();
         // This reverses ConvertToUtc by adding the offset to the current UTC time to get the
         // server's local clock. 12:00 UTC at +120 becomes 14:00.
-        return DateTime.UtcNow + offset;
+        return DateTime.SpecifyKind(DateTime.UtcNow + offset, DateTimeKind.Unspecified);
     }
 
     public string GetDatabaseName()
