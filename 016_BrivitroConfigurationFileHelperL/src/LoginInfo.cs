@@ -354,7 +354,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             BrivitroSSHPassword = ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "password");
 
             bool sshIsPasswordSaved = false;
-            bool.TryParse(ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "use_ssh"), out sshIsPasswordSaved);
+            bool.TryParse(ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "is_password_saved"), out sshIsPasswordSaved);
             BrivitroSSHIsPasswordSaved = sshIsPasswordSaved;
 
             BrivitroSSHCertMode = ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "cert_mode");
@@ -362,7 +362,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             BrivitroSSHPrivateKeyPath = ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "private_key_path");
 
             bool sshIsCertSaved = false;
-            bool.TryParse(ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "use_ssh"), out sshIsCertSaved);
+            bool.TryParse(ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "is_cert_saved"), out sshIsCertSaved);
             BrivitroSSHIsCertSaved = sshIsCertSaved;
 
             BrivitroSSHServiceHost = ConfigurationFileHelper.GetLoginValue(document, "brivitro_ssh_connection", "service_host");
