@@ -89,9 +89,9 @@ public static class ObjectTypeHandler
         }
 
         // A type needs only one matching class here, and entries that are not IFeedbackSupport
-        // stay in the list as null.
+        // are left out.
         return BaseObjectTypes.Where(x => databaseClasses.Any(y => x.DatabaseClasses?.Contains(y) ?? false))
-            .Select(x => x as IFeedbackSupport).ToList();
+            .Select(x => x as IFeedbackSupport).Where(x => x is not null).ToList();
     }
 
     public static IList<IFollowingSupportShared> GetAllFollowingTypes()
