@@ -33,9 +33,9 @@ internal class PutAreaCustomFieldsCommandHandler : ICommandRequestHandler<PutAre
         await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(objectIdWithType, request.CustomFields), CancellationToken.None);
         // Assigned users are told which custom fields changed, using the same object id and type.
         await mediator.Send(new NotifyAssignedUsersCommand(objectIdWithType, request.CustomFields), cancellationToken);
-        // This send is not awaited: the handler returns success without waiting for followers to
-        // be notified, and failures there do not reach the caller.
-        mediator.Send(new NotifyFollowersCommand(objectIdWithType));
+        // This send is awaited: the handler returns success only after followers have
+        // been notified, and failures there reach the caller.
+        await mediator.Send(new NotifyFollowersCommand(objectIdWithType), cancellationToken);
         return Result.Success();
     }
 }

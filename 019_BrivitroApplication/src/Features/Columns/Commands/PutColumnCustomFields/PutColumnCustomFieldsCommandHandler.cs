@@ -39,9 +39,9 @@ internal class PutColumnCustomFieldsCommandHandler : ICommandRequestHandler<PutC
         // This send is given no cancellation token, so cancelling the request does not stop it.
         await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(idWithType, request.CustomFields));
         await mediator.Send(new NotifyAssignedUsersCommand(idWithType, request.CustomFields), cancellationToken);
-        // This send is not awaited, so the handler can return success before followers are
-        // notified and its errors do not reach the caller.
-        mediator.Send(new NotifyFollowersCommand(idWithType));
+        // This send is awaited, so the handler returns success only after followers are
+        // notified and its errors reach the caller.
+        await mediator.Send(new NotifyFollowersCommand(idWithType));
 
         return Result.Success();
     }

@@ -22,8 +22,8 @@ internal class PutDataSourceCustomFieldsCommandHandler : ICommandRequestHandler<
 
     /// <summary>
     /// Order matters: the fields are saved first, then the object lookup, value update and
-    /// assigned-user notification run in turn. The followers notification is not awaited, so its
-    /// failures do not reach this result.
+    /// assigned-user notification run in turn. The followers notification is awaited, so its
+    /// failures reach this result.
     /// </summary>
     public async Task<Result> Handle(PutDataSourceCustomFieldsCommand request, CancellationToken cancellationToken)
     {
@@ -32,7 +32,7 @@ internal class PutDataSourceCustomFieldsCommandHandler : ICommandRequestHandler<
         
         await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(objectIdWithType, request.CustomFields));
         await mediator.Send(new NotifyAssignedUsersCommand(objectIdWithType, request.CustomFields));
-        mediator.Send(new NotifyFollowersCommand(objectIdWithType));
+        await mediator.Send(new NotifyFollowersCommand(objectIdWithType));
 
         return Result.Success();
     }

@@ -36,7 +36,7 @@ internal class PutDomainCustomFieldsCommandHandler
         await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(objectIdWithType, request.CustomFields));
         await mediator.Send(new NotifyAssignedUsersCommand(objectIdWithType, request.CustomFields));
 
-        _ = mediator.Send(new NotifyFollowersCommand(objectIdWithType));
+        await mediator.Send(new NotifyFollowersCommand(objectIdWithType));
 
         return Result.Success();
     }

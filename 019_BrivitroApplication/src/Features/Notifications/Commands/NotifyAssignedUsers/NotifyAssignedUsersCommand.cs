@@ -48,9 +48,9 @@ namespace Brivitro.Application.Features.Notifications.Commands.NotifyAssignedUse
                 if (currentCustomFieldDefinition != null && 
                     currentCustomFieldDefinition.Type == CustomFieldTypeEnum.TypeToString(CustomFieldTypeEnum.CustomFieldType.User))
                 {
-                    // The send is not awaited, so notification failures never reach this result,
-                    // and the handler can return before the sends finish.
-                    _ = mediator.Send(new UserAssignedNotificationCommand
+                    // The send is awaited, so notification failures reach this result, and the
+                    // handler returns after the sends finish.
+                    await mediator.Send(new UserAssignedNotificationCommand
                     {
                         ObjectType = request.ObjectIdWithType.ObjectType,
                         ObjectId = request.ObjectIdWithType.ObjectId,

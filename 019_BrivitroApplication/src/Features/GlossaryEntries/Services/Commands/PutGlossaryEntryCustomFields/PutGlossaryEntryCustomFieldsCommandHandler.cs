@@ -34,9 +34,8 @@ internal class PutGlossaryEntryCustomFieldsCommandHandler : ICommandRequestHandl
         // stop them once the fields are stored.
         await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(objectIdWithType, request.CustomFields), CancellationToken.None);
         await mediator.Send(new NotifyAssignedUsersCommand(objectIdWithType, request.CustomFields), CancellationToken.None);
-        // This send is not awaited, so the handler returns before followers are notified. Its
-        // result and any exception it throws are discarded.
-        _ = mediator.Send(new NotifyFollowersCommand(objectIdWithType), CancellationToken.None);
+        // This send is awaited, so the handler returns after followers are notified.
+        await mediator.Send(new NotifyFollowersCommand(objectIdWithType), CancellationToken.None);
 
         return Result.Success();
     }
