@@ -67,7 +67,7 @@ public class BadgeLinkAssetDTOBuilder
         List<SimpleDataSourceDTO> databases,
         List<SimpleDomainResponse> domains)
     {
-        SharedObjectTypeEnum.ObjectType? objectType = SharedObjectTypeEnum.StringToType(asset.Type);
+        SharedObjectTypeEnum.ObjectType? objectType = asset == null ? null : SharedObjectTypeEnum.StringToType(asset.Type);
         if (SharedObjectTypeEnum.IsContainer(objectType) && objectType != SharedObjectTypeEnum.ObjectType.Area)
         {
             return this;
