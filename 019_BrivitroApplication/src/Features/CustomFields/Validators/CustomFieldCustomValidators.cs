@@ -22,6 +22,7 @@ public static class CustomFieldCustomValidators
             customField =>
             {
                 customField.RuleFor(cfModel => cfModel.Title)
+                    .Cascade(CascadeMode.Stop)
                     .NotEmpty()
                     .Must(title => !CustomFieldsConsts.forbiddenCustomFieldsNames.Contains(title.ToLower()))
                         .WithErrorCode(CustomFieldErrors.forbiddenTitle.Code).WithMessage(CustomFieldErrors.forbiddenTitle.Description)

@@ -24,6 +24,7 @@ public class AddCustomFieldCommandValidator : AbstractValidator<AddCustomFieldCo
         {
             return await unitOfWork.CustomFieldsRepository.GetCustomFieldByTitle(title, cancellationToken) is null;
         })
+        .When(addCustomFieldCommand => addCustomFieldCommand.CustomField.Title != null)
         .WithErrorCode(CustomFieldErrors.titleExists.Code)
         .WithMessage(CustomFieldErrors.titleExists.Description);
     }

@@ -27,7 +27,7 @@ namespace Brivitro.Application.Features.CustomFields.Commands.UpdateCustomField
 
                     return cfWithSameTitle == null || cfWithSameTitle.CustomFieldId == cfModel.Id;
                 })
-                .When(custromField => custromField.CustomField.Id.HasValue)
+                .When(custromField => custromField.CustomField.Id.HasValue && custromField.CustomField.Title != null)
                 .WithErrorCode(CustomFieldErrors.titleExists.Code)
                 .WithMessage(CustomFieldErrors.titleExists.Description);
         }
