@@ -49,8 +49,8 @@ internal sealed class GetElementFlowsDetailsQueryHandler : IQueryRequestHandler<
                 // Inflow or its process is absent, the compared values are null and no asset
                 // matches.
                 var processAsset = assets.FirstOrDefault(asset =>
-                    asset.Id == elementFlowDetail.Inflow?.Process.ProcessorId
-                    && asset.Type == elementFlowDetail.Inflow?.Process.ProcessorType);
+                    asset.Id == elementFlowDetail.Inflow?.Process?.ProcessorId
+                    && asset.Type == elementFlowDetail.Inflow?.Process?.ProcessorType);
 
                 var inflowElementAsset = assets.FirstOrDefault(asset =>
                     asset.Id == elementFlowDetail.InflowColumnId
