@@ -96,10 +96,10 @@ public class CreateDataQualityCustomInstanceCommandValidator : AbstractValidator
         Repository.EntityFrameworkModel.QueryMappings.Portal.BaseAssetModel asset)
     {
         var instance = command.DataQualityCreateCustomInstance;
-        // The object must belong to the given database. For a table the given TableId must equal
+        // The object must belong to the given database. For a column the given TableId must equal
         // the asset's parent; for any other type it must equal the asset's own id.
         return asset.DataSourceId == instance.DatabaseId
-            && (instance.ObjectType == TypeToString(ObjectType.Table)
+            && (instance.ObjectType == TypeToString(ObjectType.Column)
             ? instance.TableId == asset.ParentId
             : instance.TableId == asset.Id);
     }
