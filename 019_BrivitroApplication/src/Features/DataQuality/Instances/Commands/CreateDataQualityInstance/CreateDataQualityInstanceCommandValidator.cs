@@ -78,7 +78,7 @@ public class CreateDataQualityInstanceCommandValidator : AbstractValidator<Creat
                 .WithMessage(DataQualityRuleErrors.invalidLimit.Description);
 
             RuleFor(command => command.FailedRowsColumnsIds)
-                .Must(fields => fields.ColumnFields.Any())
+                .Must(fields => fields?.ColumnFields?.Any() == true)
                 .WithErrorCode(DataQualityRuleErrors.invalidColumnsId.Code)
                 .WithMessage(DataQualityRuleErrors.invalidColumnsId.Description);
         });

@@ -27,7 +27,7 @@ public class UpdateDataQualityInstanceCommandValidator: AbstractValidator<Update
 
 		// This runs separately from the id chain, so it is reported even when the id is invalid.
 		RuleFor(command => command.FailedRowsColumnsIds)
-			.Must(failedRowDataFields => failedRowDataFields.ColumnFields.Any())
+			.Must(failedRowDataFields => failedRowDataFields?.ColumnFields?.Any() == true)
 			.When(command => command.SaveFailedRows)
 			.WithErrorCode(DataQualityRuleErrors.invalidColumnsId.Code)
 			.WithMessage(DataQualityRuleErrors.invalidColumnsId.Description);
