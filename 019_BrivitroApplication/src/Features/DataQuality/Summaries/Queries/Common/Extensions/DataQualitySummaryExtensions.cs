@@ -139,7 +139,7 @@ public static class DataQualitySummaryExtensions
     private static IEnumerable<DataQualitySummaryHistoryValidity> CalculateSummaryHistoryScoreValidity(this List<DataQualitySummaryRaw> rawData)
     {
         // Drops runs with missing counts so the null-forgiving Value reads below cannot throw.
-        List<DataQualitySummaryRaw> filteredRawData = rawData.Where(raw => raw.TestedRows.HasValue && raw.FailedRows.HasValue).ToList();
+        List<DataQualitySummaryRaw> filteredRawData = rawData.Where(raw => raw.TestedRows.HasValue && raw.FailedRows.HasValue && raw.TestedRows.Value != 0).ToList();
 
         List<double> validities = filteredRawData
             .Select(raw => CalculateValidity(raw.TestedRows!.Value, raw.FailedRows!.Value))
