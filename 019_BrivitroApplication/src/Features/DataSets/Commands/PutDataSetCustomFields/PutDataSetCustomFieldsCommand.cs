@@ -40,7 +40,7 @@ internal class PutDataSetCustomFieldsCommandHandler : ICommandRequestHandler<Put
 		// that order.
 		await mediator.Send(new MultipleCustomFieldValuesUpdateCommand(objectIdWithAssetType, request.CustomFields));
 		await mediator.Send(new NotifyAssignedUsersCommand(objectIdWithAssetType, request.CustomFields), cancellationToken);
-		mediator.Send(new NotifyFollowersCommand(objectIdWithAssetType));
+		await mediator.Send(new NotifyFollowersCommand(objectIdWithAssetType));
 
 		return Result.Success();
 	}
