@@ -103,11 +103,13 @@ public class CreateOpenLineageRunEventValidator : AbstractValidator<CreateOpenLi
 
         RuleFor(command => command.EventData.Run)
             .NotNull()
-            .WithErrorCode(EMPTY_BODY);
+            .WithErrorCode(EMPTY_BODY)
+            .When(command => command.EventData != null);
 
         RuleFor(command => command.EventData.Job)
             .NotNull()
-            .WithErrorCode(EMPTY_BODY);
+            .WithErrorCode(EMPTY_BODY)
+            .When(command => command.EventData != null);
 
         // The first WithErrorCode applies to NotEmpty and the second to MaximumLength, so each
         // code matches the rule before it.
@@ -115,31 +117,36 @@ public class CreateOpenLineageRunEventValidator : AbstractValidator<CreateOpenLi
             .NotEmpty()
             .WithErrorCode(MISSING_RUN_ID)
             .MaximumLength(MAX_RUN_ID_LENGTH)
-            .WithErrorCode(INVALID_RUN_ID_LENGTH);
+            .WithErrorCode(INVALID_RUN_ID_LENGTH)
+            .When(command => command.EventData?.Run != null);
 
         RuleFor(command => command.EventData.EventType)
             .NotEmpty()
             .WithErrorCode(MISSING_EVENT_TYPE)
             .MaximumLength(MAX_EVENT_TYPE_LENGTH)
-            .WithErrorCode(INVALID_EVENT_TYPE_LENGTH);
+            .WithErrorCode(INVALID_EVENT_TYPE_LENGTH)
+            .When(command => command.EventData != null);
 
         RuleFor(command => command.EventData.Job.Namespace)
             .NotEmpty()
             .WithErrorCode(MISSING_JOB_NAMESPACE)
             .MaximumLength(MAX_JOB_NAMESPACE_LENGTH)
-            .WithErrorCode(INVALID_JOB_NAMESPACE_LENGTH);
+            .WithErrorCode(INVALID_JOB_NAMESPACE_LENGTH)
+            .When(command => command.EventData?.Job != null);
 
         RuleFor(command => command.EventData.Job.Name)
             .NotEmpty()
             .WithErrorCode(MISSING_JOB_NAME)
             .MaximumLength(MAX_JOB_NAME_LENGTH)
-            .WithErrorCode(INVALID_JOB_NAME_LENGTH);
+            .WithErrorCode(INVALID_JOB_NAME_LENGTH)
+            .When(command => command.EventData?.Job != null);
 
         // A null time and DateTime.MinValue, the default for an unset value, are both reported as
         // MISSING_EVENT_TIME.
         RuleFor(command => command.EventData.EventTime)
             .Must(BeValidDateTime)
-            .WithErrorCode(MISSING_EVENT_TIME);
+            .WithErrorCode(MISSING_EVENT_TIME)
+            .When(command => command.EventData != null);
     }
     private bool BeValidDateTime(DateTime? eventTime)
     {
