@@ -57,15 +57,15 @@ namespace Brivitro.Application.Features.Permissions.Services.Assets
         /// </summary>
         public async Task<IEnumerable<int>> GetPermittedUsersAsync(int parameterId, params RoleActionType.RoleAction[] roleActions)
         {
-            // This projection reads the parents' DatabaseId, not their own ids, so procedure
-            // parameters are checked against their data source.
+            // This projection reads the procedure's DatabaseId, not its own id, so procedure
+            // parameters are checked against their data source; a report is read by its own id.
             var parent = await repositoryDbContext.Parameters.Include(x => x.Procedure).Include(x => x.Report)
                 .Where(x => x.ParameterId == parameterId)
                 .Select(x => new
                 {
                     x.ParameterId,
                     procedureDatabaseId = (int?)x.Procedure.DatabaseId,
-                    reportDatabaseId = (int?)x.Report.DatabaseId
+                    reportDatabaseId = (int?)x.Report.ReportId
                 })
                 .FirstOrDefaultAsync();
 
@@ -81,7 +81,7 @@ namespace Brivitro.Application.Features.Permissions.Services.Assets
                 return (await unitOfWork.DataSourcePermissionsRepository.GetDatabasePermissionsCollectionAsync(parent.procedureDatabaseId.Value))
                     .GetValidUsers(roleActions);
             }
-            // The report's DatabaseId is passed where a report id is expected by the repository
+            // The report's own id is passed where a report id is expected by the repository
             // call.
             return (await unitOfWork.ReportPermissionsRepository.GetReportPermissionsCollectionAsync(parent.reportDatabaseId.Value))
             .GetValidUsers(roleActions);
