@@ -108,9 +108,9 @@ public static class PermissionTools
         // The entry with ObjectId -1 holds general permissions that apply to every object.
         var generalPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == -1)?.GetValidActions();
         var currentPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == objectId)?.GetValidActions();
-        // If no entry exists for this object the result is null and the action is denied, even
-        // when general permissions would allow it.
-        var sumPermissions = currentPermissions?.Concat(generalPermissions).Distinct();
+        // A missing general or object entry counts as an empty list, so general permissions apply
+        // even when no entry exists for this object.
+        var sumPermissions = (currentPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Concat(generalPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Distinct();
         return IsPermittedToAction(roleAction, sumPermissions);
     }
 
@@ -141,8 +141,7 @@ public static class PermissionTools
 
         var generalPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == -1)?.GetValidActions();
         var currentPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == objectId)?.GetValidActions();
-        // Concat throws ArgumentNullException when either the general or the object-specific entry
-        // is absent.
-        return generalPermissions.Concat(currentPermissions).Distinct().ToArray();
+        // A missing general or object-specific entry counts as an empty list.
+        return (generalPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Concat(currentPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Distinct().ToArray();
     }
 }
