@@ -32,7 +32,7 @@ internal class PutProgramCustomFieldsCommandHandler : ICommandRequestHandler<Put
         await this.mediator.Send(new MultipleCustomFieldValuesUpdateCommand(portalAssetMinimal, request.CustomFields));
 
         await this.mediator.Send(new NotifyAssignedUsersCommand(portalAssetMinimal, request.CustomFields));
-        this.mediator.Send(new NotifyFollowersCommand(portalAssetMinimal));
+        await this.mediator.Send(new NotifyFollowersCommand(portalAssetMinimal));
 
         return Result.Success();
     }
