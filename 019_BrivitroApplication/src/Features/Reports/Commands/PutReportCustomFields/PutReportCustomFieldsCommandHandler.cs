@@ -29,7 +29,7 @@ internal class PutReportCustomFieldsCommandHandler : ICommandRequestHandler<PutR
 
 		await this.mediator.Send(new MultipleCustomFieldValuesUpdateCommand(reportIdWithType!, request.CustomFields), CancellationToken.None);
 		await this.mediator.Send(new NotifyAssignedUsersCommand(reportIdWithType!, request.CustomFields), CancellationToken.None);
-        this.mediator.Send(new NotifyFollowersCommand(reportIdWithType!), CancellationToken.None);
+        await this.mediator.Send(new NotifyFollowersCommand(reportIdWithType!), CancellationToken.None);
 
         return Result.Success();
     }
