@@ -58,13 +58,13 @@ internal sealed class GetAreaTooltipQueryHandler : IQueryRequestHandler<GetAreaT
             Parent = parentReference,
             DataSource = dataSourceReference,
             Type = Application.Common.Tools.ClassService.GetClass(objectType),
-            SubType = Application.Common.Tools.TypeService.GetType(objectType, area.Domain.Type, null)
+            SubType = Application.Common.Tools.TypeService.GetType(objectType, area.Domain?.Type, null)
         };
     }
 
     /// <summary>
     /// The parent is classed and typed as an area, but its subtype comes from the child's domain
-    /// type, which is read without a null check.
+    /// type, which is null when the area has no domain.
     /// </summary>
     private Application.Features.Tooltips.Models.TooltipObjectReference? GetParent(Repository.EntityFrameworkModel.Models.Areas area, string areaType)
     {
@@ -77,7 +77,7 @@ internal sealed class GetAreaTooltipQueryHandler : IQueryRequestHandler<GetAreaT
             area.ParentArea.AreaId,
             area.ParentArea.Title,
             Application.Common.Tools.ClassService.GetClass(areaType),
-            Application.Common.Tools.TypeService.GetType(areaType, area.Domain.Type, null));
+            Application.Common.Tools.TypeService.GetType(areaType, area.Domain?.Type, null));
     }
 
     /// <summary>
