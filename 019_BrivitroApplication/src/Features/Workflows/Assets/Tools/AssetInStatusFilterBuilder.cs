@@ -74,7 +74,8 @@ public static class AssetInStatusFilterBuilder
 
 	/// <summary>
 	/// Unassigned means no group members, no global role holders and no asset role holders. The
-	/// first three flags are constants, evaluated when the filter is built, not per asset.
+	/// group and global role flags are constants, evaluated when the filter is built; the asset
+	/// role check is made per asset.
 	/// </summary>
 	private static Expression<Func<AssetInStatusQueryModel, bool>> BuildUnassignedFilter(
 		WorkflowRuleProcessorContext context)
@@ -84,8 +85,14 @@ public static class AssetInStatusFilterBuilder
 			Expression.Constant(!context.UsersInGroup.Any());
 		var areAnyUserInGlobalRole =
 			Expression.Constant(!context.GlobalUserInRoles.Any());
-		var areAnyUserInAssetRole =
-			Expression.Constant(!context.AllAssetUserByRoles.Any());
+		var assetIdsWithRoles = context.AllAssetUserByRoles.Select(tu => tu.AssetId).Distinct();
+		var areAnyUserInAssetRole = Expression.Not(Expression.Call(typeof(Enumerable), "Contains",
+			new[] { typeof(int) },
+			new Expression[]
+			{
+				Expression.Constant(assetIdsWithRoles),
+				Expression.Property(fieldParameter, nameof(AssetInStatusQueryModel.Id)),
+			}));
 
 		// With custom fields, every listed field must also be null or empty.
 		var wfBody =
