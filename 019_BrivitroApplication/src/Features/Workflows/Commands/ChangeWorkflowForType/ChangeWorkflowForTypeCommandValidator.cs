@@ -57,7 +57,8 @@ public class ChangeWorkflowForTypeCommandValidator : AbstractValidator<ChangeWor
                         // Example: that workflow has 3 statuses and the map lists 3 of its ids, so
                         // the rule passes. Two listed ids means it fails.
                         var givenStatuses = statuses.Where(status => status.WorkflowId == existingStatuses.First().WorkflowId).ToArray();
-                        return givenStatuses.Length == existingStatuses.Length && givenStatuses.Length == oldStatusIds.Count;
+                        return existingStatuses.All(status => status.WorkflowId == existingStatuses.First().WorkflowId)
+                            && givenStatuses.Length == existingStatuses.Length && givenStatuses.Length == oldStatusIds.Count;
                     })
                     .WithMessage("Some statuses are not valid for this workflow.");
             });
