@@ -157,22 +157,19 @@ namespace Brivitro.Application.Features.Workflows.Services.Commands
             SharedObjectTypeEnum.ObjectType objectType, string objectSubtype, IList<WorkflowStatusHistory> statusHistories,
             Dictionary<string, int> users)
         {
-            // Every command from one call carries all asset ids of the slice, not only the ids of
-            // its own author and status group. For example, two authors over assets 1 and 2 both
-            // receive ObjectIds {1, 2}.
-            var assetIds = statusHistories.Select(statusHistory => statusHistory.ObjectId);
-
+            // Every command from one call carries only the asset ids of its own author and status
+            // group. For example, two authors over assets 1 and 2 receive ObjectIds {1} and {2}.
             return statusHistories.GroupBy(statusHistory => new
                 {
                     User = statusHistory.CreatedBy, statusHistory.StatusId
                 })
-                .Where(grByUserAndStatus => grByUserAndStatus.Key.StatusId != null && users.ContainsKey(grByUserAndStatus.Key.User))
+                .Where(grByUserAndStatus => grByUserAndStatus.Key.StatusId != null && grByUserAndStatus.Key.User != null && users.ContainsKey(grByUserAndStatus.Key.User))
                 .Select(grByUserAndStatus => new SendNotificationsCommand
                 {
                     ObjectType = objectType,
                     ObjectSubtype = objectSubtype,
                     UserId = users[grByUserAndStatus.Key.User],
-                    ObjectIds = assetIds,
+                    ObjectIds = grByUserAndStatus.Select(statusHistory => statusHistory.ObjectId),
                     StatusId = grByUserAndStatus.Key.StatusId!.Value
                 });
         }
