@@ -76,13 +76,13 @@ public class WorkflowStatusesUpdateService : IWorkflowStatusesUpdateService
         var mappedStatus = _mapper.Map<WorkflowStatuses>(statusDTO);
         // Rules follow the same convention as statuses: id 0 means a new rule.
         var newRules = mappedStatus.WorkflowRules.Where(rule => rule.WorkflowRuleId == 0).ToList();
-        // Submitted rules are replaced by the stored rule with the same id, so only the rule's
-        // membership is kept from the editor, not its field values; an unknown id gives null.
+        // Submitted rule values are mapped onto the stored rule with the same id; an unknown id
+        // is skipped.
         var existingRulesWithNewData = mappedStatus.WorkflowRules.Where(rule => rule.WorkflowRuleId != 0)
             .Select(rule => (existingStatus.WorkflowRules.Where(existingRule =>
                     existingRule.WorkflowRuleId == rule.WorkflowRuleId)
-                .Select(existingRule => existingRule)
-                .FirstOrDefault())).ToList();
+                .Select(existingRule => _mapper.Map(rule, existingRule))
+                .FirstOrDefault())).Where(rule => rule != null).ToList();
         // Computed before the mapping below overwrites existingStatus, because afterwards
         // existingStatus.WorkflowRules no longer holds the stored rules.
         var deletedRules = existingStatus.WorkflowRules.Where(rule => mappedStatus.WorkflowRules.All(r => r.WorkflowRuleId != rule.WorkflowRuleId)).ToList();
