@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Mail;
+using System.Net.Sockets;
 using Brivitro.Repository.Services.Features.Configuration.DTO.Email;
 using Brivitro.Repository.Services.Features.Configuration.Interfaces;
 using Microsoft.Extensions.Diagnostics.HealthChecks;
@@ -66,5 +67,7 @@ public class SmtpHealthCheck : IHealthCheck
                 new NetworkCredential(settings.Username, settings.Password),
             EnableSsl = settings.EncryptConnection
         };
+
+        using var tcpClient = new TcpClient(settings.Host, settings.Port.Value);
     }
 }
