@@ -67,8 +67,10 @@ public class SslCertificateHealthCheck : IHealthCheck
     {
         var host = _httpContextAccessor.HttpContext!.Request.Host.Host;
 
+        var localAddress = _httpContextAccessor.HttpContext!.Connection.LocalIpAddress!;
+
         using var tcpClient = new TcpClient();
-        await tcpClient.ConnectAsync(host, 443, cancellationToken);
+        await tcpClient.ConnectAsync(localAddress, 443, cancellationToken);
 
         await using var sslStream = new SslStream(tcpClient.GetStream());
         await sslStream.AuthenticateAsClientAsync(host, null, SslProtocols.None, false);
