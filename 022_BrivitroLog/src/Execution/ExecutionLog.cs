@@ -251,10 +251,11 @@ namespace Brivitro.Log.Execution
                 string commandType = string.Empty;
                 // Command text that starts with FileNamePrefix carries a source file name on its
                 // first line. For example "-- Filename: a.sql" followed by a newline logs "File:
-                // a.sql". If there is no newline, IndexOf returns -1 and Substring throws.
+                // a.sql". If there is no line break, the whole text after the prefix is used.
                 if (command.CommandText.StartsWith(FileNamePrefix))
                 {
-                    commandType = command.CommandText.Substring(0, command.CommandText.IndexOf(Environment.NewLine))
+                    int newLineIndex = command.CommandText.IndexOfAny(new[] { '\r', '\n' });
+                    commandType = command.CommandText.Substring(0, newLineIndex >= 0 ? newLineIndex : command.CommandText.Length)
                         .Remove(0, FileNamePrefix.Length);
                 }
 
