@@ -108,15 +108,16 @@ namespace Brivitro.Repository.Services.Features.Configuration.Tools
                 };
             }
 
-            // Assumes the stored value is OAuth2Configuration JSON. A null or empty value can make
-            // deserialization throw or return null, and IsEnabled is then read without a null
-            // check.
-            var oAuth2Configuration = JsonConvert.DeserializeObject<OAuth2Configuration>(configuration.Value);
+            // Assumes the stored value is OAuth2Configuration JSON. A null or empty value is
+            // treated as no configuration, and the method is then reported as off.
+            var oAuth2Configuration = string.IsNullOrEmpty(configuration.Value)
+                ? null
+                : JsonConvert.DeserializeObject<OAuth2Configuration>(configuration.Value);
 
             return new OAuth2LoginMethodDTO()
             {
                 DisplayName = displayName,
-                Value = oAuth2Configuration.IsEnabled,
+                Value = oAuth2Configuration?.IsEnabled ?? false,
                 LoginMethod = LoginMethodEnum.CodeToEnum(key),
                 ClientId = oAuth2Configuration?.ClientId,
                 ClientSecret = oAuth2Configuration?.ClientSecret,

@@ -104,7 +104,7 @@ public class AzureADOAuth2Service : IAzureADOAuth2Service
     private async Task<OAuth2Configuration> GetValidConfigurationAsync(CancellationToken ct)
     {
         var stored = await azureADSettingsQuery.GetConfiguration(ct);
-        var configuration = stored == null
+        var configuration = string.IsNullOrEmpty(stored?.Value)
             ? new OAuth2Configuration()
             : JsonConvert.DeserializeObject<OAuth2Configuration>(stored.Value) ?? new OAuth2Configuration();
 

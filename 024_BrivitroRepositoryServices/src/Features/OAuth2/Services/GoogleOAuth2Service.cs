@@ -117,7 +117,7 @@ public class GoogleOAuth2Service : IGoogleOAuth2Service
     {
         var configuration = await googleSettingsQuery.GetConfiguration(ct);
 
-        if (configuration == null)
+        if (string.IsNullOrEmpty(configuration?.Value))
         {
             return new ClientSecrets();
         }
