@@ -111,8 +111,8 @@ public static class ElementFlowIdsExtractor
     }
 
     /// <summary>
-    /// The null and column-id guards apply only to the processor match: &amp;&amp; binds tighter
-    /// than ||, so the non-processor branch runs without them.
+    /// The null and column-id guards apply to both the processor match and the non-processor
+    /// branch.
     /// </summary>
     public static List<int> GetProcessorContextElements(this IEnumerable<DataColumnsFlows> elementFlows,
         FlowDirectionEnum.Direction? direction, int objectId, string objectType)
@@ -129,17 +129,17 @@ public static class ElementFlowIdsExtractor
                                 && dcf.Inflow is not null
                                 && dcf.OutflowColumnId.HasValue
                                 && dcf.InflowColumnId.HasValue
-                                && dcf.Outflow.Process.ProcessorId == objectId
+                                && (dcf.Outflow.Process.ProcessorId == objectId
                                 && dcf.Outflow.Process.ProcessorType == objectType
-                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor())
+                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor()))
                 .Select(dcf => dcf.OutflowColumnId.Value)
                 .Concat(elementFlows.Where(dcf => dcf.Outflow is not null 
                                 && dcf.Inflow is not null
                                 && dcf.OutflowColumnId.HasValue
                                 && dcf.InflowColumnId.HasValue
-                                && dcf.Inflow.Process.ProcessorId == objectId 
+                                && (dcf.Inflow.Process.ProcessorId == objectId 
                                 && dcf.Inflow.Process.ProcessorType == objectType
-                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor())
+                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor()))
                     .Select(dcf => dcf.InflowColumnId.Value));
         }
         else if(direction == FlowDirectionEnum.Direction.OUT)
@@ -148,8 +148,8 @@ public static class ElementFlowIdsExtractor
                                 && dcf.Inflow is not null
                                 && dcf.OutflowColumnId.HasValue
                                 && dcf.InflowColumnId.HasValue
-                                && dcf.Outflow.Process.ProcessorId == objectId && dcf.Outflow.Process.ProcessorType == objectType
-                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor())
+                                && (dcf.Outflow.Process.ProcessorId == objectId && dcf.Outflow.Process.ProcessorType == objectType
+                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor()))
                 .Select(dcf => dcf.OutflowColumnId.Value);
         }
         else
@@ -158,8 +158,8 @@ public static class ElementFlowIdsExtractor
                                 && dcf.Inflow is not null
                                 && dcf.OutflowColumnId.HasValue
                                 && dcf.InflowColumnId.HasValue
-                                && dcf.Inflow.Process.ProcessorId == objectId && dcf.Inflow.Process.ProcessorType == objectType
-                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor())
+                                && (dcf.Inflow.Process.ProcessorId == objectId && dcf.Inflow.Process.ProcessorType == objectType
+                                || !dcf.Inflow.IsProcessor() && !dcf.Outflow.IsProcessor()))
                 .Select(dcf => dcf.InflowColumnId.Value);
         }
 
