@@ -66,7 +66,7 @@ public class BaseDatabaseDTO : ILinkedContainersDTO
 
     private static CustomFieldDTO[] GetCleanedCustomFields(CustomFieldDTO[] customFields)
     {
-        return customFields.Select(x => new CustomFieldDTO
+        return customFields?.Select(x => new CustomFieldDTO
         {
             CustomFieldDefinitionId = x.CustomFieldDefinitionId,
             Definition = x.Definition,
