@@ -21,8 +21,8 @@ namespace Brivitro.Repository.Services.Features.ERD.Builders
 
         public AreaErdDTO Build(EntityFrameworkModel.Models.Areas data)
         {
-            // Controls which related data the node and link builders read. ErdLinks itself is not
-            // listed, so the link check in JoinErdLinks fails with this set.
+            // Controls which related data the node and link builders read. ErdLinks itself is
+            // listed, so the link check in JoinErdLinks passes with this set.
             var joins = new JoinDefinitions.ErdsJoinsEnum.ErdsJoins[] {
                 JoinDefinitions.ErdsJoinsEnum.ErdsJoins.ErdNodesColumns,
                 JoinDefinitions.ErdsJoinsEnum.ErdsJoins.ErdNodesColumnsKeys,
@@ -31,6 +31,7 @@ namespace Brivitro.Repository.Services.Features.ERD.Builders
                 JoinDefinitions.ErdsJoinsEnum.ErdsJoins.ErdNodesColumnsRelationshipsReferencing,
                 JoinDefinitions.ErdsJoinsEnum.ErdsJoins.ErdLinksRelationshipsRelationshipColumnPairsColumns,
                 JoinDefinitions.ErdsJoinsEnum.ErdsJoins.ErdNodesDatabaseObject,
+                JoinDefinitions.ErdsJoinsEnum.ErdsJoins.ErdLinks,
             };
             result = new AreaErdDTO();
             // Default runs first because it creates nothing else, and JoinArea requires
