@@ -10,8 +10,8 @@ public class GetAssetsQuery
 {
     public GetAssetsQuery(int id, GetAssetsRequest getAssetsRequest)
     {
-        // The domain type is parsed from ObjectType here, not from the DomainType route value.
-        DomainType = CommonModels.Models.Features.Domains.DomainType.StringToType(getAssetsRequest.ObjectType);
+        // The domain type is parsed from the DomainType route value.
+        DomainType = CommonModels.Models.Features.Domains.DomainType.StringToType(getAssetsRequest.DomainType);
         ContainerId = id;
         IncludeNestedAreas = getAssetsRequest.IncludeNestedAreas;
         // The request itself is kept as the Sieve model, so its filters and paging go along with
