@@ -49,7 +49,7 @@ public class ContainerItemsService : IContainerItemsService
         treeParameters = treeParameters ?? new ContainerTreeParameters();
         // Must be read before the offset is rewritten below; a null offset compares false and adds
         // no extra element.
-        var includeAdditionalElement = treeParameters.Offset >= 0;
+        var includeAdditionalElement = treeParameters.Offset > 0;
         treeParameters.Limit = treeParameters?.Limit ?? 100;
         // get links, and skip if links are null or empty
         var links = await containerLinksQueryService.GetLinks(id, containerType, treeParameters, ct);
