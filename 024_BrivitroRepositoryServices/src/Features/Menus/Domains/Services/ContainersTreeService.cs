@@ -56,6 +56,7 @@ public class ContainersTreeService : IContainersTreeService
             return menu;
         }
 
+        treeParameters ??= new ContainerTreeParameters();
         menu.Nodes = items.ToList();
         // Reads containerItemsService.Folders, which GetItems is expected to fill, so this must
         // run after the GetItems call above.
