@@ -110,10 +110,10 @@ public class DistributionBuilder
     {
       return "100% NON EMPTY";
     }
-    // Empty rows are still counted as non-empty here, giving the same label as the check above.
+    // Empty rows are counted here as well, so the column holds no NULL rows.
     if (((data.ValuesDistinctRowCount ?? 0) + (data.ValuesNonDistinctRowCount ?? 0) + (data.ValuesEmptyRowCount ?? 0)) == data.RowCount)
     {
-      return "100% NON EMPTY";
+      return "100% NON NULL";
     }
     return string.Empty;
   }
