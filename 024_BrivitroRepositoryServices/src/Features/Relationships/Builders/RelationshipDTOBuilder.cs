@@ -38,7 +38,7 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
 
         /// <summary>
         /// Variant that receives the column pairs directly. It also fills both endpoint objects'
-        /// Columns lists from the primary-key side of each pair.
+        /// Columns lists from their own side of each pair.
         /// </summary>
         public virtual RelationshipDTO BuildDatabaseRelationships(TablesRelations relation, 
             IEnumerable<TablesRelationsColumns> columnPairs,
@@ -163,7 +163,10 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
             result.ForeignDatabaseObject =
                 parentJoin.JoinBaseDatabaseObject<RelationshipsJoinsEnum.RelationshipsJoins>(foreingDatabaseObject, showSchema, join, true, false);
             
-            JoinDatabaseObjectColumns(result.ForeignDatabaseObject, tablesRelationsColumns);
+            if (result.ForeignDatabaseObject != null)
+            {
+                result.ForeignDatabaseObject.Columns = tablesRelationsColumns?.Select(x => x.ColumnFk).Select(column => columnDTOBuilder.Build(column, null)).ToList();
+            }
             
             return this;
         }
@@ -176,7 +179,7 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
                 return;
             }
             
-            // Both endpoints take ColumnPk, so the foreign object also lists primary-key columns.
+            // Takes ColumnPk of each pair; the foreign side fills its Columns from ColumnFk instead.
             // With no pairs given, Columns becomes null.
             databaseObject.Columns = tablesRelationsColumns?.Select(x => x.ColumnPk).Select(column => columnDTOBuilder.Build(column, null)).ToList();
         }
