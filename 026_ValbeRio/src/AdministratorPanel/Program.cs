@@ -34,9 +34,9 @@ namespace AdministratorPanel
                 "Brivitro", 
                 ProgramVersion.BetaVersionWithBuild, 
                 "Administration Console");
-            // With ThrowException mode, UI-thread exceptions skip the ThreadException handler and
-            // reach the AppDomain handler instead. This must run before any form is created.
-            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+            // With CatchException mode, UI-thread exceptions go to the ThreadException handler
+            // instead of terminating the application. This must run before any form is created.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.Run(new LoginForm());
         }
     }
