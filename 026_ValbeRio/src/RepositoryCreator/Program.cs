@@ -32,10 +32,9 @@ namespace RepositoryCreator
             Application.SetCompatibleTextRenderingDefault(false);
             CustomMessageBoxForm.InitializeErrorReporting(Links.CrashReports, "YOUR_ERROR_REPORTING_APP_ID", "Brivitro",
                                                            ProgramVersion.VersionWithBuild, "Repository Creator");
-            // With ThrowException, UI-thread exceptions skip Application.ThreadException and
-            // propagate out of Application.Run into the catch below. This must be set before any
-            // form is created.
-            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+            // With CatchException, UI-thread exceptions go to Application.ThreadException instead of
+            // ending the wizard. This must be set before any form is created.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
                 
             try
             {

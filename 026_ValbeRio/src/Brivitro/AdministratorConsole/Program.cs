@@ -48,7 +48,7 @@ namespace Brivitro.AdministratorConsole
             CustomMessageBoxForm.InitializeErrorReporting(Links.CrashReports, "YOUR_ERROR_REPORTING_APP_ID", "Brivitro", ProgramVersion.VersionWithBuild, "Administration Console");
             // Must be called before the first window is created, or it throws
             // InvalidOperationException.
-            Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.ThrowException);
+            Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.CatchException);
             Application.Run(new LoginForm());
         }
     }
