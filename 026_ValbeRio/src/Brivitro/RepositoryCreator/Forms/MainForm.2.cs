@@ -27,6 +27,8 @@ namespace Brivitro.RepositoryCreator.Forms
 {
     public partial class MainForm : XtraForm
     {
+        private bool newDatabaseRequested;
+
         private void WelcomeWizardPageNextClicked(WizardCommandButtonClickEventArgs e)
         {
             if (string.IsNullOrEmpty(hostTextEdit.Text)
@@ -68,6 +70,7 @@ namespace Brivitro.RepositoryCreator.Forms
             exceptions = new StringBuilder();
             RepositoryExistsStatusEnum status = DatabaseHelper.CheckIfRepositoryExists(connectionStringBuilder.ConnectionString, databaseTextEdit.Text);
             repositoryExists = status == RepositoryExistsStatusEnum.Exists;
+            newDatabaseRequested = status == RepositoryExistsStatusEnum.NotExists;
 
             if (status == RepositoryExistsStatusEnum.NotExists ||
                 status == RepositoryExistsStatusEnum.ExistsEmpty)
@@ -475,11 +478,12 @@ namespace Brivitro.RepositoryCreator.Forms
                 for (int i = 0; i < instructionsCount; ++i)
                 {
                     // Cancellation is checked only between statements, so a statement that is
-                    // already running always finishes first. When a cancellation is seen, the
-                    // database is dropped so that no half-built repository is left behind.
+                    // already running always finishes first. When a cancellation is seen, a newly
+                    // created database is dropped so that no half-built repository is left behind.
                     if (scriptBackgroundWorker.CancellationPending)
                     {
-                        DatabaseHelper.DropDatabase(connectionStringBuilder.ConnectionString, databaseTextEdit.Text);
+                        if (newDatabaseRequested)
+                            DatabaseHelper.DropDatabase(connectionStringBuilder.ConnectionString, databaseTextEdit.Text);
                         e.Cancel = true;
                         return;
                     }
@@ -529,6 +533,8 @@ namespace Brivitro.RepositoryCreator.Forms
             // Any text in the buffer counts as a failure, even if the worker reached the end of
             // the list. Routing to the user page only on a clean creation means an upgrade skips
             // creating the first user.
+            if (e.Error != null)
+                exceptions.AppendLine(e.Error.Message);
             exceptionsErrorLayoutControlItem.ContentVisible = exceptions.Length > 0;
             exceptionsTextBox.Text = exceptions.ToString();
             if (exceptions.Length > 0)
