@@ -398,7 +398,8 @@ namespace Brivitro.UserControls
 
         private void tableConstraintColumnRepositoryItemLookUpEdit_EditValueChanged(object sender, EventArgs e)
         {
-            int editColumnValue = (int)(sender as LookUpEdit).EditValue;
+            // A cleared lookup gives -1, the same value the key type combo box uses when cleared.
+            int editColumnValue = ((sender as LookUpEdit).EditValue != null) ? (int)(sender as LookUpEdit).EditValue : -1;
             UniqueConstraintColumnRow constraintColumnEdited = tableConstraintsColumnGridView.GetFocusedRow() as UniqueConstraintColumnRow;
             constraintColumnEdited.ColumnId = editColumnValue;
             UniqueConstraintRow uq = GetFocusedUniqueConstraintRow();
