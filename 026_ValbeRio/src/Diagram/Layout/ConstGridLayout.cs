@@ -86,7 +86,7 @@ namespace Diagram.Layout
             get { return _RedundancyFactor; }
             set
             {
-                if (_RedundancyFactor < 1.0)
+                if (value < 1.0)
                     throw new Exception();
                 _RedundancyFactor = value;
             }
