@@ -27,6 +27,8 @@ namespace RepositoryCreator.Forms
 {
     public partial class MainForm : DevExpress.XtraEditors.XtraForm
     {
+        // True only when this run creates the repository database itself.
+        private bool databaseCreatedByWizard;
         #region Welcome page
         /// <summary>
         /// Handles Next on the welcome page. Every path sets e.Handled, so the wizard never moves
@@ -76,6 +78,7 @@ namespace RepositoryCreator.Forms
             // Only a populated repository counts as existing. An empty database goes down the
             // create path and is saved to the configuration as not existing.
             repositoryExists = rep == RepositoryExistsStatusEnum.Exists;
+            databaseCreatedByWizard = rep == RepositoryExistsStatusEnum.NotExists;
             if (rep == RepositoryExistsStatusEnum.NotExists || rep == RepositoryExistsStatusEnum.ExistsEmpty)
             {
                 string productVersion = DatabaseHelper.GetSQLServerProductVersion(connectionStringBuilder.ConnectionString);
@@ -505,9 +508,12 @@ namespace RepositoryCreator.Forms
                 {
                     if (scriptBackgroundWorker.CancellationPending)
                     {
-                        // Cancelling drops the database being built, so a half-created repository
+                        // Cancelling drops a database created by this run, so a half-created repository
                         // does not remain.
-                        DatabaseHelper.DropDatabase(connectionStringBuilder.ConnectionString, databaseTextEdit.Text);
+                        if (databaseCreatedByWizard)
+                        {
+                            DatabaseHelper.DropDatabase(connectionStringBuilder.ConnectionString, databaseTextEdit.Text);
+                        }
                         e.Cancel = true;
                         return;
                     }
@@ -549,6 +555,10 @@ namespace RepositoryCreator.Forms
         /// </summary>
         private void scriptBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                exceptions.AppendLine(e.Error.Message);
+            }
             exceptionsErrorLayoutControlItem.ContentVisible = exceptions.Length > 0;
             exceptionsTextBox.Text = exceptions.ToString();
             if (exceptions.Length > 0)
@@ -675,7 +685,7 @@ namespace RepositoryCreator.Forms
                 System.Windows.Forms.DialogResult.Yes)
             {
                 // The cancel request is checked between statements, so a running statement
-                // finishes and then the database is dropped.
+                // finishes and then a database created by this run is dropped.
                 scriptBackgroundWorker.CancelAsync();
                 Application.Exit();
             }
