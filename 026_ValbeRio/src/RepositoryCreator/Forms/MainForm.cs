@@ -483,7 +483,7 @@ namespace RepositoryCreator.Forms
 
                     // Add users to predefined role (this also can cause problems on permanent databases where role is defined differently then predefined so it is excluded for repo creator user)
                     if(!repoCreatorLogin.Equals(login))
-                        queryBuilder.Append(string.Format("use [{0}]; exec sp_addrolemember @rolename = 'users', @membername = '{1}';", EscapeIdentifier(databaseName), EscapeLiteral(login)));
+                        queryBuilder.Append(string.Format("use [{0}]; exec sp_addrolemember @rolename = 'users', @membername = '{1}';", EscapeIdentifier(databaseName), EscapeLiteral(databaseUserExists ? databaseUser : login)));
                 }
 
                 bool returnValue = false;

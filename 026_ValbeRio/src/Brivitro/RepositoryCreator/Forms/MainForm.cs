@@ -434,7 +434,7 @@ namespace Brivitro.RepositoryCreator.Forms
                     // The login that runs the wizard is not added to the 'users' role.
                     if (!repoCreatorLogin.Equals(login))
                     {
-                        builder.Append(string.Format("use [{0}]; exec sp_addrolemember @rolename = 'users', @membername = '{1}';", EscapeIdentifier(database), EscapeLiteral(login)));
+                        builder.Append(string.Format("use [{0}]; exec sp_addrolemember @rolename = 'users', @membername = '{1}';", EscapeIdentifier(database), EscapeLiteral(userForLoginExists ? userForLogin : login)));
                     }
                 }
 
