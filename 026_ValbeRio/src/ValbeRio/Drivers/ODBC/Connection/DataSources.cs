@@ -1,6 +1,7 @@
 using ValbeRio.Drivers.ODBC.Connection.Exceptions;
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Text;
 
 namespace ValbeRio.Drivers.ODBC.Connection
@@ -36,6 +37,12 @@ namespace ValbeRio.Drivers.ODBC.Connection
 
         private const int SQL_FETCH_NEXT = 1;
 
+        [DllImport("odbc32.dll")]
+        private static extern Int16 SQLDisconnect(IntPtr connectionHandle);
+
+        [DllImport("odbc32.dll")]
+        private static extern Int16 SQLFreeHandle(Int16 handleType, IntPtr handle);
+
         /// <summary>
         /// Returns installed driver names in the order the Driver Manager reports them. An empty
         /// list means no drivers were found.
@@ -61,7 +68,15 @@ namespace ValbeRio.Drivers.ODBC.Connection
             }
             // SQL_NO_DATA, the normal end of the list, does not throw. Only SQL_ERROR raises an
             // exception.
-            ThrowIfError(ret, connectionHandle);
+            try
+            {
+                ThrowIfError(ret, connectionHandle);
+            }
+            finally
+            {
+                SQLFreeHandle(SQL_HANDLE_DBC, connectionHandle);
+                SQLFreeHandle(SQL_HANDLE_ENV, envHandle);
+            }
             return drivers;
         }
 
@@ -76,17 +91,26 @@ namespace ValbeRio.Drivers.ODBC.Connection
             StringBuilder outConnectionBuffer = new StringBuilder(1024);
             Int16 outConnectionStringLength = 0;
 
-            // An empty input string with SQL_DRIVER_PROMPT makes the dialog start blank and forces
-            // the user to pick every setting.
-            ThrowIfError(OdbcWrapper.SQLDriverConnect(connectionHandle, OdbcWrapper.GetActiveWindow(), String.Empty,
-                0, outConnectionBuffer, 1024, ref outConnectionStringLength, SQL_DRIVER_PROMPT), connectionHandle);
+            try
+            {
+                // An empty input string with SQL_DRIVER_PROMPT makes the dialog start blank and forces
+                // the user to pick every setting.
+                ThrowIfError(OdbcWrapper.SQLDriverConnect(connectionHandle, OdbcWrapper.GetActiveWindow(), String.Empty,
+                    0, outConnectionBuffer, 1024, ref outConnectionStringLength, SQL_DRIVER_PROMPT), connectionHandle);
 
-            // A cancelled dialog does not return SQL_ERROR, so an empty output buffer is the only
-            // sign of an abort.
-            if (outConnectionBuffer == null || outConnectionBuffer.Length == 0)
-                throw new EmptyConnectionStringException("ODBC Data Source wizard was aborted or incorrect credentials was specified.");
+                // A cancelled dialog does not return SQL_ERROR, so an empty output buffer is the only
+                // sign of an abort.
+                if (outConnectionBuffer == null || outConnectionBuffer.Length == 0)
+                    throw new EmptyConnectionStringException("ODBC Data Source wizard was aborted or incorrect credentials was specified.");
 
-            return outConnectionBuffer.ToString();
+                return outConnectionBuffer.ToString();
+            }
+            finally
+            {
+                SQLDisconnect(connectionHandle);
+                SQLFreeHandle(SQL_HANDLE_DBC, connectionHandle);
+                SQLFreeHandle(SQL_HANDLE_ENV, envHandle);
+            }
         }
 
         private static bool IsOK(int ret)
