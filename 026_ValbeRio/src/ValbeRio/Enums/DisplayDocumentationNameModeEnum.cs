@@ -56,7 +56,7 @@ namespace ValbeRio.Enums {
 		}
 		public static string TypeToDisplayString(DisplayDocumentationNameMode? style) {
 			string resultString = TypeToString(style);
-			return resultString[0].ToString() + resultString.Substring(1).ToLower();
+			return StringToDisplayString(resultString);
 		}
 
 		/// <summary>
