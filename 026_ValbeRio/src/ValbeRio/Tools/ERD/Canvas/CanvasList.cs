@@ -173,7 +173,7 @@ namespace ValbeRio.Tools.ERD.Canvas
             CanvasListItem item = Keys[key];
             Remove(item.Key);
             AddBack(item.Key, item.Value);
-            Back = item;
+            Back = Keys[key];
             NotifyChange();
         }
 
