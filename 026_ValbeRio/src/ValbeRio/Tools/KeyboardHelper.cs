@@ -22,7 +22,7 @@ namespace ValbeRio.Tools
         /// </summary>
         private static Keys MapControl(Keys secondButton)
         {
-            if (LastConnectionInfo.LOGIN_INFO.BrivitroIsMacOS)
+            if (LastConnectionInfo.LOGIN_INFO?.BrivitroIsMacOS ?? false)
             {
                 switch (secondButton)
                 {
