@@ -179,7 +179,7 @@ namespace ValbeRio.UserControls.LoginForm
                 do
                 {
                     removed = visitedTabs.Pop();
-                } while (removed == visitedTabs.Peek());
+                } while (visitedTabs.Count > 1 && removed == visitedTabs.Peek());
 
                 if (TabChangedHandler != null)
                     TabChangedHandler();
