@@ -162,7 +162,12 @@ namespace Brivitro.Api.Configuration
                 json.Remove(field);
 
             if (hideMessage)
-                json["Message"] = "An unexpected error occurred.";
+                json = new JObject
+                {
+                    ["ClassName"] = json["ClassName"],
+                    ["Message"] = "An unexpected error occurred.",
+                    ["HResult"] = json["HResult"]
+                };
 
             return json.ToString(Formatting.None);
         }
