@@ -34,12 +34,18 @@ public class SieveConfigurationForTriggers : ISieveConfiguration
 
         mapper.Property<Triggers>(p => p.Name)
             .CanFilter()
-            .HasName("name")
+            .HasName("name");
+
+        mapper.Property<Triggers>(p => p.Name)
+            .CanFilter()
             .HasName("displayName");
 
         mapper.Property<Triggers>(p => p.Description)
             .CanFilter()
-            .HasName("description")
+            .HasName("description");
+
+        mapper.Property<Triggers>(p => p.Description)
+            .CanFilter()
             .HasName("descriptionPlain");
 
         // The shared field mappings are added last.
