@@ -320,6 +320,7 @@ namespace Brivitro.Api.Controllers.Api.Areas
             return Ok(erd);
         }
 
+        [ServiceFilter(typeof(AreaViewPermissionAttribute))]
         [HttpGet("{areaId}/users-with-permissions")]
         public async Task<IActionResult> GetUsersAndGroupsAreaPermissions(int areaId)
         {

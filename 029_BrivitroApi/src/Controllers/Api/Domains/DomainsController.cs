@@ -263,6 +263,7 @@ namespace Brivitro.Api.Controllers.Api.Domains
         }
 
 
+        [ServiceFilter(typeof(DomainViewPermissionAttribute))]
         [HttpGet("{id}/users-with-permissions"), ProducesResponseType(typeof(IEnumerable<PermittedUserDTO>), 200)]
         public async Task<IActionResult> GetUsersAndGroupsDomainPermissions(int id)
         {
