@@ -32,7 +32,7 @@ namespace Brivitro.Api.Controllers.Api.Dashboards
         /// to the handler, and a successful result maps to 200.
         /// </summary>
         [HttpGet("{id}")]
-        public async Task<IActionResult> GetVisualization(GetVisualizationQuery visualizationQuery, CancellationToken cancellationToken = default)
+        public async Task<IActionResult> GetVisualization([FromRoute] GetVisualizationQuery visualizationQuery, CancellationToken cancellationToken = default)
         {
             var result =
                 await _mediator.Send(visualizationQuery, cancellationToken);
