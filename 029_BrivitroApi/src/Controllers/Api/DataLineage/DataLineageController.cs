@@ -83,10 +83,9 @@ namespace Brivitro.Api.Controllers.Api.DataLineage
                 query,
                 cancellationToken);
             
-            // Unlike the other MediatR endpoints, this returns 200 with result.Value and does not
-            // go through ToActionResult. A failed result therefore does not map to an error status
-            // here.
-            return Ok(result.Value);
+            // Like the other MediatR endpoints, this goes through ToActionResult, so a failed
+            // result maps to its error status here.
+            return (ActionResult)result.ToActionResult(HttpStatusCode.OK);
         }
 
         [HttpPost("datasource/outflow")]
@@ -98,9 +97,9 @@ namespace Brivitro.Api.Controllers.Api.DataLineage
                 query,
                 cancellationToken);
             
-            // Returns 200 with result.Value directly, the same way as the inflow endpoint, so a
-            // failed result does not change the status code.
-            return Ok(result.Value);
+            // Goes through ToActionResult the same way as the inflow endpoint, so a failed result
+            // sets the status code.
+            return (ActionResult)result.ToActionResult(HttpStatusCode.OK);
         }
 
         [HttpPost("datasource/flow-objects")]
