@@ -38,7 +38,7 @@ public class DataQualityAreasController : ControllerBase
     [ProducesResponseType(typeof(DataQualitySummary), 200)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), 400)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), 404)]
-    public async Task<IActionResult> GetDataQualitySummary(GetDataQualityAreaSummaryQuery query, CancellationToken cancellationToken)
+    public async Task<IActionResult> GetDataQualitySummary([FromRoute] GetDataQualityAreaSummaryQuery query, CancellationToken cancellationToken)
     {
         // The request's cancellation token flows through to the handler, so abandoned requests can
         // stop early.
