@@ -91,14 +91,13 @@ public class DataQualityInstancesController : ControllerBase
     }
 
     /// <summary>
-    /// The route constraint :int sends non-integer ids to 404 before binding. The command has no
-    /// source attribute, so [ApiController] infers its binding and may fill instanceId from the
-    /// route.
+    /// The route constraint :int sends non-integer ids to 404 before binding. The command is
+    /// bound from the route, so instanceId is filled from the route value.
     /// </summary>
     [HttpPost("instance/{instanceId:int}/delete")]
     [ProducesResponseType(typeof(void), (int)HttpStatusCode.NoContent)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), (int)HttpStatusCode.BadRequest)]
-    public async Task<IActionResult> DeleteDataQualityInstance(DeleteDataQualityInstanceCommand command, CancellationToken cancellationToken)
+    public async Task<IActionResult> DeleteDataQualityInstance([FromRoute] DeleteDataQualityInstanceCommand command, CancellationToken cancellationToken)
     {
         var result = await _mediator.Send(command, cancellationToken);
 
@@ -108,7 +107,7 @@ public class DataQualityInstancesController : ControllerBase
     [HttpPost("custom-instance/{instanceId:int}/delete")]
     [ProducesResponseType(typeof(void), (int)HttpStatusCode.NoContent)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), (int)HttpStatusCode.BadRequest)]
-    public async Task<IActionResult> DeleteDataQualityInstance(DeleteDataQualityCustomInstanceCommand command, CancellationToken cancellationToken)
+    public async Task<IActionResult> DeleteDataQualityInstance([FromRoute] DeleteDataQualityCustomInstanceCommand command, CancellationToken cancellationToken)
     {
         var result = await _mediator.Send(command, cancellationToken);
 
@@ -145,7 +144,7 @@ public class DataQualityInstancesController : ControllerBase
     [HttpPost("instance/{instanceId:int}/enable")]
     [ProducesResponseType(typeof(void), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), (int)HttpStatusCode.BadRequest)]
-    public async Task<IActionResult> EnableDataQualityInstance(EnableDataQualityInstanceCommand command, CancellationToken cancellationToken)
+    public async Task<IActionResult> EnableDataQualityInstance([FromRoute] EnableDataQualityInstanceCommand command, CancellationToken cancellationToken)
     {
         var result = await _mediator.Send(command, cancellationToken);
 
@@ -155,7 +154,7 @@ public class DataQualityInstancesController : ControllerBase
     [HttpPost("custom-instance/{instanceId:int}/enable")]
     [ProducesResponseType(typeof(void), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), (int)HttpStatusCode.BadRequest)]
-    public async Task<IActionResult> EnableCustomDataQualityInstance(EnableDataQualityCustomInstanceCommand command, CancellationToken cancellationToken)
+    public async Task<IActionResult> EnableCustomDataQualityInstance([FromRoute] EnableDataQualityCustomInstanceCommand command, CancellationToken cancellationToken)
     {
         var result = await _mediator.Send(command, cancellationToken);
 
