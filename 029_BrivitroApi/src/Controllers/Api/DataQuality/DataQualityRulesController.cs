@@ -80,7 +80,7 @@ public class DataQualityRulesController : ControllerBase
     [ProducesResponseType(typeof(DataQualityDetailedRule), 200)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), 400)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), 404)]
-    public async Task<IActionResult> GetDataQualityRule(GetDataQualityRuleQuery query, CancellationToken cancellationToken)
+    public async Task<IActionResult> GetDataQualityRule([FromRoute] GetDataQualityRuleQuery query, CancellationToken cancellationToken)
     {
         var result = await mediator.Send(query, cancellationToken);
         return result.ToActionResult(HttpStatusCode.OK);
