@@ -38,7 +38,7 @@ public class DataQualityDomainsController : ControllerBase
     [ProducesResponseType(typeof(DataQualitySummary), 200)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), 400)]
     [ProducesResponseType(typeof(IEnumerable<ApplicationError>), 404)]
-    public async Task<IActionResult> GetDataQualitySummary(GetDataQualityDomainSummaryQuery query, CancellationToken cancellationToken)
+    public async Task<IActionResult> GetDataQualitySummary([FromQuery] GetDataQualityDomainSummaryQuery query, CancellationToken cancellationToken)
     {
         // The query is sent as bound. Any lookup of the domain and any not-found result come from
         // the handler, not from this controller.
