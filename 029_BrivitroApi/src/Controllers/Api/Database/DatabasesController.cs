@@ -171,8 +171,9 @@ public sealed class DatabasesController : BaseDatabasesController
 	}
 
 	/// <summary>
-	/// Unlike the other {id} routes, this one carries no view-permission filter.
+	/// Like the other {id} routes, this one carries the view-permission filter.
 	/// </summary>
+	[ServiceFilter(typeof(DatabaseViewPermissionAttribute))]
 	[ProducesResponseType(typeof(CollectionDTO<Repository.Services.Features.DatabaseObjects.Tables.DTO.TablesEntityDTO>), 200)]
 	[HttpGet("{id}/objects-with-database")]
 	public async Task<IActionResult> GetObjectsWithDatabase([Range(0, int.MaxValue)] int id, CancellationToken ct)
