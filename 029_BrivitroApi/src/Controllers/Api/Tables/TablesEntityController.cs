@@ -271,6 +271,7 @@ namespace Brivitro.Api.Controllers.Api.Tables
         }
 
         [HttpPost("{objectClass}/{id}/put-name")]
+        [ServiceFilter(typeof(Attributes.DocumentationEditPermission.TableEntityEditPermissionAttribute))]
         public async Task<IActionResult> UpdateName([FromForm] string name, string objectClass, int id)
         {
             this.WriteService.SetObjectClass(objectClass);
