@@ -96,8 +96,11 @@ public sealed class TransformDateToUtcFilter : IActionFilter
                         // Handle collections
                         var nestedObj = HandleCollection(obj, property);
                         // The property is set to the rebuilt collection, which keeps arrays as
-                        // arrays but turns other collections into a List.
-                        property.SetValue(obj, nestedObj);
+                        // arrays and turns other collections into a List when the List fits the property's type.
+                        if (nestedObj == null || property.PropertyType.IsInstanceOfType(nestedObj))
+                        {
+                            property.SetValue(obj, nestedObj);
+                        }
                     }
                     else if (property.PropertyType.IsClass && !IsEnumerableType(property))
                     {
