@@ -80,13 +80,13 @@ public abstract class BaseBackgroundService : BackgroundService
         // registered.
         if (!string.IsNullOrEmpty(connectionTrigger.CurrentValue?.ConnectionString))
         {
-            Task.Run(() =>
+            Task.Run(async () =>
             {
                 try
                 {
-                    // The returned task is not awaited, so this catch only sees synchronous
-                    // exceptions; later failures are not logged here.
-                    this.ExecuteAsyncWhenDbConnected(stoppingToken);
+                    // The returned task is awaited, so this catch also sees failures raised after
+                    // the first await.
+                    await this.ExecuteAsyncWhenDbConnected(stoppingToken);
                 }
                 catch (Exception ex)
                 {
@@ -107,11 +107,11 @@ public abstract class BaseBackgroundService : BackgroundService
 
             // The listener is disposed on the first non-empty string so the work starts only once.
             triggerListener!.Dispose();
-            Task.Run(() =>
+            Task.Run(async () =>
             {
                 try
                 {
-                    this.ExecuteAsyncWhenDbConnected(stoppingToken);
+                    await this.ExecuteAsyncWhenDbConnected(stoppingToken);
                 }
                 catch (Exception ex)
                 {
