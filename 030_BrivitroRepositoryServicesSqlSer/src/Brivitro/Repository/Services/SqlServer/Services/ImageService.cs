@@ -101,11 +101,11 @@ namespace Brivitro.Repository.Services.SqlServer.Services
 
         private static (bool success, byte[] result) TryGetBase64FromString(string base64string)
         {
-            // The buffer holds the input length, longer than the decoded data, so the returned
-            // array keeps trailing zero bytes.
+            // The buffer holds the input length, longer than the decoded data, so only the
+            // written bytes are returned.
             Span<byte> byteArray = new Span<byte>(new byte[base64string.Length]);
-            bool isSuccessful = Convert.TryFromBase64String(base64string, byteArray, out _);
-            return (isSuccessful, byteArray.ToArray());
+            bool isSuccessful = Convert.TryFromBase64String(base64string, byteArray, out int bytesWritten);
+            return (isSuccessful, byteArray[..bytesWritten].ToArray());
         }
 
         /// <returns> Maximum height that doesn't exceed given <paramref name="maxHeight"/> without breaking <paramref name="ratio"/>. </returns>
@@ -115,9 +115,9 @@ namespace Brivitro.Repository.Services.SqlServer.Services
             {
                 return (int)(height / widthRatio);
             }
-            // With a height limit this ignores widthRatio and sets the height to maxHeight divided
-            // by the ratio, at least 1.
-            int value = (int)(maxHeight / ratio);
+            // With a height limit the height is also scaled by widthRatio, at least 1; the crop in
+            // ScaleImage keeps it within maxHeight.
+            int value = (int)(height / widthRatio);
             return value != 0 ? value : 1;
         }
 
