@@ -130,10 +130,10 @@ public class RepositoryService : BaseService, IRepositoryService
 		}).ToListAsync();
 	
 	/// <summary>
-	/// The createDedicatedUser argument is not passed on; the call always sends true.
+	/// The createDedicatedUser argument is passed on to the management service.
 	/// </summary>
 	public Task CreateRepository(RepositoryConnection repository, bool createDedicatedUser = false)
-		=> repositoryManagementService.CreateRepository(repository, false, ConnectionString, createDedicatedUser: true);
+		=> repositoryManagementService.CreateRepository(repository, false, ConnectionString, createDedicatedUser: createDedicatedUser);
 
 	public static void ResetFirstAccountAttemptFlag() => IsFirstAccountAttempt = true;
 
