@@ -51,9 +51,9 @@ public class ChangesHistoryQueryService : BaseService, IChangesHistoryQueryServi
 
     public Task<int> GetChangesHistoryCount(ChangesHistoryParameters parameters, CancellationToken cancellationToken)
     {
-        // With a null Sieve model and sorting and paging off, the count covers every row for the
-        // object and field, not just one page.
-        return sieveProcessor.Apply(null, GetValidChangesHistoryResult(parameters),
+        // With the Sieve filters applied and sorting and paging off, the count covers every filtered
+        // row for the object and field, not just one page.
+        return sieveProcessor.Apply(parameters.SieveModel, GetValidChangesHistoryResult(parameters),
             applySorting: false,
             applyPagination: false).CountAsync(cancellationToken);
     }
