@@ -44,6 +44,12 @@ public static class ClassifiedDataOrderBy
 
     private static void AppendOrderByWithFields(StringBuilder builder, string fieldName)
     {
+        if (fieldName.Length == 0)
+        {
+            builder.Append("ORDER BY [table_name], [c].[name], [database_title]");
+            return;
+        }
+
         builder.Append("ORDER BY [c].");
         builder.Append(fieldName);
         AppendStandardOrderColumns(builder);
