@@ -15,6 +15,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Classification.Tools
             if (string.IsNullOrEmpty(textFilterValue)) return string.Empty;
 
             StringBuilder sb = new StringBuilder();
+            hasAppendedLine = false;
 
             // The group is opened with AND, so the caller's SQL must already have a WHERE clause.
             sb.AppendLine(" AND (");
@@ -47,8 +48,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Classification.Tools
 
         private string GetTextFilterCondition(string fieldName)
         {
-            // The flag lives on the instance, so a second call on the same object starts its first
-            // condition with OR as well.
+            // The flag lives on the instance and is reset at the start of each GetFilterCondition call.
             string firstPartOfLine = hasAppendedLine ? " OR" : " ";
             string finalLine = $"{firstPartOfLine} {fieldName} LIKE '%'+{textFilterParameterName}+'%' ESCAPE {"'\\'"}";
             hasAppendedLine = true;
