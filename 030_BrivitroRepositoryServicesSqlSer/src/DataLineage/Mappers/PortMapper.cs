@@ -129,9 +129,13 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Mappers
                     // asset. They are then merged per (ObjectKey, Direction).
                     bool isSelfReferenced = SelfReferencedElementCollector.GetIsSelfReferencedAndContextIsProcessor(dcf);
 
-                    // InflowColumnId and OutflowColumnId are read with .Value before the null
-                    // checks in GetInflowElement and GetOutflowElement run. A null column id
-                    // therefore throws here instead of being skipped.
+                    // A record with a null InflowColumnId or OutflowColumnId yields no flows, as
+                    // GetInflowElement and GetOutflowElement would reject it anyway.
+                    if (dcf.InflowColumnId == null || dcf.OutflowColumnId == null)
+                    {
+                        return new List<ElementFlows>();
+                    }
+
                     string inflowPortKey = DataLineageKeyCreator.GetKey(dcf.InflowColumnType, dcf.InflowColumnId.Value);
                     string outflowPortKey = DataLineageKeyCreator.GetKey(dcf.OutflowColumnType, dcf.OutflowColumnId.Value);
 
