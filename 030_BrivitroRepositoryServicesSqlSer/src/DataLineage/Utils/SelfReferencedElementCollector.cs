@@ -101,7 +101,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Utils
                 .Where(dcf => dcf.InflowColumnId.HasValue && columnIds.Contains(dcf.InflowColumnId.Value));
 
             return targetDcfs
-                .SelectMany(dcf => GetNextElementFlows(dcf, selfReferencedFlows))
+                .SelectMany(dcf => CollectLinkedFlows(dcf, selfReferencedFlows, true, new HashSet<DataColumnsFlows>()))
                 .Select(dcf => dcf.OutflowColumnId.Value)
                 .Concat(targetDcfs.Select(dcf => dcf.OutflowColumnId.Value))
                 .Distinct()
@@ -109,8 +109,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Utils
         }
 
         /// <summary>
-        /// Recursively gathers flows whose outflow feeds this flow's inflow, deepest first; a cycle
-        /// of flows would recurse without end.
+        /// Recursively gathers flows whose outflow feeds this flow's inflow, deepest first; each flow
+        /// is visited once, so cycles end.
         /// </summary>
         private static IEnumerable<DataColumnsFlows> GetNextElementFlows(DataColumnsFlows elementFlow, IList<DataColumnsFlows> allElementFlow)
         {
@@ -119,12 +119,22 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DataLineage.Utils
                 return Array.Empty<DataColumnsFlows>();
             }
 
-            var nextElementFlows = allElementFlow
-                .Where(dcf => dcf.OutflowColumnId == elementFlow.InflowColumnId);
+            return CollectLinkedFlows(elementFlow, allElementFlow, false, new HashSet<DataColumnsFlows>());
+        }
 
-            return nextElementFlows.Any()
-                ? nextElementFlows.SelectMany(dcf => GetNextElementFlows(dcf, allElementFlow)).Concat(nextElementFlows)
-                : nextElementFlows;
+        private static IEnumerable<DataColumnsFlows> CollectLinkedFlows(DataColumnsFlows elementFlow, IList<DataColumnsFlows> allElementFlow, bool downstream, HashSet<DataColumnsFlows> visited)
+        {
+            var nextElementFlows = allElementFlow
+                .Where(dcf => (downstream
+                        ? dcf.InflowColumnId == elementFlow.OutflowColumnId
+                        : dcf.OutflowColumnId == elementFlow.InflowColumnId)
+                    && visited.Add(dcf))
+                .ToList();
+
+            return nextElementFlows
+                .SelectMany(dcf => CollectLinkedFlows(dcf, allElementFlow, downstream, visited))
+                .Concat(nextElementFlows)
+                .ToList();
         }
 
         private static IEnumerable<DataColumnsFlows> GetSelfReferenced(
