@@ -225,7 +225,6 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Column
                 {
                     var builder = new ColumnDTOBuilder()
                         .SetBaseData(column)
-                        .SetHasColumns(column)
                         .SetDescription(column)
                         .SetCustomFields(column, definitions)
                         .SetLookups(column.LookupId, lookups)
