@@ -157,8 +157,13 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Trigge
                 .Select(x => new { x.Name })
                 .FirstOrDefaultAsync();
 
-            // If no trigger has this id, FirstOrDefaultAsync returns null and reading trigger.Name
-            // throws a NullReferenceException rather than ObjectNotFoundException.
+            // If no trigger has this id, FirstOrDefaultAsync returns null and the method throws
+            // ObjectNotFoundException before trigger.Name is read.
+            if (trigger is null)
+            {
+                ThrowTriggerNotFoundException(id);
+            }
+
             return DisplayNameHelper.GetFeedbackLinkObjectDisplayName(
                 objectType,
                 null,
