@@ -234,13 +234,18 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
         }
 
         /// <summary>
-        /// This count filters the Procedures table directly without FilterByDocumentationView. Its
-        /// total may differ from the number of rows GetProcedureEntities returns.
+        /// The count uses the same view filter as GetProcedureEntities, so its total matches that list.
         /// </summary>
         public async Task<int> GetProcedureEntitiesCount(SieveModel sieveModel, CancellationToken ct = default)
         {
+            var globalPermissions = await GetGlobalPermissions(ct);
+            var procedureQueryables =
+                RepositoryContext.Procedures
+                .FilterByDocumentationView(RepositoryContext, currentUserService, globalPermissions)
+                .AsQueryable();
+
             return await
-                sieveProcessor.ApplyFiltering(sieveModel, RepositoryContext.Procedures)
+                sieveProcessor.ApplyFiltering(sieveModel, procedureQueryables)
                 .CountAsync(ct);
         }
 
