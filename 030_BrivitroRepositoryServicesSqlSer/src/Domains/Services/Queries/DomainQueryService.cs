@@ -51,7 +51,7 @@ public class DomainQueryService : BaseService, IDomainQueryService
         Expression<Func<Domains, Domains>>? projection = null, CancellationToken ct = default)
     {
         Domains domain = await GetDomainQuery(domainId)
-            .Select(projection)
+            .Select(projection ?? (x => x))
             .FirstOrDefaultAsync(ct);
 
         CheckingObjects.CheckIfExists(domain);
