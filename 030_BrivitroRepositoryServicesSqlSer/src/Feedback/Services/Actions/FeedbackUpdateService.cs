@@ -113,8 +113,8 @@ public class FeedbackUpdateService : BaseService, IFeedbackUpdateService
 
         await RepositoryContext.SaveChangesAsync();
 
-        // A null Resolved value matches neither arm, so the switch throws inside the discarded
-        // task after the save has already happened.
+        // A null Resolved value matches neither arm, so no notification is sent for it.
+        if (feedback.Resolved != null)
         _ = SendNotifications(originalFeedback,
             feedback,
             feedback.Resolved switch
