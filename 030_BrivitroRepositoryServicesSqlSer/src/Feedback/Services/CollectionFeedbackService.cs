@@ -147,7 +147,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
             // Recent comments are capped by CommentsLimit and narrowed by the status-type filter.
             return await commentsService.GetComments(
                     feedbackIds,
-                    parameters.CommentsLimit,
+                    parameters?.CommentsLimit ?? default,
                     parameters?.Filter[FeedbackFilters.Type],
                     ct);
         }
