@@ -117,7 +117,7 @@ public class RatingService : BaseService, IRatingService
                 ColumnId = rows.Key,
                 Votes = rows.Count(),
                 Average = rows.Average(x => (int?)x.Feedback.Rating),
-                UserRating = childrenQueryPredicate(tableId, true).Where(fl => fl.Feedback.UserId == currentUserService.Id).Select(fl => (int?)fl.Feedback.Rating)
+                UserRating = childrenQueryPredicate(tableId, true).Where(fl => fl.ObjectId == rows.Key && fl.Feedback.UserId == currentUserService.Id).Select(fl => (int?)fl.Feedback.Rating)
                     .FirstOrDefault()
             })
             .Select(x => new
