@@ -1,3 +1,4 @@
+using Brivitro.Application.Common.Exceptions;
 using Brivitro.Persistence;
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Context;
@@ -72,11 +73,18 @@ public class EntryUpdateService : BaseService, IEntryUpdateService
         var globalPermissions = await unitOfWork.GlobalPermissionsRepository.GetByCurrentUserAsync(cancellationToken); 
         var termDatabaseIdSubquery = RepositoryContext.GlossaryTerms.Where(term => term.TermId == termId)
             .Select(term => term.DatabaseId);
-        // Only the terms the current user may edit are loaded, so descendants reached only through
-        // a term the user cannot edit stay in the old glossary.
-        var allTermsInGlossary = await RepositoryContext.GlossaryTerms.Where(term => termDatabaseIdSubquery.Contains(term.DatabaseId)).FilterByDocumentationEdit(RepositoryContext, currentUserService, globalPermissions)
+        // The whole tree is walked, and the entry is not moved when any descendant is one the
+        // current user may not edit.
+        var allTermsInGlossary = await RepositoryContext.GlossaryTerms.Where(term => termDatabaseIdSubquery.Contains(term.DatabaseId))
             .Select(term => new GlossaryTerms { TermId = term.TermId, ParentId = term.ParentId }).ToListAsync(cancellationToken);
-        return GetChildren(termId, allTermsInGlossary);
+        var editableTermIds = await RepositoryContext.GlossaryTerms.Where(term => termDatabaseIdSubquery.Contains(term.DatabaseId)).FilterByDocumentationEdit(RepositoryContext, currentUserService, globalPermissions)
+            .Select(term => term.TermId).ToListAsync(cancellationToken);
+        var children = GetChildren(termId, allTermsInGlossary).ToList();
+        if (children.Any(child => !editableTermIds.Contains(child.TermId)))
+        {
+            throw new BrivitroForbiddenException("The entry has descendants that the current user cannot edit.");
+        }
+        return children;
     }
 
     /// <summary>
