@@ -135,12 +135,12 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntryMapping.S
         {
             try
             {
-                // ElementType is not part of this filter, unlike LinkEntries.
+                // ElementType is part of this filter, as in LinkEntries.
                 var mapping =
                     await RepositoryContext.GlossaryMappings.FirstOrDefaultAsync(
                         x =>
                         x.ObjectId == input.ObjectId && x.TermId == input.EntryId && x.ObjectType.Equals(input.ObjectType) &&
-                        x.ElementId == input.ElementId);
+                        x.ElementId == input.ElementId && x.ElementType == input.ElementType);
 
                 if (mapping == null)
                 {
