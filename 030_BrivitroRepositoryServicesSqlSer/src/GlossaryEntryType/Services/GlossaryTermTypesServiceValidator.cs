@@ -91,13 +91,13 @@ namespace Brivitro.Repository.Services.SqlServer.Features.GlossaryEntryType.Serv
             var itemWithNameExist = orderedEntries.Where(x => x.Code.ToLower() == glossaryEntryTypePatchDTO.Name.ToLower()).FirstOrDefault();
             // When the type was not found, the null-conditional makes the id comparison differ and
             // a name clash is also reported.
-            if (itemWithNameExist != null && glossaryTermTypesWithTermCount?.GlossaryTermType.TermTypeId != itemWithNameExist.TermTypeId)
+            if (itemWithNameExist != null && glossaryTermTypesWithTermCount?.GlossaryTermType?.TermTypeId != itemWithNameExist.TermTypeId)
             {
                 AddNameExistsError(errors);
             }
 
             var itemWithListNameExist = orderedEntries.Where(x => x.ListName.ToLower() == glossaryEntryTypePatchDTO.ListName.ToLower()).FirstOrDefault();
-            if (itemWithListNameExist != null && glossaryTermTypesWithTermCount?.GlossaryTermType.TermTypeId != itemWithListNameExist.TermTypeId)
+            if (itemWithListNameExist != null && glossaryTermTypesWithTermCount?.GlossaryTermType?.TermTypeId != itemWithListNameExist.TermTypeId)
             {
                 AddListNameExistsError(errors);
             }
