@@ -104,9 +104,10 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keys.Services
                 }
                 catch (System.Exception)
                 {
-                    // The exception is not rethrown. The method goes on to return a DTO built from
-                    // the in-memory entity, which still holds the values that were not saved.
+                    // The exception is rethrown after rollback, so no DTO is returned for values
+                    // that were not saved.
                     transaction.Rollback();
+                    throw;
                 }
             }
             return key.SelectDTO();
