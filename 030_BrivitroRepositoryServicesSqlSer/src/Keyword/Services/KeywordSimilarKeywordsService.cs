@@ -117,7 +117,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
             if (globalPermission.DocumentationView != 1)
             {
                 source = source.Where(
-                    objectKeyword => objectKeyword.Type == "T" && repositoryDbContext.PermissionsTablesV.Any(permissionTable => permissionTable.ObjectId == objectKeyword.ObjectId)
+                    objectKeyword => objectKeyword.ObjectType == "T" && repositoryDbContext.PermissionsTablesV.Any(permissionTable => permissionTable.ObjectId == objectKeyword.ObjectId)
                         || objectKeyword.ObjectType == "C" && repositoryDbContext.PermissionsColumnsV.Any(permissionColumn => permissionColumn.ObjectId == objectKeyword.ObjectId)
                         || objectKeyword.ObjectType == "R" && repositoryDbContext.PermissionsReportsV.Any(permissionReport => permissionReport.ObjectId == objectKeyword.ObjectId)
                         || objectKeyword.ObjectType == "F" && repositoryDbContext.PermissionsReportColumnsV.Any(permissionReportColumn => permissionReportColumn.ObjectId == objectKeyword.ObjectId)
