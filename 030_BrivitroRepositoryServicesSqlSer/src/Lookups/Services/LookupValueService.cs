@@ -155,11 +155,10 @@ public class LookupValueService : ObjectCustomFieldsService, ILookupValueService
         // Rejects negative ids before querying.
         CheckingParameters.CheckIfNonNegativeId(id);
 
-        var lookup = await RepositoryContext.Lookups
-            .FirstOrDefaultAsync(x => x.LookupId == id);
+        var lookup = await RepositoryContext.LookupsValues
+            .FirstOrDefaultAsync(x => x.ValueId == id);
 
-        // Although the message says LookupValue, custom fields for this service are read from the
-        // Lookups table by lookup id.
+        // Custom fields for this service are read from the LookupsValues table by value id.
         return lookup ?? throw new ObjectNotFoundException($"LookupValue with id '{id}' is not found.");
     }
 
