@@ -54,7 +54,7 @@ public class NotificationsCommandService : BaseService, INotificationsCommandSer
                     AND ([initiator_user_id] = @initiator_user_id OR @initiator_user_id IS NULL)
                     AND [notified_user_id] = @notified_user_id
                     AND [object_type] = @object_type
-                    AND [object_id] = @object_id
+                    AND ([object_id] = @object_id OR ([object_id] IS NULL AND @object_id IS NULL))
                     AND [show] = 0
             ",
             new SqlParameter("notification_text_id", notificationTextId),
