@@ -36,6 +36,10 @@ public class ColumnFollowingUsersService : BaseService, IColumnFollowingUsersSer
         // Only the first matching column is used to find the parent, so with several ids only one
         // column's table or report followers are added.
         var column = await RepositoryContext.Columns.FirstOrDefaultAsync(x => objectIds.Contains(x.ColumnId));
+        if (column == null)
+        {
+            return columnFollowers.Distinct();
+        }
 
         Brivitro.Repository.EntityFrameworkModel.Customization.BaseDatabaseObject parent = null;
 

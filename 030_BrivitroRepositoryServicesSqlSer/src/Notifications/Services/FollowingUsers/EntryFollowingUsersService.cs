@@ -28,7 +28,7 @@ public class EntryFollowingUsersService : BaseService, IEntryFollowingUsersServi
         var entryFollowers = await followingUsersService.GetUserIds(followingObjectType, objectIds);
         // The database is taken from the first matching glossary term only, so with several term
         // ids only that term's database followers are included.
-        var databaseId = (await RepositoryContext.GlossaryTerms.FirstOrDefaultAsync(x => objectIds.Contains(x.TermId))).DatabaseId;
+        var databaseId = (await RepositoryContext.GlossaryTerms.FirstOrDefaultAsync(x => objectIds.Contains(x.TermId)))?.DatabaseId ?? 0;
         // Followers of the database that holds the term are notified as well as followers of the
         // term itself.
         var databaseFollowers = await followingUsersService.GetUserIds(FollowingObjectType.Database, databaseId);

@@ -23,7 +23,7 @@ public class LookupFollowingUsersService : BaseService, ILookupFollowingUsersSer
         List<int> result = new List<int>();
         var lookupFollowers = await followingUsersService.GetUserIds(followingObjectType, objectIds);
         var databaseId = (await RepositoryContext.Lookups.FirstOrDefaultAsync(x => objectIds.Contains(x.LookupId)))
-            .DatabaseId;
+            ?.DatabaseId ?? 0;
         var databaseFollowers =
             await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Lookup,
                 databaseId);

@@ -23,7 +23,7 @@ public class ProcedureFollowingUsersService : BaseService, IProcedureFollowingUs
         List<int> result = new List<int>();
         var procedureFollowers = await followingUsersService.GetUserIds(followingObjectType, objectIds);
         var databaseId = (await RepositoryContext.Procedures.FirstOrDefaultAsync(x => objectIds.Contains(x.ProcedureId)))
-            .DatabaseId;
+            ?.DatabaseId ?? 0;
         var databaseFollowers =
             await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Database,
                 databaseId);

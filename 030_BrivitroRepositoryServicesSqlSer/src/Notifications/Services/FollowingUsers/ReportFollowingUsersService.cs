@@ -24,7 +24,7 @@ public class
         List<int> result = new List<int>();
         var reportFollowers = await followingUsersService.GetUserIds(followingObjectType, objectIds);
         var databaseId = (await RepositoryContext.Reports.FirstOrDefaultAsync(x => objectIds.Contains(x.ReportId)))
-            .DatabaseId;
+            ?.DatabaseId ?? 0;
         var databaseFollowers =
             await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Lookup,
                 databaseId);
