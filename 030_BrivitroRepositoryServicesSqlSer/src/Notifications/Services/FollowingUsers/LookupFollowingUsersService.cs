@@ -25,7 +25,7 @@ public class LookupFollowingUsersService : BaseService, ILookupFollowingUsersSer
         var databaseId = (await RepositoryContext.Lookups.FirstOrDefaultAsync(x => objectIds.Contains(x.LookupId)))
             ?.DatabaseId ?? 0;
         var databaseFollowers =
-            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Lookup,
+            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Database,
                 databaseId);
         result.AddRange(lookupFollowers);
         result.AddRange(databaseFollowers);
