@@ -26,7 +26,7 @@ public class
         var databaseId = (await RepositoryContext.Reports.FirstOrDefaultAsync(x => objectIds.Contains(x.ReportId)))
             ?.DatabaseId ?? 0;
         var databaseFollowers =
-            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Lookup,
+            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Database,
                 databaseId);
         result.AddRange(reportFollowers);
         result.AddRange(databaseFollowers);
