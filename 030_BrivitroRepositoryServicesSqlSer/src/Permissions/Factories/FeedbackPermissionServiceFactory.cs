@@ -79,7 +79,7 @@ public class FeedbackPermissionServiceFactory
             FeedbackObjectType.Glossary_Entry => glossaryEntriesPermissionService,
             FeedbackObjectType.Column => columnPermissionService,
             FeedbackObjectType.Trigger => triggersPermissionService,
-            FeedbackObjectType.Function => lookupsPermissionService,
+            FeedbackObjectType.Lookup => lookupsPermissionService,
             _ when onyxTypeHandler is
                 not null &&
                 SharedObjectTypeEnum.GetTypesStoredInReportsTable().Contains(onyxTypeHandler.ObjectType) => reportPermissionService,
