@@ -20,6 +20,10 @@ public class AttributeRelationshipsService : BaseService, IAttributeRelationship
     {
         var relationship = await RepositoryContext.TablesRelations.FirstOrDefaultAsync(x => x.TableRelationId == relationshipId);
         // relationship is null when the id does not exist.
+        if (relationship == null)
+        {
+            return [];
+        }
         return [relationship.PkTableId, relationship.FkTableId];
     }
 }
