@@ -61,6 +61,7 @@ public class UserGroupWriteService(RepositoryDbContext repositoryContext,
         // Eviction comes after the save so the cache cannot be refilled from data that predates
         // the insert.
         ClearUserIdsInGroupCache(input.GroupId);
+        await permissionRecalculationService.RecalculateAll();
 
         // Id is filled in by SaveChangesAsync, so it is only meaningful after the save above.
         return userGroup.Id;
@@ -94,8 +95,9 @@ public class UserGroupWriteService(RepositoryDbContext repositoryContext,
 
         await RepositoryContext.SaveChangesAsync();
             
-        // Only groups in the new list are evicted.
+        // Groups in the new list and groups the user belonged to before the update are evicted.
         ClearUserIdsInGroupCache(groupIds);
+        ClearUserIdsInGroupCache(userGroupsForUser.Select(x => x.UserGroupId));
         await permissionRecalculationService.RecalculateAll();
     }
 
