@@ -48,7 +48,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services
         /// </summary>
         public Task UpdateColumns(RelationshipUpdateDTO updateModel, TablesRelations relationship)
         {
-            if (relationship == null)
+            // A null column list leaves the relationship's columns untouched.
+            if (relationship == null || updateModel.Columns == null)
             {
                 return Task.CompletedTask;
             }
