@@ -48,6 +48,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services
                 catch (Exception)
                 {
                     transaction.Rollback();
+                    throw;
                 }
             }
             // The result is built from the in-memory entity with FK and PK column joins, not
