@@ -103,6 +103,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Relationships.Services
                 {
                     logger.LogError(e, "Error updating relationship");
                     transaction.Rollback();
+                    throw;
                 }
             }
             return relationship;
