@@ -59,12 +59,13 @@ internal abstract class BaseQueryBuilder
     private static string AppendCustomFields(string baseQuery, SearchFilters searchFilters, SearchGroup group)
     {
         // Collects every custom field column named in search-in entries starting with "field" and
-        // in the text, integer and date filters; duplicates are not removed.
+        // in the text, integer and date filters; duplicates are removed.
         var customFields = searchFilters.SearchIn
             .Where(x => x.StartsWith("field"))
             .Concat(searchFilters.CustomFields.Keys)
             .Concat(searchFilters.IntegerCustomFields.Keys)
             .Concat(searchFilters.DateCustomFields.Keys)
+            .Distinct()
             .Select(x => $"[{x.Replace("]", "]]")}]");
 
         string customFieldFilters = string.Empty;
