@@ -34,8 +34,8 @@ internal class CustomFieldQueryBuilder : BaseFilterQueryBuilder
 
     public override async Task<string> GetQuery(SearchGroup? group, SearchFilters searchFilters, bool globalViewer = false, CancellationToken ct = default)
     {
-        // globalViewer is not passed here, so the default base query path is always used.
-        var baseQuery = await GetBaseQuery(group, searchFilters);
+        // globalViewer is passed on so the base query matches the viewer's scope.
+        var baseQuery = await GetBaseQuery(group, searchFilters, globalViewer);
         var filterSubqueries = new FilterSubqueries(group, searchFilters, this.customFieldDefinitions, this.searchParameterService);
         // Doubles closing brackets so the name stays a single bracketed identifier; a null name
         // becomes null here.
