@@ -27,9 +27,9 @@ internal class ObjectSubTypeQueryBuilder : BaseFilterQueryBuilder
     public override async Task<string> GetQuery(SearchGroup? group, SearchFilters searchFilters, bool globalViewer = false, CancellationToken ct = default)
     {
         await this.SetCustomFieldDefinitions(ct);
-        // Always passes false for globalViewer, whatever the caller supplies, so this facet is
-        // built the same way for global viewers too.
-        string query = await this.GetBaseQuery(group, searchFilters, false);
+        // Passes the caller's globalViewer on, so this facet is built the same way as the
+        // other facets for global viewers too.
+        string query = await this.GetBaseQuery(group, searchFilters, globalViewer);
         // The object subtype filter is left out of the WHERE, while the object type filter still
         // applies.
         FilterSubqueries filtersSubQuery = this.GetFiltersSubqueries(group, searchFilters);
