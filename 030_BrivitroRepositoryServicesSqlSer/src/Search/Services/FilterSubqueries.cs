@@ -79,7 +79,10 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Search.Services
             // arrive already upper-cased and with LIKE wildcards escaped using '\'.
             var searchInQueries = searchInFields.Select(field => $"UPPER([{FILTER_TABLE}].[{field?.Replace("]", "]]")}]) LIKE '%'+@input+'%' escape '\\'");
             // Blank input drops the text filter entirely, even when SearchIn lists fields.
-            SearchIn = string.IsNullOrWhiteSpace(searchFilters.Input) ? string.Empty : "AND (" + String.Join(" OR ", searchInQueries) + ")";
+            // Non-blank input with no fields to search in can match nothing.
+            SearchIn = string.IsNullOrWhiteSpace(searchFilters.Input) ? string.Empty
+                : searchInFields.Count == 0 ? NEGATIVE_FILTER
+                : "AND (" + String.Join(" OR ", searchInQueries) + ")";
         }
 
         private void BuildPlatformSubquery(SearchGroupEnum.SearchGroup? group, SearchFilters searchFilters)
