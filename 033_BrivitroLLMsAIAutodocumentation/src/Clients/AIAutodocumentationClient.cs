@@ -105,14 +105,14 @@ namespace Brivitro.LLMs.AIAutodocumentation.Clients
             var chatHistory = new ChatHistory();
             chatHistory.AddUserMessage(modelRequest.Content);
             var chatCompletionService = kernel.GetRequiredService<IChatCompletionService>();
-            var result = await chatCompletionService.GetChatMessageContentAsync(chatHistory, promptExecutionSettings, kernel);
+            var result = await chatCompletionService.GetChatMessageContentAsync(chatHistory, promptExecutionSettings, kernel, cts.Token);
             // Content may be null, and that is handled by the caller as no description.
             return result?.Content;
         }
 
         public void CancelRequest()
         {
-            if (!cts.IsCancellationRequested)
+            if (cts.IsCancellationRequested)
             {
                 return;
             }
@@ -122,6 +122,8 @@ namespace Brivitro.LLMs.AIAutodocumentation.Clients
 
         public void Dispose()
         {
+            // Cancelled first, so a CancelRequest after disposal returns at the guard and does not throw.
+            CancelRequest();
             cts.Dispose();
         }
     }
