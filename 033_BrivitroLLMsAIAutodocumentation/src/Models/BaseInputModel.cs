@@ -48,14 +48,14 @@ namespace Brivitro.LLMs.AIAutodocumentation.Models
 
         /// <summary>
         /// Returns three comma-separated JSON message objects with no surrounding brackets;
-        /// ModelRequest adds the brackets. Values are inserted without JSON escaping, so quotes in
-        /// Name or column names would break the JSON.
+        /// ModelRequest adds the brackets. Inserted values are JSON-escaped so quotes, backslashes
+        /// and line breaks in names keep the JSON valid.
         /// </summary>
         public override string GetMessage()
         {
-            return  $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.system)}"", ""content"": ""{string.Format(Messages.objectSystemMessage, ObjectType.ToLower())}""}}," +
-                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{GetObjectMessage()}""}}," +
-                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.assistant)}"", ""content"": ""{string.Format(Messages.assistantObjectMessage, Name, ObjectType.ToLower())}""}}";
+            return  $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.system)}"", ""content"": ""{string.Format(Messages.objectSystemMessage, EscapeJson(ObjectType.ToLower()))}""}}," +
+                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{EscapeJson(GetObjectMessage())}""}}," +
+                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.assistant)}"", ""content"": ""{string.Format(Messages.assistantObjectMessage, EscapeJson(Name), EscapeJson(ObjectType.ToLower()))}""}}";
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Brivitro.LLMs.AIAutodocumentation.Models
         /// </summary>
         public override string GetBackupMessage()
         {
-            return $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{GetObjectBackupMessage()}""}}";
+            return $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{EscapeJson(GetObjectBackupMessage())}""}}";
         }
         private string GetObjectMessage()
         {

@@ -1,3 +1,5 @@
+using System.Text;
+
 namespace Brivitro.LLMs.AIAutodocumentation.Models
 {
     /// <summary>
@@ -12,5 +14,39 @@ namespace Brivitro.LLMs.AIAutodocumentation.Models
         protected InputModel() { }
         public abstract string GetMessage();
         public abstract string GetBackupMessage();
+
+        /// <summary>
+        /// Escapes a value for use inside a JSON string literal of a prompt message.
+        /// </summary>
+        internal static string EscapeJson(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            StringBuilder builder = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '"': builder.Append("\\\""); break;
+                    case '\\': builder.Append("\\\\"); break;
+                    case '\n': builder.Append("\\n"); break;
+                    case '\r': builder.Append("\\r"); break;
+                    case '\t': builder.Append("\\t"); break;
+                    default:
+                        if (c < ' ')
+                        {
+                            builder.Append("\\u").Append(((int)c).ToString("x4"));
+                        }
+                        else
+                        {
+                            builder.Append(c);
+                        }
+                        break;
+                }
+            }
+            return builder.ToString();
+        }
     }
 }
