@@ -40,18 +40,18 @@ namespace Brivitro.LLMs.AIAutodocumentation.Models
 
         /// <summary>
         /// Same three-message layout as BaseInputModel; the column name, data type, default and
-        /// formula are inserted without cleaning or escaping.
+        /// formula are inserted without cleaning, escaped as JSON string content.
         /// </summary>
         public override string GetMessage()
         {
-            return  $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.system)}"", ""content"": ""{string.Format(Messages.columnSystemMessage, ParentObjectType.ToLower())}""}}," +
-                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{GetColumnMessage()}""}}," +
-                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.assistant)}"", ""content"": ""{string.Format(Messages.assistantColumnMessage, Name,ParentName, ParentObjectType.ToLower())}""}}";
+            return  $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.system)}"", ""content"": ""{string.Format(Messages.columnSystemMessage, EscapeJson(ParentObjectType.ToLower()))}""}}," +
+                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{EscapeJson(GetColumnMessage())}""}}," +
+                    $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.assistant)}"", ""content"": ""{string.Format(Messages.assistantColumnMessage, EscapeJson(Name), EscapeJson(ParentName), EscapeJson(ParentObjectType.ToLower()))}""}}";
         }
 
         public override string GetBackupMessage()
         {
-            return $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{GetColumnBackupMessage()}""}}";
+            return $@"{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.user)}"", ""content"": ""{EscapeJson(GetColumnBackupMessage())}""}}";
         }
 
         private string GetColumnMessage()
