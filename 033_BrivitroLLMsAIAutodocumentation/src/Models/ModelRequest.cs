@@ -29,10 +29,10 @@ namespace Brivitro.LLMs.AIAutodocumentation.Models
                 string inputMessage = !useBackupMessage ? (message ?? (message = inputModel.GetMessage())) : (backupMessage ??= inputModel.GetBackupMessage());
                 if (!string.IsNullOrEmpty(additionalContext))
                 {
-                    // Extra context becomes a trailing system message and is inserted without
-                    // escaping.
+                    // Extra context becomes a trailing system message and is inserted as an
+                    // escaped JSON string.
                     inputMessage+= $@",{{""role"": ""{AIAutodocumentationRoleEnum.GetRole(AIAutodocumentationRoleEnum.AIAutodocumentationRole.system)}"", 
-                                ""content"": ""{additionalContext}""}}";
+                                ""content"": ""{InputModel.EscapeJson(additionalContext)}""}}";
                 }
                 return $"[{inputMessage}]";
             }
