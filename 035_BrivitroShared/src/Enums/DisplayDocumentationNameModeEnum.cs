@@ -57,9 +57,9 @@ namespace Brivitro.Shared.Enums
         public static string TypeToDisplayString(DisplayDocumentationNameMode? style)
         {
             var styleString = TypeToString(style);
-            // Underscores are kept here, so this gives "All_entities", which ObjectToType does not
-            // recognise, unlike StringToDisplayString.
-            return $"{styleString[0]}{styleString.Substring(1).ToLower()}";
+            // Underscores become spaces here, so this gives "All entities", which ObjectToType
+            // recognises, as with StringToDisplayString.
+            return StringToDisplayString(styleString);
         }
         /// <summary>
         /// Keeps the first character, lowercases the rest and turns underscores into spaces:
