@@ -213,9 +213,9 @@ public static class ObjectTypeLinkSupport
         switch (parameters.ParentObjectType)
         {
             case SharedObjectTypeEnum.ObjectType.Repository:
-                // Plain concatenation with no separator, so the base URL must end in a slash for
-                // this branch; a null class adds nothing.
-                return webCatalogUrl + ReturnLinkToMainFolder(parameters);
+                // Joined with one slash whether or not the base URL ends in one; a null class adds
+                // nothing.
+                return CombineUris(webCatalogUrl, ReturnLinkToMainFolder(parameters));
 
             case SharedObjectTypeEnum.ObjectType.Area:
                 // Area parents use their own type for the path so the "area" segment is added;
