@@ -88,10 +88,18 @@ namespace Brivitro.Shared.RecentProjectsLibrary
             }
 
             // The duplicate is removed before writing at the saved index. If it sat before the old
-            // entry, the index is off by one and the wrong slot is replaced.
+            // entry, the saved index is moved back by one so the old entry's slot is replaced.
             if (Projects.Contains(newProject) && deleteDuplicated)
             {
-                Projects.Remove(newProject);
+                var indexOfDuplicate = Projects.IndexOf(newProject);
+                if (indexOfDuplicate != indexOfOldProject)
+                {
+                    Projects.RemoveAt(indexOfDuplicate);
+                    if (indexOfDuplicate < indexOfOldProject)
+                    {
+                        indexOfOldProject--;
+                    }
+                }
             }
 
             Projects[indexOfOldProject] = newProject;
