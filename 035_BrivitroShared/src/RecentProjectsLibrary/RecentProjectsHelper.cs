@@ -228,9 +228,10 @@ namespace Brivitro.Shared.RecentProjectsLibrary
             }
             catch (Exception)
             {
-                // When the file itself cannot be read, the current version's file is reset to an
-                // empty list and read again; this retry always targets the current version, even
-                // when an older one was requested.
+                // When the current version's file cannot be read, it is reset to an empty list and
+                // read again; an unreadable older version's file yields an empty list.
+                if (majorVersion != RecentProjectsHelper.applicationMajorVersion)
+                    return new Recent(new List<RecentProject>());
                 RecentProjectsHelper.CreateEmptyFileIfNecessary(true);
                 return RecentProjectsHelper.TryDeserialize(RecentProjectsHelper.applicationMajorVersion);
             }
