@@ -152,7 +152,7 @@ namespace Brivitro.Shared.Tools
             // Group 1 is the first part of a three-part name and group 2 the first part of a
             // two-part name. The three-part form is tried first, so "db.dbo.t" is never read as
             // "db.dbo". Only names directly after FROM, JOIN or INTO are checked.
-            var crossDatabaseRegex = new Regex(@"\b(?:FROM|JOIN|INTO)\s+(\[?\w+\]?)\.\[?\w+\]?\.\[?\w+\]?|\b(?:FROM|JOIN|INTO)\s+(\[?\w+\]?)\.\[?\w+\]?", RegexOptions.IgnoreCase);
+            var crossDatabaseRegex = new Regex(@"\b(?:FROM|JOIN|INTO)\s+(\[?\w+\]?)\.(?:\[?\w+\]?)?\.\[?\w+\]?|\b(?:FROM|JOIN|INTO)\s+(\[?\w+\]?)\.\[?\w+\]?", RegexOptions.IgnoreCase);
             foreach (Match match in crossDatabaseRegex.Matches(sql))
             {
                 if (!string.IsNullOrEmpty(match.Groups[1].Value) && string.IsNullOrEmpty(match.Groups[2].Value))
