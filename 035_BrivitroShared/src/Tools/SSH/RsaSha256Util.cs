@@ -10,8 +10,8 @@ namespace Brivitro.Shared.Tools.SSH
         public static void SetupConnection(ConnectionInfo connection)
         {
             // Adds or replaces the factory for this host key algorithm name. Each call of the
-            // factory creates a new RsaKey.
-            connection.HostKeyAlgorithms["rsa-sha2-256"] = (data) => new KeyHostAlgorithm("rsa-sha2-256", new RsaKey(), data);
+            // factory creates a new RsaWithSha256SignatureKey, whose public part is read from the host key data.
+            connection.HostKeyAlgorithms["rsa-sha2-256"] = (data) => new KeyHostAlgorithm("rsa-sha2-256", new RsaWithSha256SignatureKey(BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero), data);
         }
 
         /// <summary>
