@@ -225,7 +225,7 @@ namespace Brivitro.DataProcessing.CustomFields
             if (addedDefinitionValues.Count > 0 || singleAdditionalValues.Count() > 0)
             {
                 var additionalValues = new List<string>(addedDefinitionValues);
-                var result = new SortedSet<string>(definitionValues);
+                var result = new SortedSet<string>(definitionValues ?? Enumerable.Empty<string>());
                 if (addEmptyValue)
                 {
                     result.Add(string.Empty);
@@ -241,7 +241,7 @@ namespace Brivitro.DataProcessing.CustomFields
             {
                 if (addEmptyValue)
                 {
-                    return new SortedSet<string>(definitionValues) { string.Empty };
+                    return new SortedSet<string>(definitionValues ?? Enumerable.Empty<string>()) { string.Empty };
                 }
                 // When there is nothing to add, the internal set itself is returned, not a copy,
                 // so callers share it.
