@@ -259,7 +259,7 @@ namespace Brivitro.DataProcessing.Synchronize
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public string field100 { get { return CustomFields?.GetCustomFieldValue("field100"); } set { CustomFields?.SetCustomFieldValue("field100", value); } }
 
-        public SharedObjectTypeEnum.ObjectType? ObjectTypeValue => SharedObjectTypeEnum.ObjectType.Parameter;
+        public SharedObjectTypeEnum.ObjectType? ObjectTypeValue => ObjectType;
 
 
         /// <summary>
