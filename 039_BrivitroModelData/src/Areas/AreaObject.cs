@@ -33,6 +33,7 @@ namespace Brivitro.Model.Data.Areas
             this.ParentAreaId = parentAreaId;
             this.Title = title;
 
+            this.Type = areaObject.Type;
             this.ErdLinkStyle = areaObject.ErdLinkStyle;
             this.ErdShowTypes = areaObject.ErdShowTypes;
             this.ErdShowNullable = areaObject.ErdShowNullable;
