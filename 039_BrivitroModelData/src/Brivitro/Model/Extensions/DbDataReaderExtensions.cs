@@ -49,9 +49,9 @@ namespace Brivitro.Helpers.Extensions
 
                     if (typeof(T) == typeof(float) || typeof(T) == typeof(float?))
                     {
-                        // Float is parsed from text with the invariant culture, so "1.5" reads as
+                        // Float is converted with the invariant culture, so text "1.5" reads as
                         // 1.5 whatever the machine culture is.
-                        return (T)(object)Convert.ToSingle(value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+                        return (T)(object)Convert.ToSingle(value, CultureInfo.InvariantCulture.NumberFormat);
                     }
 
                     if (typeof(T) == typeof(double) || typeof(T) == typeof(double?))
