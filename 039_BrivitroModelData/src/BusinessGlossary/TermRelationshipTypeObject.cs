@@ -27,7 +27,7 @@ namespace Brivitro.Model.Data.BusinessGlossary
         /// The title is picked from the direction flag; for symmetrical types both titles are
         /// expected to read the same way.
         /// </summary>
-        public RelationshipTypeWithDirection RelationshipType => new RelationshipTypeWithDirection(this.TypeId, this.IsReverse ? this.Title : this.TitleReverse, this.IsReverse);
+        public RelationshipTypeWithDirection RelationshipType => new RelationshipTypeWithDirection(this.TypeId, this.IsReverse ? this.TitleReverse : this.Title, this.IsReverse);
         public virtual void Initialize(System.Data.Common.DbDataReader dataRow)
         {
             // Read as a non-nullable int, so a null type id in the row throws even though the

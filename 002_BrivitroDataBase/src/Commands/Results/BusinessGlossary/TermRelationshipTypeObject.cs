@@ -23,10 +23,10 @@ namespace Brivitro.Data.Base.Commands.Results.BusinessGlossary
         public bool IsReverse { get; set; }
 
         /// <summary>
-        /// The title shown depends on the reverse flag: reverse rows show Title and the others show
-        /// TitleReverse. A new instance is built on every read.
+        /// The title shown depends on the reverse flag: reverse rows show TitleReverse and the others
+        /// show Title. A new instance is built on every read.
         /// </summary>
-        public RelationshipTypeWithDirection RelationshipType => new RelationshipTypeWithDirection(TypeId, IsReverse ? Title : TitleReverse, IsReverse);
+        public RelationshipTypeWithDirection RelationshipType => new RelationshipTypeWithDirection(TypeId, IsReverse ? TitleReverse : Title, IsReverse);
 
         #endregion
         #region IInitializable
