@@ -102,6 +102,7 @@ namespace Brivitro.Model.Data.Common.CustomFields
             // A null or empty labels column gives an empty map, so no field is set from labels.
             if (String.IsNullOrEmpty(labelString)) return new Dictionary<string, string>();
             var tmp = labelString.Replace("STRUCT", "").Replace("[", "").Replace("]", "");
+            if (tmp.LastIndexOf(")") < 0) return new Dictionary<string, string>();
             // Splits the label text into key-value pairs on "),", drops quotes and parentheses,
             // then takes each pair's first two comma parts. Spaces in a key become underscores so
             // label keys can match the codes in FieldsToLoadCodes. A duplicate key makes
