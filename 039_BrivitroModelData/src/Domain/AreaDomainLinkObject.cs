@@ -55,9 +55,8 @@ namespace Brivitro.Model.Data.Domain
         {
             this.OwnerId = data.Field<int>("owner_id");
             this.OwnerType = data.Field<string>("owner_type");
-            // Read as a non-nullable int, so a row always yields a LinkId value even though the
-            // property allows null.
-            this.LinkId = data.Field<int>("link_id");
+            // Read as a nullable int, so a row without a link yields a null LinkId.
+            this.LinkId = data.Field<int?>("link_id");
             this.LinkedObjectId = data.Field<int>("object_id");
             this.LinkedObjectType = data.Field<string>("object_type");
         }
