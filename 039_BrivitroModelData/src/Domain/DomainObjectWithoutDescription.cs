@@ -81,10 +81,9 @@ namespace Brivitro.Model.Data.Domain
         }
 
         /// <summary>
-        /// This constructor does not chain to the parameterless one, so objectNode stays null and
-        /// reading ObjectNode throws.
+        /// This constructor chains to the parameterless one, so objectNode is set before the data is read.
         /// </summary>
-        public DomainObjectWithoutDescription(DbDataReader data)
+        public DomainObjectWithoutDescription(DbDataReader data) : this()
         {
             Initialize(data);
         }
