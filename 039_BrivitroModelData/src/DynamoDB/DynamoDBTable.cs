@@ -67,9 +67,9 @@ namespace Brivitro.Model.Data.DynamoDB
         {
             foreach (KeyValuePair<string, DynamoDBEntry> pair in document)
             {
-                // The lookup compares names across all columns, nested ones included, so a
-                // top-level attribute sharing a name with an earlier nested field is skipped.
-                if (Columns.Any(x => x.Name == pair.Key) == false)
+                // The lookup compares names across top-level columns only, so nested fields
+                // sharing a name do not hide a top-level attribute.
+                if (Columns.Any(x => x.Level == 1 && x.Name == pair.Key) == false)
                 {
                     AddColumn(pair.Key, pair.Value, columnPosition);
                     columnPosition++;
@@ -175,9 +175,9 @@ namespace Brivitro.Model.Data.DynamoDB
 
             int attributePosition = keyAttriute.KeyType == KeyType.HASH ? 1 : 2;
             // First() throws if no column has this position or if the key attribute never appeared
-            // as a column; positions are matched across nested columns too.
-            DynamoDBColumn currentPositionColumn = Columns.Where(x => x.Position == attributePosition).First();
-            DynamoDBColumn keyColumn = Columns.Where(x => x.Name == keyAttriute.AttributeName).First();
+            // as a column; positions are matched among top-level columns only.
+            DynamoDBColumn currentPositionColumn = Columns.Where(x => x.Level == 1 && x.Position == attributePosition).First();
+            DynamoDBColumn keyColumn = Columns.Where(x => x.Level == 1 && x.Name == keyAttriute.AttributeName).First();
             currentPositionColumn.Position = keyColumn.Position;
             keyColumn.Position = attributePosition;
         }
