@@ -31,10 +31,9 @@ namespace Brivitro.Model.Data.Glossary
                 }
 
                 this.relationshipType = value;
-                // Reads the field just assigned, so setting null throws after any swap has already
-                // happened.
-                this.RelationshipTypeId = relationshipType.TypeId;
-                this.RelationshipTitle = relationshipType.TypeTitle;
+                // Reads the field just assigned; a null type clears the id and title.
+                this.RelationshipTypeId = relationshipType?.TypeId;
+                this.RelationshipTitle = relationshipType?.TypeTitle;
             }
         }
         public bool IsSelected { get; set; }
