@@ -23,10 +23,10 @@ namespace Brivitro.Model.Data.Glossary
         public int? SourceId { get; set; }
         public bool IsReverse { get; set; }
         /// <summary>
-        /// Picks Title when IsReverse is true and TitleReverse otherwise. Each access returns a new
+        /// Picks TitleReverse when IsReverse is true and Title otherwise. Each access returns a new
         /// instance.
         /// </summary>
-        public RelationshipTypeWithDirection RelationshipType => new RelationshipTypeWithDirection(this.TypeId, this.IsReverse ? Title : this.TitleReverse, this.IsReverse);
+        public RelationshipTypeWithDirection RelationshipType => new RelationshipTypeWithDirection(this.TypeId, this.IsReverse ? this.TitleReverse : Title, this.IsReverse);
 
         public virtual void Initialize(DbDataReader dataRow)
         {
