@@ -39,7 +39,7 @@ namespace Brivitro.Model.Data.MongoDB
                 .ToList()
                 .Find(x => x["name"] == collectionName);
 
-            if (foundCollection.Contains("options"))
+            if (foundCollection != null && foundCollection.Contains("options"))
             {
                 var options = foundCollection.GetValue("options").ToBsonDocument();
                 if (options.Contains("validator"))
