@@ -49,8 +49,8 @@ namespace Brivitro.Model.Data.MongoDB
         public BsonTableXml(string name, string database, SharedObjectTypeEnum.ObjectType type = SharedObjectTypeEnum.ObjectType.Table, string viewPipeline = null)
         {
             this.Name = name;
-            // Collection is set from the database argument, not from name.
-            this.Collection = database;
+            // Collection is set from the name argument.
+            this.Collection = name;
             this.Type = type;
             this.Database = database;
             this.ViewPipeline = viewPipeline;
@@ -214,12 +214,9 @@ namespace Brivitro.Model.Data.MongoDB
                         // fields after it.
                         return;
                     }
-                    // Only a column's first sighting records a type; later documents with another
-                    // type for the same path add nothing.
-                    if (isNew)
-                    {
-                        newColumn.AddValue(GetFieldDataType(col));
-                    }
+                    // Every sighting of a column records its type, so later documents with another
+                    // type for the same path are included.
+                    newColumn.AddValue(GetFieldDataType(col));
 
                     if (col.Value.BsonType.Equals(BsonType.Array))
                     {
