@@ -12,8 +12,8 @@ namespace Brivitro.Model.Data.Neo4j
             // The name joins both table names with an underscore, e.g. "Order" and "Customer" give
             // "Order_Customer".
             Name = fktable + "_" + pktable;
-            FkTableSchema = pkTableSchema;
-            PkTableSchema = fktableSchema;
+            FkTableSchema = fktableSchema;
+            PkTableSchema = pkTableSchema;
             PkObjectType = "MANY";
             FkObjectType = "MANY";
         }
