@@ -19,12 +19,14 @@ namespace Brivitro.Model.Data.Object
         }
 
         /// <summary>
-        /// Resets schema and database before the type-specific fill, so DatabaseName always ends up
-        /// null and the constructor value is lost. The base initialization runs last.
+        /// Resets the schema before the type-specific fill; DatabaseName keeps the value it had
+        /// before the call. The base initialization runs last.
         /// </summary>
         public void Initialize(DataverseObjectWrapper data)
         {
+            string databaseName = DatabaseName;
             BaseInitialize();
+            DatabaseName = databaseName;
             if (data.ObjectType == SharedObjectTypeEnum.ObjectType.Form)
             {
                 InitializeForm(data.Entity);
