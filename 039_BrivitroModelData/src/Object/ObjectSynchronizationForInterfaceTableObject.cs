@@ -11,8 +11,8 @@ namespace Brivitro.Model.Data.Object
     public class ObjectSynchronizationForInterfaceTableObject : ObjectSynchronizationObject, IInitializable
     {
         /// <summary>
-        /// Hides the inherited Subtype. The base members keep the raw value while this one holds
-        /// the normalized code.
+        /// Hides the inherited Subtype. Initialization writes the normalized code to both this
+        /// member and the inherited one.
         /// </summary>
         public string Subtype { get; set; }
         public ObjectSynchronizationForInterfaceTableObject(DbDataReader data, IEnumerable<SynchronizeCustomFieldData> objectsToLoadCustomFields)
@@ -35,6 +35,7 @@ namespace Brivitro.Model.Data.Object
             // canonical string.
             var subtype = SharedObjectSubtypeEnum.StringToType(type, data.Field<string>("subtype"));
             Subtype = SharedObjectSubtypeEnum.TypeToString(type, subtype);
+            base.Subtype = Subtype;
             // Whitespace-only or null schemas are normalized to an empty string.
             if (string.IsNullOrWhiteSpace(Schema))
                 Schema = string.Empty;
