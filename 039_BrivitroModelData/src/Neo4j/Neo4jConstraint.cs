@@ -16,6 +16,7 @@ namespace Brivitro.Model.Data.Neo4j
             TableName = tableName;
             ColumnName = columnName;
             Type = type;
+            IsPK = type == "P";
             Disabled = false;
             OrdinalPosition = 1;
         }

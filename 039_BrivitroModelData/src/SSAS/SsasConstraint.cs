@@ -29,6 +29,7 @@ namespace Brivitro.Model.Data.SSAS
             this.TableName = tableName;
             this.ColumnName = columnName;
             this.Type = type;
+            this.IsPK = type == "P";
             this.Disabled = false;
             this.OrdinalPosition = 1;
         }
