@@ -7,7 +7,7 @@ namespace Brivitro.Model.Data.Object
 {
     public class ObjectSynchronizationForSalesforceObject : ObjectSynchronizationObject, IInitializable
     {
-        public string Title { get; private set; }
+        public new string Title { get { return base.Title; } private set { base.Title = value; } }
 
         public ObjectSynchronizationForSalesforceObject(SObject data, string databaseName, IEnumerable<int> fieldsToLoadIds)
         {

@@ -5,8 +5,8 @@ namespace Brivitro.Model.Data.Tables.Columns
 {
     public class ColumnSynchronizationForSalesforceObject : ColumnSynchronizationObject
     {
-        public string Type { get; set; }
-        public string Title { get; private set; }
+        public new string Type { get { return base.Type; } set { base.Type = value; } }
+        public new string Title { get { return base.Title; } private set { base.Title = value; } }
 
         public ColumnSynchronizationForSalesforceObject(SObjectFieldWrapper wrapper, IEnumerable<int> fieldsToLoadIds)
         {
