@@ -257,9 +257,9 @@ public class ColumnSynchronizationForSsasMultidimensionalObject : ColumnSynchron
             TableName = dbName + "." + dataTableName;
         Name = dataColumn.ColumnName;
         Datatype = dataColumn.DataType?.Name;
-        // This has no dataset segment, unlike TableExternalId. Two datasets that hold a table and
-        // column with the same names produce the same identifier.
-        ExternalId = BuildExternalId(dataTableName, dataColumn.ColumnName);
+        // This includes the dataset segment, like TableExternalId, so tables and columns with the
+        // same names in different datasets produce distinct identifiers.
+        ExternalId = BuildExternalId(dbName, dataTableName, dataColumn.ColumnName);
         TableExternalId = dbName + "." + dataTableName;
         Type =
             SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Column,
