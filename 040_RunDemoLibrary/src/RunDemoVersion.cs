@@ -22,19 +22,21 @@ namespace RunDemoLibrary
         private static RemoteCertificateValidationCallback CertificateValidationCallBack = new RemoteCertificateValidationCallback(
         delegate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors policyErrors)
         {
-            // Accepts the server only when its certificate equals the one loaded from the local
+            // Accepts the server only when its certificate bytes equal the one loaded from the local
             // pfx file, whatever the chain or policy errors say. The pfx is read again on every
             // handshake, and a missing or unreadable file makes this throw.
-            return cert.Equals(new X509Certificate2(CERT_PATH, CERT_PASS));
+            return Convert.ToBase64String(cert.GetRawCertData()).Equals(
+                Convert.ToBase64String(new X509Certificate2(CERT_PATH, CERT_PASS).GetRawCertData()));
         });
 
         private static byte[] Post(string uri, NameValueCollection pairs)
         {
             byte[] response = null;
+            RemoteCertificateValidationCallback previousCallback = ServicePointManager.ServerCertificateValidationCallback;
             try
             {
-                // Sets the callback process-wide through ServicePointManager, so every later HTTPS
-                // request in the process is checked against this one certificate.
+                // Sets the callback process-wide through ServicePointManager for this request, and
+                // the previous callback is restored afterwards.
                 ServicePointManager.ServerCertificateValidationCallback = CertificateValidationCallBack;                
                 using (WebClient client = new WebClient())
                 {
@@ -47,6 +49,10 @@ namespace RunDemoLibrary
                 // rather than an exception.
                 CustomMessageBoxForm.ShowException(ex, String.Format("Unable to connect to : {0}\nCheck yout internet or proxy settings", uri), "Error");
                 return null;
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = previousCallback;
             }
             return response;
         }
