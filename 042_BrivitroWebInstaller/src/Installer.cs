@@ -61,6 +61,7 @@ namespace Brivitro.Web.Installer
             try
             {
                 isCancelled = false;
+                IInstallerTask cancelledTask = null;
                 // i is rewritten inside the loop by the Back and feature-failure branches, so the
                 // task order can move backwards.
                 for (int i = 0; i < tasks.Count; i++)
@@ -79,7 +80,7 @@ namespace Brivitro.Web.Installer
 
                         // Cancellation is reported as success (true) rather than failure; tasks
                         // marked WithoutReverting leave completed work in place.
-                        if (task.IsCancellable != Cancellable.WithoutReverting)
+                        if ((cancelledTask ?? task).IsCancellable != Cancellable.WithoutReverting)
                         {
                             await BeginRevertingProcessAsync();
                         }
@@ -147,8 +148,18 @@ namespace Brivitro.Web.Installer
                         // are pushed; skipped tasks with other statuses are pushed too, which is
                         // why the Back loop must step over Skip results.
                         RegisterAsExecuted(task);
+                        if (isCancelled && result.Status == InstallerTaskResult.StatusCode.FailSkip)
+                        {
+                            cancelledTask = task;
+                        }
                         result = null;
                     }
+                }
+
+                // A cancel of the last task has no following task to raise it, so it is handled here.
+                if (cancelledTask != null && cancelledTask.IsCancellable != Cancellable.WithoutReverting)
+                {
+                    await BeginRevertingProcessAsync();
                 }
             }
             catch (Exception ex)
