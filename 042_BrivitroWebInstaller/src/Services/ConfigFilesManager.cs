@@ -30,7 +30,7 @@ namespace Brivitro.Web.Installer.Services
             json = Regex.Replace(
                 json,
                 jsonKeyPattern,
-                scrambledLine,
+                m => scrambledLine,
                 scrambleRegexOptions
             );
         }
@@ -44,7 +44,7 @@ namespace Brivitro.Web.Installer.Services
             html = Regex.Replace(
                 html,
                 htmlMetaPattern,
-                scrambledLine,
+                m => scrambledLine,
                 scrambleRegexOptions
             );
         }

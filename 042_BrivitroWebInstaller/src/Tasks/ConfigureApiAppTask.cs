@@ -116,6 +116,6 @@ internal class ConfigureApiAppTask : BaseTask
         // Backslashes are escaped before quotes; reversing the order would double the backslashes
         // added for quotes.
         var sanitizedValue = value.Replace("\\", "\\\\").Replace("\"", "\\\"");
-        json = regex.Replace(json, $"\"{key}\": \"{sanitizedValue}\"");
+        json = regex.Replace(json, m => $"\"{key}\": \"{sanitizedValue}\"");
     }
 }
