@@ -35,8 +35,9 @@ namespace Brivitro.Web.Installer.Services
                 }
             };
             internetConnectionChecker.Start();
+            try {
             // Get the http headers first to examine the content length
-            using(var response = await client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead)) {
+            using(var response = await client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead, cancellationTokenSource.Token)) {
                 var contentLength = response.Content.Headers.ContentLength;
 
                 using(var download = await response.Content.ReadAsStreamAsync()) {
@@ -44,7 +45,7 @@ namespace Brivitro.Web.Installer.Services
                     // Ignore progress reporting when no progress reporting was
                     // requested or when no ContentLength was returned from the server
                     if(progress == null || !contentLength.HasValue) {
-                        await download.CopyToAsync(destination);
+                        await download.CopyToAsync(destination, 81920, cancellationTokenSource.Token);
                         return;
                     }
 
@@ -54,6 +55,9 @@ namespace Brivitro.Web.Installer.Services
                     await download.CopyToAsync(destination, 81920, relativeProgress, cancellationTokenSource.Token);
                     progress.Report(new DownloadProgress(1, 1));
                 }
+            }
+            } finally {
+                internetConnectionChecker.Dispose();
             }
         }
         public static bool PingInternetConnection()
