@@ -110,8 +110,9 @@ namespace Brivitro.Web.Installer.Services
             // literal early.
             string sql = $@"CREATE LOGIN {QuoteName(dbApplicationUser)} WITH PASSWORD='{randPassword?.Replace("'", "''")}'";
             string sql2 = @"GRANT CREATE ANY DATABASE TO " + QuoteName(dbApplicationUser);
-            // The sysadmin membership already covers the database-creation grant above.
-            string sql3 = @"ALTER SERVER ROLE sysadmin ADD MEMBER " + QuoteName(dbApplicationUser);
+            // No server role: the portal creates its first account's login through this account
+            // (RepositoryService.CreateFirstAccount), which needs only ALTER ANY LOGIN.
+            string sql3 = @"GRANT ALTER ANY LOGIN TO " + QuoteName(dbApplicationUser);
 
             using (SqlConnection connection = new SqlConnection(builder.ConnectionString))
             {
