@@ -44,8 +44,9 @@ internal class ChangeApiUrlInUIConfigTask : BaseTask
 
     public override async Task<InstallerTaskResult> RunAsync(IInstallerTasksResultsContainerReadOnly tasksResults)
     {
-        // The handler stays subscribed after it fires, so each new run adds another subscription
-        // to the same view service.
+        // The handler stays subscribed after it fires, so any earlier subscription is removed
+        // first to keep a single one on the same view service.
+        this.ChangeControl.ViewService.ChangingResult -= ViewService_ChangingResult;
         this.ChangeControl.ViewService.ChangingResult += ViewService_ChangingResult;
         this.ChangeControl.LoadCurrentValue();
         MainFormService.SwitchControl(ChangeControl);

@@ -67,8 +67,11 @@ class ConfigureDomainTask : BaseTask
 
     public override async Task<InstallerTaskResult> RunAsync(IInstallerTasksResultsContainerReadOnly tasksResults)
     {
-        // Handlers are added on every run and never removed, so repeated runs after a revert stack
-        // up handlers.
+        // Handlers stay subscribed after a run, so earlier subscriptions are removed first to keep
+        // a single one of each on the view service.
+        ConfigureDomainControl.ViewService.ProbingStarted -= OnProbingStarted;
+        ConfigureDomainControl.ViewService.ProbingEnded -= OnProbingEnded;
+        ConfigureDomainControl.ViewService.Configured -= OnConfigured;
         ConfigureDomainControl.ViewService.ProbingStarted += OnProbingStarted;
         ConfigureDomainControl.ViewService.ProbingEnded += OnProbingEnded;
         ConfigureDomainControl.ViewService.Configured += OnConfigured;
