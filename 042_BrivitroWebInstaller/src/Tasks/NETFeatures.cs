@@ -157,7 +157,8 @@ namespace Brivitro.Web.Installer.Tasks
 								.Where(x => coreModuleRegex.IsMatch(x))
 								.Select(x => coreModuleRegex.Match(x))
 								.Select(x => x.Groups["version"].Value)
-								.Select(x => new Version(x))
+								.Select(x => Version.TryParse(x, out var parsed) ? parsed : null)
+								.Where(x => x != null)
 								.ToList();
 
 				return versions.Any(x => x.Major == REQUIRED_MAJOR_VERSION && x >= minimalVersion);
@@ -188,7 +189,8 @@ namespace Brivitro.Web.Installer.Tasks
 								.Where(x => coreRuntimeRegex.IsMatch(x))
 								.Select(x => coreRuntimeRegex.Match(x))
 								.Select(x => x.Groups["version"].Value)
-								.Select(x => new Version(x))
+								.Select(x => Version.TryParse(x, out var parsed) ? parsed : null)
+								.Where(x => x != null)
 								.ToList();
 
 				return versions.Any(x => x.Major == REQUIRED_MAJOR_VERSION && x >= minimalVersion);
@@ -214,7 +216,8 @@ namespace Brivitro.Web.Installer.Tasks
 								.Where(x => coreRuntimeRegex.IsMatch(x))
 								.Select(x => coreRuntimeRegex.Match(x))
 								.Select(x => x.Groups["version"].Value)
-								.Select(x => new Version(x))
+								.Select(x => Version.TryParse(x, out var parsed) ? parsed : null)
+								.Where(x => x != null)
 								.ToList();
 
 				return versions.Where(x => x.Major == REQUIRED_MAJOR_VERSION).Max();
@@ -244,14 +247,16 @@ namespace Brivitro.Web.Installer.Tasks
 								.Where(x => coreRuntimeRegex.IsMatch(x))
 								.Select(x => coreRuntimeRegex.Match(x))
 								.Select(x => x.Groups["version"].Value)
-								.Select(x => new Version(x))
+								.Select(x => Version.TryParse(x, out var parsed) ? parsed : null)
+								.Where(x => x != null)
 								.ToList();
 
 				var versions = runtimesList
 								.Where(x => coreModuleRegex.IsMatch(x))
 								.Select(x => coreModuleRegex.Match(x))
 								.Select(x => x.Groups["version"].Value)
-								.Select(x => new Version(x))
+								.Select(x => Version.TryParse(x, out var parsed) ? parsed : null)
+								.Where(x => x != null)
 								.ToList();
 
 				var runtimeInstalledVersion = versions.Where(x => x.Major == REQUIRED_MAJOR_VERSION).Max();
