@@ -90,6 +90,18 @@ namespace Brivitro.DBTConnector.Tests
         }
 
         [Fact]
+        public void SingularTest_WithoutTestMetadata_IsSkipped()
+        {
+            // A singular test (a SQL file under tests/) has no test_metadata in the manifest.
+            WriteProject(manifest: Manifest.Replace("\"nodes\": {", @"""nodes"": {
+    ""test.shop.no_future_orders"": { ""resource_type"": ""test"", ""unique_id"": ""test.shop.no_future_orders"", ""depends_on"": { ""nodes"": [""model.shop.orders""] } },"));
+            var package = new DBTPackage(dir);
+
+            Assert.False(package.GetModelNodes().Single(m => m.Name == "orders").Columns.Single().Nullable);
+            Assert.Single(package.GetRelationships());
+        }
+
+        [Fact]
         public void MissingCatalog_GivesWarning_AndStillReadsManifest()
         {
             WriteProject(catalog: null);
