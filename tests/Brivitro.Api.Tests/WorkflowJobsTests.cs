@@ -2,11 +2,14 @@ using Brivitro.Application.Features.Menus.Enums;
 using Brivitro.Application.Features.Workflows.Models.DTO;
 using Brivitro.Application.Features.Workflows.Queries.GetDefaultWorkflow;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Application.Features.WorkflowStatuses.Commands.UpdateWorkflowStatuses;
 using Brivitro.Application.Features.WorkflowStatuses.Queries.GetAssetsInStatusCountQuery;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Workflows.Models;
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 using static Brivitro.Application.Features.Workflows.Models.Enums.WorkflowRuleTypeEnum;
+using static Brivitro.Application.Features.Workflows.Models.Enums.WorkflowRuleTargetEnum;
 
 namespace Brivitro.Api.Tests;
 
@@ -44,5 +47,38 @@ public class WorkflowJobsTests(SeedB api) : IClassFixture<SeedB>
         Assert.Equal(new[] { (WorkflowRuleType.ROLE, steward.RoleId), (WorkflowRuleType.CUSTOM_FIELD, owner.CustomFieldId) },
             statuses[0].AssigneesRules.Select(rule => (rule.RuleType, rule.Id)));
         Assert.Equal(new int?[] { steward.RoleId, null }, statuses[0].AvailabilityRules.Select(rule => rule?.Id));
+    }
+
+    [Fact]
+    public async Task AnEditedRuleOfAStatusIsStored()
+    {
+        var reviewer = new Roles { Name = "Reviewer", Description = "reviews" };
+        var approver = new Roles { Name = "Approver", Description = "approves" };
+        var rule = new WorkflowRules { RuleTarget = TypeToString(WorkflowRuleTarget.Availability), RuleType = TypeToString(WorkflowRuleType.ROLE), Role = reviewer };
+        var status = new WorkflowStatuses { Name = "Draft", CtaText = "", Sort = 1, WorkflowRules = { rule } };
+        var workflow = new Workflows { Name = "Review", WorkflowStatuses = { status } };
+        using (var context = api.Database.NewContext())
+        {
+            context.AddRange(reviewer, approver, workflow);
+            await context.SaveChangesAsync();
+        }
+
+        // The editor sends the stored rule back with its role changed from Reviewer to Approver.
+        var result = await api.Handle(new UpdateWorkflowStatusesCommand
+        {
+            WorkflowId = workflow.WorkflowId,
+            Statuses = new[]
+            {
+                new StatusDTO
+                {
+                    StatusId = status.WorkflowStatusId, WorkflowId = workflow.WorkflowId, Name = "Draft", CtaText = "", Sort = 1,
+                    AvailabilityRules = new[] { new StatusRulesDTO { WorkflowRuleId = rule.WorkflowRuleId, WorkflowStatusId = status.WorkflowStatusId, RuleType = WorkflowRuleType.ROLE, Id = approver.RoleId } }
+                }
+            }
+        });
+
+        Assert.True(result.IsSuccess);
+        using var check = api.Database.NewContext();
+        Assert.Equal(approver.RoleId, (await check.WorkflowRules.SingleAsync(r => r.WorkflowStatusId == status.WorkflowStatusId)).RoleId);
     }
 }

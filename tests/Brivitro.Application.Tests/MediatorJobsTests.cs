@@ -1,8 +1,10 @@
 using Brivitro.Application.Features.Bookmarks.Queries.GetBookmarkExists;
+using Brivitro.Application.Features.CustomFields.Commands.AddCustomField;
 using Brivitro.Application.Features.DataQuality.Rules.Queries.GetDataQualityFieldName;
 using Brivitro.Application.Features.DataWarehouse.Queries.GetRefreshWarehouseIntervalInSeconds;
 using Brivitro.Application.Features.Workflows.Commands.AddWorkflow;
 using Brivitro.Application.Features.Workflows.Models.DTO;
+using Brivitro.Persistence.Features.CustomFields.Models;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -72,6 +74,17 @@ public class MediatorJobsTests : IClassFixture<RepositoryDatabaseFixture>
         Assert.Empty(context.Workflows);
         Assert.True(bookmark.IsFailure);
         Assert.Contains(bookmark.Errors, error => error.Code == "INVALID_OBJECT_TYPE");
+    }
+
+    [Fact]
+    public async Task A_custom_field_without_a_title_is_refused_by_validation()
+    {
+        using var admin = ApplicationServices.For(database, Admin);
+
+        var result = await Send(admin, new AddCustomFieldCommand(new CustomFieldCommandModel(null, null, "TEXT", null, null, null, false, null)));
+
+        Assert.True(result.IsFailure);
+        Assert.Contains(result.Errors, error => error.Code == "NotEmptyValidator");
     }
 
     [Fact]
