@@ -145,4 +145,41 @@ public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
         var values = (await Get(alice, $"/api/LookupValues/lookup-values-grid?filters=lookupId=={id}"))["objects"].AsArray();
         Assert.Equal(new[] { ("N", "New"), ("S", "Shipped") }, values.Select(x => ((string)x["valueName"], (string)x["title"])));
     }
+
+    // Bob may view database 1 only.
+    [Fact]
+    public async Task Viewer_MayNotListTheObjectsOfADatabaseHeMayNotView()
+    {
+        var bob = api.Client("bob", 2);
+        Assert.Equal(HttpStatusCode.OK, (await bob.GetAsync("/api/Databases/1/objects-with-database")).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await bob.GetAsync("/api/Databases/2/objects-with-database")).StatusCode);
+    }
+
+    [Theory]
+    [InlineData("/api/Areas/1/users-with-permissions")]
+    [InlineData("/api/Domains/1/users-with-permissions")]
+    public async Task Viewer_MayNotSeeWhoHasRightsOnAnAreaOrDomainHeMayNotView(string url)
+    {
+        Assert.Equal(HttpStatusCode.OK, (await api.Client().GetAsync(url)).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await api.Client("bob", 2).GetAsync(url)).StatusCode);
+    }
+
+    [Fact]
+    public async Task Viewer_MayNotRenameATable()
+    {
+        var renamed = await api.Client("bob", 2).PostAsync("/api/TablesEntity/TABLE/4/put-name", new FormUrlEncodedContent(new Dictionary<string, string> { ["name"] = "staff" }));
+        Assert.Equal(HttpStatusCode.Forbidden, renamed.StatusCode);
+        using var context = api.Database.NewContext();
+        Assert.Equal("employees", context.Tables.Single(x => x.TableId == 4).Name);
+    }
+
+    [Fact]
+    public async Task Triggers_AreFilteredByNameAndDescriptionUnderEitherKey()
+    {
+        var alice = api.Client();
+        foreach (string filter in new[] { "name==trg_orders_audit", "displayName==trg_orders_audit", "description@=Audits", "descriptionPlain@=Audits" })
+            Assert.Single((await Get(alice, "/api/TablesEntity/triggers?filters=" + filter))["objects"].AsArray());
+        foreach (string filter in new[] { "name==none", "displayName==none", "description@=none", "descriptionPlain@=none" })
+            Assert.Empty((await Get(alice, "/api/TablesEntity/triggers?filters=" + filter))["objects"].AsArray());
+    }
 }
