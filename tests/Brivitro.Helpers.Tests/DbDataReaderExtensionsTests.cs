@@ -55,3 +55,29 @@ public class DbDataReaderExtensionsTests
         Assert.IsType<InvalidCastException>(nullValue.InnerException);
     }
 }
+
+public class DbDataReaderExtensionsFloatTests
+{
+    [Fact]
+    public void Field_float_reads_a_numeric_value_whatever_the_machine_culture()
+    {
+        var table = new DataTable();
+        table.Columns.Add("average", typeof(double));
+        table.Rows.Add(1.5);
+        using var reader = table.CreateDataReader();
+        reader.Read();
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        try
+        {
+            // A culture whose decimal separator is a comma.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+
+            Assert.Equal(1.5f, reader.Field<float>("average"));
+            Assert.Equal(1.5f, reader.Field<float?>("average"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+}
