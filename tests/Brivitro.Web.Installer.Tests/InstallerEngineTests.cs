@@ -85,6 +85,60 @@ namespace Brivitro.Web.Installer.Tests
             Assert.Equal(StatusCode.Success, installer.TasksResults.Get(typeof(InstallOnlyTask)).Status);
         }
 
+        [Fact]
+        public async Task Cancelling_the_last_task_reverts_the_tasks_that_ran()
+        {
+            var log = new List<string>();
+            var waiting = new WaitingTask(log, Installer.Cancellable.WithReverting);
+            var installer = new Installer(new InstallerTasksResultsContainer());
+            installer.AddTask(new FirstTask("first", log, StatusCode.Success));
+            installer.AddTask(waiting);
+
+            var run = installer.RunAsync();
+            await waiting.Started.Task;
+            installer.Cancel();
+
+            Assert.True(await run);
+            Assert.Equal(new[] { "run first", "run waiting", "revert waiting", "revert first" }, log);
+        }
+
+        [Fact]
+        public async Task Cancelling_a_task_without_reverting_keeps_what_ran_whatever_the_next_task_is()
+        {
+            var log = new List<string>();
+            var waiting = new WaitingTask(log, Installer.Cancellable.WithoutReverting);
+            var installer = new Installer(new InstallerTasksResultsContainer());
+            installer.AddTask(new FirstTask("first", log, StatusCode.Success));
+            installer.AddTask(waiting);
+            installer.AddTask(new ThirdTask("never", log, StatusCode.Success));
+
+            var run = installer.RunAsync();
+            await waiting.Started.Task;
+            installer.Cancel();
+
+            Assert.True(await run);
+            Assert.Equal(new[] { "run first", "run waiting" }, log);
+        }
+
+        /// <summary>A cancellable task that runs until the installer is cancelled.</summary>
+        private class WaitingTask(List<string> log, Installer.Cancellable cancellable) : BaseTask
+        {
+            public TaskCompletionSource<bool> Started { get; } = new TaskCompletionSource<bool>();
+            public override Installer.Cancellable IsCancellable => cancellable;
+            public override IInstallerTask.ActionType[] RunOnlyWhenActionIn() => null;
+            public override Task RevertAsync(IInstallerTasksResultsContainerReadOnly tasksResults)
+            {
+                log.Add("revert waiting");
+                return Task.CompletedTask;
+            }
+            public override Task<InstallerTaskResult> RunAsync(IInstallerTasksResultsContainerReadOnly tasksResults)
+            {
+                log.Add("run waiting");
+                Started.SetResult(true);
+                return new TaskCompletionSource<InstallerTaskResult>().Task;
+            }
+        }
+
         /// <summary>A task that returns the given statuses one run after another and records its runs and reverts.</summary>
         private abstract class ScriptedTask : BaseTask
         {
