@@ -24,9 +24,9 @@ public class
         List<int> result = new List<int>();
         var reportFollowers = await followingUsersService.GetUserIds(followingObjectType, objectIds);
         var databaseId = (await RepositoryContext.Reports.FirstOrDefaultAsync(x => objectIds.Contains(x.ReportId)))
-            .DatabaseId;
+            ?.DatabaseId ?? 0;
         var databaseFollowers =
-            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Lookup,
+            await followingUsersService.GetUserIds(FollowingObjectTypeEnum.FollowingObjectType.Database,
                 databaseId);
         result.AddRange(reportFollowers);
         result.AddRange(databaseFollowers);
