@@ -150,7 +150,7 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
             result.PrimaryDatabaseObject =
                 parentJoin.JoinBaseDatabaseObject<RelationshipsJoinsEnum.RelationshipsJoins>(primaryDatabaseObject, showSchema, modifiedJoin?.ToArray(), false, true);
             
-            JoinDatabaseObjectColumns(result.PrimaryDatabaseObject, tablesRelationsColumns);
+            JoinDatabaseObjectColumns(result.PrimaryDatabaseObject, tablesRelationsColumns, x => x.ColumnPk);
             
             return this;
         }
@@ -163,15 +163,13 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
             result.ForeignDatabaseObject =
                 parentJoin.JoinBaseDatabaseObject<RelationshipsJoinsEnum.RelationshipsJoins>(foreingDatabaseObject, showSchema, join, true, false);
             
-            if (result.ForeignDatabaseObject != null)
-            {
-                result.ForeignDatabaseObject.Columns = tablesRelationsColumns?.Select(x => x.ColumnFk).Select(column => columnDTOBuilder.Build(column, null)).ToList();
-            }
+            JoinDatabaseObjectColumns(result.ForeignDatabaseObject, tablesRelationsColumns, x => x.ColumnFk);
             
             return this;
         }
         
-        private void JoinDatabaseObjectColumns(TablesEntityDTO databaseObject, IEnumerable<TablesRelationsColumns> tablesRelationsColumns)
+        private void JoinDatabaseObjectColumns(TablesEntityDTO databaseObject, IEnumerable<TablesRelationsColumns> tablesRelationsColumns,
+            Func<TablesRelationsColumns, Columns> ownSide)
         {
             // An endpoint that could not be joined is left null instead of getting columns.
             if (databaseObject == null)
@@ -179,9 +177,9 @@ namespace Brivitro.Repository.Services.Features.Relationships.Builders
                 return;
             }
             
-            // Takes ColumnPk of each pair; the foreign side fills its Columns from ColumnFk instead.
-            // With no pairs given, Columns becomes null.
-            databaseObject.Columns = tablesRelationsColumns?.Select(x => x.ColumnPk).Select(column => columnDTOBuilder.Build(column, null)).ToList();
+            // Takes the endpoint's own column of each pair: ColumnPk for the primary side, ColumnFk
+            // for the foreign side. With no pairs given, Columns becomes null.
+            databaseObject.Columns = tablesRelationsColumns?.Select(ownSide).Select(column => columnDTOBuilder.Build(column, null)).ToList();
         }
     }
 }
