@@ -99,19 +99,9 @@ public static class PermissionTools
 
     public static bool IsPermittedToAction(RoleActionType.RoleAction roleAction, IEnumerable<PermissionsObjectFullModel> permissionObjects, int objectId)
     {
-        // An empty permission list denies every action.
-        if (permissionObjects == null || permissionObjects.Any() == false)
-        {
-            return false;
-        }
-
-        // The entry with ObjectId -1 holds general permissions that apply to every object.
-        var generalPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == -1)?.GetValidActions();
-        var currentPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == objectId)?.GetValidActions();
-        // A missing general or object entry counts as an empty list, so general permissions apply
-        // even when no entry exists for this object.
-        var sumPermissions = (currentPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Concat(generalPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Distinct();
-        return IsPermittedToAction(roleAction, sumPermissions);
+        // An empty permission list denies every action. The entry with ObjectId -1 holds general
+        // permissions that apply to every object, even when no entry exists for this object.
+        return IsPermittedToAction(roleAction, GetPermittedActions(objectId, permissionObjects));
     }
 
     public static bool IsPermittedToAction(RoleActionType.RoleAction roleAction, int objectId, (IEnumerable<RoleActionType.RoleAction> generalPermissions, IEnumerable<(int objectId, List<RoleActionType.RoleAction> permissions)> objectPermissions) actions)
