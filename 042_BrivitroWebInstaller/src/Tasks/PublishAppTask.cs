@@ -94,16 +94,15 @@ namespace Brivitro.Web.Installer.Tasks
         {
             // IIS's users and NTFS rights exist only on Windows; on the stand-in host (Mono) there is nothing to grant.
             if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
-            string[] users = { "IUSR", "IIS_IUSRS" };
-            foreach (string user in users)
-            {
-                AllowAccessFor(user, dir);
-            }
+            // Anonymous requests (IUSR) only read the served files; the worker processes (IIS_IUSRS) also write
+            // the API's Logs folder and its appsettings.json (repository connection).
+            AllowAccessFor("IUSR", FileSystemRights.ReadAndExecute, dir);
+            AllowAccessFor("IIS_IUSRS", FileSystemRights.Modify, dir);
         }
 
-        static void AllowAccessFor(string user, string dir)
+        static void AllowAccessFor(string user, FileSystemRights rights, string dir)
         {
-            var rule = new FileSystemAccessRule(user, FileSystemRights.FullControl, InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
+            var rule = new FileSystemAccessRule(user, rights, InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
 
             var info = new DirectoryInfo(dir);
             var ac = info.GetAccessControl(AccessControlSections.Access);
@@ -117,7 +116,7 @@ namespace Brivitro.Web.Installer.Tasks
                 throw ex;
             }
 
-            rule = new FileSystemAccessRule(user, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
+            rule = new FileSystemAccessRule(user, rights, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
             ac.ModifyAccessRule(AccessControlModification.Add, rule, out added);
             if (!added)
             {
