@@ -73,11 +73,15 @@ namespace Brivitro.Web.Installer.Tasks
 				}
 
 				appPool.Start();
-				// There is no timeout: if the pool never reports Started, this loop polls once a
-				// second forever.
+				// There is no timeout: this loop polls once a second until the pool reports Started,
+				// and fails if the pool falls back to Stopped.
 				while(appPool.State != Microsoft.Web.Administration.ObjectState.Started)
 				{
 					await Task.Delay(1000);
+					if(appPool.State == Microsoft.Web.Administration.ObjectState.Stopped)
+					{
+						return InstallerTaskResult.Get(InstallerTaskResult.StatusCode.Fail, new InstallerTaskFailModel($"Application pool '{poolName}' failed to start."));
+					}
 				}
 
 			}
