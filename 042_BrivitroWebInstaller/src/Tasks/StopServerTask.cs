@@ -19,13 +19,14 @@ namespace Brivitro.Web.Installer.Tasks
     using Settings = Brivitro.Web.Installer.Properties.Settings;
 	/// <summary>
 	/// Stops the portal's application pool before uninstall, upgrade or clearing the API connection
-	/// string, and starts the web server service again on revert.
+	/// string, and on revert starts the web server service and the pool it stopped again.
 	/// </summary>
 	class StopServerTask : BaseTask
 	{
 		public MainFormService MainFormService { get; }
 		public ProgressControl ProgressControl { get; }
 		public ServerServiceManager ServerService { get; }
+		private bool poolStopped;
 
 		public StopServerTask(MainFormService mainFormService, ProgressControl progressControl, ServerServiceManager service)
 		{
@@ -79,6 +80,7 @@ namespace Brivitro.Web.Installer.Tasks
 				if(appPool.State != ObjectState.Stopped && appPool.State != ObjectState.Stopping)
 				{
 					appPool.Stop();
+					poolStopped = true;
 				}
 				// Waits with no upper limit, checking once a second until the pool reports
 				// Stopped.
@@ -103,15 +105,25 @@ namespace Brivitro.Web.Installer.Tasks
 		}
 
 		/// <summary>
-		/// Reverting starts the whole web server service and blocks until it is running.
+		/// Reverting starts the whole web server service, when stopped, and blocks until it is running,
+		/// then starts the pool again if this task stopped it.
 		/// </summary>
 		Task RevertWorkerAsync()
 		{
 			MainFormService.SwitchControl(ProgressControl);
 			ProgressControl.ViewService.SetTitle($"Starting Microsoft IIS (web server) service...");
 			ProgressControl.ViewService.ReportUnmeasurable();
-			ServerService.Start();
+			if(ServerService.Service.Status == ServiceControllerStatus.Stopped)
+			{
+				ServerService.Start();
+			}
 			ServerService.WaitUntilRunning();
+			if(poolStopped)
+			{
+				var iis = new Microsoft.Web.Administration.ServerManager();
+				iis.ApplicationPools.FirstOrDefault(x => x.Name.Equals(Settings.Default.ApplicationPoolName))?.Start();
+				poolStopped = false;
+			}
 			return Task.CompletedTask;
 		}
 	}
