@@ -84,6 +84,7 @@ namespace Brivitro.Web.Installer.Tasks
 		{
 			try
 			{
+				var dismInitialized = false;
 				while(true)
 				{
 					// Runtime detection is cached, so it is cleared first; otherwise a recheck
@@ -104,7 +105,11 @@ namespace Brivitro.Web.Installer.Tasks
 
 					ProgressControl.ViewService.SetTitle("Verifying Microsoft IIS (web server) features...");
 
-					DismApi.Initialize(DismLogLevel.LogErrors);
+					if(!dismInitialized)
+					{
+						DismApi.Initialize(DismLogLevel.LogErrors);
+						dismInitialized = true;
+					}
 					var session = DismApi.OpenOnlineSession();
 					try
 					{
@@ -179,7 +184,7 @@ namespace Brivitro.Web.Installer.Tasks
 			}
 			finally
 			{
-				// Shutdown pairs with the Initialize done on each pass and runs only once, however
+				// Shutdown pairs with the Initialize done on the first pass and runs only once, however
 				// many passes there were.
 				DismApi.Shutdown();
 			}
