@@ -35,7 +35,7 @@ public static class PathInstallationTool
     /// </summary>
     public static Semver GerVersion()
     {
-        return GetVersion(GetAppsFolderPath());
+        return GetVersion(Properties.Settings.Default.InstallationPath);
     }
 
     /// <summary>
