@@ -39,6 +39,7 @@ namespace Brivitro.Web.Installer.Views.CartoonProgress
             ViewService = viewService;
             ViewService.TitleChanged += OnTitleChanged!;
             ViewService.PercentageChanged += OnPercentageChanged!;
+            Load += OnLoad;
             // Must run before NextCartoon so the first image comes from the shuffled order.
             RandomizeCartoons();
             NextCartoon();
