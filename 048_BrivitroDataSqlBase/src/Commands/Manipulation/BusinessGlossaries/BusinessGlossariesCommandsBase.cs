@@ -660,7 +660,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.BusinessGlossaries
                     var feedbackData = feedbackCommands.GetMovedTermsFeedbackData(internalTransaction, new int[] { term.Id });
                     // A term with no DatabaseId uses -1, which matches no glossary row unless one
                     // has that id.
-                    DecreaseBusinessGlossaryFeedbackData(term.DatabaseId ?? -1, feedbackData, transaction);
+                    DecreaseBusinessGlossaryFeedbackData(term.DatabaseId ?? -1, feedbackData, internalTransaction);
                 }
 
                 // The re-parenting statements are placed in the same command as the delete, so
