@@ -33,7 +33,7 @@ public class ClassificatorCommandsBase<ConnectionType> : CommandsBase<Connection
     {
         // The command is chosen from this method's own MethodBase, so this method must stay named
         // as its command entry.
-        DbCommand command = GetCommand(MethodBase.GetCurrentMethod())
+        DbCommand command = GetCommand(MethodBase.GetCurrentMethod(), transaction)
             .AddParameter("classificator_id", classificationId)
             .AddParameter("custom_field_1_id", field1Id)
             .AddParameter("custom_field_2_id", field2Id)
