@@ -22,7 +22,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.PersonalSettings
         {
             // GetCommand receives this method's reflection info, so renaming the method changes
             // what it is given to resolve the command.
-            GetCommand(MethodBase.GetCurrentMethod(), (DbTransaction)null, false)
+            GetCommand(MethodBase.GetCurrentMethod(), transaction, false)
                 .AddParameter("classificator_id", classificationId)
                 .AddParameter("custom_field_1_id", field1Id)
                 .AddParameter("custom_field_2_id", field2Id)
