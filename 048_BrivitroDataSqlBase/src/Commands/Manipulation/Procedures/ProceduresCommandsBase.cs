@@ -450,8 +450,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Procedures
             RunTransactionally(
                 internalTransaction =>
                 {
-                    // This command is given the outer transaction rather than internalTransaction.
-                    GetCommand(method, transaction: transaction, useSuffix: false)
+                    GetCommand(method, transaction: internalTransaction, useSuffix: false)
                         .AddParameter("procedure_id", procedureId)
                         .AddParameter("schema", schema)
                         .AddParameter("name", name)
