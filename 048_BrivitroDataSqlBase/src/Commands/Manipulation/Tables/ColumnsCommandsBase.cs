@@ -59,11 +59,11 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Tables
                     {
                         throw new OperationCanceledException();
                     }
-                    UpdateCustomField(x, y);
+                    UpdateCustomField(x, internalTransaction);
                     // The additional action gets the same transaction as the custom field update,
                     // so its writes belong to the same unit.
-                    addtionalSaveAction?.Invoke(x, y);
-                }, transaction);
+                    addtionalSaveAction?.Invoke(x, internalTransaction);
+                }, y);
                 // This runs after the item's inner scope completes, so it only sees items whose
                 // save and additional action did not throw.
                 afterSavingAction?.Invoke(x);
