@@ -174,12 +174,11 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Tables
                     // the trigger row is deleted afterwards.
                     var result = selectCommand.GetTriggerFeedbackWidgetData(id.BaseId);
                     // update parents
-                    UpdateTableOnTriggerDelete(id.BaseId, result, transaction);
-                    // The parent updates are passed the outer transaction, not
-                    // internalTransaction; when no outer transaction exists each one runs in its
-                    // own.
-                    UpdateTableModulesOnTriggerDelete(id.BaseId, result, transaction);
-                    UpdateTableDatabaseOnTriggerDelete(id.BaseId, result, transaction);
+                    UpdateTableOnTriggerDelete(id.BaseId, result, internalTransaction);
+                    // The parent updates are passed internalTransaction, so they commit or roll
+                    // back together with the delete.
+                    UpdateTableModulesOnTriggerDelete(id.BaseId, result, internalTransaction);
+                    UpdateTableDatabaseOnTriggerDelete(id.BaseId, result, internalTransaction);
                     // delete trigger
                     DeleteTriggerTrigger(id, internalTransaction);
                     // delete custom fields values
