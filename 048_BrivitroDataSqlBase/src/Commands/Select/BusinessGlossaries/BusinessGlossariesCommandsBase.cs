@@ -248,7 +248,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Select.BusinessGlossaries
                 .AddParameter("without_exclusions", (excludedTypes?.Count() ?? 0) == 0)
                 .AddParameter("with_other", withOther)
                 .AddCustomParameter("AVAILABLE_TYPES", "'" + String.Join("','", availableTermTypes.Select(t => t?.Replace("'", "''"))) + "'")
-                .AddCustomParameter("EXCLUDED_TYPES", "'" + String.Join("','", excludedTypes.Select(t => t?.Replace("'", "''"))) + "'")
+                .AddCustomParameter("EXCLUDED_TYPES", "'" + String.Join("','", (excludedTypes ?? new string[0]).Select(t => t?.Replace("'", "''"))) + "'")
                 .SetCustomFieldsForSelect("gt", "CUSTOM_FIELDS")
                 .ExecuteForObjects<TermDocObject>();
         }
