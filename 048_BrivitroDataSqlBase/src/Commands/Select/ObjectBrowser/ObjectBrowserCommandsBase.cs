@@ -33,13 +33,12 @@ namespace Brivitro.Data.Sql.Base.Commands.Select.ObjectBrowser
 
         /// <summary>
         /// The list is joined into one comma-separated value, for example [1, 4] becomes "1,4".
-        /// string.Join throws ArgumentNullException when the list is null, so callers must pass a
-        /// list.
+        /// A null list is treated as an empty list and becomes an empty value.
         /// </summary>
         public List<ObjectForMenuObject> GetObjectsByDatabaseIDs(List<int> databaseIDs = null, DbTransaction transaction = null)
         {
             return GetCommand(MethodBase.GetCurrentMethod(), transaction)
-                .AddCustomParameter("database_IDs", string.Join(",", databaseIDs))
+                .AddCustomParameter("database_IDs", string.Join(",", databaseIDs ?? new List<int>()))
                 .ExecuteForObjects<ObjectForMenuObject>();
         }
 
