@@ -75,7 +75,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Dependencies
 					return result;
 				}
 				return new List<ValueWithDataArrayResult<int, string>>();
-			});
+			}, transaction);
 		}
 
 		private int? GetDatabaseId(string databaseName, string server, DbTransaction transaction)
