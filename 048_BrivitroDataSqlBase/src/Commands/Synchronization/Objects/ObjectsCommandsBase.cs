@@ -45,9 +45,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Objects
                     SetColumnsSynchronizationStatus(objectId, serverTime, internalTransaction);
                     SetTriggersSynchronizationStatus(objectId, serverTime, internalTransaction);
                     SetTablesRelationsSynchronizationStatus(objectId, serverTime, internalTransaction);
-                    // This step takes updateId, unlike the four before it, so the update number
-                    // reaches the command for this step only.
-                    SetUniqueConstraintsStatusAsDeleted(objectId, serverTime, updateId, internalTransaction);
+                    // Like the four before it, this step takes no update number.
+                    SetUniqueConstraintsSynchronizationStatus(objectId, serverTime, internalTransaction);
                 }, transaction);
         }
 
