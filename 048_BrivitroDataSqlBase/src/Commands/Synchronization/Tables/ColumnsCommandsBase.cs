@@ -172,8 +172,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 // separate custom field value records are refreshed afterwards.
                 SetCustomFieldsForUpdate(cmd, item);
                 cmd.ExecuteNonQueryManaged();
-                // Custom field values are keyed by item.BaseId rather than columnId.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by columnId.
+                UpdateAllCustomFieldValues(columnId, item.ObjectType, item.CustomFields, false, internalTransaction);
             }, transaction);
         }
 
