@@ -105,8 +105,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 // empty or null path resolves by name on the table alone.
                 if (!string.IsNullOrEmpty(item.ColumnPath))
                 {
-                    // This parent lookup is not given the transaction, unlike the calls around it.
-                    int? columnParentId = GetColumnParentId(tableId, item.ColumnPath, item.ColumnName);
+                    // This parent lookup is given the transaction, like the calls around it.
+                    int? columnParentId = GetColumnParentId(tableId, item.ColumnPath, item.ColumnName, internalTransacton);
                     columnId = GetColumnId(item.ColumnName, tableId, columnParentId, internalTransacton);
                 }
                 else
@@ -151,7 +151,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 int? columnId = null;
                 if (!string.IsNullOrEmpty(item.ColumnPath))
                 {
-                    int? columnParentId = GetColumnParentId(tableId, item.ColumnPath, item.ColumnName);
+                    int? columnParentId = GetColumnParentId(tableId, item.ColumnPath, item.ColumnName, internalTransacton);
                     columnId = GetColumnId(item.ColumnName, tableId, columnParentId, internalTransacton);
                 }
                 else
