@@ -89,9 +89,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                     .AddParameter("update_id", item.UpdateId).AddParameter("modified_by", Data.Base.Tools.LoginStrategy.GetUserName());
                 SetCustomFieldsForUpdate(query, item, false);
                 query.ExecuteNonQueryManaged();
-                // Custom field values are keyed by item.BaseId, not tableId, so BaseId must
-                // identify the stored row.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by tableId, which identifies the stored row.
+                UpdateAllCustomFieldValues(tableId, item.ObjectType, item.CustomFields, false, internalTransaction);
             }, transaction);
         }
 
