@@ -193,9 +193,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
             var method = MethodInfo.GetCurrentMethod();
             RunTransactionally(internalTransaction =>
             {
-                // This command receives the outer transaction rather than internalTransaction,
-                // while GetIdentity and the custom field insert use internalTransaction.
-                var query = GetCommand(method, transaction)
+                // This command, GetIdentity and the custom field insert all use internalTransaction.
+                var query = GetCommand(method, internalTransaction)
                     .AddParameter("table_id", triggerId)
                     .AddParameter("name", item.Name)
                     .AddParameter("before", item.Before)
