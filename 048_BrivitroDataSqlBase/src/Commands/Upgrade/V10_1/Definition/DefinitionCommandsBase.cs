@@ -6,6 +6,7 @@ using Brivitro.Data.Sql.Base.Configuration;
 using System.Reflection;
 using static Brivitro.Data.Sql.Base.DatabaseDefinition.DatabaseHelper;
 using System.Text.RegularExpressions;
+using Brivitro.Data.Sql.Base.Support.Extensions;
 
 namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
 {
@@ -31,14 +32,11 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
 
             RunTransactionally(
                 internalTransaction => {
-                    // The existence check and the create use the outer transaction rather than the
-                    // internal one handed to the lambda; with a null outer transaction they run
-                    // outside it.
-                    if( !CheckIfTableExists(tableName, transaction) )
+                    // The existence check and the create use the internal transaction handed to
+                    // the lambda.
+                    if( !CheckIfTableExists(tableName, internalTransaction) )
                     {
-                        // The returned task is not awaited, so any error surfaces outside this
-                        // method and not as an exception here.
-                        GetCommand(method, transaction).ExecuteNonQueryAsync();
+                        GetCommand(method, internalTransaction).ExecuteNonQueryManaged();
                     }
                 },
                 transaction
@@ -56,9 +54,9 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
 
             RunTransactionally(
                 internalTransaction => {
-                    if( !CheckIfTableExists(tableName, transaction) )
+                    if( !CheckIfTableExists(tableName, internalTransaction) )
                     {
-                        GetCommand(method, transaction).ExecuteNonQueryAsync();
+                        GetCommand(method, internalTransaction).ExecuteNonQueryManaged();
                     }
                     CreateNonclusteredIndexIfNotExists(
                         "IX_data_flows_process_id",
@@ -127,7 +125,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
 
                 if( !CheckIfConstraintExists(pkConstraintName, transaction) )
                 {
-                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryAsync();
+                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryManaged();
                 }
             }
         }
@@ -151,7 +149,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
 
                 if( !CheckIfIndexExists(indexName, tableName, transaction) )
                 {
-                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryAsync();
+                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryManaged();
                 }
             }
         }
@@ -175,19 +173,19 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
                 var ukConstraintName = PrepareSQLObjectName(ukConstraintMatch.Value);
                 var tableName = PrepareSQLObjectName(tableNameRegex.Match(command).Value);
                 // Brackets are removed first, then a list is rejoined with "],[" inside, e.g.
-                // "[a], [b]" becomes "a],[ b"; a single column is only trimmed.
+                // "[a], [b]" becomes "a],[b"; a single column is only trimmed.
                 var columns = PrepareUniqueColumnNames(PrepareSQLObjectName(columnsRegex.Match(command).Value));
 
                 if( CheckIfColumnIsUnique(tableName, columns, transaction) )
                 {
-                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryAsync();
+                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryManaged();
                 }
             }
         }
 
         /// <summary>
-        /// Adds a foreign key when the child table is empty, or when the constraint is absent and
-        /// every existing child value already has a matching parent row.
+        /// Adds a foreign key when the constraint is absent and the child table is empty or every
+        /// existing child value already has a matching parent row.
         /// </summary>
         private void AddFKConstraint(string command, DbTransaction transaction = null)
         {
@@ -208,13 +206,13 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
                 var primaryKeyField = PrepareSQLObjectName(primaryKeyFieldRegex.Match(command).Value);
                 var foreignKeyField = PrepareSQLObjectName(foreignKeyFieldRegex.Match(command).Value);
 
-                // An empty child table skips the name-existence check, so an already existing
-                // constraint of that name would be created again there.
-                if( CheckIfTableEmpty(parentTable, transaction) || 
-                    (!CheckIfConstraintExists(fkConstraint, transaction) && 
+                // The name-existence check applies in every case, so an already existing
+                // constraint of that name is not created again.
+                if( !CheckIfConstraintExists(fkConstraint, transaction) && 
+                    (CheckIfTableEmpty(parentTable, transaction) || 
                     CheckFkConstraintMet(parentTable, referenceTable, foreignKeyField, primaryKeyField, transaction)))
                 {
-                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryAsync();
+                    CreateCommand(command.Trim(), transaction).ExecuteNonQueryManaged();
                 }
             }
         }
@@ -239,7 +237,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition
             {
                 return columns[0].Trim();
             }
-            return string.Join("],[", columns);
+            return string.Join("],[", Array.ConvertAll(columns, c => c.Trim()));
         }
 
         #endregion
