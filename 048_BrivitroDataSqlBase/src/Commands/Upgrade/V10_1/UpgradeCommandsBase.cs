@@ -52,9 +52,9 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1
                 DefinitionCommands.AddMissingConstraintsAndIndices(internalTransaction);
 
                 // Each row's "Column1" holds one statement produced by the select.
-                UpgradeTablesIdentity("Column1", GetCommands.GetAlterIdentityCommand, UpdateCommands.AlterTablesIdentity, transaction);
+                UpgradeTablesIdentity("Column1", GetCommands.GetAlterIdentityCommand, UpdateCommands.AlterTablesIdentity, internalTransaction);
 
-                UpdateCommands.SetVersionWithReleaseAsStable(transaction);
+                UpdateCommands.SetVersionWithReleaseAsStable(internalTransaction);
             }, transaction);
         }
 
@@ -65,7 +65,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1
         {
             RunTransactionally((internalTransaction) =>
             {
-                var commands = getFunction(transaction);
+                var commands = getFunction(internalTransaction);
                 foreach (DataRow row in commands.Rows)
                 {
                     var command = row[columnName].ToString();
@@ -74,7 +74,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1
                     // would fail. The comparison is exact and case-sensitive.
                     if (!command.Equals("GO"))
                     {
-                        updateAction(command, transaction);
+                        updateAction(command, internalTransaction);
                     }
                 }
             }, transaction);
