@@ -53,9 +53,9 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_2.Definition
             RunTransactionally(
                 internalTransaction => {
                     var tableName = Objects.Configuration.ObjectName;
-                    // The count check is called without a transaction, so it does not see
-                    // uncommitted rows inside the current transaction.
-                    if( CheckIfTableExists(tableName, internalTransaction) && !CheckIfSaveHistoryInConfigurationExists() )
+                    // The count check runs inside the current transaction, so it also sees
+                    // the rows that transaction has not committed yet.
+                    if( CheckIfTableExists(tableName, internalTransaction) && !CheckIfSaveHistoryInConfigurationExists(internalTransaction) )
                     {
                         GetCommand(method, internalTransaction).ExecuteNonQueryManaged();
                     }
