@@ -55,9 +55,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_2
                     DefinitionCommands.CreateChangesHistoryTable(internalTransaction);
                     DefinitionCommands.DropUKGlosaryTermsTitle(internalTransaction);
                     DefinitionCommands.InsertSaveHistoryOfChangesRow(internalTransaction);
-                    // This receives the outer transaction, not the internal one, so with a null
-                    // outer transaction it runs outside the transaction the other steps use.
-                    UpdateCommands.SetVersionWithReleaseAsStable(transaction);
+                    // This runs in the same transaction as the other steps.
+                    UpdateCommands.SetVersionWithReleaseAsStable(internalTransaction);
                 },
                 transaction
             );
