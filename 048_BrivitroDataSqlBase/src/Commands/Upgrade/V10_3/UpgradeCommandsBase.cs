@@ -57,9 +57,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V10_3
                     DefinitionCommands.AddErdShowNullableInModulesTable(internalTransaction);
                     DefinitionCommands.AddScriptColumnInDataProcesses(internalTransaction);
                     UpdateCommands.DeleteIncorrectErdNodesColumns(internalTransaction);
-                    // This receives the outer transaction, not the internal one, unlike every
-                    // other step here.
-                    UpdateCommands.SetVersionWithReleaseAsStable(transaction);
+                    // This receives the internal transaction, like every other step here.
+                    UpdateCommands.SetVersionWithReleaseAsStable(internalTransaction);
                 },
                 transaction
             );
