@@ -57,7 +57,6 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
                     UpdateCommands.AddVersionRow(internalTransaction);
                     // The search columns must exist before the Upgrade* steps below write to them.
                     DefinitionCommands.AddDescriptionSearchColumns(internalTransaction);
-                    DefinitionCommands.DropDescriptionColumns(internalTransaction);
                     DefinitionCommands.AddColumnsForModulesTable(internalTransaction);
                     DefinitionCommands.AddColumnsForErdLinksTable(internalTransaction);
                     DefinitionCommands.CreateErdNodesColumnsTable(internalTransaction);
@@ -65,6 +64,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
                     UpgradeModules(internalTransaction);
                     UpgradeTables(internalTransaction);
                     UpgradeProcedures(internalTransaction);
+                    DefinitionCommands.DropDescriptionColumns(internalTransaction);
                     DefinitionCommands.RenameConstraints(internalTransaction);
                     UpdateCommands.SetVersionAsStable(internalTransaction);
                 }, transaction, null);
@@ -73,10 +73,10 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
 
         public void UpgradeDocumentations(DbTransaction transaction = null)
         {
-            // The third delegate argument is ignored, and null is passed in its place, so each
-            // update receives null instead of the running transaction.
+            // The third delegate argument is passed on, so each update receives the running
+            // transaction.
             this.UpgradeElements("database_id", GetCommands.GetDocumentationsDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, null, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
         }
 
         public void UpgradeModules(DbTransaction transaction = null)
@@ -84,19 +84,19 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
             // Modules, tables and procedures are all written through the documentation update, not
             // through their own update methods.
             this.UpgradeElements("module_id", GetCommands.GetModulesDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, null, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
         }
 
         public void UpgradeTables(DbTransaction transaction = null)
         {
             this.UpgradeElements("table_id", GetCommands.GetTablesDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, null, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
         }
 
         public void UpgradeProcedures(DbTransaction transaction = null)
         {
             this.UpgradeElements("procedure_id", GetCommands.GetProceduresDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, null, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
         }
 
         /// <summary>
