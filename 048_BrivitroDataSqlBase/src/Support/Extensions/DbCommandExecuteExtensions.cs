@@ -143,8 +143,8 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                     if (shouldOpenAndClose)
                         command.Connection.Open();
 
-                    // Cast maps a null result to default(T); DBNull is not null, so it goes to the
-                    // Convert call.
+                    // Cast maps a null result to default(T); DBNull goes to the Convert call unless
+                    // T is nullable.
                     if (!Log.Execution.ExecutionLog.IsLogEnabled)
                         return command.ExecuteScalar().Cast<T>();
                     
@@ -198,7 +198,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
         /// <returns>Value casted to T</returns>
         public static T Cast<T>(this object value)
         {
-            if (value != null)
+            if (value != null && !(value is DBNull && Nullable.GetUnderlyingType(typeof(T)) != null))
             {
                 // Only int, string, DateTime and bool (and int?/bool?) are mapped; any other T
                 // throws even for a value that would convert.
@@ -212,7 +212,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                     return (T)(object)Convert.ToBoolean(value);
                 throw new NotImplementedException(string.Format("Conversion to {0} is not implemented.", typeof(T)));
             }
-            // Only a C# null reaches here; for int this gives 0, not null.
+            // A C# null, or DBNull when T is nullable, reaches here; for int this gives 0, not null.
             return default(T);
         }
 
@@ -251,7 +251,8 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
                 // Turned off so that constraints taken from the reader's schema do not make Load
                 // throw on rows that break them.
                 dataSet.EnforceConstraints = false;
-                dataTable.Load(command.ExecuteReader());
+                using (var reader = command.ExecuteReader())
+                    dataTable.Load(reader);
 
                 // The row count is worked out only when it will be logged; otherwise the log text
                 // holds NULL.
