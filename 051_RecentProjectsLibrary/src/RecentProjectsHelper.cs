@@ -92,7 +92,7 @@ public static class RecentProjectsHelper
         bool exists = false;
         for (int i = majorVersion; i >= 4; i--)
         {
-            if (File.Exists(GetRecentFilePath(i)) && XDocument.Load(GetRecentFilePath(i)).Elements("recent").Elements("project").Any())
+            if (RecentFileHasProjects(GetRecentFilePath(i)))
             {
                 exists = true;
                 lastRecentVersion = i;
@@ -101,6 +101,18 @@ public static class RecentProjectsHelper
         }
         return exists;
 
+    }
+
+    private static bool RecentFileHasProjects(string path)
+    {
+        try
+        {
+            return File.Exists(path) && XDocument.Load(path).Elements("recent").Elements("project").Any();
+        }
+        catch (XmlException)
+        {
+            return false;
+        }
     }
 
     public static void CreateRecentFromPreviousVersion()
