@@ -22,6 +22,7 @@ using Brivitro.Web.Installer.Views.UpgradeWarning;
 using Microsoft.Dism;
 using Microsoft.Web.Administration;
 using Newtonsoft.Json.Linq;
+using Ninject;
 using Xunit;
 
 namespace Brivitro.Web.Installer.Tests
@@ -181,6 +182,27 @@ namespace Brivitro.Web.Installer.Tests
                 Assert.False(iis.Sites[Settings.Default.AppName].IsConnectionConfigured());
                 Assert.Equal(string.Empty, (string)ConfigFilesManager.GetApiConfig().SelectToken("DefaultConnection.ConnectionString"));
                 Assert.Equal(ObjectState.Started, iis.ApplicationPools[Settings.Default.ApplicationPoolName].State);
+            }
+        }
+
+        [Fact]
+        public void Reverting_the_server_stop_starts_the_stopped_pool_again()
+        {
+            using (var host = new TestHost())
+            {
+                Install(host);
+
+                // As when a later task of an upgrade fails: the web server service still runs.
+                using (var kernel = new StandardKernel(new InstallerModule()))
+                {
+                    var stop = kernel.Get<Tasks.StopServerTask>();
+                    var results = new InstallerTasksResultsContainer();
+                    stop.RunAsync(results).GetAwaiter().GetResult();
+                    Assert.Equal(ObjectState.Stopped, new ServerManager().ApplicationPools[Settings.Default.ApplicationPoolName].State);
+                    stop.RevertAsync(results).GetAwaiter().GetResult();
+                }
+
+                Assert.Equal(ObjectState.Started, new ServerManager().ApplicationPools[Settings.Default.ApplicationPoolName].State);
             }
         }
 
