@@ -141,7 +141,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
 
             RunTransactionally(internalTransaction =>
             {
-                var command = GetCommand(method, transaction)
+                var command = GetCommand(method, internalTransaction)
                     .AddParameter("table_id", tableId)
                     .AddParameter("name", item.Name)
                     .AddParameter("primary_key", item.IsPrimaryKey)
