@@ -182,9 +182,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 // the row and its custom field columns are written in one statement.
                 SetCustomFieldsForUpdate(query, item, false);
                 query.ExecuteNonQueryManaged();
-                // Custom field values are keyed by item.BaseId rather than triggerId, so BaseId
-                // must identify the stored trigger.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by triggerId, which identifies the stored trigger.
+                UpdateAllCustomFieldValues(triggerId, item.ObjectType, item.CustomFields, false, internalTransaction);
             }, transaction);
         }
         
