@@ -129,8 +129,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 SetCustomFieldsForUpdate(command, item);
                 command.ExecuteNonQueryManaged();
 
-                // Custom field values are keyed by item.BaseId, not by uniqueConstraintId.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by uniqueConstraintId.
+                UpdateAllCustomFieldValues(uniqueConstraintId, item.ObjectType, item.CustomFields, false, internalTransaction);
 
             }, transaction);
         }
