@@ -99,7 +99,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Procedures
                 SetCustomFieldsForUpdate(command, item, false);
 
                 command.ExecuteNonQueryManaged();
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                UpdateAllCustomFieldValues(procedureId, item.ObjectType, item.CustomFields, false, internalTransaction);
 
             }, transaction);
         }
