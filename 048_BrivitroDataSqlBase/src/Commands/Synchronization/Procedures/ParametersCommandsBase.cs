@@ -168,9 +168,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Procedures
                 SetCustomFieldsForUpdate(command, item, false);
                 
                 command.ExecuteNonQueryManaged();
-                // Custom field values are keyed by the item's BaseId, not by the parameter id
-                // passed in.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by the parameter id passed in.
+                UpdateAllCustomFieldValues(parameterId, item.ObjectType, item.CustomFields, false, internalTransaction);
 
             }, transaction);
         }
