@@ -53,5 +53,16 @@ namespace Brivitro.RepositoryCreator.Tests
             var list = RecentProjectsHelper.GetList(typeof(RecentProjectsHelper).Assembly.GetName().Version.Major, null);
             Assert.Equal(new[] { "db5", "db11", "db10", "db9", "db8", "db7", "db6", "db4", "db3", "db2" }, list.Select(p => p.Database));
         }
+
+        [Fact]
+        public void RecentProjects_AnOlderVersionsUnreadableFileCountsAsNoRecentProjects()
+        {
+            var major = typeof(RecentProjectsHelper).Assembly.GetName().Version.Major;
+            var older = RecentProjectsHelper.GetRecentFilePath(major - 1);
+            Directory.CreateDirectory(Path.GetDirectoryName(older));
+            File.WriteAllText(older, "<recent><project>");
+
+            Assert.False(RecentProjectsHelper.HasRecentProjects(major));
+        }
     }
 }
