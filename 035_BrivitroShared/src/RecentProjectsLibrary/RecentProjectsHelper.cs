@@ -151,7 +151,7 @@ namespace Brivitro.Shared.RecentProjectsLibrary
             {
                 string recentFilePath = RecentProjectsHelper.GetRecentFilePath(i);
                 if (File.Exists(recentFilePath) &&
-                    (RecentProjectsHelper.GetRecentProjectsFromFile(i).Any()))
+                    RecentProjectsHelper.RecentFileHasProjects(i))
                 {
                     previousExists = true;
                     lastRecentVersion = i;
@@ -255,6 +255,18 @@ namespace Brivitro.Shared.RecentProjectsLibrary
                     xtw.Formatting = System.Xml.Formatting.Indented;
                     doc.Save(xtw);
                 }
+            }
+        }
+
+        private static bool RecentFileHasProjects(int majorVersion)
+        {
+            try
+            {
+                return RecentProjectsHelper.GetRecentProjectsFromFile(majorVersion).Any();
+            }
+            catch (XmlException)
+            {
+                return false;
             }
         }
 
