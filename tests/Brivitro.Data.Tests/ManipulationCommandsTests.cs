@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Text;
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Classificator;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Tables;
-using Brivitro.Data.Sql.Base.Configuration;
 using Microsoft.Data.SqlClient;
 using Xunit;
 
@@ -30,8 +26,8 @@ namespace Brivitro.Data.Tests
         {
             database.Execute(@"CREATE TABLE IF NOT EXISTS dbo.""columns"" (column_id int PRIMARY KEY, modified_by text, saves int NOT NULL);
 DELETE FROM dbo.""columns""; INSERT INTO dbo.""columns"" (column_id, saves) VALUES (5, 0);");
-            var commands = new ColumnsCommandsBase<SqlConnection>(Scripts(("Manipulation.Tables.Columns.UpdateCustomField",
-                @"UPDATE dbo.""columns"" SET modified_by = @modified_by, saves = saves + 1 WHERE column_id = @column_id")), database.ConnectionString);
+            var commands = new ColumnsCommandsBase<SqlConnection>(Scripts("Manipulation.Tables.Columns.UpdateCustomField",
+                @"UPDATE dbo.""columns"" SET modified_by = @modified_by, saves = saves + 1 WHERE column_id = @column_id"), database.ConnectionString);
 
             Assert.ThrowsAny<Exception>(() => commands.UpdateCustomFields(new[] { new ClassificatorUpdateModel { ColumnId = 5 } },
                 (item, transaction) => throw new InvalidOperationException("the additional save failed")));
@@ -43,10 +39,10 @@ DELETE FROM dbo.""columns""; INSERT INTO dbo.""columns"" (column_id, saves) VALU
         public void UpdateClassification_InACallerTransaction_IsRolledBackWithIt()
         {
             database.Execute(@"DELETE FROM dbo.classificators; INSERT INTO dbo.classificators (classificator_id, title, custom_field1_id) VALUES (1, 'Personal data', 4);");
-            var commands = new ClassificatorCommandsBase<SqlConnection>(Scripts(("Manipulation.Classificator.UpdateClassification",
+            var commands = new ClassificatorCommandsBase<SqlConnection>(Scripts("Manipulation.Classificator.UpdateClassification",
                 @"UPDATE dbo.classificators SET custom_field1_id = @custom_field_1_id, custom_field2_id = @custom_field_2_id,
     custom_field3_id = @custom_field_3_id, custom_field4_id = @custom_field_4_id, custom_field5_id = @custom_field_5_id
-WHERE classificator_id = @classificator_id")), database.ConnectionString);
+WHERE classificator_id = @classificator_id"), database.ConnectionString);
 
             using (var connection = new SqlConnection(database.ConnectionString))
             {
@@ -72,39 +68,7 @@ WHERE classificator_id = @classificator_id")), database.ConnectionString);
             }
         }
 
-        private ScriptsConfiguration Scripts(params (string Name, string Sql)[] scripts) =>
-            new ScriptsConfiguration(database.ConnectionString, scripts);
-
-        /// <summary>The repository's connection, with the given scripts as the commands' SQL resources.</summary>
-        private sealed class ScriptsConfiguration : ConfigurationDataBase
-        {
-            public ScriptsConfiguration(string connectionString, (string Name, string Sql)[] scripts)
-                : base(typeof(SqlConnection), string.Empty)
-            {
-                ConnectionString = connectionString;
-                CommandsTimeout = 30;
-                Assembly = new ScriptsAssembly(scripts);
-            }
-        }
-
-        private sealed class ScriptsAssembly : Assembly
-        {
-            private readonly Dictionary<string, string> scripts = new Dictionary<string, string>();
-
-            public ScriptsAssembly((string Name, string Sql)[] scripts)
-            {
-                foreach (var (name, sql) in scripts)
-                {
-                    this.scripts["Scripts.SqlFiles." + name + ".sql"] = sql;
-                }
-            }
-
-            public override AssemblyName GetName(bool copiedName) => new AssemblyName("Scripts");
-
-            public override AssemblyName GetName() => GetName(false);
-
-            public override Stream GetManifestResourceStream(string name) =>
-                scripts.TryGetValue(name, out string sql) ? new MemoryStream(Encoding.UTF8.GetBytes(sql)) : null;
-        }
+        private ScriptsConfiguration Scripts(string name, string sql) =>
+            new ScriptsConfiguration(database.ConnectionString, new Dictionary<string, string> { [name] = sql });
     }
 }

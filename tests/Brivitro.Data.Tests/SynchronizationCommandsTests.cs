@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Text;
 using Brivitro.Data.Sql.Base.Commands.Synchronization.Dependencies;
-using Brivitro.Data.Sql.Base.Configuration;
 using Microsoft.Data.SqlClient;
 using Xunit;
 
@@ -28,9 +24,11 @@ namespace Brivitro.Data.Tests
             database.Execute(@"CREATE TABLE dbo.dependencies (dependency_id int PRIMARY KEY, referencing_server text,
     referencing_database text, status text, modified_by text);
 INSERT INTO dbo.dependencies (dependency_id, referencing_server, referencing_database, status) VALUES (1, 'host', 'sales', 'A');");
-            var configuration = new ScriptConfiguration(database.ConnectionString,
-                "Synchronization.Dependencies.SetDependenciesSynchronizationStatus",
-                "UPDATE dbo.dependencies SET status = 'S', modified_by = @modified_by WHERE referencing_server = @host AND referencing_database = @database_name");
+            var configuration = new ScriptsConfiguration(database.ConnectionString, new Dictionary<string, string>
+            {
+                ["Synchronization.Dependencies.SetDependenciesSynchronizationStatus"] =
+                    "UPDATE dbo.dependencies SET status = 'S', modified_by = @modified_by WHERE referencing_server = @host AND referencing_database = @database_name",
+            });
             var commands = new DependenciesCommandsBase<SqlConnection>(configuration, database.ConnectionString);
 
             using (var connection = new SqlConnection(database.ConnectionString))
@@ -47,33 +45,6 @@ INSERT INTO dbo.dependencies (dependency_id, referencing_server, referencing_dat
                     Assert.Equal("A", command.ExecuteScalar());
                 }
             }
-        }
-
-        private sealed class ScriptConfiguration : ConfigurationDataBase
-        {
-            public ScriptConfiguration(string connectionString, string command, string script)
-            {
-                ConnectionString = connectionString;
-                CommandsTimeout = 30;
-                Assembly = new ScriptAssembly(new Dictionary<string, string> { ["Scripts.SqlFiles." + command + ".sql"] = script });
-            }
-        }
-
-        private sealed class ScriptAssembly : Assembly
-        {
-            private readonly Dictionary<string, string> scripts;
-
-            public ScriptAssembly(Dictionary<string, string> scripts)
-            {
-                this.scripts = scripts;
-            }
-
-            public override AssemblyName GetName() => new AssemblyName("Scripts");
-
-            public override AssemblyName GetName(bool copiedName) => GetName();
-
-            public override Stream GetManifestResourceStream(string name) =>
-                scripts.TryGetValue(name, out var script) ? new MemoryStream(Encoding.UTF8.GetBytes(script)) : null;
         }
     }
 }

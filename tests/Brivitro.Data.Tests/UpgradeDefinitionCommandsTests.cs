@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Text;
 using Brivitro.Data.Sql.Base.Commands.Upgrade.V10_1.Definition;
-using Brivitro.Data.Sql.Base.Configuration;
 using Brivitro.Data.Sql.Base.Support.Extensions;
 using Microsoft.Data.SqlClient;
 using Xunit;
@@ -113,36 +109,6 @@ CREATE TABLE dbo.fk_flows (flow_id int PRIMARY KEY, process_id int,
                 command.CommandText = sql;
                 return (long)command.ExecuteScalar();
             }
-        }
-
-        /// <summary>Points the commands at the given scripts, looked up as "Scripts.SqlFiles.&lt;prefix&gt;.&lt;Method&gt;.sql".</summary>
-        private sealed class ScriptsConfiguration : ConfigurationDataBase
-        {
-            public ScriptsConfiguration(string connectionString, IDictionary<string, string> scripts)
-            {
-                ConnectionString = connectionString;
-                Assembly = new ScriptsAssembly(scripts);
-                CommandsTimeout = 30;
-            }
-        }
-
-        private sealed class ScriptsAssembly : Assembly
-        {
-            private readonly IDictionary<string, string> scripts;
-
-            public ScriptsAssembly(IDictionary<string, string> scripts)
-            {
-                this.scripts = scripts;
-            }
-
-            public override AssemblyName GetName() => new AssemblyName("Scripts");
-
-            public override AssemblyName GetName(bool copiedName) => GetName();
-
-            public override Stream GetManifestResourceStream(string name) =>
-                scripts.TryGetValue(name.Substring("Scripts.SqlFiles.".Length, name.Length - "Scripts.SqlFiles.".Length - ".sql".Length), out string script)
-                    ? new MemoryStream(Encoding.UTF8.GetBytes(script))
-                    : null;
         }
     }
 }
