@@ -129,8 +129,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 SetCustomFieldsForUpdate(command, item);
                 command.ExecuteNonQueryManaged();
 
-                // Custom field values are keyed by item.BaseId, not by uniqueConstraintId.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by uniqueConstraintId.
+                UpdateAllCustomFieldValues(uniqueConstraintId, item.ObjectType, item.CustomFields, false, internalTransaction);
 
             }, transaction);
         }
@@ -141,7 +141,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
 
             RunTransactionally(internalTransaction =>
             {
-                var command = GetCommand(method, transaction)
+                var command = GetCommand(method, internalTransaction)
                     .AddParameter("table_id", tableId)
                     .AddParameter("name", item.Name)
                     .AddParameter("primary_key", item.IsPrimaryKey)

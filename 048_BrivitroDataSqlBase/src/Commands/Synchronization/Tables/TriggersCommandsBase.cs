@@ -182,9 +182,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
                 // the row and its custom field columns are written in one statement.
                 SetCustomFieldsForUpdate(query, item, false);
                 query.ExecuteNonQueryManaged();
-                // Custom field values are keyed by item.BaseId rather than triggerId, so BaseId
-                // must identify the stored trigger.
-                UpdateAllCustomFieldValues(item.BaseId, item.ObjectType, item.CustomFields, false, internalTransaction);
+                // Custom field values are keyed by triggerId, which identifies the stored trigger.
+                UpdateAllCustomFieldValues(triggerId, item.ObjectType, item.CustomFields, false, internalTransaction);
             }, transaction);
         }
         
@@ -193,9 +192,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
             var method = MethodInfo.GetCurrentMethod();
             RunTransactionally(internalTransaction =>
             {
-                // This command receives the outer transaction rather than internalTransaction,
-                // while GetIdentity and the custom field insert use internalTransaction.
-                var query = GetCommand(method, transaction)
+                // This command, GetIdentity and the custom field insert all use internalTransaction.
+                var query = GetCommand(method, internalTransaction)
                     .AddParameter("table_id", triggerId)
                     .AddParameter("name", item.Name)
                     .AddParameter("before", item.Before)
