@@ -57,16 +57,7 @@ WHERE classificator_id = @classificator_id"), database.ConnectionString);
             Assert.Equal(4, Scalar("SELECT custom_field1_id FROM dbo.classificators WHERE classificator_id = 1"));
         }
 
-        private int Scalar(string sql)
-        {
-            using (var connection = new SqlConnection(database.ConnectionString))
-            using (var command = connection.CreateCommand())
-            {
-                connection.Open();
-                command.CommandText = sql;
-                return Convert.ToInt32(command.ExecuteScalar());
-            }
-        }
+        private int Scalar(string sql) => Convert.ToInt32(database.Scalar(sql));
 
         private ScriptsConfiguration Scripts(string name, string sql) =>
             new ScriptsConfiguration(database.ConnectionString, new Dictionary<string, string> { [name] = sql });

@@ -42,6 +42,17 @@ CREATE TABLE dbo.classificators (classificator_id int PRIMARY KEY, title text, d
 
         public void Execute(string sql) => Execute(ConnectionString, sql);
 
+        public object Scalar(string sql)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = sql;
+                return command.ExecuteScalar();
+            }
+        }
+
         private static void Execute(string connectionString, string sql)
         {
             using (var connection = new SqlConnection(connectionString))

@@ -100,15 +100,6 @@ CREATE TABLE dbo.fk_flows (flow_id int PRIMARY KEY, process_id int,
         private DefinitionCommandsBase<SqlConnection> Commands(IDictionary<string, string> scripts) =>
             new DefinitionCommandsBase<SqlConnection>(new ScriptsConfiguration(database.ConnectionString, scripts), database.ConnectionString);
 
-        private long Scalar(string sql)
-        {
-            using (var connection = new SqlConnection(database.ConnectionString))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                return (long)command.ExecuteScalar();
-            }
-        }
+        private long Scalar(string sql) => (long)database.Scalar(sql);
     }
 }
