@@ -65,8 +65,8 @@ namespace Brivitro.Data.Sql.Base.Commands.Select.Repository
         /// </summary>
         public bool GetIsWebPortalConnected(DbTransaction transaction = null)
         {
-            return (bool)(GetCommand(MethodBase.GetCurrentMethod(), transaction).ExecuteScalarManaged<bool?>()
-                ?? false);
+            return GetCommand(MethodBase.GetCurrentMethod(), transaction).ExecuteScalarManaged<bool?>()
+                ?? false;
         }
 
         /// <summary>
