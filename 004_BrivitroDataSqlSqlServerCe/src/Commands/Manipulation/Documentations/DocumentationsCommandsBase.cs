@@ -67,15 +67,13 @@ namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.Documentations
         {
             // All arguments are passed on in order, except useSuffix, which is forced to true. The
             // result can be null.
-            int? returnValueKeyIdentifier = base.InsertDocumentation(name, title, connectionType, host, user, password, type, port,
+            return base.InsertDocumentation(name, title, connectionType, host, user, password, type, port,
                 serviceName, oracleSid, instanceIdentifier, description, descriptionSearch, windowsAuthentication,
                 differentSchema, multipleSchemas, filter, dbmsVersion, transaction,
                 authenticationDatabase, replicaSet, multiHost, sslType, sslKeyPath,
                 sslCertPath, sslCaPath, connectionRole, perspective,
                 param1, param2, param3, param4, param5,
                 param6, param7, param8, param9, param10, useSuffix: true);
-            
-            return returnValueKeyIdentifier;
         }
 
         public override int? InsertDocumentationBaseInformation(
@@ -106,11 +104,9 @@ namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.Documentations
             bool useSuffix = false)
         {
             // useSuffix is forced to true. The result from the base call can be null.
-            int? returnValueKeyIdentifier = base.InsertDocumentationBaseInformation(name, title, host, type, description, descriptionSearch,
+            return base.InsertDocumentationBaseInformation(name, title, host, type, description, descriptionSearch,
                 dbmsVersion, serviceName, oracleSid, instanceIdentifier, differentSchema, multipleSchemas, transaction,
                 perspective, param1, param2, param3, param4, param5, param6, param7, param8, param9, param10, useSuffix: true);
-            
-            return returnValueKeyIdentifier;
         }
 
         /// <summary>

@@ -68,9 +68,8 @@ namespace Brivitro.Data.Sql.SqlServerCe.Commands.Manipulation.Modules
         {
             // useSuffix is forced to true, and the base result, which can be null, is returned
             // unchanged.
-            int? returnValueKeyIdentifier = base.InsertModule(databaseId, title, description, descriptionSearch, erdLinkStyle, erdShowTypes,
+            return base.InsertModule(databaseId, title, description, descriptionSearch, erdLinkStyle, erdShowTypes,
                 displayDocumentationNameMode, erdShowNullable, transaction, useSuffix: true);
-            return returnValueKeyIdentifier;
         }
 
         public override void UpdateModule(int moduleId, string title, string? description, string? descriptionSearch,
