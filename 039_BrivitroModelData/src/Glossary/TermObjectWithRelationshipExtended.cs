@@ -74,8 +74,7 @@ namespace Brivitro.Model.Data.Glossary
 
         public TermObjectWithRelationshipExtended DeepCopy()
         {
-            var copy = DataProcessing.DeepCopy(this);
-            return copy;
+            return DataProcessing.DeepCopy(this);
         }
 
         /// <summary>

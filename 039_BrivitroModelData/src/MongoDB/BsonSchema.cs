@@ -47,8 +47,7 @@ namespace Brivitro.Model.Data.MongoDB
                     var jValidator = options.GetValue("validator").ToBsonDocument();
                     if (jValidator.Contains("$jsonSchema"))
                     {
-                        var schema = jValidator.GetValue("$jsonSchema").ToBsonDocument();
-                        return schema;
+                        return jValidator.GetValue("$jsonSchema").ToBsonDocument();
                     }
                 }
             }

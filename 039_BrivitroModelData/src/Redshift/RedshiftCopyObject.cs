@@ -51,9 +51,7 @@ namespace Brivitro.Model.Data.Redshift
             script = script.Replace("\\n", " ");
             var regex = new Regex(Data.Redshift.RedshiftIndexFinder.RegexPreparationProperlySurrounded("FROM"), RegexOptions.IgnoreCase);
             int indexOfFromKeyword = Data.Redshift.RedshiftIndexFinder.FindUncommentedAndUnquotedRegexIndex(script, regex).Item2;
-            string location = Data.Redshift.RedshiftIndexFinder.GetValueAfterKeyWord(script[(indexOfFromKeyword + 1)..].Trim()).Trim('\'');
-
-            return location;
+            return Data.Redshift.RedshiftIndexFinder.GetValueAfterKeyWord(script[(indexOfFromKeyword + 1)..].Trim()).Trim('\'');
         }
     }
 }

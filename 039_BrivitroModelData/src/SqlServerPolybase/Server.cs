@@ -138,8 +138,7 @@ namespace Brivitro.Model.Data.SqlServerPolybase
             if (tableName == null)
                 tableName = string.Empty;
 
-            string combinedPath = serverLocation + (serverLocation.EndsWith("/") ? tableName : "/" + tableName);
-            return combinedPath;
+            return serverLocation + (serverLocation.EndsWith("/") ? tableName : "/" + tableName);
         }
     }
 }

@@ -107,11 +107,10 @@ namespace Brivitro.Model.Data.Common.CustomFields
             // then takes each pair's first two comma parts. Spaces in a key become underscores so
             // label keys can match the codes in FieldsToLoadCodes. A duplicate key makes
             // ToDictionary throw, and so does a pair with no comma.
-            var tuples = tmp.Substring(0, tmp.LastIndexOf(")")).Replace("),", ")").Split(')')
+            return tmp.Substring(0, tmp.LastIndexOf(")")).Replace("),", ")").Split(')')
                 .Select((value => value.Replace("\"", "").Replace("(", "").Replace(")", "")))
                 .Select(value => value.Split(','))
                 .ToDictionary(pair => pair[0].Trim().Replace(" ", "_"), pair => pair[1].Trim());
-            return tuples;
         }
 
         private static List<string> GetReaderColumnNames(IDataReader reader)
