@@ -221,7 +221,7 @@ namespace Brivitro.DataProcessing.CustomFields
 
         public IEnumerable<CustomFieldRowExtended> GetCustomFieldsDefinition(ObjectType? objectType, IEnumerable<ISupportsCustomFields> rows, bool anyMustHaveValue = true)
         {
-            var customFieldsDefinitions = Fields
+            return Fields
                 .Where
                     (x => x.IsFieldVisible(objectType, true)
                     && (anyMustHaveValue
@@ -230,8 +230,6 @@ namespace Brivitro.DataProcessing.CustomFields
                     )
                 )
                 .OrderBy(x => x.OrdinalPosition).ThenBy(x => x.Title);
-
-            return customFieldsDefinitions;
         }
         
         public List<CustomFieldRowExtended> GetVisibleFields(ObjectType? objectType)
