@@ -50,13 +50,12 @@ namespace Brivitro.Shared.Enums
         /// </summary>
         public static Dictionary<SSISConnectionType, string> GetSSISConnectionTypes()
         {
-            Dictionary<SSISConnectionType, string> dictionary = new Dictionary<SSISConnectionType, string>
+            return new Dictionary<SSISConnectionType, string>
             {
                 {SSISConnectionType.ISPAC, TypeToStringForDisplay(SSISConnectionType.ISPAC) },
                 {SSISConnectionType.DTSX, TypeToStringForDisplay(SSISConnectionType.DTSX) },
                 {SSISConnectionType.SERVER, TypeToStringForDisplay(SSISConnectionType.SERVER) }
             };
-            return dictionary;
         }
 
         /// <summary>
