@@ -509,21 +509,21 @@ namespace Brivitro.DataProcessing.CustomFields
         public static BaseWithCustomFields.CustomFieldWithValue GetCustomFieldWithValue(
             CustomFieldRow customField, string value)
         {
-            BaseWithCustomFields.CustomFieldWithValue cfwv =
+            BaseWithCustomFields.CustomFieldWithValue customFieldWithValue =
                 new BaseWithCustomFields.CustomFieldWithValue(ConvertToCustomField(customField, false), value);
             if (customField.IsOpenDefinitionType)
             {
                 if (customField.Type == CustomFieldTypeEnum.CustomFieldType.Checkbox)
                 {
-                    cfwv.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.None;
+                    customFieldWithValue.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.None;
                 }
                 else
                 {
-                    cfwv.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition;
+                    customFieldWithValue.CustomField.GeneralTypeChange = GeneralTypeChangeEnum.NormalToOpenSingleValueDefinition;
                 }
             }
 
-            return cfwv;
+            return customFieldWithValue;
         }
     }
 }
