@@ -5,6 +5,7 @@ using Brivitro.Shared.Enums;
 using System.Data.SqlClient;
 using Brivitro.Model.Data.Tools;
 using System.Data.Common;
+using Brivitro.Model.Configuration;
 
 namespace Brivitro.Model.Data.Object
 {
@@ -38,7 +39,7 @@ namespace Brivitro.Model.Data.Object
             {
                 // With no field list, all slots field1 to field100 are read into Fields[0] to
                 // Fields[99].
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < CustomFieldSettings.CUSTOM_FIELDS_COUNT; i++)
                 {
                     this.Fields[i] = TableauDataExtractor.GetValue(data[$"field{i + 1}"], ",", ": ");
                 }

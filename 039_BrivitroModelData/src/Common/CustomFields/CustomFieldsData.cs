@@ -1,4 +1,5 @@
 using Brivitro.Model.Extensions;
+using Brivitro.Model.Configuration;
 using Brivitro.Helpers.Extensions;
 using Brivitro.Model.Data.Common.CustomFieldsBase;
 using Brivitro.Model.Data.Common.Interfaces;
@@ -30,7 +31,7 @@ namespace Brivitro.Model.Data.Common.CustomFields
             var columnNames = GetReaderColumnNames(data);
             if (ObjectsToLoadCustomFields == null)
             {
-                for (var i = 0; i < 100; i++)
+                for (var i = 0; i < CustomFieldSettings.CUSTOM_FIELDS_COUNT; i++)
                 {
                     // Columns are named field1..field100 and map to Fields[0..99]; a missing
                     // column leaves that slot unchanged.
@@ -59,7 +60,7 @@ namespace Brivitro.Model.Data.Common.CustomFields
             {
                 // Unlike the reader overload, this reads all 100 fields without checking which
                 // columns exist.
-                for (var i = 0; i < 100; i++)
+                for (var i = 0; i < CustomFieldSettings.CUSTOM_FIELDS_COUNT; i++)
                 {
                     Fields[i] = data.Field<string>($"field{i + 1}");
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Brivitro.Model.Configuration;
 using Brivitro.Model.Data.Tables.Tables;
 using Brivitro.Model.Data.Tools;
 using Newtonsoft.Json.Linq;
@@ -84,7 +85,7 @@ namespace Brivitro.Model.Data.Tables.Columns
             // "field100" into indexes 0 to 99.
             if (FieldsToLoadIds == null)
             {
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < CustomFieldSettings.CUSTOM_FIELDS_COUNT; i++)
                 {
                     Fields[i] = TableauDataExtractor.GetValue(data[string.Format("field{0}",i+1)], ",", ": ");
                 }

@@ -1,4 +1,5 @@
 using Brivitro.Model.Data.Reports;
+using Brivitro.Model.Configuration;
 
 namespace Brivitro.Model.Data.Tables.Columns
 {
@@ -19,11 +20,11 @@ namespace Brivitro.Model.Data.Tables.Columns
             // With the 900-byte index limit the name gets 398 characters when there is no title
             // and 198 when there is one; without the limit it gets 500.
             int nameMaxLength = isDbVersionWith900BytesNonClusteredIndexLimit
-                ? data.Title == null ? 398 : 198
-                : 500;
+                ? data.Title == null ? MaximumLengthSettings.COLUMN_NAME_MAX_LENGTH_LEGACY_SQL_SERVER : 198
+                : MaximumLengthSettings.COLUMN_NAME_MAX_LENGTH;
             int titleMaxLength = isDbVersionWith900BytesNonClusteredIndexLimit
-                ? 200
-                : 250;
+                ? MaximumLengthSettings.COLUMN_TITLE_MAX_LENGTH_LEGACY_SQL_SERVER
+                : MaximumLengthSettings.COLUMN_TITLE_MAX_LENGTH;
             if (nameMaxLength > 0)
                 if (data.Name?.Length > nameMaxLength)
                     data.Name = data.Name.Substring(0, nameMaxLength);
