@@ -129,7 +129,7 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
         public static DbCommand SetCustomFieldsForSelect(this DbCommand command, string prefix = "", string parameterName = "CUSTOM_FIELDS")
         {
             StringBuilder sb = new StringBuilder();
-            for (int i = 1; i <= 100; i++)
+            for (int i = 1; i <= Brivitro.Data.Base.Tools.Settings.MAX_CF_NUMBER; i++)
             {
                 string pref = String.IsNullOrWhiteSpace(prefix) ? String.Empty : "[" + prefix + "].";
                 var fieldName = String.Format("field{0}", i);
