@@ -67,19 +67,18 @@ namespace Brivitro.Shared.Enums
         }
 
         /// <summary>
-        /// Uses literals that must stay equal to the public constants. Null is returned only for a
-        /// value outside the enum.
+        /// Null is returned only for a value outside the enum.
         /// </summary>
         public static int? GetLookupIndex(SnowflakeAuthMethodEnum authenticationType)
         {
             switch (authenticationType)
             {
                 case SnowflakeAuthMethodEnum.LoginPassword:
-                    return 1;
+                    return LOGIN_PASSWORD;
                 case SnowflakeAuthMethodEnum.SSO_ExternalBrowser:
-                    return 2;
+                    return SSO_EXTERNAL_BROWSER;
                 case SnowflakeAuthMethodEnum.KeyPairAuthentication:
-                    return 3;
+                    return KEY_PAIR_AUTHENTICATION;
                 default:
                     return null;
             }
@@ -93,11 +92,11 @@ namespace Brivitro.Shared.Enums
             if(index != null)
             switch (index)
             {
-                case 1:
+                case LOGIN_PASSWORD:
                     return SnowflakeAuthMethodEnum.LoginPassword;
-                    case 2:
+                    case SSO_EXTERNAL_BROWSER:
                     return SnowflakeAuthMethodEnum.SSO_ExternalBrowser;
-                    case 3:
+                    case KEY_PAIR_AUTHENTICATION:
                     return SnowflakeAuthMethodEnum.KeyPairAuthentication;
                 default:
                     break;
