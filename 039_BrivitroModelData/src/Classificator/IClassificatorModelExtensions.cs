@@ -13,7 +13,7 @@ namespace Brivitro.Model.Data.Classificator
         /// </summary>
         public static int GetFirstNotUsedFieldNumber(this IClassificatorModel classificatorModel)
         {
-            for (int i = 1; i <= 5; ++i)
+            for (int i = 1; i <= Classification.NUMBER_OF_CLASSIFICATION_FIELDS; ++i)
                 if (classificatorModel.UsedFields?.Any(x => x.Number == i) == false)
                     return i;
             return 0;
