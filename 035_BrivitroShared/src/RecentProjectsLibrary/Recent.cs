@@ -44,7 +44,7 @@ namespace Brivitro.Shared.RecentProjectsLibrary
 
             // Limited to ten entries: the last one, the oldest, is dropped before the insert. If
             // that last entry is null, nothing is added.
-            if (Projects.Count >= 10)
+            if (Projects.Count >= RecentProjectsHelper.MAX_RECENT_PROJECTS)
             {
                 var last = Projects.LastOrDefault();
                 if (last == null)
