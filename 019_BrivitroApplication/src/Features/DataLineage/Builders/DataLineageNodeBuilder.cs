@@ -111,8 +111,8 @@ public class DataLineageNodeBuilder
                 var children = gr.Value.ObjectIds
                     .Select(objectId => new ObjectIdWithType(objectId, gr.Key))
                     .Select(link => new DataLineagePortBuilder()
-                        .SetObject((ILink)link, assets)
-                        .SetPortId((ILink)link)
+                        .SetObject(link, assets)
+                        .SetPortId(link)
                         .SetHasLink()
                         .Build());
 

@@ -13,9 +13,9 @@ public static class DataLineagePortLinksCreator
     /// </summary>
     public static IEnumerable<DataLineagePortLink> CreateFlowDataSourcePortLinks(BaseDataLineageDataSourceContext contextObject, IList<DataLineageDataSourceContext> flowObjects)
         => flowObjects.SelectMany(flowObject => flowObject.LinkedChildren.Select(link => new DataLineagePortLinkBuilder()
-            .SetNodeIdFrom((ILink)link.From.Parent)
+            .SetNodeIdFrom(link.From.Parent)
             .SetPortIdFrom(GetPortId(link.From, [flowObject, contextObject]))
-            .SetNodeIdTo((ILink)link.To.Parent)
+            .SetNodeIdTo(link.To.Parent)
             .SetPortIdTo(GetPortId(link.To, [flowObject, contextObject]))
             .Build()))
             .Where(portLink => portLink.PortIdFrom != portLink.PortIdTo).Distinct();
@@ -28,9 +28,9 @@ public static class DataLineagePortLinksCreator
     public static IEnumerable<DataLineagePortLink> CreateContextDataSourcePortLinks(DataLineageDataSourceContext contextObject)
        => contextObject.LinkedChildren.Where(link => link.From.Parent == link.To.Parent)
            .Select(link => new DataLineagePortLinkBuilder()
-                .SetNodeIdFrom((ILink)link.From.Parent)
+                .SetNodeIdFrom(link.From.Parent)
                 .SetPortIdFrom(GetPortId(link.From, [contextObject]))
-                .SetNodeIdTo((ILink)link.To.Parent)
+                .SetNodeIdTo(link.To.Parent)
                 .SetPortIdTo(GetPortId(link.To, [contextObject]))
                 .Build())
            .Where(portLink => portLink.PortIdFrom != portLink.PortIdTo).Distinct();

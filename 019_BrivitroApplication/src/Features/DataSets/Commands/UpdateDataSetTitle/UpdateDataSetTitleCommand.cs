@@ -27,7 +27,7 @@ public class UpdateDataSetCommandHandler : ICommandRequestHandler<UpdateDataSetT
 		// unchanged, and setting Title then makes Title the only column written.
 		var dataSet = new Tables { TableId = request.Id };
 		unitOfWork.DataSetsRepository.Attach(dataSet);
-		((BaseDatabaseObject)dataSet).Title = request.Title;
+		dataSet.Title = request.Title;
 		try
 		{
 			// If no row has this TableId, the update affects zero rows. Entity Framework reports

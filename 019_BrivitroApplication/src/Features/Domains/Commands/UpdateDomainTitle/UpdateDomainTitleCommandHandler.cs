@@ -23,7 +23,7 @@ public class UpdateDomainTitleCommandHandler : ICommandRequestHandler<UpdateDoma
             DomainId = request.Id,
         };
         unitOfWork.DomainsRepository.Attach(createdDomain);
-        ((BaseInformationArchitectureObject)createdDomain).Title = request.Title;
+        createdDomain.Title = request.Title;
 
         try
         {

@@ -16,7 +16,7 @@ internal sealed class GetDetailedDomainQueryHandler
     public async Task<Result<DetailedDomainResponse>> Handle(GetDetailedDomainQuery request, 
         CancellationToken cancellationToken)
     {
-        var domain = await ((IAssetRepository)unitOfWork.DomainsRepository).ProjectToFirstOrDefaultWithoutPermissionsAsync<DetailedDomainResponse>(
+        var domain = await unitOfWork.DomainsRepository.ProjectToFirstOrDefaultWithoutPermissionsAsync<DetailedDomainResponse>(
             request.Id, cancellationToken);
 
         return domain is not null
