@@ -35,7 +35,7 @@ namespace Brivitro.Repository.Services.Features.Feedback.Builders
         {
             result.Comment = model.Comment;
             result.Updated = model.LastModificationDate;
-            result.Rating = (int?)model.Rating;
+            result.Rating = model.Rating;
             result.Resolved = model.Resolved;
             // Open/close actions apply to Comment feedback only once Resolved has been set, and to
             // Warning feedback always. Example: a Comment with Resolved false is closeable, and a
