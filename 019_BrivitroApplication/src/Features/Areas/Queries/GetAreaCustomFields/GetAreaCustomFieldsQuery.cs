@@ -45,8 +45,7 @@ public class GetAreaCustomFieldsQueryValidator : AbstractValidator<GetAreaCustom
                 RuleFor(query => query.AreaId)
                     .MustAsync(async (areaId, cancellationToken) =>
                     {
-                        bool areaExists = await unitOfWork.AreasRepository.ExistsAsync(areaId, cancellationToken);
-                        return areaExists;
+                        return await unitOfWork.AreasRepository.ExistsAsync(areaId, cancellationToken);
                     })
                     .WithMessage(AreaErrors.notFound.Description)
                     .WithErrorCode(AreaErrors.notFound.Code);

@@ -82,8 +82,7 @@ public class CreateBookmarkCommandValidator : AbstractValidator<CreateBookmarkCo
             RuleFor(createBookmarkCommand => createBookmarkCommand)
                 .MustAsync(async (createBookmarkCommand, cancellationToken) =>
                 {
-                    var exists = await unitOfWork.ObjectsCompositeRepository.ExistsAsync(createBookmarkCommand, cancellationToken);
-                    return exists;
+                    return await unitOfWork.ObjectsCompositeRepository.ExistsAsync(createBookmarkCommand, cancellationToken);
                 })
                 .WithErrorCode(BookmarkErrors.objectNotFound.Code)
                 .WithMessage(BookmarkErrors.objectNotFound.Description)

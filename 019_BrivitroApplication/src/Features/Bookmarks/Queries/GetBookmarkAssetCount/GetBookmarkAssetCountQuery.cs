@@ -29,7 +29,6 @@ internal sealed class GetBookmarkAssetCountQueryHandler : IQueryRequestHandler<G
     /// </summary>
     public async Task<Result<int>> Handle(GetBookmarkAssetCountQuery request, CancellationToken cancellationToken)
     {
-        var count = await _unitOfWork.BookmarksRepository.GetBookmarkAssetCount(request, cancellationToken: cancellationToken);
-        return count;
+        return await _unitOfWork.BookmarksRepository.GetBookmarkAssetCount(request, cancellationToken: cancellationToken);
     }
 }

@@ -67,9 +67,7 @@ internal sealed class GetBookmarkAssetsQueryHandler:IQueryRequestHandler<GetBook
         var dataSourceQuery = new GetDataSourcesAndGlossariesQuery();
         // Value is read without checking the result, so a failed data source query surfaces as an
         // exception here.
-        var dataSources = (await _mediator.Send(dataSourceQuery, cancellationToken)).Value.Items.ToList();
-
-        return dataSources;
+        return (await _mediator.Send(dataSourceQuery, cancellationToken)).Value.Items.ToList();
     }
 
     private async Task<IReadOnlyList<SimpleDomainResponse>> GetDomains(IReadOnlyList<BaseAssetModel> assets, CancellationToken cancellationToken)
@@ -94,9 +92,7 @@ internal sealed class GetBookmarkAssetsQueryHandler:IQueryRequestHandler<GetBook
             Filters = $"id=={string.Join('|', domainIds)}"
         });
         
-        var domains = (await _mediator.Send(domainQuery, cancellationToken)).Value.Items.ToList();
-
-        return domains;
+        return (await _mediator.Send(domainQuery, cancellationToken)).Value.Items.ToList();
     }
 
     private async Task<IReadOnlyList<BaseAssetModel>> GetParents(IReadOnlyList<BaseAssetModel> assets,
@@ -109,7 +105,6 @@ internal sealed class GetBookmarkAssetsQueryHandler:IQueryRequestHandler<GetBook
 
         // Parents are read without permission checks, so a bookmarked child can show a parent the
         // user could not open directly.
-        var parents = await _unitOfWork.ObjectsCompositeRepository.GetObjectsWithoutPermissions<BaseAssetModel>(parentLinks, cancellationToken);
-        return parents;
+        return await _unitOfWork.ObjectsCompositeRepository.GetObjectsWithoutPermissions<BaseAssetModel>(parentLinks, cancellationToken);
     }
 }

@@ -53,9 +53,7 @@ internal sealed class GetDataSourceLineageDiagramInflowQueryHandler : IQueryRequ
             inflowObjects
         );
 
-        var result = new GetDataSourceLineageDiagramResponse { Nodes = nodes, Links = links, PortLinks = portLinks };
-
-        return result;
+        return new GetDataSourceLineageDiagramResponse { Nodes = nodes, Links = links, PortLinks = portLinks };
     }
 
     /// <summary>
@@ -78,8 +76,6 @@ internal sealed class GetDataSourceLineageDiagramInflowQueryHandler : IQueryRequ
         // any source id met in the inflow objects.
         var allProcesses = await unitOfWork.DataSourcesRepository.ProjectToListWithoutPermissionsAsync<CommonModels.Models.Features.DataSources.SimpleDataSourceDTO>(cancellationToken);
 
-        var nodes = DataLineageNodeCreator.GetInflowNodes(inflowObjects, allProcesses, assets);
-
-        return nodes;
+        return DataLineageNodeCreator.GetInflowNodes(inflowObjects, allProcesses, assets);
     }
 }

@@ -24,7 +24,6 @@ internal sealed class GetDataSourceCustomFieldsQueryHandler : IQueryRequestHandl
     {
         // Unlike the other lookups, this one uses the data sources repository, which already
         // returns a result.
-        Result<CustomFieldCollection> response = await unitOfWork.DataSourcesRepository.GetCustomFieldsAsync(request.DataSourceId, cancellationToken);
-        return response;
+        return await unitOfWork.DataSourcesRepository.GetCustomFieldsAsync(request.DataSourceId, cancellationToken);
     }
 }

@@ -19,8 +19,7 @@ public class DeleteDomainCommandValidator : AbstractValidator<DeleteDomainComman
                     RuleFor(query => query.DomainId)
                         .MustAsync(async (domainId, cancellationToken) =>
                         {
-                            bool exist = await unitOfWork.DomainsRepository.ExistsAsync(domainId, cancellationToken);
-                            return exist;
+                            return await unitOfWork.DomainsRepository.ExistsAsync(domainId, cancellationToken);
                         }).WithErrorCode(DomainErrors.notFound.Code)
                         .WithMessage(DomainErrors.notFound.Description);
                 });

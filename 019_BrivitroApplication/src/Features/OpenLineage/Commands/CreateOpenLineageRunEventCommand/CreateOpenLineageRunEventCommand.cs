@@ -54,8 +54,7 @@ internal sealed class CreateOpenLineageRunEventCommandHandler : ICommandRequestH
                 EventType = request.EventData.EventType
             };
 
-            var dbResult = await unitOfWork.OpenLineageEventsRepository.CreateAsync(openLineageEvent, cancellationToken);
-            return dbResult;
+            return await unitOfWork.OpenLineageEventsRepository.CreateAsync(openLineageEvent, cancellationToken);
         }
         catch (JsonException)
         {

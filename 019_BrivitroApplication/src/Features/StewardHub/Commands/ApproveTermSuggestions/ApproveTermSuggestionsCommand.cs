@@ -202,10 +202,9 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
     {
         // Only the first match is used; a null or empty result gives null, which the handler
         // reports as notFound.
-        var suggestion = (await unitOfWork.TermSuggestionsRepository.GetTermSuggestionsByIds(
+        return (await unitOfWork.TermSuggestionsRepository.GetTermSuggestionsByIds(
             new[] { suggestionId },
             cancellationToken))?.FirstOrDefault();
-        return suggestion;
     }
 
     private async Task<WorkflowStatuses> GetDefaultTermWorkflowStatus(CancellationToken cancellationToken = default)
@@ -216,8 +215,7 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
         };
         // Value is taken without checking the query result, so a failed lookup is not handled
         // here.
-        var typeGlossaryTermDefaultStatus = (await mediator.Send(query, cancellationToken)).Value;
-        return typeGlossaryTermDefaultStatus;
+        return (await mediator.Send(query, cancellationToken)).Value;
     }
 
     private Task ApproveSuggestion(SuggestionsGlossaryTerms suggestion,
@@ -240,8 +238,6 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
 
         // Example: requested {1, 2, 3} with permitted {1, 3} gives {2}. Except also drops
         // duplicates, and the sequence is evaluated lazily.
-        var notPermittedColumns =
-            request.ColumnIdsToLink.Except(permittedColumns.Select(col => col.Column.Id));
-        return notPermittedColumns;
+        return request.ColumnIdsToLink.Except(permittedColumns.Select(col => col.Column.Id));
     }
 }

@@ -21,8 +21,7 @@ public class GetDashboardTabsByGuidQueryAuthorizer : PermissionAuthorizer<GetDas
 
                 // The lookup result is dereferenced directly, so this relies on the validator
                 // having already confirmed the dashboard exists.
-                var permissionCheck = getDashboardTabsByGuid.RoleAction == advancedRoleAction;
-                return permissionCheck;
+                return getDashboardTabsByGuid.RoleAction == advancedRoleAction;
             });
     }
 }

@@ -25,9 +25,7 @@ internal sealed class GetGlossaryEntryCustomFieldsQueryHandler : IQueryRequestHa
     /// </summary>
     public async Task<Result<CustomFieldCollection>> Handle(GetGlossaryEntryCustomFieldsQuery request, CancellationToken cancellationToken)
     {
-        var customFields = await unitOfWork.GlossaryEntriesRepository.GetCustomFieldsAsync(request.GlossaryEntryId, cancellationToken);
-
-        return customFields;
+        return await unitOfWork.GlossaryEntriesRepository.GetCustomFieldsAsync(request.GlossaryEntryId, cancellationToken);
     }
 }
 

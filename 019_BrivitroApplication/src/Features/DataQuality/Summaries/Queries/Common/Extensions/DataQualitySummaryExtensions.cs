@@ -108,9 +108,7 @@ public static class DataQualitySummaryExtensions
             return 100;
         }
 
-        double result = Math.Min(Math.Round(averageValidity.Value,2), 99.99);
-
-        return result;
+        return Math.Min(Math.Round(averageValidity.Value,2), 99.99);
     }
     
     /// <summary>
