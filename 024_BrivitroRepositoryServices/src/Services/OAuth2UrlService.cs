@@ -21,8 +21,7 @@ public class OAuth2UrlService : IOAuth2UrlService
     {
         var request = httpContextAccessor.HttpContext.Request;
         var protocol = GetProtocol(request);
-        var dynamicUrl = $"{protocol}://{request.Host}{request.PathBase}{path}";
-        return dynamicUrl;
+        return $"{protocol}://{request.Host}{request.PathBase}{path}";
     }
 
     /// <summary>

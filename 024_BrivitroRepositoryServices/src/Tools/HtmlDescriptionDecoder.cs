@@ -44,8 +44,7 @@ public static class HtmlDescriptionDecoder
     {
         if (html == null)
             return null;
-        string decodedTable = DecodeTable(DecodePreTag(FixMargins(html)));
-        return decodedTable;
+        return DecodeTable(DecodePreTag(FixMargins(html)));
     }
 
     public static string DecodeToWebControl(string? input)
@@ -53,8 +52,7 @@ public static class HtmlDescriptionDecoder
         if (string.IsNullOrWhiteSpace(input))
             return string.Empty;
         var editorHtmlToKendoHtml = ParseCodeBlockToPre(DecreaseMargin(NormalizeListInTables(input)));
-        var parsedForWebEditor = ParseClassToInlineStyles(editorHtmlToKendoHtml);
-        return parsedForWebEditor;
+        return ParseClassToInlineStyles(editorHtmlToKendoHtml);
     }
 
     private static string FixMargins(string html)

@@ -158,8 +158,7 @@ public class SearchFilters
     {
         if (sourceIds.Any())
         {
-            IList<int> intersecsIds = sourceIds.Intersect(filterIds).ToList();
-            return intersecsIds;
+            return sourceIds.Intersect(filterIds).ToList();
         }
         return filterIds;
     }

@@ -150,9 +150,7 @@ namespace Brivitro.Repository.Services.Features.Classification.Services
                 }
             }
 
-            var results = new CollectionDTO<ClassificationTableStats>(list.AsEnumerable());
-
-            return results;
+            return new CollectionDTO<ClassificationTableStats>(list.AsEnumerable());
         }
 
         /// <summary>

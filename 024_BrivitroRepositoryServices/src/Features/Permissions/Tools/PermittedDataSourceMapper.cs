@@ -56,8 +56,7 @@ namespace Brivitro.Repository.Services.Features.Permissions.Tools
                     p.DatabaseId == dataSource.ContainerId && p.ObjectType == dataSource.Class;
 
             // The result is lazy; the predicates run again each time it is enumerated.
-            var contextPermissions = permissions.Where(x => isRepositoryPermission(x) || isContainerPermission(x)).Select(x => new PermissionDTO(x));
-            return contextPermissions;
+            return permissions.Where(x => isRepositoryPermission(x) || isContainerPermission(x)).Select(x => new PermissionDTO(x));
         }
     }
 }

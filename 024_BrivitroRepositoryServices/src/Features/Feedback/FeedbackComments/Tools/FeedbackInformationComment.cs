@@ -19,8 +19,7 @@ public class FeedbackInformationComment
             // Any non-Open action here is Close, since Comment returned earlier. Example: "jdoe
             // closed this warning".
             var actionVerb = action == ActionTypeEnum.ActionType.Open ? "opened" : "closed";
-            var generatedComment = $"{login} {actionVerb} this {FeedbackTypeEnum.TypeToDisplayName(type).ToLower()}";
-            return generatedComment;
+            return $"{login} {actionVerb} this {FeedbackTypeEnum.TypeToDisplayName(type).ToLower()}";
         }
     }
 }

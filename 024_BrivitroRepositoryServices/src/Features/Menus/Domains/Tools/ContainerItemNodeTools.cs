@@ -107,8 +107,7 @@ public static class ContainerItemNodeTools
                 return null;
 
             // Remove TERM_ prefix and F suffix
-            var decodedObjectType = nodeId.Substring(5, nodeId.Length - 1 - 5);
-            return decodedObjectType;
+            return nodeId.Substring(5, nodeId.Length - 1 - 5);
         }).Where(termSubtype => termSubtype != null).ToList();
         return decodedObjectTypes.Distinct().ToList();
     }
