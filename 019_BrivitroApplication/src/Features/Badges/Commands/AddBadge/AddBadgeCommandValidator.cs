@@ -12,7 +12,7 @@ public class AddBadgeCommandValidator : AbstractValidator<AddBadgeCommand>
         // The uniqueness lookup runs only when the title is non-empty and at most 50 characters.
         RuleFor(command => command.Title)
             .NotEmpty()
-            .MaximumLength(50).WithMessage(BadgeErrors.titleTooLong.Description).WithErrorCode(BadgeErrors.titleTooLong.Code)
+            .MaximumLength(BadgeConsts.BADGE_TITLE_MAX_LENGTH).WithMessage(BadgeErrors.titleTooLong.Description).WithErrorCode(BadgeErrors.titleTooLong.Code)
             .DependentRules(() =>
             {
                 RuleFor(command => command.Title)
@@ -24,7 +24,7 @@ public class AddBadgeCommandValidator : AbstractValidator<AddBadgeCommand>
             });
         
         RuleFor(command => command.Description)
-            .MaximumLength(200).WithMessage(BadgeErrors.descriptionTooLong.Description).WithErrorCode(BadgeErrors.descriptionTooLong.Code);
+            .MaximumLength(BadgeConsts.BADGE_DESCRIPTION_MAX_LENGTH).WithMessage(BadgeErrors.descriptionTooLong.Description).WithErrorCode(BadgeErrors.descriptionTooLong.Code);
 
         RuleFor(command => command.IconType)
             .NotEmpty();

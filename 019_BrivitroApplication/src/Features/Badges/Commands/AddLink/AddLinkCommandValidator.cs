@@ -17,7 +17,7 @@ public class AddLinkCommandValidator : AbstractValidator<AddLinkCommand>
             .MustBeValidObjectType();
         
         RuleFor(addLinkCommand => addLinkCommand.Comment)
-            .MaximumLength(200).WithMessage(BadgeErrors.commentTooLong.Description).WithErrorCode(BadgeErrors.commentTooLong.Code);
+            .MaximumLength(BadgeConsts.BADGE_COMMENT_MAX_LENGTH).WithMessage(BadgeErrors.commentTooLong.Description).WithErrorCode(BadgeErrors.commentTooLong.Code);
         
         // DependentRules run the repository lookup only when the id itself passed MustBeValidId,
         // so a malformed id costs no database query.

@@ -27,7 +27,7 @@ public class EditBadgeCommandValidator : AbstractValidator<EditBadgeCommand>
 		// code.
 		RuleFor(command => command.Title)
 			.NotEmpty()
-			.MaximumLength(50)
+			.MaximumLength(BadgeConsts.BADGE_TITLE_MAX_LENGTH)
 			.WithErrorCode(BadgeErrors.titleTooLong.Code)
 			.WithMessage(BadgeErrors.titleTooLong.Description)
 			.DependentRules(() =>
@@ -47,7 +47,7 @@ public class EditBadgeCommandValidator : AbstractValidator<EditBadgeCommand>
 			});
 
 		RuleFor(command => command.Description)
-			.MaximumLength(200)
+			.MaximumLength(BadgeConsts.BADGE_DESCRIPTION_MAX_LENGTH)
 			.WithErrorCode(BadgeErrors.descriptionTooLong.Code)
 			.WithMessage(BadgeErrors.descriptionTooLong.Description);
 

@@ -16,7 +16,7 @@ public class EditLinkCommandValidator : AbstractValidator<EditLinkCommand>
 
 		// Comment is capped at 200 characters; an empty comment passes this rule.
 		RuleFor(addLinkCommand => addLinkCommand.Comment)
-			.MaximumLength(200)
+			.MaximumLength(BadgeConsts.BADGE_COMMENT_MAX_LENGTH)
 			.WithErrorCode(BadgeErrors.commentTooLong.Code)
 			.WithMessage(BadgeErrors.commentTooLong.Description);
 
