@@ -6,6 +6,7 @@ namespace Brivitro.Application.Features.CustomFields.Validators;
 
 using System;
 using System.Linq;
+using Application.Common.Tools;
 using Application.Features.CustomFields.Errors;
 using Helpers.Consts;
 using Helpers.CustomFields;
@@ -26,7 +27,7 @@ public static class CustomFieldCustomValidators
                     .NotEmpty()
                     .Must(title => !CustomFieldsConsts.forbiddenCustomFieldsNames.Contains(title.ToLower()))
                         .WithErrorCode(CustomFieldErrors.forbiddenTitle.Code).WithMessage(CustomFieldErrors.forbiddenTitle.Description)
-                    .Must(title => title.Length <= 250)
+                    .Must(title => title.Length <= DictionaryValues.FIELD_TITLE_LENGTH)
                         .WithErrorCode(CustomFieldErrors.titleTooLong.Code).WithMessage(CustomFieldErrors.titleTooLong.Description);
             })
             .ChildRules(

@@ -1,4 +1,5 @@
 using System;
+using Brivitro.Application.Common.Tools;
 using Brivitro.Persistence.Common.Enums;
 using Brivitro.Repository.EntityFrameworkModel.Interfaces;
 using System.Collections.Generic;
@@ -129,7 +130,7 @@ public static class PermissionTools
             return [];
         }
 
-        var generalPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == -1)?.GetValidActions();
+        var generalPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == DictionaryValues.REPOSITORY_PERMISSION_OBJECT_ID)?.GetValidActions();
         var currentPermissions = permissionObjects.FirstOrDefault(x => x.ObjectId == objectId)?.GetValidActions();
         // A missing general or object-specific entry counts as an empty list.
         return (generalPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Concat(currentPermissions ?? Enumerable.Empty<RoleActionType.RoleAction>()).Distinct().ToArray();
