@@ -1,4 +1,5 @@
 using Brivitro.Application.Features.DataLineage.Creators;
+using Brivitro.Application.Features.DataLineage.Tools;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Shared.Enums;
 
@@ -115,6 +116,6 @@ public class BaseDataLineageDataSourceContext
     {
         HasMoreChildrenThanLimit = ChildrenByObjectType
             .SelectMany(dct => dct.Value.ObjectIds)
-            .Count() > 20;
+            .Count() > DataLineageConfigurations.MAX_GROUP_PORT_COUNT;
     }
 }
