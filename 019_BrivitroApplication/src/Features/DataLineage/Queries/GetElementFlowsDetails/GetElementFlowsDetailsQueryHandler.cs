@@ -82,9 +82,9 @@ internal sealed class GetElementFlowsDetailsQueryHandler : IQueryRequestHandler<
     private async Task<IEnumerable<SimpleDataSourceDTO>> GetDataSources(CancellationToken cancellationToken = default)
     {
         var getObjectNamesQuery = new GetDataSourcesAndGlossariesQuery();
-        var asd = await _mediator.Send(getObjectNamesQuery, cancellationToken);
+        var response = await _mediator.Send(getObjectNamesQuery, cancellationToken);
 
-        return asd.Value.Items;
+        return response.Value.Items;
     }
     
     /// <summary>

@@ -186,7 +186,7 @@ namespace Brivitro.Application.Features.Workflows.Assets.Terms
                         glossaryTermWithAreaLink
                         , cacheAreaAncestor
                     })
-                .Join(repositoryDbContext.Permissions, gtalcaa => gtalcaa.cacheAreaAncestor.AncestorId
+                .Join(repositoryDbContext.Permissions, glossaryTermWithAreaLinkWithCacheAreaAncestor => glossaryTermWithAreaLinkWithCacheAreaAncestor.cacheAreaAncestor.AncestorId
                     , permission => permission.DatabaseId
                     , (glossaryTermWithAreaLinkWithCacheAreaAncestor, permission) => new
                     {
