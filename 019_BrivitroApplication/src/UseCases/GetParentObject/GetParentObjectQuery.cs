@@ -47,12 +47,10 @@ namespace Brivitro.Application.UseCases.GetParentObject
             }
 
             // Only the first match is used if the repository returns more than one.
-            var convertedObject = new SimpleAssetResponseBuilder()
+            return new SimpleAssetResponseBuilder()
                 .SetAsset(objects.FirstOrDefault())
                 .Build()
                 .Asset;
-
-            return convertedObject;
         }
     }
 

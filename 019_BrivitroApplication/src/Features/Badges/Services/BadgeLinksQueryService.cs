@@ -212,12 +212,10 @@ internal class BadgeLinksQueryService : IBadgeLinksQueryService
     {
         // The permission service is chosen per object type, and it checks the BadgesEdit action
         // for this object.
-        var result = await _objectPermissionFactory
+        return await _objectPermissionFactory
             .GetService(objectType)
             .IsUserPermittedToSpecificActionsAsync(objectId,
                 RoleActionType.RoleAction.Badge
         );
-
-        return result;
     }
 }

@@ -48,9 +48,8 @@ public class DeleteBookmarkCommandValidator : AbstractValidator<DeleteBookmarkCo
             RuleFor(deleteBookmarkCommand => deleteBookmarkCommand)
                 .MustAsync(async (deleteBookmarkCommand, cancellationToken) =>
                 {
-                    var exists = await unitOfWork.BookmarksRepository.ExistAsync(deleteBookmarkCommand.ObjectType,
+                    return await unitOfWork.BookmarksRepository.ExistAsync(deleteBookmarkCommand.ObjectType,
                         deleteBookmarkCommand.ObjectId, cancellationToken);
-                    return exists;
                 })
                 .WithErrorCode(BookmarkErrors.bookmarkNotFound.Code)
                 .WithMessage(BookmarkErrors.bookmarkNotFound.Description)

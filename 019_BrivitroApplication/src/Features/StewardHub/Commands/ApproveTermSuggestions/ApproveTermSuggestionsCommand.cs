@@ -167,9 +167,8 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
 
         // Columns the user cannot edit drop out here, so the result can be shorter than the
         // requested ids.
-        var permittedColumns = await unitOfWork.ColumnsRepository
+        return await unitOfWork.ColumnsRepository
             .ProjectToListWithEditPermissionsAsync<ColumnWithParentObjectModel>(validColumnIds, cancellationToken);
-        return permittedColumns;
     }
 
     /// <summary>

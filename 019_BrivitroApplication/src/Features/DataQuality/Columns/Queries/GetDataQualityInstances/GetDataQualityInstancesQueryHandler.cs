@@ -76,9 +76,8 @@ internal sealed class GetDataQualityInstancesQueryHandler
     {
         // Distinct keeps each table id once when several checks sit on columns of the same table.
         var tableIds = dataQualityColumnRawInstances.Select(instance => instance.TableId).Distinct();
-        var permissions = await _unitOfWork.TablePermissionsRepository
+        return await _unitOfWork.TablePermissionsRepository
             .GetTablesPermissionsByCurrentUserIdAsync(tableIds);
-        return permissions;
     }
 
     private async Task<IEnumerable<PermissionsObjectFullModel>> GetDatabasesPermissions(
@@ -87,8 +86,7 @@ internal sealed class GetDataQualityInstancesQueryHandler
         // Database ids are collected for every instance, not just custom-SQL ones, although only
         // custom-SQL checks read these permissions.
         var databaseIds = dataQualityColumnRawInstances.Select(instance => instance.DatabaseId).Distinct();
-        var permissions = await _unitOfWork.DataSourcePermissionsRepository
+        return await _unitOfWork.DataSourcePermissionsRepository
             .GetDatabasesPermissionsByCurrentUserIdAsync(databaseIds);
-        return permissions;
     }
 }
