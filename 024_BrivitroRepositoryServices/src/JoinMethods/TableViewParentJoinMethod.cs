@@ -38,9 +38,8 @@ namespace Brivitro.Repository.Services.JoinMethods
 
                 // Union drops duplicates, so a join requested through both the parent options and
                 // a foreign or primary context is passed only once.
-                var result = new TablesEntityDTOBuilderObsolete().Build(data, showSchema,
+                return new TablesEntityDTOBuilderObsolete().Build(data, showSchema,
                     join: databaseTablesJoins.Union(foreignDatabaseJoins).Union(primaryDatabaseJoins).ToArray());
-                return result;
             }
 
             return null;
