@@ -53,20 +53,20 @@ public sealed class AIDescriptionTests(SeedB api) : IClassFixture<SeedB>, IDispo
     public async Task GeneratedDescriptionOfATableComesFromTheEngineEndpointAndIsStored()
     {
         string endpoint = StartListener("Orders placed by customers.");
-        var engine = new ConfigurationAdaltaLios
+        var engine = new ConfigurationAIEngines
         {
             Name = "orders-deployment", EngineType = "gpt-4o", Platform = AIPlatformEnum.GetName(AIPlatformEnum.AIPlatform.AzureOpenAI),
             MaxTokens = 500, Temperature = 0.2, AuthenticationToken = "test-key", Endpoint = endpoint, LastModificationDate = DateTime.Now,
         };
         using (var context = api.Database.NewContext())
         {
-            context.ConfigurationAdaltaLios.Add(engine);
+            context.ConfigurationAIEngines.Add(engine);
             await context.SaveChangesAsync();
         }
         var client = api.Client();
 
         var generated = await client.GetFromJsonAsync<JsonElement>(
-            $"/api/Ai/generate-ai-description?id=101&objectClass=Table&engineId={engine.ConfigurationAdaltaLioId}");
+            $"/api/Ai/generate-ai-description?id=101&objectClass=Table&engineId={engine.ConfigurationAIEngineId}");
         string description = generated.GetProperty("description").GetString();
         Assert.Equal("Orders placed by customers.", description);
         Assert.StartsWith("/openai/deployments/orders-deployment/chat/completions", Assert.Single(paths));
@@ -74,7 +74,7 @@ public sealed class AIDescriptionTests(SeedB api) : IClassFixture<SeedB>, IDispo
         var stored = await client.PostAsJsonAsync("/api/Ai/put-ai-descriptions", new PutAiDescriptionCommand
         {
             ObjectsToUpdate = new[] { new AIDescriptionObject { ObjectId = 101, ObjectType = SharedObjectTypeEnum.ObjectType.Table, Value = description } },
-            GeneratedByAdaltaLio = new GeneratedByAdaltaLioDTO { EngineType = engine.EngineType, Platform = AIPlatformEnum.AIPlatform.AzureOpenAI },
+            GeneratedByAIEngine = new GeneratedByAIEngineDTO { EngineType = engine.EngineType, Platform = AIPlatformEnum.AIPlatform.AzureOpenAI },
         });
         Assert.Equal(HttpStatusCode.OK, stored.StatusCode);
 

@@ -38,7 +38,7 @@ public class SettingsAndRefreshTests(SeedB api) : IClassFixture<SeedB>
         int id = int.Parse(await added.Content.ReadAsStringAsync());
 
         var engine = Assert.Single(JsonNode.Parse(await client.GetStringAsync("/api/Ai/get-engines")).AsArray());
-        Assert.Equal(id, engine["configurationAdaltaLioId"].GetValue<int>());
+        Assert.Equal(id, engine["configurationAIEngineId"].GetValue<int>());
         Assert.Equal("Docs writer", engine["engineName"].GetValue<string>());
         // The list leaves the token out; the configurations (admin) give it.
         Assert.Null(engine["authenticationToken"]);

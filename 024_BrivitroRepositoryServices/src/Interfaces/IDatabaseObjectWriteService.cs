@@ -36,10 +36,10 @@ public interface IDatabaseObjectWriteService
     /// <param name="id">The identifier of the object.</param>
     /// <param name="description">The new AI description of the object.</param>
     /// <param name="objectToUpdate">The object to be updated.</param>
-    /// <param name="generatedByAdaltaLio">The AI engine used to generate the description.</param>
+    /// <param name="generatedByAIEngine">The AI engine used to generate the description.</param>
     /// <param name="objectClass">The class of the object.</param>
     /// <returns>The new AI description of the object.</returns>
-    Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate, GeneratedByAdaltaLioDTO generatedByAdaltaLio, string objectClass);
+    Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate, GeneratedByAIEngineDTO generatedByAIEngine, string objectClass);
 
     /// <summary>
     /// Updates a custom field of an object.

@@ -14,5 +14,5 @@ public interface IDescriptionBaseWriteService
     /// Records the description together with the AI engine that generated it, and returns the
     /// updated object.
     /// </summary>
-    Task<IBaseAiProperties> UpdateAiDescription(IBaseAiProperties descriptionObject, string description, GeneratedByAdaltaLioDTO generatedByAdaltaLio);
+    Task<IBaseAiProperties> UpdateAiDescription(IBaseAiProperties descriptionObject, string description, GeneratedByAIEngineDTO generatedByAIEngine);
 }

@@ -22,7 +22,7 @@ namespace Brivitro.Repository.Services.Services
 
             // descriptionBy must be JSON; null or malformed input throws here, outside the try
             // block.
-            var engineData = JsonSerializer.Deserialize<GeneratedByAdaltaLioDTO>(descriptionBy);
+            var engineData = JsonSerializer.Deserialize<GeneratedByAIEngineDTO>(descriptionBy);
 
             if (!string.IsNullOrWhiteSpace(engineData.EngineType))
             {

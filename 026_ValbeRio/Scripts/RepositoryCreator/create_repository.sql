@@ -313,8 +313,8 @@ CREATE TABLE [dbo].[configuration] (
 GO
 
 
-CREATE TABLE [dbo].[configuration_adalta_lios] (
-    [configuration_adalta_lio_id] int NOT NULL IDENTITY,
+CREATE TABLE [dbo].[configuration_ai_engines] (
+    [configuration_ai_engine_id] int NOT NULL IDENTITY,
     [last_modification_date] datetime2 NOT NULL DEFAULT (CURRENT_TIMESTAMP),
     [name] nvarchar(max) NULL,
     [engine_type] nvarchar(max) NULL,
@@ -328,7 +328,7 @@ CREATE TABLE [dbo].[configuration_adalta_lios] (
     [additional_context] nvarchar(max) NULL,
     [created_by] nvarchar(max) NULL,
     [modified_by] nvarchar(max) NULL,
-    CONSTRAINT [PK_configuration_adalta_lios] PRIMARY KEY ([configuration_adalta_lio_id])
+    CONSTRAINT [PK_configuration_ai_engines] PRIMARY KEY ([configuration_ai_engine_id])
 );
 GO
 

@@ -72,7 +72,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.WorkflowStatuses> WorkflowStatuses { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.CacheDataFlows> CacheDataFlows { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.CachePermissionsRepository> CachePermissionsRepository { get; set; }
-        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.ConfigurationAdaltaLios> ConfigurationAdaltaLios { get; set; }
+        public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.ConfigurationAIEngines> ConfigurationAIEngines { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DataFlows> DataFlows { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DataProcesses> DataProcesses { get; set; }
         public virtual DbSet<Brivitro.Repository.EntityFrameworkModel.Models.DqRuleInstanceHistory> DqRuleInstanceHistory { get; set; }
@@ -507,10 +507,10 @@ namespace Brivitro.Repository.EntityFrameworkModel.Context
                 e.ToTable("cache_permissions_repository");
             });
 
-            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ConfigurationAdaltaLios>(e =>
+            modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.ConfigurationAIEngines>(e =>
             {
-                e.HasKey(x => x.ConfigurationAdaltaLioId);
-                e.ToTable("configuration_adalta_lios");
+                e.HasKey(x => x.ConfigurationAIEngineId);
+                e.ToTable("configuration_ai_engines");
             });
 
             modelBuilder.Entity<Brivitro.Repository.EntityFrameworkModel.Models.DataFlows>(e =>

@@ -44,7 +44,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Ai.Services
 		/// </summary>
 		public async Task<AIAutodocumentationClient> GetAIClient(int engineId, System.Threading.CancellationToken ct)
 		{
-			var model = await RepositoryContext.ConfigurationAdaltaLios.FirstOrDefaultAsync(x => x.ConfigurationAdaltaLioId == engineId, ct);
+			var model = await RepositoryContext.ConfigurationAIEngines.FirstOrDefaultAsync(x => x.ConfigurationAIEngineId == engineId, ct);
 
 			if (model is null)
 				throw new ObjectNotFoundException();

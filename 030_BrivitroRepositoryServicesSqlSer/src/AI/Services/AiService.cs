@@ -47,7 +47,7 @@ public class AiService : BaseService, IAiService
     /// returns only id, name, type and platform.
     /// </summary>
     public Task<List<EngineDTO>> GetEngineConfigurations(CancellationToken ct = default)
-        => RepositoryContext.ConfigurationAdaltaLios.Select(x
+        => RepositoryContext.ConfigurationAIEngines.Select(x
             => new EngineDTO
             {
                 EngineName = x.Name,
@@ -57,17 +57,17 @@ public class AiService : BaseService, IAiService
                 FrequencyPenalty = Convert.ToDecimal(x.FrequencyPenalty),
                 PresencePenalty = Convert.ToDecimal(x.PresencePenalty),
                 AuthenticationToken = x.AuthenticationToken,
-                ConfigurationAdaltaLioId = x.ConfigurationAdaltaLioId,
+                ConfigurationAIEngineId = x.ConfigurationAIEngineId,
                 Platform = x.Platform,
                 Endpoint = x.Endpoint,
                 AdditionalContext = x.AdditionalContext
             }).ToListAsync(ct);
 
     public Task<List<EngineDTO>> GetEngines(CancellationToken ct = default)
-        => RepositoryContext.ConfigurationAdaltaLios.Select(x
+        => RepositoryContext.ConfigurationAIEngines.Select(x
             => new EngineDTO
             {
-                ConfigurationAdaltaLioId = x.ConfigurationAdaltaLioId,
+                ConfigurationAIEngineId = x.ConfigurationAIEngineId,
                 EngineName = x.Name,
                 EngineType = x.EngineType,
                 Platform = x.Platform
@@ -78,9 +78,9 @@ public class AiService : BaseService, IAiService
     /// </summary>
     public IEnumerable<AIPlatformDTO> GetAvailableAIPlatforms()
     {
-        var openApdaltaLios = GetOpenAdaltaLios();
-        var azureOpenAdaltaLios = GetAzureOpenAdaltaLios();
-        return [openApdaltaLios, azureOpenAdaltaLios];
+        var openAIEngines = GetOpenAIEngines();
+        var azureOpenAIEngines = GetAzureOpenAIEngines();
+        return [openAIEngines, azureOpenAIEngines];
     }
 
     public async Task<int> AddEngine(EngineDTO engine)
@@ -96,7 +96,7 @@ public class AiService : BaseService, IAiService
             var platformClient = new AzureOpenAIPlatformClient(engine.Endpoint, engine.AuthenticationToken);
             engineType = await platformClient.TryGetChatModelType(engine.EngineName);
         }
-        ConfigurationAdaltaLios newEngine = new()
+        ConfigurationAIEngines newEngine = new()
         {
             MaxTokens = engine.MaxTokens,
             Temperature = Convert.ToDouble(engine.Temperature),
@@ -109,18 +109,18 @@ public class AiService : BaseService, IAiService
             Endpoint = engine.Endpoint,
             AdditionalContext = engine.AdditionalContext
         };
-        RepositoryContext.ConfigurationAdaltaLios.Add(newEngine);
+        RepositoryContext.ConfigurationAIEngines.Add(newEngine);
         await RepositoryContext.SaveChangesAsync();
         // The key is read after SaveChangesAsync because Entity Framework fills in the generated
         // id only once the insert has run.
-        return newEngine.ConfigurationAdaltaLioId;
+        return newEngine.ConfigurationAIEngineId;
     }
 
     public async Task UpdateEngine(EngineDTO engine)
     {
         // Unlike Delete, a missing id is not an error here: the call returns without saving
         // anything.
-        var databaseEngine = await RepositoryContext.ConfigurationAdaltaLios.FirstOrDefaultAsync(ai => ai.ConfigurationAdaltaLioId == engine.ConfigurationAdaltaLioId);
+        var databaseEngine = await RepositoryContext.ConfigurationAIEngines.FirstOrDefaultAsync(ai => ai.ConfigurationAIEngineId == engine.ConfigurationAIEngineId);
         if(databaseEngine is null)
             return;
         // Local time is stored as the modification stamp.
@@ -154,13 +154,13 @@ public class AiService : BaseService, IAiService
                     // The table service serves both tables and views, so its object class must be
                     // set before each call; the order of these two lines matters.
                     tablesEntityService.SetObjectClass(SharedObjectTypeEnum.TypeToString(group.Key));
-                    await tablesEntityService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAdaltaLio);
+                    await tablesEntityService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAIEngine);
                     break;
                 case ObjectType.Column:
-                    await columnsWriteService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAdaltaLio);
+                    await columnsWriteService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAIEngine);
                     break;
                 case ObjectType.Term:
-                    await entriesWriteService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAdaltaLio);
+                    await entriesWriteService.PutAiDescriptions(group, command.SaveAsDescription, command.GeneratedByAIEngine);
                     break;
             }
         }
@@ -190,10 +190,10 @@ public class AiService : BaseService, IAiService
     /// </summary>
     public async Task Delete(int id)
     {
-        var engine = await RepositoryContext.ConfigurationAdaltaLios.FirstOrDefaultAsync(x => x.ConfigurationAdaltaLioId == id);
+        var engine = await RepositoryContext.ConfigurationAIEngines.FirstOrDefaultAsync(x => x.ConfigurationAIEngineId == id);
         if(engine == null)
             throw new ObjectNotFoundException();
-        RepositoryContext.ConfigurationAdaltaLios.Remove(engine);
+        RepositoryContext.ConfigurationAIEngines.Remove(engine);
         await RepositoryContext.SaveChangesAsync();
     }
 
@@ -201,7 +201,7 @@ public class AiService : BaseService, IAiService
     /// Lists one available engine per value of the OpenAI model enum, each with its display name
     /// and default token count.
     /// </summary>
-    private AIPlatformDTO GetOpenAdaltaLios()
+    private AIPlatformDTO GetOpenAIEngines()
     {
         return new AIPlatformDTO()
         {
@@ -222,7 +222,7 @@ public class AiService : BaseService, IAiService
     /// Azure OpenAI offers no fixed list; engines are named deployments checked when an engine is
     /// added.
     /// </summary>
-    private AIPlatformDTO GetAzureOpenAdaltaLios()
+    private AIPlatformDTO GetAzureOpenAIEngines()
     {
         return new AIPlatformDTO()
         {

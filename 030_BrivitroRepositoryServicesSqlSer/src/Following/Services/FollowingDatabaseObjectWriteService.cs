@@ -47,9 +47,9 @@ public class FollowingDatabaseObjectWriteService : IFollowingDatabaseObjectWrite
     }
 
     public async Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate,
-        GeneratedByAdaltaLioDTO generatedByAdaltaLio, string objectClass)
+        GeneratedByAIEngineDTO generatedByAIEngine, string objectClass)
     {
-        var result = await writeService.UpdateAiDescription(id, description, objectToUpdate, generatedByAdaltaLio, objectClass);
+        var result = await writeService.UpdateAiDescription(id, description, objectToUpdate, generatedByAIEngine, objectClass);
         await Follow(id, objectClass);
         return result;
     }

@@ -49,14 +49,14 @@ public class EntriesWriteService : BaseService, IEntriesWriteService
     /// Entries the current user may not edit are skipped without error, so the rest of the batch
     /// still gets written.
     /// </summary>
-    public async Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAdaltaLioDTO generatedByAdaltaLio)
+    public async Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAIEngineDTO generatedByAIEngine)
     {
         foreach (var model in objects)
         {
             if (await glossaryEntriesPermissionService.IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.DocumentationEdit))
             {
                 // With saveAsDescription the AI text goes through the normal description update,
-                // and generatedByAdaltaLio is then not passed on.
+                // and generatedByAIEngine is then not passed on.
                 if (saveAsDescription)
                 {
                     await UpdateDescription(model.ObjectId, model.Value);
@@ -64,7 +64,7 @@ public class EntriesWriteService : BaseService, IEntriesWriteService
                 else
                 {
                     await writeService.UpdateAiDescription(model.ObjectId, model.Value, await GetObject(model.ObjectId),
-                        generatedByAdaltaLio, ObjectClass);
+                        generatedByAIEngine, ObjectClass);
                 }
             }
         }

@@ -7,7 +7,7 @@ namespace Brivitro.Repository.Services.Features.AI.DTO;
 /// </summary>
 public class EngineDTO
 {
-    public int ConfigurationAdaltaLioId { get; set; }
+    public int ConfigurationAIEngineId { get; set; }
     [EngineTypeValidation]
     public string EngineType { get; set; }
     [Required]

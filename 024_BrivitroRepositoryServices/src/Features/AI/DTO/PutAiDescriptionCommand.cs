@@ -14,7 +14,7 @@ namespace Brivitro.Repository.Services.Features.AI.DTO
         /// than only as an AI description.
         /// </summary>
         public bool SaveAsDescription { get; init; }
-        public GeneratedByAdaltaLioDTO GeneratedByAdaltaLio { get; init; }
+        public GeneratedByAIEngineDTO GeneratedByAIEngine { get; init; }
     }
     public class AIDescriptionObject
     {

@@ -17,5 +17,5 @@ public interface IFollowingDatabaseObjectWriteService
         string objectClass);
     Task<string> UpdateDescription(int id, string description, IBaseDescription objectToUpdate, string objectClass);
     Task<string> UpdateTitle(int id, string title, ITitle objectToUpdate, string objectClass);
-    Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate, GeneratedByAdaltaLioDTO generatedByAdaltaLio, string objectClass);
+    Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate, GeneratedByAIEngineDTO generatedByAIEngine, string objectClass);
 }

@@ -9,5 +9,5 @@ public interface IEntriesWriteService: IWritableDatabaseObjectService, ICustomFi
     /// <summary>
     /// One call handles many objects under a single engine record.
     /// </summary>
-    Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAdaltaLioDTO generatedByAdaltaLio);
+    Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAIEngineDTO generatedByAIEngine);
 }

@@ -69,7 +69,7 @@ public class ColumnsWriteService : DatabaseObjectWriteService, IColumnsWriteServ
     /// Only items whose column the current user may edit documentation on are written. Items that
     /// fail the check are skipped silently, not reported.
     /// </summary>
-    public async Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAdaltaLioDTO generatedByAdaltaLio)
+    public async Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAIEngineDTO generatedByAIEngine)
     {
         foreach (var model in objects)
         {
@@ -78,7 +78,7 @@ public class ColumnsWriteService : DatabaseObjectWriteService, IColumnsWriteServ
             if (await columnPermissionService.IsUserPermittedToSpecificActionsAsync(model.ObjectId, RoleActionType.RoleAction.DocumentationEdit ))
             {
                 // When saveAsDescription is true, the text is written as the normal description
-                // and generatedByAdaltaLio is not used. Otherwise it is stored as AI text along
+                // and generatedByAIEngine is not used. Otherwise it is stored as AI text along
                 // with the engine info.
                 if (saveAsDescription)
                 {
@@ -87,7 +87,7 @@ public class ColumnsWriteService : DatabaseObjectWriteService, IColumnsWriteServ
                 else
                 {
                     await writeService.UpdateAiDescription(model.ObjectId, model.Value, await GetObject(model.ObjectId),
-                        generatedByAdaltaLio, ObjectClass);
+                        generatedByAIEngine, ObjectClass);
                 }
             }
         }

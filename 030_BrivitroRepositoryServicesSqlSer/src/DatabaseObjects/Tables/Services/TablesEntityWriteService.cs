@@ -90,7 +90,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Tables
         /// </summary>
         public async Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects,
             bool saveAsDescription,
-            GeneratedByAdaltaLioDTO generatedByAdaltaLio)
+            GeneratedByAIEngineDTO generatedByAIEngine)
         {
             foreach (var model in objects)
             {
@@ -99,7 +99,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Tables
                 {
                     // With saveAsDescription the text becomes the normal description and the
                     // engine argument is not used; otherwise it is stored as an AI description
-                    // tagged with generatedByAdaltaLio.
+                    // tagged with generatedByAIEngine.
                     if (saveAsDescription)
                     {
                         await UpdateDescription(model.ObjectId, model.Value);
@@ -107,7 +107,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabaseObjects.Tables
                     else
                     {
                         await writeService.UpdateAiDescription(model.ObjectId, model.Value,
-                        await GetObject(model.ObjectId), generatedByAdaltaLio, this.ObjectClass);
+                        await GetObject(model.ObjectId), generatedByAIEngine, this.ObjectClass);
                     }
                 }
             }

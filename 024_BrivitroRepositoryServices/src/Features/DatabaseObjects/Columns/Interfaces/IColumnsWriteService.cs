@@ -21,6 +21,6 @@ namespace Brivitro.Repository.Services.Features.DatabaseObjects.Columns.Interfac
         /// <summary>
         /// When saveAsDescription is false the AI text is kept apart from the description.
         /// </summary>
-        Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAdaltaLioDTO generatedByAdaltaLio);
+        Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAIEngineDTO generatedByAIEngine);
     }
 }

@@ -20,6 +20,6 @@ namespace Brivitro.Repository.Services.Features.DatabaseObjects.Tables.Interface
         /// <summary>
         /// When saveAsDescription is false the AI text is not stored as the description.
         /// </summary>
-        Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAdaltaLioDTO generatedByAdaltaLio);
+        Task PutAiDescriptions(IEnumerable<AIDescriptionObject> objects, bool saveAsDescription, GeneratedByAIEngineDTO generatedByAIEngine);
     }
 }

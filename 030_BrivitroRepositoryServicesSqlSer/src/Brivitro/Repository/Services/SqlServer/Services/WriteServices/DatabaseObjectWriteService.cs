@@ -79,13 +79,13 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
             return objectToUpdate.Description;
         }
 
-        public async Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate, GeneratedByAdaltaLioDTO generatedByAdaltaLio, string objectClass)
+        public async Task<string> UpdateAiDescription(int id, string description, IBaseAiProperties objectToUpdate, GeneratedByAIEngineDTO generatedByAIEngine, string objectClass)
         {
             Validate(id, objectToUpdate, objectClass);
 
             var updateService = DescriptionWriteServiceFactory.Get(objectClass, RepositoryContext);
 
-            await updateService.UpdateAiDescription(objectToUpdate, description, generatedByAdaltaLio);
+            await updateService.UpdateAiDescription(objectToUpdate, description, generatedByAIEngine);
             return objectToUpdate.DescriptionAi;
         }
 

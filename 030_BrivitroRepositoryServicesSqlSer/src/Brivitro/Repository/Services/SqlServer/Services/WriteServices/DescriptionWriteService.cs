@@ -44,14 +44,14 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
             return castedDescription;
         }
 
-        public async Task<IBaseAiProperties> UpdateAiDescription(IBaseAiProperties descriptionObject, string description, GeneratedByAdaltaLioDTO generatedByAdaltaLio)
+        public async Task<IBaseAiProperties> UpdateAiDescription(IBaseAiProperties descriptionObject, string description, GeneratedByAIEngineDTO generatedByAIEngine)
         {
             IBaseAiProperties castedDescription = descriptionObject;
 
             castedDescription.DescriptionAi = description;
             // A null engine is stored as the serialized JSON of an empty DTO, so the column always
             // holds a JSON object.
-            castedDescription.DescriptionAiBy = JsonSerializer.Serialize(generatedByAdaltaLio ?? new GeneratedByAdaltaLioDTO());
+            castedDescription.DescriptionAiBy = JsonSerializer.Serialize(generatedByAIEngine ?? new GeneratedByAIEngineDTO());
             // The creation date uses local server time.
             castedDescription.DescriptionAiCreationDate = DateTime.Now;
 

@@ -27,13 +27,13 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
             return descriptionObject;
         }
 
-        public async Task<IBaseAiProperties> UpdateAiDescription(IBaseAiProperties descriptionObject, string description, GeneratedByAdaltaLioDTO generatedByAdaltaLio)
+        public async Task<IBaseAiProperties> UpdateAiDescription(IBaseAiProperties descriptionObject, string description, GeneratedByAIEngineDTO generatedByAIEngine)
         {
             IBaseAiProperties castedDescription = descriptionObject;
 
             castedDescription.DescriptionAi = description;
             // Like the HTML writer, a null engine is recorded as an empty DTO serialized to JSON.
-            castedDescription.DescriptionAiBy = JsonSerializer.Serialize(generatedByAdaltaLio ?? new GeneratedByAdaltaLioDTO());
+            castedDescription.DescriptionAiBy = JsonSerializer.Serialize(generatedByAIEngine ?? new GeneratedByAIEngineDTO());
             castedDescription.DescriptionAiCreationDate = DateTime.Now;
 
             await RepositoryContext.SaveChangesAsync();

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 namespace Brivitro.Repository.EntityFrameworkModel.Models
 {
-    public class ConfigurationAdaltaLios
+    public class ConfigurationAIEngines
     {
         public DateTime LastModificationDate { get; set; }
-        public int ConfigurationAdaltaLioId { get; set; }
+        public int ConfigurationAIEngineId { get; set; }
         public string Name { get; set; }
         public string EngineType { get; set; }
         public string Platform { get; set; }
