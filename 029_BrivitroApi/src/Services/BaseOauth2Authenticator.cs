@@ -29,8 +29,7 @@ public abstract class BaseOauth2Authenticator
         Validate(code, settings);
 
         // Exchange the authorization code for an access token
-        string accessToken = await oAuth2ServiceFactory.Create(type).AuthenticateAsync(code, ct);
-        return accessToken;
+        return await oAuth2ServiceFactory.Create(type).AuthenticateAsync(code, ct);
     }
 
     private static void Validate(string code, BasicSettingsDTO settings)

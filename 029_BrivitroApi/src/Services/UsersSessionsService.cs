@@ -53,8 +53,7 @@ public class UsersSessionsService : BaseUserSessionsService, IUsersSessionsServi
 
        // Only the username is forwarded; the chosen login method does not reach authentication, so
        // isSqlServerLoginMethod stays false here.
-       var result = await AuthenticateUserAsync(username);
-       return result;
+       return await AuthenticateUserAsync(username);
     }
 
     /// <summary>

@@ -56,12 +56,10 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission
             // be a mapping id.
             if (argument is EntryMappingDTO mapping)
             {
-                (int, int, string) t1 = await this.entryMappingAttibuteService.GetMappingObjectsIds(mapping.EntryId, mapping.ObjectId, mapping.ObjectType, mapping.ElementId, mapping.ElementType);
-                return t1;
+                return await this.entryMappingAttibuteService.GetMappingObjectsIds(mapping.EntryId, mapping.ObjectId, mapping.ObjectType, mapping.ElementId, mapping.ElementType);
             }
             // The cast throws if the argument is neither a mapping DTO nor a boxed int.
-            var t = await this.entryMappingAttibuteService.GetMappingObjectsIds((int)argument);
-            return t;
+            return await this.entryMappingAttibuteService.GetMappingObjectsIds((int)argument);
 
         }
 

@@ -25,8 +25,7 @@ public class GlossaryEntriesRelationshipEditPermissionAttribute : BaseRelationsh
         // relationship id.
         int id = (int)context.ActionArguments[parameter.Name];
         // The check runs on the term ids returned here, not on the relationship id itself.
-        int[] ids = await glossaryEntriesRelationshipAttributeService.GetTermIdsByRelationship(id);
-        return ids;
+        return await glossaryEntriesRelationshipAttributeService.GetTermIdsByRelationship(id);
     }
 
     protected override Task<bool> HasPermission(int[] ids)

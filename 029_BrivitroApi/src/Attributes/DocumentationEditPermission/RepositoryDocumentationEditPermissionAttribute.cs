@@ -17,7 +17,6 @@ public class RepositoryDocumentationEditPermissionAttribute : BaseRepositoryPerm
 
     protected override async Task<bool> HasPermission()
     {
-        bool hasPermission = await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.DocumentationEdit);
-        return hasPermission;
+        return await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

@@ -18,7 +18,6 @@ public class RepositoryEditPermissionAttribute : BaseRepositoryPermissionAttribu
 
     protected override async Task<bool> HasPermission()
     {
-        bool hasPermission = await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.DocumentationEdit);
-        return hasPermission;
+        return await repositoryPermissionService.IsUserPermittedAsync(RoleActionType.RoleAction.DocumentationEdit);
     }
 }

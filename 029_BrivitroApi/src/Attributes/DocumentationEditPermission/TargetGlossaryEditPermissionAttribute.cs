@@ -28,8 +28,7 @@ public class TargetGlossaryEditPermissionAttribute : BaseRelationshipPermissionA
         int id = (int)context.ActionArguments[paramName];
         int copyToId = (int)context.ActionArguments["glossaryId"];
         // The permission check runs only on the glossary ids returned here.
-        int[] ids = await glossariesAttributeService.GetGlossariesId(id, copyToId);
-        return ids;
+        return await glossariesAttributeService.GetGlossariesId(id, copyToId);
     }
 
     protected override Task<bool> HasPermission(int[] ids)

@@ -102,8 +102,7 @@ public class GlossaryAnyObjectDocumentationViewPermissionAttribute : BaseReposit
 		}
 
 		// Only checks that some glossary term is granted, not which one.
-		bool permittedToGlossaryTerms = await repositoryDbContext.PermissionsTermsV.Where(pt => pt.UserId == currentUserService.Id).AnyAsync();
-		return permittedToGlossaryTerms;
+		return await repositoryDbContext.PermissionsTermsV.Where(pt => pt.UserId == currentUserService.Id).AnyAsync();
 	}
 }
 

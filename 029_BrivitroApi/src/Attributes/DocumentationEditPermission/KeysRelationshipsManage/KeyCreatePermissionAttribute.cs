@@ -24,8 +24,7 @@ namespace Brivitro.Api.Attributes.DocumentationEditPermission.KeysRelationshipsM
 
         protected override async Task<bool> HasPermission(int id)
         {
-            bool hasPermission = await this.tableViewStructurePermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.DocumentationEdit);
-            return hasPermission;
+            return await this.tableViewStructurePermissionService.IsUserPermittedToSpecificActionsAsync(id, RoleActionType.RoleAction.DocumentationEdit);
         }
 
         /// <summary>

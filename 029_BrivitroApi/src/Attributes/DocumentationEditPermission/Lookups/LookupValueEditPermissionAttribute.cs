@@ -21,7 +21,6 @@ public class LookupValueEditPermissionAttribute : BasePermissionAttribute
         // The value id is mapped to its lookup before the base check, which then runs with the
         // lookup id.
         int lookupId = await lookupValueService.GetLookupId(id);
-        bool result = await base.HasPermission(lookupId);
-        return result;
+        return await base.HasPermission(lookupId);
     }
 }

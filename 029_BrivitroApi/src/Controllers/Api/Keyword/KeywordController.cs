@@ -53,11 +53,10 @@ public class KeywordController : Controller
         var strategy = SessionKillStrategyFactory.Create(repositoryDbContext);
         var result = await strategy.ExecuteAsync(async () =>
         {
-            var pdfPagginationResult = await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetColumns(keywordParameters, cancellationToken),
+            return await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetColumns(keywordParameters, cancellationToken),
                                                 column => column.ConvertToDTO(),
                                                 offsetLimitParameters,
                                                 cancellationToken);
-            return pdfPagginationResult;
         });
         return Ok(result);
     }
@@ -69,11 +68,10 @@ public class KeywordController : Controller
         var strategy = SessionKillStrategyFactory.Create(repositoryDbContext);
         var result = await strategy.ExecuteAsync(async () =>
         {
-            var pdfPagginationResult = await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetTables(keywordParameters, cancellationToken),
+            return await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetTables(keywordParameters, cancellationToken),
                                                 table => table.ConvertToDTO(),
                                                 offsetLimitParameters,
                                                 cancellationToken);
-            return pdfPagginationResult;
         });
         return Ok(result);
     }
@@ -85,11 +83,10 @@ public class KeywordController : Controller
         var strategy = SessionKillStrategyFactory.Create(repositoryDbContext);
         var result = await strategy.ExecuteAsync(async () =>
         {
-            var pdfPagginationResult = await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetReports(keywordParameters, cancellationToken),
+            return await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetReports(keywordParameters, cancellationToken),
                                                 report => report.ConvertToDTO(),
                                                 offsetLimitParameters,
                                                 cancellationToken);
-            return pdfPagginationResult;
         });
         return Ok(result);
     }
@@ -101,11 +98,10 @@ public class KeywordController : Controller
         var strategy = SessionKillStrategyFactory.Create(repositoryDbContext);
         var result = await strategy.ExecuteAsync(async () =>
         {
-            var pdfPagginationResult = await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetReportFields(keywordParameters, cancellationToken),
+            return await paginationService.GetPaginationResultAsync(() => this.keywordDataAssetsService.GetReportFields(keywordParameters, cancellationToken),
                                                 report => report.ConvertToDTO(),
                                                 offsetLimitParameters,
                                                 cancellationToken);
-            return pdfPagginationResult;
         });
         return Ok(result);
     }
