@@ -413,8 +413,7 @@ public class UnitOfWork : IUnitOfWork
     {
         // The cancellation token is passed through unchanged, so cancelling it stops the save and
         // raises an OperationCanceledException in the caller.
-        int result = await customRepositoryContext.SaveChangesAsync(cancellationToken);
-        return result;
+        return await customRepositoryContext.SaveChangesAsync(cancellationToken);
     }
     
     /// <summary>
@@ -428,8 +427,7 @@ public class UnitOfWork : IUnitOfWork
         // Changes only join this transaction when they are saved through the same context before
         // the commit. Saving through a different context leaves those changes outside the
         // transaction.
-        var transaction = await customRepositoryContext.Database.BeginTransactionAsync(cancellationToken);
-        return transaction;
+        return await customRepositoryContext.Database.BeginTransactionAsync(cancellationToken);
     }
 
     /// <summary>

@@ -79,8 +79,7 @@ namespace Brivitro.Persistence.Features.Areas
 
         public IQueryable<Areas> GetBaseQueryWithoutPermissions(Expression<Func<Areas, bool>>? filterExpression = null)
         {
-            var baseQuery = GetQuery(filterExpression);
-            return baseQuery;
+            return GetQuery(filterExpression);
         }
 
         /// <summary>

@@ -57,9 +57,7 @@ internal class BookmarkRepository : IBookmarksRepository
         // Only filtering is applied, not sorting or paging, so the count is the total across all
         // pages for the same filters.
         var filteredQuery = this.sieveProcessor.ApplyFiltering(sieveModel, query);
-        var count = await filteredQuery.CountAsync(cancellationToken);
-
-        return count;
+        return await filteredQuery.CountAsync(cancellationToken);
     }
 
     /// <summary>

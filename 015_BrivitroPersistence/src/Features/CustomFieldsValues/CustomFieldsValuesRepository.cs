@@ -149,7 +149,7 @@ public sealed partial class CustomFieldsValuesRepository : ICustomFieldsValuesRe
 
         // Plain concatenation keeps duplicates and the per-kind order above; nothing is sorted or
         // merged.
-        List<ObjectIdWithValue> output = areaLookups.Concat(columnLookups)
+        return areaLookups.Concat(columnLookups)
             .Concat(dataColumnFlowLookups)
             .Concat(domainLookups)
             .Concat(databaseLookups)
@@ -163,7 +163,6 @@ public sealed partial class CustomFieldsValuesRepository : ICustomFieldsValuesRe
             .Concat(tableRelations)
             .Concat(triggers)
             .Concat(uniqueConstraints).ToList();
-        return output;
     }
 
     /// <summary>

@@ -93,12 +93,10 @@ internal sealed class DashboardsRepository(CustomRepositoryContext context, IMap
 	public async Task<TResult> GetDashboardAsync<TResult>(Expression<Func<Repository.EntityFrameworkModel.Models.Dashboards, bool>> filter, CancellationToken cancellationToken = default)
 	{
 		// Returns default for TResult when nothing matches the filter.
-		var dashboard = await context.Dashboards
+		return await context.Dashboards
 			.Where(filter)
 			.ProjectTo<TResult>(mapper.ConfigurationProvider)
 			.FirstOrDefaultAsync(cancellationToken);
-
-		return dashboard;
 	}
 
 	public Task<Repository.EntityFrameworkModel.Models.Dashboards?> GetDashboardByGuidAsync(Guid guid, CancellationToken cancellationToken = default)

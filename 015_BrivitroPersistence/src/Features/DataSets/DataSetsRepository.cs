@@ -134,14 +134,12 @@ internal sealed class DataSetsRepository : Repository<Tables>, IDataSetsReposito
     public async Task<List<T>> ProjectToListAsync<T>(SieveModel sieveModel, CancellationToken cancellationToken = default)
     {
         var baseQuery = (await queryProvider.GetBaseQueryAsync(null, cancellationToken)).ProjectTo<T>(mapper.ConfigurationProvider);
-        var list = await sieveProcessor.Apply(sieveModel, baseQuery).ToListAsync(cancellationToken);
-        return list;
+        return await sieveProcessor.Apply(sieveModel, baseQuery).ToListAsync(cancellationToken);
     }
 
     public async Task<List<T>> ProjectToListWithEditPermissionsAsync<T>(SieveModel sieveModel, CancellationToken cancellationToken = default)
     {
         var baseQuery = (await queryProvider.GetBaseQueryByDocumentationEditAsync(null, cancellationToken)).ProjectTo<T>(mapper.ConfigurationProvider);
-        var list = await sieveProcessor.Apply(sieveModel, baseQuery).ToListAsync(cancellationToken);
-        return list;
+        return await sieveProcessor.Apply(sieveModel, baseQuery).ToListAsync(cancellationToken);
     }
 }

@@ -63,9 +63,7 @@ namespace Brivitro.Persistence.Features.Keywords
             // KeywordSimple query, so only Keyword and Count can be used, and everything still
             // runs as one database query. A sort in the model may replace the default order.
             query = _sieveProcessor.Apply(sieveModel, query)!;
-            var results = await query.ToListAsync(cancellationToken);
-
-            return results;
+            return await query.ToListAsync(cancellationToken);
         }
 
         /// <summary>

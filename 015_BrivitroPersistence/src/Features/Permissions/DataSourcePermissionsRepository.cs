@@ -37,9 +37,7 @@ internal class DataSourcePermissionsRepository : BasePermissionsRepository, IDat
         // Only the current user's rows for this database are read from the cache.
         var databasePermissionsByUserIdQuery = customRepositoryContext.CachePermissionsDatabasesFull.Where(c => c.ObjectId == databaseId && c.UserId == currentUserService.Id).Select(GetPermissionObjectProjection());
 
-        var result = await GetFullObjectPermissionsByUserId(databasePermissionsByUserIdQuery);
-
-        return result;
+        return await GetFullObjectPermissionsByUserId(databasePermissionsByUserIdQuery);
     }
     public async Task<IEnumerable<PermissionObject>> GetDatabasePermissionsCollectionAsync(int databaseId)
     {
@@ -54,9 +52,7 @@ internal class DataSourcePermissionsRepository : BasePermissionsRepository, IDat
         // left out of the result rather than returned empty.
         var databasesPermissionsByUserIdQuery = customRepositoryContext.CachePermissionsDatabasesFull.Where(c => databaseIds.Contains(c.ObjectId) && c.UserId == currentUserService.Id);
 
-        var result = await GetFullPermissionsByUserId(databasesPermissionsByUserIdQuery);
-
-        return result;
+        return await GetFullPermissionsByUserId(databasesPermissionsByUserIdQuery);
     }
 
     public Task<IEnumerable<IntResult>> GetDatabaseDocumentationViewByCurrentUserIdAsync(IEnumerable<int> databaseIds)

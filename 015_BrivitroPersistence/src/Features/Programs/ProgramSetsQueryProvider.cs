@@ -106,8 +106,6 @@ internal class ProgramSetsQueryProvider: IProgramSetsQueryProvider
         IQueryable<Procedures> baseQuery = this.GetQuery(filterExpression);
         IPermissionsFull globalPermissions = await globalPermissionsRepository.GetByCurrentUserAsync(cancellationToken);
 
-        var filteredByPermissionSetsQuery = permissionFilterProvider.Invoke(baseQuery, globalPermissions);
-
-        return filteredByPermissionSetsQuery;
+        return permissionFilterProvider.Invoke(baseQuery, globalPermissions);
     }
 }

@@ -43,12 +43,11 @@ public sealed class VisualizationsRepository : IVisualizationsRepository
         await globalPermissionsRepository.GetByCurrentUserAsync(cancellationToken);
 
         // A missing id gives null, which the factory hands to the cache like any other result.
-        var result = await visualizationsMemoryCache.GetOrCreateAsync(visualizationId, async () => await repositoryDbContext.DashboardsDatasetsVisualizations
+        return await visualizationsMemoryCache.GetOrCreateAsync(visualizationId, async () => await repositoryDbContext.DashboardsDatasetsVisualizations
             .Where(widget => widget.DashboardDatasetVisualizationId == visualizationId)
             .ProjectTo<VisualizationEntity>(mapper.ConfigurationProvider)
             .FirstOrDefaultAsync(cancellationToken),
             cancellationToken);
-        return result;
     }
 
     /// <summary>

@@ -125,8 +125,7 @@ namespace Brivitro.Persistence.Features.Workflows
 
             // Only filtering is applied, because sorting and paging would change or truncate the
             // total count.
-            int count = await sieveProcessor.ApplyFiltering(sieveModel, workflowNewlyPublishedAssetsCountQuery).CountAsync(cancellationToken);
-            return count;
+            return await sieveProcessor.ApplyFiltering(sieveModel, workflowNewlyPublishedAssetsCountQuery).CountAsync(cancellationToken);
         }
 
         /// <summary>

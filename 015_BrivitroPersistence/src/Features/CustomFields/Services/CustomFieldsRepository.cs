@@ -49,9 +49,7 @@ public sealed class CustomFieldsRepository : ICustomFieldsRepository
     {
         var query = GetCustomFieldsBaseQuery();
 
-        var count = await query.CountAsync(cancellationToken);
-
-        return count;
+        return await query.CountAsync(cancellationToken);
     }
 
     /// <summary>
@@ -100,9 +98,7 @@ public sealed class CustomFieldsRepository : ICustomFieldsRepository
         int customFieldId, CancellationToken cancellationToken = default)
     {
         var customFields = await GetDefinitionsWithClassificatorsFromCache(cancellationToken);
-        var customField = customFields.FirstOrDefault(customField => customField.CustomFieldId == customFieldId);
-
-        return customField;
+        return customFields.FirstOrDefault(customField => customField.CustomFieldId == customFieldId);
     }
 
     public async Task<TResult?> ProjectToFirstOrDefault<TResult>(int customFieldId,
@@ -168,15 +164,13 @@ public sealed class CustomFieldsRepository : ICustomFieldsRepository
     /// </summary>
     private IQueryable<T> GetProjectedAllDefinitionsQuery<T>()
     {
-        var query = GetCustomFieldsBaseQuery().Include(x => x.ClassificatorsCustomField1)
+        return GetCustomFieldsBaseQuery().Include(x => x.ClassificatorsCustomField1)
             .Include(x => x.ClassificatorsCustomField2).Include(x => x.ClassificatorsCustomField3)
             .Include(x => x.ClassificatorsCustomField4)
             .Include(x => x.ClassificatorsCustomField5)
             .OrderBy(customField => customField.OrdinalPosition)
             .ThenBy(customField => customField.Title)
             .ProjectTo<T>(_mapper.ConfigurationProvider);
-
-        return query;
     }
 
     /// <summary>
@@ -186,10 +180,8 @@ public sealed class CustomFieldsRepository : ICustomFieldsRepository
     /// </summary>
     private IQueryable<Repository.EntityFrameworkModel.Models.CustomFields> GetCustomFieldsBaseQuery()
     {
-        var customFields = _repositoryDbContext.CustomFields
+        return _repositoryDbContext.CustomFields
             .Where(customField => customField.IsOverridingNormalField != true);
-
-        return customFields;
     }
 
     /// <summary>
@@ -200,12 +192,10 @@ public sealed class CustomFieldsRepository : ICustomFieldsRepository
     {
         // Unlike the other queries this reads all custom fields, including those that override
         // normal fields.
-        var mostRecentDate = await _repositoryDbContext.CustomFields
+        return await _repositoryDbContext.CustomFields
             .Select(customField => customField.LastModificationDate)
             .Union(_repositoryDbContext.Classificators
                 .Select(classificator => classificator.LastModificationDate))
             .MaxAsync(modificationDate => modificationDate, cancellationToken);
-
-        return mostRecentDate;
     }
 }

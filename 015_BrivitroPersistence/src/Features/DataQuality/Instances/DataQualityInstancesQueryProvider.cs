@@ -82,9 +82,7 @@ public class DataQualityInstancesQueryProvider : IDataQualityInstancesQueryProvi
     public IQueryable<DqRuleInstances> GetBaseQueryWithoutPermissions(
         Expression<Func<DqRuleInstances, bool>> filterExpression = null)
     {
-        var baseQuery = GetQuery(filterExpression);
-
-        return baseQuery;
+        return GetQuery(filterExpression);
     }
 
     private IQueryable<DqRuleInstances> GetQuery(

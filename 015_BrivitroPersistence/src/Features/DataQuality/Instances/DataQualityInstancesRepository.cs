@@ -355,9 +355,8 @@ internal sealed class DataQualityInstancesRepository(
         IQueryable<DqFailedRows> dbQuery = context.DqFailedRows.Where(failedRows => failedRows.RuleInstanceId == query.InstanceId);
         // Only filtering is applied here, so the count covers all matching rows regardless of the
         // page requested.
-        var result = await sieveProcessor.ApplyFiltering(query.SieveModel, dbQuery)
+        return await sieveProcessor.ApplyFiltering(query.SieveModel, dbQuery)
             .CountAsync(cancellationToken);
-        return result;
     }
 
     public async Task<int> UpdateCustomAsync(DataQualityCustomInstanceUpdate dataQualityUpdateInstance,

@@ -61,11 +61,9 @@ internal sealed class DataQualityRulesRepository : Repository<DqRuleDefinitions>
     /// </summary>
     public async Task<DataQualityDetailedRule> GetRuleAsync(int ruleId, CancellationToken cancellationToken = default)
     {
-        var ruleDefinition = await context.DqRuleDefinitions
+        return await context.DqRuleDefinitions
             .ProjectTo<DataQualityDetailedRule>(mapper.ConfigurationProvider)
             .FirstOrDefaultAsync(rule => rule.RuleId == ruleId, cancellationToken);
-
-        return ruleDefinition;
     }
     
     public Task<bool> ExistsAsync(int ruleId, CancellationToken cancellationToken = default)

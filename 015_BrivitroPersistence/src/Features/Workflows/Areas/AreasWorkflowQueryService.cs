@@ -29,11 +29,10 @@ public class AreasWorkflowQueryService : IAreasWorkflowQueryService, IWorkflowAs
 
     public async Task<IQueryable<AssetInStatusQueryModel>> GetAssetInStatusQuery(IAssetInStatusRequest query, IEnumerable<string> cfFieldNames, CancellationToken ct = default)
     {
-        var tableQuery = (await areaQueryProviderService
+        return (await areaQueryProviderService
             .GetBaseAreasQuery(filterExpression: area => area.WorkflowStatusId == query.StatusId && area.Domain.Type == query.ObjectSubtype, ct))
         .Select(AreasInStatusQueryProjections.GetAssetInStatusQueryModelProjection(repositoryDbContext)
             .AppendProjection(cfFieldNames, GetAreaCustomFieldInheritedFromParentAreaAndDomain));
-        return tableQuery;
     }
 
     /// <summary>
@@ -53,10 +52,9 @@ public class AreasWorkflowQueryService : IAreasWorkflowQueryService, IWorkflowAs
         IEnumerable<int> assetIds,
         IEnumerable<string> cfFieldNames)
     {
-        var cfQuery = GetBaseAreaQuery(query.ObjectSubtype)
+        return GetBaseAreaQuery(query.ObjectSubtype)
             .Where(area => area.WorkflowStatusId == query.StatusId && assetIds.Contains(area.AreaId))
             .Select(GetAssetCFInStatusQueryProjection(cfFieldNames));
-        return cfQuery;
     }
 
     public IQueryable<UserAssetQueryModel> GetUserAssetRoles(IEnumerable<int> roleIds, string? objectSubtype = default)
@@ -64,19 +62,16 @@ public class AreasWorkflowQueryService : IAreasWorkflowQueryService, IWorkflowAs
         // Validate runs before the provider is built, so an invalid subtype throws instead of
         // yielding an empty query.
         DomainType.Validate(objectSubtype);
-        var result = new AreasByRoleQueryProvider(repositoryDbContext, roleIds, objectSubtype)
+        return new AreasByRoleQueryProvider(repositoryDbContext, roleIds, objectSubtype)
             .GetAreaRoles();
-        
-        return result;
     }
 
     public IQueryable<AssetInStatusQueryModel> GetAssetAvailableForStatusQuery(GetWorkflowStatusQuery query, IEnumerable<string> cfFieldNames)
     {
         var queryModel = GetAssetCFInStatusQueryProjection(cfFieldNames);
-        var areaQuery = GetBaseAreaQuery(query.ObjectSubtype)
+        return GetBaseAreaQuery(query.ObjectSubtype)
             .Where(area => query.ObjectIds.Contains(area.AreaId))
             .Select(queryModel);
-        return areaQuery;
     }
 
     /// <summary>
