@@ -45,7 +45,7 @@ internal class BadgesRepository : Repository<BadgeDefinition>, IBadgesRepository
     /// All definitions in their sort order, kept in the memory cache between calls.
     /// </summary>
     public async Task<IList<BadgeDefinition>> GetBadgeDefinitions(CancellationToken cancellationToken)
-        => await badgesMemoryCache.GetOrCreateAsync(async () => (IList<BadgeDefinition>)await context.Badges
+        => await badgesMemoryCache.GetOrCreateAsync(async () => await context.Badges
             .AsNoTracking()
             .OrderBy(badge => badge.Sort)
             .ToListAsync(cancellationToken), cancellationToken);
@@ -60,7 +60,7 @@ internal class BadgesRepository : Repository<BadgeDefinition>, IBadgesRepository
     /// The highest sort position in use, 0 when there are no badges.
     /// </summary>
     public async Task<int> GetMaxSort(CancellationToken cancellationToken = default)
-        => await context.Badges.MaxAsync(badge => (int?)badge.Sort, cancellationToken) ?? 0;
+        => await context.Badges.MaxAsync(badge => badge.Sort, cancellationToken) ?? 0;
 
     /// <summary>
     /// One row per badge link on a visible object, newest change first unless the model sorts otherwise.
@@ -107,7 +107,7 @@ internal class BadgesRepository : Repository<BadgeDefinition>, IBadgesRepository
 
         return await links
             .Select(link => new BadgeDefinitionForObjectModel(link.ObjectId, link.ObjectType, link.BadgeId,
-                link.Badge.IconType, link.Badge.Color, (int?)link.Badge.Sort))
+                link.Badge.IconType, link.Badge.Color, link.Badge.Sort))
             .ToListAsync(cancellationToken);
     }
 

@@ -128,7 +128,7 @@ namespace Brivitro.Persistence.Features.DataLineage
         /// </summary>
         private IQueryable<CacheDataFlows> GetCacheDataFlowsWithPermissionsQuery(IPermissionsFull globalPermissions ,Expression<System.Func<CacheDataFlows, bool>> filterExpression = null)
         {
-            IQueryable<CacheDataFlows> query = ((RepositoryDbContext)repositoryContext).CacheDataFlows;
+            IQueryable<CacheDataFlows> query = repositoryContext.CacheDataFlows;
 
             if (filterExpression != null)
             {

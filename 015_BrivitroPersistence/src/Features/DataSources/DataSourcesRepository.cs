@@ -80,7 +80,7 @@ namespace Brivitro.Persistence.Features.DataSources
         {
             var dataSource = (await GetAllDatabasesFromCache(cancellationToken)).FirstOrDefault(dataSource => dataSource.DatabaseId == dataSourceId);
 
-            return CustomFieldCollection.From(((CustomFieldsData)dataSource).Fields);
+            return CustomFieldCollection.From(dataSource.Fields);
         }
 
         public async Task<bool> ExistsAsync(int dataSourceId, CancellationToken cancellationToken = default) =>

@@ -47,7 +47,7 @@ namespace Brivitro.Persistence.Features.Keywords
             var query = groupQuery
                 .Select(group => new
                 {
-                    Keyword = (string)group.Key,
+                    Keyword = group.Key,
                     Count = group.Sum(x => x.Type == "X" ? 0 : 1),
                 })
                 .Where(result => result.Count > 0)
