@@ -104,13 +104,13 @@ internal class TermSuggestionsRepository : ITermSuggestionsRepository
 
         // Only suggestions whose Approved is null take part, so approved and rejected ones drop
         // out of the list and the count.
-        var query2 = customRepositoryContext.SuggestionsGlossaryTerms.Where(suggestion => suggestion.Approved == null);
+        var pendingSuggestions = customRepositoryContext.SuggestionsGlossaryTerms.Where(suggestion => suggestion.Approved == null);
 
         // Suggestions are matched to details by term text, not by id, so every detail row sharing
         // the term counts toward the suggestion. Counter counts distinct column ids, so a column
         // listed under several details or sources adds one. For example, five detail rows naming
         // columns 7, 7, 9, 12 and 12 give a Counter of 3.
-        return query2
+        return pendingSuggestions
             .GroupJoin(columnQueryWithParent, suggestion => suggestion.Term, suggestionDetailWithColumn => suggestionDetailWithColumn.SuggestionDetail.Term, (suggestion, suggestionDetailWithColumn) => new { Suggestion = suggestion, SuggestionDetailWithColumn = suggestionDetailWithColumn })
             .Select(res => new TermSuggestionModel
             {
