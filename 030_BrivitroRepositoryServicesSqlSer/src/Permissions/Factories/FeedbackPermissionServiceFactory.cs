@@ -63,26 +63,26 @@ public class FeedbackPermissionServiceFactory
     {
         // Finds the type handler for this feedback type, if one exists; it is used only by the
         // guarded arms below.
-        var onyxTypeHandler = ObjectTypeHandler.GetAllFeedbackSupportedObjectTypes().FirstOrDefault(x => x.FeedbackObjectType == type);
+        var objectTypeHandler = ObjectTypeHandler.GetAllFeedbackSupportedObjectTypes().FirstOrDefault(x => x.FeedbackObjectType == type);
         // Arms are tried in order, so the table, procedure and report guards take precedence over
         // any explicit case that follows them.
         return type switch
         {
             FeedbackObjectType.Reporting or FeedbackObjectType.Database or FeedbackObjectType.Glossary or 
                 FeedbackObjectType.Source => databasePermissionService,
-            _ when onyxTypeHandler is
+            _ when objectTypeHandler is
                     not null &&
-                SharedObjectTypeEnum.GetTypesStoredInTablesTable().Contains(onyxTypeHandler.ObjectType) => tableViewStructurePermissionService,
-            _ when onyxTypeHandler is
+                SharedObjectTypeEnum.GetTypesStoredInTablesTable().Contains(objectTypeHandler.ObjectType) => tableViewStructurePermissionService,
+            _ when objectTypeHandler is
                     not null &&
-                SharedObjectTypeEnum.GetTypesStoredInProceduresTable().Contains(onyxTypeHandler.ObjectType) => procedureFunctionPermissionService,
+                SharedObjectTypeEnum.GetTypesStoredInProceduresTable().Contains(objectTypeHandler.ObjectType) => procedureFunctionPermissionService,
             FeedbackObjectType.Glossary_Entry => glossaryEntriesPermissionService,
             FeedbackObjectType.Column => columnPermissionService,
             FeedbackObjectType.Trigger => triggersPermissionService,
             FeedbackObjectType.Lookup => lookupsPermissionService,
-            _ when onyxTypeHandler is
+            _ when objectTypeHandler is
                 not null &&
-                SharedObjectTypeEnum.GetTypesStoredInReportsTable().Contains(onyxTypeHandler.ObjectType) => reportPermissionService,
+                SharedObjectTypeEnum.GetTypesStoredInReportsTable().Contains(objectTypeHandler.ObjectType) => reportPermissionService,
             FeedbackObjectType.Domain => domainPermissionService,
             FeedbackObjectType.Area => areaPermissionService,
             _ => throw new NotSupportedException()

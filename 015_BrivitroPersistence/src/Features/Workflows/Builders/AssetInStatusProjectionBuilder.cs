@@ -52,9 +52,9 @@ namespace Brivitro.Persistence.Features.Workflows.Builders
             var sourceProperty = Expression.Property(sourceParam, cfFieldName);
             // The optional callback may wrap the source member, for example to convert its value;
             // without it the member is bound directly.
-            var customOnyx3SourceExpression = cfFieldValueExpressionFunc != null ? cfFieldValueExpressionFunc(sourceParam, sourceProperty, cfFieldName) : sourceProperty;
+            var sourceExpression = cfFieldValueExpressionFunc != null ? cfFieldValueExpressionFunc(sourceParam, sourceProperty, cfFieldName) : sourceProperty;
 
-            return Expression.Bind(modelProperty, customOnyx3SourceExpression);
+            return Expression.Bind(modelProperty, sourceExpression);
         }
     }
 }
