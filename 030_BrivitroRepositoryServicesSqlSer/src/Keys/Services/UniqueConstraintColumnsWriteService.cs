@@ -37,7 +37,7 @@ public class UniqueConstraintColumnsWriteService(RepositoryDbContext repositoryC
         // The list is materialized with ToList so removal does not modify the collection while it
         // is being enumerated.
         var columnsToRemove = key.UniqueConstraintsColumns
-            .Where(x => !((KeyCreateDTO)model).Columns.Any(y => y.ColumnId == x.ColumnId))
+            .Where(x => !model.Columns.Any(y => y.ColumnId == x.ColumnId))
             .ToList();
 
         foreach (var column in columnsToRemove)

@@ -121,7 +121,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Keyword.Services
             // null value on SqlParameter is not sent as NULL.
             object databaseIdParameter = keywordParameters.SourceId.HasValue
                 ? keywordParameters.SourceId.Value
-                : (object)System.DBNull.Value;
+                : System.DBNull.Value;
 
             return (await globalSQLParametersProvider.GetQueryParametersAsync(ct))
                 .Append(new SqlParameter("@database_id", databaseIdParameter))

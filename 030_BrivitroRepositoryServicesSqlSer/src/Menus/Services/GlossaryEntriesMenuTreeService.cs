@@ -52,7 +52,7 @@ public class GlossaryEntriesMenuTreeService : IGlossaryEntriesMenuTreeService
         var groups = childObjects.GroupBy(x => x.ParentId);
         // Terms with no ParentId belong directly to the glossary, so the walk starts from the
         // null key when such a group exists; otherwise it starts from the glossary id.
-        var parentEntryId = groups.Any(x => !x.Key.HasValue) ? (int?)null : rootObjectId;
+        var parentEntryId = groups.Any(x => !x.Key.HasValue) ? null : rootObjectId;
         IEnumerable<WorkflowStatuses>? workflowStatuses = await workflowStatusQueryService.GetAllStatuses(ct);
         // Top-level term nodes hang under the menu id "G_" plus the glossary id, e.g. "G_7" for
         // glossary 7.

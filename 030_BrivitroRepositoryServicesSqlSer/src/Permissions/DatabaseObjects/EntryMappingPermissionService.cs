@@ -34,7 +34,7 @@ public class EntryMappingPermissionService : IEntryMappingPermissionService
       return false;
 
     // A null result for the entry also denies, because the comparison with 1 is false for null.
-    var userGlossaryPermission = await ((IObjectPermissionService)glossaryEntriesPermissionService).GetObjectPermissionsAsync(entryId);
+    var userGlossaryPermission = await glossaryEntriesPermissionService.GetObjectPermissionsAsync(entryId);
 
     return userGlossaryPermission?.DocumentationEdit == 1;
   }

@@ -47,7 +47,7 @@ public class LinkedGlossaryEntriesService(RepositoryDbContext repositoryContext,
 				Type = x.Term.Type,
 				Title = x.Term.Title,
 			})
-			.LimitAndOffset((OffsetLimitParameters)parameters)
+			.LimitAndOffset(parameters)
 			.ToListAsync(cancellationToken);
 		string termType = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Term);
 		// All badges for the page are fetched in a single call. A term with no badges gets an
