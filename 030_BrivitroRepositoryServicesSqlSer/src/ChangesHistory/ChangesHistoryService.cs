@@ -52,7 +52,6 @@ public class ChangesHistoryService : BaseService, IChangesHistoryService
 
         // Only the rich text is filled; the other two description parts stay null. An unknown id
         // gives a DTO whose text is null.
-        DescriptionDTO result = new(description, null, null);
-        return result;
+        return new DescriptionDTO(description, null, null);
     }
 }

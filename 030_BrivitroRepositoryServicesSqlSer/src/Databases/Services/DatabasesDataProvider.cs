@@ -57,7 +57,7 @@ public class DatabasesDataProvider : IDatabasesDataProvider
         
         // Each row's last schema update is a correlated MAX over SchemaUpdates, so a database with
         // no schema updates yields no value for that column.
-        var result =  await query
+        return await query
             .Select(database => new DatabaseGridRowDTO(
                 database.DatabaseId,
                 string.IsNullOrEmpty(database.Title) ? database.Name : database.Title,
@@ -69,8 +69,6 @@ public class DatabasesDataProvider : IDatabasesDataProvider
                     .Max(s => s.Datetime)
             )
         ).ToListAsync(cancellationToken);
-        
-        return result;
     }
 
     public async Task<int> GetAllDatabaseGridRowCount(CustomSieveModel customSieveModel,

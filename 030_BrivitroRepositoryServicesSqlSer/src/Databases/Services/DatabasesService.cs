@@ -194,9 +194,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
 
         public async Task<CollectionDTO<TablesEntityDTO>> GetDiagramData(int id, ObjectType objectType, OffsetLimitFilterParameters<TableFiltersEnum.TableFilters> parameters = null, CancellationToken ct = default)
         {
-            var data = await tablesEntityService.GetDiagramData(id, objectType, parameters, ct);
-
-            return data;
+            return await tablesEntityService.GetDiagramData(id, objectType, parameters, ct);
         }
 
         public async Task<CollectionDTO<TablesEntityDTO>> GetObjectsWithDatabase(int id, CancellationToken ct = default)

@@ -248,8 +248,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Glossaries.Services
             // The id is validated before any query runs, so the check's failure surfaces before
             // the entries service is called.
             CheckingParameters.CheckIfNonNegativeId(glossaryId);
-            var rawData = await glossaryEntriesService.GetGlossaryDiagramData(glossaryId, ct);
-            return rawData; 
+            return await glossaryEntriesService.GetGlossaryDiagramData(glossaryId, ct);
         }
 
         public Task<IEnumerable<CommunityObjectDTO>> GetFeedback(int objectId,

@@ -294,12 +294,10 @@ public class LinkedAssetsService : ILinkedAssetsService
         });
 
         // Sorting is optional, so callers that reorder the results themselves can skip it.
-        IQueryable<LinkQueryModel> result = sort
+        return sort
             ? query.OrderBy(x => x.Sort)
                 .ThenBy(x => x.ListName)
             : query;
-
-        return result;
     }
 
     private async Task<IQueryable<LinkedAssetQueryModel>> GetAllAssetsQuery(int? domainId, int? areaId,

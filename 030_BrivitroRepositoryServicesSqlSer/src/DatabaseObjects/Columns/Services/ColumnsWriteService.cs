@@ -55,14 +55,12 @@ public class ColumnsWriteService : DatabaseObjectWriteService, IColumnsWriteServ
     {
         // The column entity is looked up before the call. If the id matches no row, null is passed
         // on, and the result then depends on the writer.
-        var result = await writeService.UpdateCustomField(id, fieldName, value, await GetObject(id), ObjectClass);
-        return result;
+        return await writeService.UpdateCustomField(id, fieldName, value, await GetObject(id), ObjectClass);
     }
 
     public async Task<string> UpdateDescription(int id, string description)
     {
-        var result = await writeService.UpdateDescription(id, description, await GetObject(id), ObjectClass);
-        return result;
+        return await writeService.UpdateDescription(id, description, await GetObject(id), ObjectClass);
     }
 
     /// <summary>
@@ -95,14 +93,12 @@ public class ColumnsWriteService : DatabaseObjectWriteService, IColumnsWriteServ
 
     public async Task<string> UpdateTitle(int id, string title)
     {
-        var result = await writeService.UpdateTitle(id, title, await GetObject(id), ObjectClass);
-        return result;
+        return await writeService.UpdateTitle(id, title, await GetObject(id), ObjectClass);
     }
 
     public async Task<string> UpdateName(int id, string title)
     {
-        var result = await nameWriteService.UpdateName(await GetObject(id), id, title, ObjectClass);
-        return result;
+        return await nameWriteService.UpdateName(await GetObject(id), id, title, ObjectClass);
     }
 
     /// <summary>

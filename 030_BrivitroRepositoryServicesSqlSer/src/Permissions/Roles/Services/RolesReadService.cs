@@ -48,10 +48,9 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Roles.Serv
             var rolesQuery = rolesQueryService.GetRoles();
             // Only filtering is applied, not sorting or paging, so the count is the total of
             // matching rows across all pages of the grid.
-            var result = await sieveProcessor
+            return await sieveProcessor
                 .ApplyFiltering(sieveModel, rolesQuery)
                 .CountAsync(ct);
-            return result;
         }
 
         public async Task<IDictionary<string, int>> GetUsersAndGroupsCount(int roleId, CancellationToken ct = default)

@@ -39,8 +39,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Roles.Serv
         {
             var query = RepositoryContext.RoleActions
                                          .Include(x => x.Role);
-            var result = await query.ToListAsync(ct);
-            return result;
+            return await query.ToListAsync(ct);
         }
 
         public IQueryable<int> GetRolesIds()
