@@ -52,10 +52,8 @@ public class GlossariesQueryService : IGlossariesQueryService
         // Permissions are awaited before the query is composed because the visibility filter takes
         // them as a value, not as part of the query.
         var permissions = await this.unitOfWork.GlobalPermissionsRepository.GetByCurrentUserAsync(ct);
-        var query = GetDatabasesQuery(filterExpression).FilterGlossariesByVisibility(
+        return GetDatabasesQuery(filterExpression).FilterGlossariesByVisibility(
             repositoryDbContext, currentUserService, permissions);
-
-        return query;
     }
         
     /// <summary>
@@ -69,10 +67,8 @@ public class GlossariesQueryService : IGlossariesQueryService
         // Uses the documentation-edit filter instead of the visibility filter, so a glossary can
         // be visible to a user but still missing from this result.
         var permissions = await this.unitOfWork.GlobalPermissionsRepository.GetByCurrentUserAsync(ct);
-        IQueryable<Databases> query = GetDatabasesQuery(filterExpression).FilterByDocumentationEdit(
+        return GetDatabasesQuery(filterExpression).FilterByDocumentationEdit(
             repositoryDbContext, currentUserService, permissions);
-
-        return query;
     }
 
     /// <summary>
@@ -99,10 +95,8 @@ public class GlossariesQueryService : IGlossariesQueryService
         // Loads the current user's global permissions, which are combined with per-object rules in
         // the visibility filter.
         var permissions = await this.unitOfWork.GlobalPermissionsRepository.GetByCurrentUserAsync(ct);
-        var query = GetDatabasesQuery(filterExpression).FilterGlossariesByVisibility(
+        return GetDatabasesQuery(filterExpression).FilterGlossariesByVisibility(
             repositoryDbContext, currentUserService, permissions);
-            
-        return query;
     }
 
     /// <summary>

@@ -12,8 +12,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.RoleAction
         public IQueryable<EntityFrameworkModel.Models.RoleActions> GetRoleActionsByRoleId(int roleId)
         {
             // Returns no rows for an unknown role, and it does not check that the role exists.
-            var query = RepositoryContext.RoleActions.Where(x => x.RoleId == roleId);
-            return query;
+            return RepositoryContext.RoleActions.Where(x => x.RoleId == roleId);
         }
     }
 }

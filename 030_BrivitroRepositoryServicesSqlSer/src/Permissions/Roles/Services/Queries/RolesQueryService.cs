@@ -18,21 +18,19 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Roles.Serv
         {
             // Yields a single true when the role exists and no rows otherwise, so callers test it
             // with AnyAsync rather than reading the value.
-            var query = RepositoryContext.Roles
+            return RepositoryContext.Roles
                 .Where(x => x.RoleId == roleId)
                 .Take(1)
                 .Select(x => x.RoleId == roleId);
-            return query;
         }
 
         public IQueryable<EntityFrameworkModel.Models.Roles> GetRoles()
         {
             // Ordering by name here gives every caller, including the Sieve grid, a stable default
             // order.
-            var query = RepositoryContext.Roles
+            return RepositoryContext.Roles
                                          .OrderBy(x => x.Name)
                                          .AsQueryable();
-            return query;
         }
 
         public async Task<IEnumerable<EntityFrameworkModel.Models.RoleActions>?> GetRoleActionsAsync(CancellationToken ct = default)
@@ -44,19 +42,17 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Roles.Serv
 
         public IQueryable<int> GetRolesIds()
         {
-            var query = RepositoryContext.Roles
+            return RepositoryContext.Roles
                                          .Select(x => x.RoleId);
-            return query;
         }
 
         public IQueryable<EntityFrameworkModel.Models.Roles>? GetRoleWithRoleActions(int roleId)
         {
             // Built on GetRoles, so the result keeps name ordering and filters to at most one
             // role.
-            var query = GetRoles()
+            return GetRoles()
                 .Include(x => x.RoleActions)
                 .Where(x => x.RoleId == roleId);
-            return query;
         }
 
         /// <summary>
@@ -68,14 +64,13 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Permissions.Roles.Serv
             var repositoryType = PermissionObjectType.TypeToString(PermissionObjectType.PermissionObject.RepositoryObject);
             var userType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.User);
             var groupType = PermissionUserTypeEnum.TypeToString(PermissionUserTypeEnum.PermissionUserType.Group);
-            var query = RepositoryContext.Permissions
+            return RepositoryContext.Permissions
                                          .Where(p => p.UserType == userType && p.ObjectType == repositoryType && roleId == p.RoleId && p.UserId.HasValue)
                                          .Select(p => p.UserId.Value)
                                          .Union(RepositoryContext.Permissions
                                                                  .Where(p => p.UserType == groupType && p.ObjectType == repositoryType && roleId == p.RoleId && p.UserGroupId.HasValue)
                                                                  .SelectMany(p => p.UserGroup.UsersUserGroups.Select(uug => uug.UserId))
                                                                  .Distinct());
-            return query;
         }
     }
 }
