@@ -1,3 +1,4 @@
+using Brivitro.Application.Common.Tools;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Customization;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -121,7 +122,7 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
             {
                 // The limit applies to each comma-separated item after trimming. An item of
                 // exactly 100 characters passes.
-                bool firstIsTooLong = value.Split(",").Any(x => x.Trim().Length > 100);
+                bool firstIsTooLong = value.Split(",").Any(x => x.Trim().Length > DictionaryValues.MAX_OPEN_LIST_VALUE_LENGTH);
                 if (firstIsTooLong)
                 {
                     exception.Add("open_list_value", "Each value has to be lesser than 100 characters.");
