@@ -301,7 +301,7 @@ namespace DevExpress.Utils.Menu
                 mi.Click += (s, e) => captured.OnClick();
                 strip.Items.Add(mi);
             }
-            strip.Closed += (s, e) => owner.BeginInvoke((Action)strip.Dispose);
+            strip.Closed += (s, e) => owner.BeginInvoke(strip.Dispose);
             if (strip.Items.Count > 0) strip.Show(owner, location);
         }
     }
