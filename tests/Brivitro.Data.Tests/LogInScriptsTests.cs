@@ -34,7 +34,7 @@ INSERT INTO ""version"" (""version"", ""update"", ""release"", stable) VALUES (1
             try
             {
                 string connectionString = type == DatabaseType.SqlServer ? database.ConnectionString : "Data Source=" + file;
-                Execute(type == DatabaseType.SqlServer ? (DbConnection)new SqlConnection(connectionString) : new SqlCeConnection(connectionString),
+                Execute(type == DatabaseType.SqlServer ? new SqlConnection(connectionString) : new SqlCeConnection(connectionString),
                     type == DatabaseType.SqlServer ? Rows : @"CREATE TABLE ""version"" (""version"" int NOT NULL, ""update"" int, ""release"" int, stable bit,
     created_by nvarchar(100), modified_by nvarchar(100));
 CREATE TABLE licenses (license_id int PRIMARY KEY, login nvarchar(100), ""key"" ntext, deleted bit NOT NULL DEFAULT 0);" + Rows);
