@@ -73,9 +73,9 @@ namespace Brivitro.Repository.Services.SqlServer.Services.WriteServices
 
             // The factory picks the description writer for the object class, so the same call may
             // store HTML with plain and search copies, or only the raw text.
-            var asd = DescriptionWriteServiceFactory.Get(objectClass, RepositoryContext);
+            var updateService = DescriptionWriteServiceFactory.Get(objectClass, RepositoryContext);
 
-            await asd.UpdateDescription(objectToUpdate, description);
+            await updateService.UpdateDescription(objectToUpdate, description);
             return objectToUpdate.Description;
         }
 
