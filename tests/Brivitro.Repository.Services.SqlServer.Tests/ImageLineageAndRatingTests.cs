@@ -11,7 +11,7 @@ using Xunit;
 namespace Brivitro.Repository.Services.SqlServer.Tests;
 
 /// <summary>Image scaling, the self-referenced lineage walk and the per-column ratings, on plain input.</summary>
-public sealed class MendedServicesTests(RepositoryDatabaseFixture database) : IClassFixture<RepositoryDatabaseFixture>
+public sealed class ImageLineageAndRatingTests(RepositoryDatabaseFixture database) : IClassFixture<RepositoryDatabaseFixture>
 {
     private static readonly DateTime Now = DateTime.UtcNow;
 
