@@ -439,12 +439,12 @@ namespace Brivitro.RepositoryCreator.Forms
                 }
 
                 
-                bool successone = false;
+                bool succeeded = false;
                 // When the login already exists and nothing needs mapping, no command is sent and
                 // the step counts as successful.
                 if (string.IsNullOrWhiteSpace(builder.ToString()))
                 {
-                    successone = true;
+                    succeeded = true;
                 }
                 else
                 {
@@ -457,16 +457,16 @@ namespace Brivitro.RepositoryCreator.Forms
                             // Success is taken as a result of -1, the value SqlClient returns when
                             // no row count is reported for the batch. Any reported row count
                             // counts as failure.
-                            successone = command.ExecuteNonQuery() == -1;
+                            succeeded = command.ExecuteNonQuery() == -1;
                         }
                     }
                 }
 
-                if (!successone)
+                if (!succeeded)
                 {
                     CustomMessageBox.CustomMessageBoxForm.Show("Unable to execute database query", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                return successone;
+                return succeeded;
             }
             catch (Exception ex)
             {
