@@ -180,8 +180,7 @@ namespace CrashHandler
 
         public static Crash Create(Exception ex, string message, WebServiceConfig config = null)
         {
-            var crash = new Crash(ex, message, config);
-            return crash;
+            return new Crash(ex, message, config);
         }
 
         public static Crash Create(Exception ex, string message, string service, WebServiceConfig config = null)

@@ -121,8 +121,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
                     return string.Empty;
                 }
                 var directoryName = version != null ? $"Brivitro {version}" : "Brivitro";
-                string filePath = Path.Combine(confPath, directoryName, "BrivitroConnectionInfo.xml");
-                return filePath;
+                return Path.Combine(confPath, directoryName, "BrivitroConnectionInfo.xml");
             }
             catch (Exception)
             {
