@@ -46,10 +46,10 @@ namespace Brivitro.AdministratorConsole.Forms
 			DataTable authenticationTypeDataTable = new DataTable();
 			authenticationTypeDataTable.Columns.Add("id", typeof(int));
 			authenticationTypeDataTable.Columns.Add("type", typeof(string));
-			authenticationTypeDataTable.Rows.Add(1, "Windows Authentication");
-			authenticationTypeDataTable.Rows.Add(2, "SQL Server Authentication");
-			authenticationTypeDataTable.Rows.Add(3, "Azure Active Directory - Password");
-			authenticationTypeDataTable.Rows.Add(4, "Azure Active Directory - Integrated");
+			authenticationTypeDataTable.Rows.Add(AuthenticationTypeHelper.WINDOWS_AUTHENTICATION_INDEX, "Windows Authentication");
+			authenticationTypeDataTable.Rows.Add(AuthenticationTypeHelper.STANDARD_AUTHENTICATION, "SQL Server Authentication");
+			authenticationTypeDataTable.Rows.Add(AuthenticationTypeHelper.ACTIVE_DIRECTORY_PASSWORD_INDEX, "Azure Active Directory - Password");
+			authenticationTypeDataTable.Rows.Add(AuthenticationTypeHelper.ACTIVE_DIRECTORY_INTEGRATED_INDEX, "Azure Active Directory - Integrated");
 			this.authenticationLookUpEdit.Properties.DataSource = authenticationTypeDataTable;
 			this.authenticationLookUpEdit.Properties.DropDownRows = authenticationTypeDataTable.Rows.Count;
 
