@@ -92,8 +92,8 @@ public partial class ConfigureDomainControl : XtraUserControl
     {
         if (selectedPort == Port.Custom
             && int.TryParse(PortTextBox.Text, out var result)
-            && result >= 0
-            && result <= 65535)
+            && result >= Helpers.PORT_MIN_NUMBER
+            && result <= Helpers.PORT_MAX_NUMBER)
         {
             return result;
         }
@@ -218,7 +218,7 @@ public partial class ConfigureDomainControl : XtraUserControl
             // Checking the default fires OnPortChanged, and its UpdateUI overwrites the text box
             // with the default port.
             DefaultPortCheckEdit.Checked = true;
-            XtraMessageBox.Show(string.Format(message, 0, 65535), "Invalid port number", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            XtraMessageBox.Show(string.Format(message, Helpers.PORT_MIN_NUMBER, Helpers.PORT_MAX_NUMBER), "Invalid port number", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
     }
 
