@@ -23,29 +23,29 @@ namespace Brivitro.Web.Installer.Services
         private static void SetJsonKey(ref string json, string key, string value)
         {
             string jsonKeyPattern = @"""" + key + @""": ""([^\r\n]*)""";
-            var scrambleRegexOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline;
-            var scrambledValue = value.Replace(@"\", @"\\").Replace(@"""", @"\""");
-            var scrambledLine = @"""" + key + @""": """ + scrambledValue + @"""";
+            var regexOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline;
+            var escapedValue = value.Replace(@"\", @"\\").Replace(@"""", @"\""");
+            var replacementLine = @"""" + key + @""": """ + escapedValue + @"""";
 
             json = Regex.Replace(
                 json,
                 jsonKeyPattern,
-                m => scrambledLine,
-                scrambleRegexOptions
+                m => replacementLine,
+                regexOptions
             );
         }
 
         private static void SetHtmlMeta(ref string html, string key, string value)
         {
             string htmlMetaPattern = @"<meta name=""config:" + key + @""" content=""([^""]*)"">";
-            var scrambleRegexOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline;
-            var scrambledLine = $"<meta name=\"config:{key}\" content=\"{value}\">";
+            var regexOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline;
+            var replacementLine = $"<meta name=\"config:{key}\" content=\"{value}\">";
 
             html = Regex.Replace(
                 html,
                 htmlMetaPattern,
-                m => scrambledLine,
-                scrambleRegexOptions
+                m => replacementLine,
+                regexOptions
             );
         }
         
