@@ -412,8 +412,8 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             bool isFormattedFieldsLightSkinEnabled = false;
             // Stays null when the value is absent or unparsable, so "never set" can be told apart
             // from an explicit false.
-            bool isFormattedFieldsLightSkinEnabledSetInts = bool.TryParse(ConfigurationFileHelper.GetLoginValue(document, "skin", "is_formatted_fields_light_skin_enabled"), out isFormattedFieldsLightSkinEnabled);
-            IsFormattedFieldsLightSkinEnabled = !isFormattedFieldsLightSkinEnabledSetInts ? null : new bool?(isFormattedFieldsLightSkinEnabled);
+            bool isFormattedFieldsLightSkinEnabledParsed = bool.TryParse(ConfigurationFileHelper.GetLoginValue(document, "skin", "is_formatted_fields_light_skin_enabled"), out isFormattedFieldsLightSkinEnabled);
+            IsFormattedFieldsLightSkinEnabled = !isFormattedFieldsLightSkinEnabledParsed ? null : new bool?(isFormattedFieldsLightSkinEnabled);
 
             #region Onboardings
             // GetProperty returns null for a key with no matching property, and SetValue would
