@@ -65,7 +65,7 @@ namespace Brivitro.Api
             services.ConfigureSaml(Configuration);
             services.AddAuthorization();
 
-            // The API's own registrations (029), feature by feature.
+            // The API's own registrations (Brivitro.Api), feature by feature.
             services.AddBase();
             services.AddSettings();
             services.AddSieve();
@@ -90,7 +90,7 @@ namespace Brivitro.Api
             AddUserSessionServicesConfiguration(services);
             AddOAuth2Configuration(services);
 
-            // The layers below: MediatR handlers (019) and persistence (015), health checks (020).
+            // The layers below: MediatR handlers (Brivitro.Application) and persistence (Brivitro.Persistence), health checks (Brivitro.HealthChecks).
             services.AddApplication();
             services.AddPersistence();
             services.AddBrivitroHealthChecks(Configuration);

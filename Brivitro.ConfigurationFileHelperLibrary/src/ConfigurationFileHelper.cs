@@ -293,7 +293,7 @@ namespace Brivitro.ConfigurationFileHelperLibrary
             }
         }
         #endregion
-        #region Repository Creator (joined from 025)
+        #region Repository Creator (joined from the older copy)
         /// <summary>
         /// Saves connection with repository informations to configuration file.
         /// </summary>

@@ -1,5 +1,5 @@
 // Stand-in for the statement model of the outside SQL-parser library (Parsers.Domain / Parsers.Domain.Statements,
-// not served): the members that Brivitro's script parser (019 SqlScriptParser) reads from a parsed query.
+// not served): the members that Brivitro's script parser (SqlScriptParser in Brivitro.Application) reads from a parsed query.
 using System.Collections.Generic;
 
 namespace Parsers.Domain

@@ -9,7 +9,7 @@ using Xunit;
 namespace Brivitro.Data.Tests
 {
     /// <summary>
-    /// The generic manipulation commands (048) with the transaction they are given. The stand-in lacks their SQL
+    /// The generic manipulation commands (Brivitro.Data.Sql.Base) with the transaction they are given. The stand-in lacks their SQL
     /// resources, so each test hands the command a one-statement script of its own.
     /// </summary>
     public class ManipulationCommandsTests : IClassFixture<RepositoryDatabase>

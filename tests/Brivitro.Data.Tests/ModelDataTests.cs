@@ -6,7 +6,7 @@ using Xunit;
 namespace Brivitro.Data.Tests
 {
     /// <summary>
-    /// Repository rows read into the desktop object model (039) and the commands' result objects (002).
+    /// Repository rows read into the desktop object model (Brivitro.Model.Data) and the commands' result objects (Brivitro.Data.Base).
     /// </summary>
     public class ModelDataTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Brivitro.Data.Tests
 {
     /// <summary>
-    /// The synchronization commands (048 Commands/Synchronization). Their SQL scripts are not in the repository, so each
+    /// The synchronization commands (Brivitro.Data.Sql.Base Commands/Synchronization). Their SQL scripts are not in the repository, so each
     /// test hands the command class the one script it runs, through a configuration whose assembly serves it.
     /// </summary>
     public class SynchronizationCommandsTests : IClassFixture<RepositoryDatabase>

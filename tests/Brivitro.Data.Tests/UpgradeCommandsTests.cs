@@ -14,7 +14,7 @@ using V5_1 = Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1;
 namespace Brivitro.Data.Tests
 {
     /// <summary>
-    /// The repository upgrade steps (048 Commands/Upgrade) run without a caller's transaction, as by default: every
+    /// The repository upgrade steps (Brivitro.Data.Sql.Base Commands/Upgrade) run without a caller's transaction, as by default: every
     /// statement of a step must run in the step's own transaction. The steps' SQL scripts are not in the build, so the
     /// version-row and description commands here are small test commands over the test's own tables; they run through
     /// the commands' real CreateCommand, which gives a transaction's connection or, without one, a connection of its own.

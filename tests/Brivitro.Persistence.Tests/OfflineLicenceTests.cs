@@ -16,7 +16,7 @@ using Xunit;
 namespace Brivitro.Persistence.Tests;
 
 /// <summary>
-/// The licence the portal reads from the repository (034 on 015), registered as the API registers it.
+/// The licence the portal reads from the repository (Brivitro.AccountLicense on Brivitro.Persistence), registered as the API registers it.
 /// </summary>
 public class OfflineLicenceTests : IClassFixture<RepositoryDatabaseFixture>
 {

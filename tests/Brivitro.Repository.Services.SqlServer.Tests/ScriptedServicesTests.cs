@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Brivitro.Repository.Services.SqlServer.Tests;
 
-/// <summary>The services that run the embedded scripts of 030 (lineage, dependencies), and the permission cache after a
+/// <summary>The services that run the embedded scripts of Brivitro.Repository.Services.SqlServer (lineage, dependencies), and the permission cache after a
 /// group change, over rows the tests write.</summary>
 public sealed class ScriptedServicesTests(RepositoryDatabaseFixture database) : IClassFixture<RepositoryDatabaseFixture>
 {

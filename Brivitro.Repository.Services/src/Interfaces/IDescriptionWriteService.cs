@@ -11,7 +11,7 @@ using System;
 namespace Brivitro.Repository.Services.Interfaces;
 
 /// <summary>
-/// Implemented by DescriptionWriteService (030).
+/// Implemented by DescriptionWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IDescriptionWriteService : IDescriptionBaseWriteService
 {

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace Brivitro.Repository.Services.Interfaces;
 
 /// <summary>
-/// Implemented by PlainDescriptionWriteService (030).
+/// Implemented by PlainDescriptionWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IPlainDescriptionWriteService : IDescriptionBaseWriteService
 {

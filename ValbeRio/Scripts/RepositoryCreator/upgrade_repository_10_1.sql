@@ -1,4 +1,4 @@
--- Brivitro repository upgrade 10.0 -> 10.1, after the 048 upgrade step Upgrade.V10_1: the data_processes and
+-- Brivitro repository upgrade 10.0 -> 10.1, after the Brivitro.Data.Sql.Base upgrade step Upgrade.V10_1: the data_processes and
 -- data_flows tables (with IX_data_flows_process_id) and param1..param10 in databases. The Repository Creator runs it
 -- after USE [repository], split on GO lines; the first failing batch stops the upgrade.
 -- Not here: the step's list of missing constraints and indices and its identity changes (their SQL has no source).

@@ -1,4 +1,4 @@
--- Brivitro repository upgrade 10.1 -> 10.2, after the 048 upgrade step Upgrade.V10_2: the changes_history table
+-- Brivitro repository upgrade 10.1 -> 10.2, after the Brivitro.Data.Sql.Base upgrade step Upgrade.V10_2: the changes_history table
 -- (with IX_changes_history_changes_history_id), no unique constraint on glossary term titles any more, and the
 -- SAVE_HISTORY_OF_CHANGES configuration row (off until an administrator turns it on). Run split on GO lines.
 IF NOT EXISTS (SELECT 1 FROM [version] WHERE [version] = 10 AND [update] = 2 AND [release] = 0)

@@ -1,4 +1,4 @@
--- Brivitro repository upgrade 10.2 -> 10.3, after the 048 upgrade step Upgrade.V10_3: the erd_post_its table (with
+-- Brivitro repository upgrade 10.2 -> 10.3, after the Brivitro.Data.Sql.Base upgrade step Upgrade.V10_3: the erd_post_its table (with
 -- IX_erd_post_its_module_id), the data_columns_flows table (with its four descending indexes and custom fields
 -- field1..field100), erd_show_nullable in modules and script in data_processes. Run split on GO lines.
 -- Not here: the step's clean-up of incorrect ERD node columns (its SQL has no source).

@@ -1,5 +1,5 @@
 -- Part of the SQL Server stand-in's repository schema (stubs/SqlServer): the repository table "dependencies" (key
--- dependency_id, as 048's synchronization writes it) that the Dependencies scripts of 030 read; not in the EF model.
+-- dependency_id, as Brivitro.Data.Sql.Base's synchronization writes it) that the Dependencies scripts of Brivitro.Repository.Services.SqlServer read; not in the EF model.
 CREATE TABLE IF NOT EXISTS dbo.dependencies (dependency_id serial PRIMARY KEY,
     referencing_server text NULL, referencing_database text NULL, referencing_schema text NULL, referencing_name text NULL, referencing_type text NULL,
     referenced_server text NULL, referenced_database text NULL, referenced_schema text NULL, referenced_name text NULL, referenced_type text NULL,

@@ -4,7 +4,7 @@ using Brivitro.Shared.Enums;
 namespace Brivitro.Repository.Services.Features.CustomFields.Interfaces;
 
 /// <summary>
-/// Implemented by ObjectCustomFieldsServiceFactory (030).
+/// Implemented by ObjectCustomFieldsServiceFactory (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IObjectCustomFieldsServiceFactory
 {

@@ -6,7 +6,7 @@ using Brivitro.Shared.Enums;
 namespace Brivitro.Repository.Services.Features.Databases.Interfaces;
 
 /// <summary>
-/// Implemented by DatabasesWriteService (030).
+/// Implemented by DatabasesWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IDatabasesWriteService : IBaseDatabasesWriteService
 {

@@ -6,7 +6,7 @@ using Brivitro.Shared.Enums;
 namespace Brivitro.Repository.Services.Features.Databases.Interfaces;
 
 /// <summary>
-/// Implemented by ReportingWriteService (030).
+/// Implemented by ReportingWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IReportingWriteService : IBaseDatabasesWriteService
 {

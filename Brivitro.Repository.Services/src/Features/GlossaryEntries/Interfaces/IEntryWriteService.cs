@@ -12,7 +12,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.GlossaryEntries.Interfaces;
 
 /// <summary>
-/// Implemented by EntryWriteService (030).
+/// Implemented by EntryWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IEntryWriteService
 {

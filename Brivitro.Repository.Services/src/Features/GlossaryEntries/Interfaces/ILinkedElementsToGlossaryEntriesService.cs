@@ -18,7 +18,7 @@ using Brivitro.Repository.Services.Features.GlossaryEntryMappings.Interfaces;
 namespace Brivitro.Repository.Services.Features.GlossaryEntries.Interfaces;
 
 /// <summary>
-/// Implemented by LinkedElementsToGlossaryEntriesService (030).
+/// Implemented by LinkedElementsToGlossaryEntriesService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface ILinkedElementsToGlossaryEntriesService : IBaseGlossaryEntriesService
 {

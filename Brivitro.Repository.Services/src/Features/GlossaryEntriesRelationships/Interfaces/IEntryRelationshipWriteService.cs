@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 namespace Brivitro.Repository.Services.Features.GlossaryEntriesRelationships.Interfaces;
 
 /// <summary>
-/// Implemented by GlossaryEntriesRelationshipWriteService (030).
+/// Implemented by GlossaryEntriesRelationshipWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IEntryRelationshipWriteService
 {

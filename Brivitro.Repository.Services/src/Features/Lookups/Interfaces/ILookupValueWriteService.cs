@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.Lookups.Interfaces;
 
 /// <summary>
-/// Implemented by LookupValueWriteService (030).
+/// Implemented by LookupValueWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface ILookupValueWriteService
 {

@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.Lookups.Interfaces;
 
 /// <summary>
-/// Implemented by LookupWriteService (030).
+/// Implemented by LookupWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface ILookupWriteService : IWritableDatabaseObjectService
 {

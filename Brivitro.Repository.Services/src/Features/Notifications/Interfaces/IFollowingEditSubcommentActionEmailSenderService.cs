@@ -12,7 +12,7 @@ using Microsoft.Extensions.Logging;
 namespace Brivitro.Repository.Services.Features.Notifications.Interfaces;
 
 /// <summary>
-/// Implemented by FollowingEditSubcommentActionEmailSenderService (030).
+/// Implemented by FollowingEditSubcommentActionEmailSenderService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IFollowingEditSubcommentActionEmailSenderService : IEmailNotificationService
 {

@@ -11,7 +11,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.ReportingObjects.Interfaces;
 
 /// <summary>
-/// Implemented by ReportsWriteService (030).
+/// Implemented by ReportsWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IReportsWriteService : IWritableDatabaseObjectService
 {

@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.Parameters.Interfaces;
 
 /// <summary>
-/// Implemented by ParametersWriteService (030).
+/// Implemented by ParametersWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IParameterWriteService
 {

@@ -9,7 +9,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.Procedures.Interfaces;
 
 /// <summary>
-/// Implemented by ProceduresEntityWriteService (030).
+/// Implemented by ProceduresEntityWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IProceduresEntityWriteService : IWritableDatabaseObjectService
 {

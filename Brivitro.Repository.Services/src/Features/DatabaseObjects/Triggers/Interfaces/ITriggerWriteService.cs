@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Brivitro.Repository.Services.Features.DatabaseObjects.Triggers.Interfaces;
 
 /// <summary>
-/// Implemented by TriggersWriteService (030).
+/// Implemented by TriggersWriteService (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface ITriggerWriteService
 {

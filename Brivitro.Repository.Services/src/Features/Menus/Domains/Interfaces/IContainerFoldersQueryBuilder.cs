@@ -13,7 +13,7 @@ using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 namespace Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 
 /// <summary>
-/// Implemented by ContainerFoldersQueryBuilder (030).
+/// Implemented by ContainerFoldersQueryBuilder (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IContainerFoldersQueryBuilder : IBaseContainerItemsQueryBuilder
 {

@@ -13,7 +13,7 @@ using Databases = Brivitro.Repository.EntityFrameworkModel.Models.Databases;
 namespace Brivitro.Repository.Services.Features.Menus.Domains.Interfaces;
 
 /// <summary>
-/// Implemented by ContainerItemsQueryBuilder (030).
+/// Implemented by ContainerItemsQueryBuilder (Brivitro.Repository.Services.SqlServer).
 /// </summary>
 public interface IContainerItemsQueryBuilder : IBaseContainerItemsQueryBuilder
 {
