@@ -143,7 +143,7 @@ namespace ValbeRio.Drivers.ODBC.Connection
             {
                 // SQLSTATE is five characters plus a terminator, so 10 characters is enough.
                 StringBuilder sqlState = new StringBuilder(10);
-                Int16 nativeError = 0;
+                Int32 nativeError = 0;
                 StringBuilder messageText = new StringBuilder(1024);
                 Int16 textLengthPtr = 0;
                 OdbcWrapper.SQLGetDiagRec(SQL_HANDLE_DBC, connectionHandle, 1, sqlState, ref nativeError, messageText, 1024, ref textLengthPtr);

@@ -30,7 +30,7 @@ namespace ValbeRio.Drivers.ODBC.Connection
             // out
             StringBuilder SQLState,
             // out
-            ref Int16 NativeErrorPtr,
+            ref Int32 NativeErrorPtr,
             // out
             StringBuilder MessageText,
             // in
