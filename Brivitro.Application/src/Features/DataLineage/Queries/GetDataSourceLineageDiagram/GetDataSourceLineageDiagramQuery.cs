@@ -4,6 +4,7 @@ using Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageDiag
 using Brivitro.CommonModels.Models.Features.DataSources;
 using Brivitro.LicenseShared.Licenses.Enums;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
+using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageDiagram;
 
@@ -18,7 +19,7 @@ public class GetDataSourceLineageDiagramQueryAuthorizer : PermissionAuthorizer<G
     public GetDataSourceLineageDiagramQueryAuthorizer()
     {
         RequireFor((GetDataSourceLineageDiagramQuery request) =>
-            Task.FromResult(new ObjectIdWithType(request.DataSourceId, request.DataSourceType))).Viewable();
+            Task.FromResult(new ObjectIdWithType(request.DataSourceId, SharedObjectTypeEnum.ObjectType.Database))).Viewable();
         Require().License(FunctionalityEnum.Functionality.DataLineage);
     }
 }

@@ -2,6 +2,7 @@ using Brivitro.Application.Common.MediatorAuthorizer;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.LicenseShared.Licenses.Enums;
 using System.Threading.Tasks;
+using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageDiagramOutflow;
 
@@ -16,6 +17,6 @@ public class GetDataSourceLineageDiagramOutflowQueryAuthorizer
     {
         Require().License(FunctionalityEnum.Functionality.DataLineage);
 
-        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.DataSourceId, request.DataSourceType))).Viewable();
+        RequireFor(request => Task.FromResult(new ObjectIdWithType(request.DataSourceId, SharedObjectTypeEnum.ObjectType.Database))).Viewable();
     }
 }

@@ -10,6 +10,7 @@ using Brivitro.Persistence.Features.DataLineage.Interfaces;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal.DataLineageQueryMappings;
+using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageFlowObjects;
 
@@ -35,14 +36,14 @@ internal class GetDataSourceLineageFlowObjectsQueryAuthorizer : PermissionAuthor
         Require()
             .License(FunctionalityEnum.Functionality.DataLineage);
 
-        // The inflow source is checked as the id and type pair sent in the request, so the type
-        // string must match the one the permission store keys on.
+        // Each source id is checked as a data source, the object the flow query reads it as,
+        // whatever type string the request sends with it.
         RequireFor((GetDataSourceLineageFlowObjectsQuery request) =>
-            Task.FromResult(new ObjectIdWithType(request.InflowDataSourceId, request.InflowDataSourceType)))
+            Task.FromResult(new ObjectIdWithType(request.InflowDataSourceId, SharedObjectTypeEnum.ObjectType.Database)))
                 .Viewable();
 
         RequireFor((GetDataSourceLineageFlowObjectsQuery request) =>
-            Task.FromResult(new ObjectIdWithType(request.OutflowDataSourceId, request.OutflowDataSourceType)))
+            Task.FromResult(new ObjectIdWithType(request.OutflowDataSourceId, SharedObjectTypeEnum.ObjectType.Database)))
                 .Viewable();
     }
 }

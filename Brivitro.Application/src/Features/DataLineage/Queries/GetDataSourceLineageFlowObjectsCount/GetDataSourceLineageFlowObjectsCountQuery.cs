@@ -6,6 +6,7 @@ using Brivitro.Persistence;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.DataLineage.Interfaces;
 using Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal;
+using Brivitro.Shared.Enums;
 
 namespace Brivitro.Application.Features.DataLineage.Queries.GetDataSourceLineageFlowObjectsCount;
 
@@ -36,11 +37,11 @@ internal class GetDataSourceLineageOutflowObjectsCountQueryAuthorizer : Permissi
             .License(FunctionalityEnum.Functionality.DataLineage);
 
         RequireFor((GetDataSourceLineageFlowObjectsCountQuery request) =>
-            Task.FromResult(new ObjectIdWithType(request.InflowDataSourceId, request.InflowDataSourceType)))
+            Task.FromResult(new ObjectIdWithType(request.InflowDataSourceId, SharedObjectTypeEnum.ObjectType.Database)))
                 .Viewable();
 
         RequireFor((GetDataSourceLineageFlowObjectsCountQuery request) =>
-            Task.FromResult(new ObjectIdWithType(request.OutflowDataSourceId, request.OutflowDataSourceType)))
+            Task.FromResult(new ObjectIdWithType(request.OutflowDataSourceId, SharedObjectTypeEnum.ObjectType.Database)))
                 .Viewable();
     }
 }
