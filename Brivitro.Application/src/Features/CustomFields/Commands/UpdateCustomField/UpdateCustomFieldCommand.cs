@@ -25,8 +25,8 @@ namespace Brivitro.Application.Features.CustomFields.Commands.UpdateCustomField
     {
         public UpdateCustomFieldCommandAuthorizer()
         {
-            // Editing is gated by the Insert permission on custom fields, the same one that
-            // creation uses.
+            // Editing is gated by the Admin role action, the same one that creation, deletion
+            // and pinning use.
             Require().Role(RoleActionType.RoleAction.Admin);
         }
     }
