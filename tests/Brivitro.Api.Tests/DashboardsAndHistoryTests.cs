@@ -28,6 +28,13 @@ public class DashboardsAndHistoryTests(SeedB api) : IClassFixture<SeedB>
     }
 
     [Fact]
+    public async Task Dashboards_ListIsPagedByTheQuery()
+    {
+        Assert.Equal("Overview", Assert.Single((await Get(client, "/api/Dashboards?page=1&pageSize=1"))["dashboards"].AsArray())["title"].GetValue<string>());
+        Assert.Empty((await Get(client, "/api/Dashboards?page=2&pageSize=1"))["dashboards"].AsArray());
+    }
+
+    [Fact]
     public async Task Profiling_IsEnabledByTheRepositorySettingAndThenServesTheColumnHistory()
     {
         Assert.False((await Get(client, "/api/ProfilingSettings/is-enabled")).GetValue<bool>());

@@ -64,14 +64,13 @@ internal sealed class DashboardsRepository(CustomRepositoryContext context, IMap
 	public async Task<IEnumerable<TResult>> GetDashboardsAsync<TResult>(SieveModel sieveModel, CancellationToken cancellationToken = default)
     {
 		// Permissions are loaded first because FilterByGlobalAdmin needs them to restrict the
-		// query. System dashboards are always excluded, and Sieve filtering runs only on what is
-		// left.
+		// query. System dashboards are always excluded, and Sieve filtering, sorting and paging run
+		// only on what is left.
 		var permissions = await globalPermissionsRepository.GetByCurrentUserAsync(cancellationToken);
 
-		return await context.Dashboards
+		return await sieveProcessor.Apply(sieveModel, context.Dashboards
 			.Where(dashboard => !dashboard.IsSystem)
-			.FilterByGlobalAdmin(permissions)
-			.ApplyFiltering(sieveProcessor, sieveModel)
+			.FilterByGlobalAdmin(permissions))
 			.ProjectTo<TResult>(mapper.ConfigurationProvider)
 			.ToListAsync(cancellationToken);
     }
