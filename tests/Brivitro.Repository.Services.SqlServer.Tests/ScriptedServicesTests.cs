@@ -5,6 +5,7 @@ using Brivitro.Repository.Services.Features.DataLineage.ObjectLevel;
 using Brivitro.Repository.Services.Features.Dependencies;
 using Brivitro.Repository.Services.Features.Dependencies.Interfaces;
 using Brivitro.Repository.Services.Features.Permissions.UserGroups.Interfaces;
+using Brivitro.Repository.Services.JoinDefinitions;
 using Brivitro.Repository.Services.SqlServer.Features.DataLineage.ObjectLevel.Services;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -76,6 +77,33 @@ public sealed class ScriptedServicesTests(RepositoryDatabaseFixture database) : 
 
         var used = Assert.Single(uses);
         Assert.Equal(("orders", b.TableId, false), (used.Name, used.Id, used.HasChildren));
+    }
+
+    [Fact]
+    public async Task TablesReferencingATableAreOnlyThoseTheUserMayView()
+    {
+        await using var context = database.NewContext();
+        var (shop, _, orders, _, _) = await Warehouse(context, "referenced");
+        var (hidden, _, _, _, _) = await Warehouse(context, "referencing_hidden");
+        // The user may view the shop database only.
+        var viewer = new Licenses { Login = "shop_viewer", Name = "shop_viewer", Guid = Guid.NewGuid(), CreationDate = Now, LastModificationDate = Now };
+        var role = new Roles { Name = "shop_viewer" };
+        role.RoleActions.Add(new RoleActions { ActionCode = "DOCUMENTATION_VIEW" });
+        Tables Table(Databases db, string n) => new() { DatabaseId = db.DatabaseId, Name = n, Schema = "dbo", ObjectType = "TABLE", Status = "A", CreationDate = Now, LastModificationDate = Now };
+        var (lines, audit) = (Table(shop, "order_lines"), Table(hidden, "order_audit"));
+        context.AddRange(viewer, role, lines, audit);
+        await context.SaveChangesAsync();
+        context.Permissions.Add(new Permissions { UserId = viewer.LicenseId, UserType = "USER", ObjectType = "DATABASE", DatabaseId = shop.DatabaseId, RoleId = role.RoleId, CreationDate = Now, LastModificationDate = Now });
+        TablesRelations Relation(Tables fk) => new() { PkTableId = orders.TableId, FkTableId = fk.TableId, Name = "fk_" + fk.Name, FkType = "MANY", PkType = "ONE", Status = "A", Source = "DBMS", CreationDate = Now, LastModificationDate = Now };
+        context.TablesRelations.AddRange(Relation(lines), Relation(audit));
+        await context.SaveChangesAsync();
+
+        await using var services = RepositoryServices.For(database.ConnectionString, viewer.LicenseId);
+        using var scope = services.CreateScope();
+        var info = new DependencyInformation { Server = "srv", Database = shop.Name, Schema = "dbo", Name = orders.Name, ObjectType = "TABLE", DatabaseId = shop.DatabaseId, ObjectId = orders.TableId };
+        var usedBy = await scope.ServiceProvider.GetRequiredService<IDependenciesService>().GetUsedByDependencies(shop.DatabaseId, info, [DependencyJoinsEnum.DependencyJoins.Relationships]);
+
+        Assert.Equal(new int?[] { lines.TableId }, usedBy.Select(d => d.Id));
     }
 
     [Fact]

@@ -1,6 +1,8 @@
 using Brivitro.Persistence.Features.Permissions.Extensions;
 using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.Services.Features.Dependencies;
+using Brivitro.Repository.Services.Features.Dependencies.Extensions;
+using Brivitro.Repository.Services.Features.Permissions.Services;
 using Brivitro.Repository.Services.Features.Dependencies.Interfaces;
 using Brivitro.Repository.Services.Settings;
 using Brivitro.UserContext.Features.User;
@@ -35,7 +37,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Dependencies.Services
                 .ThenInclude(pkTable => pkTable.Database)
                 .Include(relation => relation.FkTable)
                 .ThenInclude(fkTable => fkTable.Database)
-                .FilterPkTableByDocumentationView(repositoryContext, currentUserService)
+                .GetPermittedFkTableOnly(repositoryContext.Permissions.FilterByUserId(currentUserService.Id))
                 .Where(relation => !relation.Status.Equals("D") &&
                                     relation.PkTable.Database.DatabaseId == info.DatabaseId &&
                                     relation.PkTable.Database.Host.ToLower().Equals(info.Server.ToLower()) &&
