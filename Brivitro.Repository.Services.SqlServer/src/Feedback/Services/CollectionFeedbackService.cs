@@ -148,7 +148,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
             return await commentsService.GetComments(
                     feedbackIds,
                     parameters?.CommentsLimit ?? default,
-                    parameters?.Filter[FeedbackFilters.Type],
+                    parameters?.Filter?[FeedbackFilters.Type],
                     ct);
         }
 

@@ -40,7 +40,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Feedback.Services
             }
             List<int> feedbackIds = communityIds.GetFeedbackIds();
             List<int> workflowHistoryIds = communityIds.GetWorkflowHistoryIds();
-            List<FeedbackCommentsResult> comments = await commentsService.GetComments(feedbackIds, parameters.CommentsLimit, parameters?.Filter[FeedbackFiltersEnum.FeedbackFilters.Type], cancellationToken);
+            List<FeedbackCommentsResult> comments = await commentsService.GetComments(feedbackIds, parameters?.CommentsLimit ?? default, parameters?.Filter?[FeedbackFiltersEnum.FeedbackFilters.Type], cancellationToken);
             Dictionary<int, int>? feedbackTotalComments = await commentsService.GetAllFeedbackCommentsCount(feedbackIds, parameters, cancellationToken);
             List<WorkflowStatusHistory> workflowHistories = await workflowStatusHistoryService.GetWorkflowHistories(workflowHistoryIds, cancellationToken);
             List<FeedbackWithLinkResult> feedbackWithLinks = await feedbackLinksQueryService.GetFeedbackWithLinks(feedbackIds, parameters, cancellationToken);
