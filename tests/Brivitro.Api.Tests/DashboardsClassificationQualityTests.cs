@@ -39,6 +39,7 @@ public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<See
         {
             var objects = (await client.GetFromJsonAsync<JsonElement>(route)).GetProperty("objects").EnumerateArray().ToList();
             Assert.Equal(new[] { 1012, 2012 }, objects.Select(o => o.GetProperty("id").GetInt32()).Order());
+            Assert.Equal(new[] { "Customer dimension", "Customers" }, objects.Select(o => o.GetProperty("parent").GetProperty("title").GetString()).Order());
             var value = Assert.Single(objects[0].GetProperty("customFields").EnumerateArray());
             Assert.Equal((1, "PII"), (value.GetProperty("customFieldDefinitionId").GetInt32(), value.GetProperty("value")[0].GetString()));
         }

@@ -16,6 +16,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings
         public string Description { get; set; }
         public string DatabaseTitle { get; set; }
         public string TableName { get; set; }
+        public string TableTitle { get; set; }
         public virtual ICollection<ClassifiedDataCategory> CustomFieldCategories { get; set; } = new List<ClassifiedDataCategory>();
         public virtual ICollection<ClassifiedDataValue> CustomFields { get; set; } = new List<ClassifiedDataValue>();
         public string TableObjectType { get; set; }

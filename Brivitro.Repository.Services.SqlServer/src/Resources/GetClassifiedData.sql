@@ -7,7 +7,7 @@ SELECT c.column_id, c.name, c.title, c.description, c.ordinal_position, COALESCE
     c.nullable,
     c.default_value, COALESCE(c.is_identity, 'false') AS is_identity, COALESCE(c.is_computed, 'false') AS is_computed,
     c.computed_formula, c.creation_date, c.last_modification_date, c.created_by, c.modified_by,
-    t.table_id, t.name AS table_name, t."schema" AS table_schema, t.object_type AS table_object_type,
+    t.table_id, t.name AS table_name, t.title AS table_title, t."schema" AS table_schema, t.object_type AS table_object_type,
     t.subtype AS table_subtype, t.source AS table_source,
     d.database_id, d.title AS database_title, d.type AS database_type, d.class AS database_class,
     c.field1, c.field2, c.field3, c.field4, c.field5, c.field6, c.field7, c.field8, c.field9, c.field10,

@@ -16,7 +16,7 @@ public class ClassifiedDataParentDTOBuilder
             Id = data.TableId,
             Schema = data.TableSchema,
             Name = data.TableName,
-            Title = data.Title,
+            Title = data.TableTitle,
             Class = ClassService.GetClass(data.TableObjectType),
             Type = TypeService.GetType(data.TableObjectType, data.TableSubtype),
             Source = SourceService.GetSource(data.TableSource),
