@@ -107,9 +107,9 @@ public class StewardHubWorkflowMenuNodeService : IStewardHubWorkflowMenuNodeServ
             case StewardHubRootNodes.Glossary:
                 {
                     categoryTypes.Add(WorkflowCategoryType.Term);
-                    // Glossary also takes Database-category workflows, so their statuses are
-                    // counted against business terms as well.
-                    categoryTypes.Add(WorkflowCategoryType.Database);
+                    // Glossary also takes Glossary-category workflows, as the section's status
+                    // counts (WorkflowCategoryTools) do.
+                    categoryTypes.Add(WorkflowCategoryType.Glossary);
                     break;
                 }
             case StewardHubRootNodes.BusinessDomain:
