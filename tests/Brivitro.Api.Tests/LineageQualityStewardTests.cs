@@ -4,11 +4,13 @@ using Brivitro.Application.Features.DataQuality._Common.Models;
 using Brivitro.Application.Features.DataQuality.Rules.Queries.GetDataQualityRules;
 using Brivitro.Application.Features.DataQuality.Summaries.Queries.Common.Models;
 using Brivitro.Application.Features.DataQuality.Summaries.Queries.GetDataQualityTableSummary;
+using Brivitro.Application.Features.StewardHub.Commands.ApproveTermSuggestions;
 using Brivitro.Application.Features.StewardHub.Queries.GetTablesWithoutPK;
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Common.Models.StewardHub;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 
 namespace Brivitro.Api.Tests;
@@ -64,5 +66,28 @@ public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
         Assert.Equal("Warehouse DB", factSales.DataSource.Title);
         Assert.Equal(20100, factSales.TableStats.RowCount);
         Assert.Contains(tables, table => table.Asset.Id == 102);
+    }
+
+    [Fact]
+    public async Task StewardHub_ApprovingATermSuggestionWithNoColumnTheUserMayEdit_SavesNoTerm()
+    {
+        var glossary = new Databases { Name = "glossary", Title = "Glossary", Class = "GLOSSARY", Type = "GLOSSARY" };
+        var termType = new GlossaryTermTypes { Code = "TERM", Title = "Term", ListName = "Terms", Sort = 1 };
+        var suggestion = new SuggestionsGlossaryTerms { Term = "Order amount" };
+        using (var context = api.Database.NewContext())
+        {
+            context.AddRange(glossary, termType, suggestion, new WorkflowsCategoryTypes { WorkflowId = 1, CategoryType = "TERM", CategoryName = "Terms" });
+            context.SaveChanges();
+        }
+
+        // bob only views the sales database, so he may edit none of the columns he asks to link.
+        var result = await api.Handle(new ApproveTermSuggestionsCommand
+        {
+            SuggestionId = suggestion.SuggestionId, GlossaryId = glossary.DatabaseId, TermTypeId = termType.TermTypeId, ColumnIdsToLink = new[] { 1003 }
+        }, "bob", 2);
+
+        Assert.False(result.IsSuccess);
+        using var check = api.Database.NewContext();
+        Assert.False(await check.GlossaryTerms.AnyAsync(term => term.Title == "Order amount"));
     }
 }

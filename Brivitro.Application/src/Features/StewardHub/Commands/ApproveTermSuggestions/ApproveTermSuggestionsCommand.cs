@@ -102,8 +102,8 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
     ApproveTermSuggestionsCommandResponse>
 {
     /// <summary>
-    /// Order matters: the term is inserted and saved before columns are checked, so it stays
-    /// created even when no permitted column is found and the call fails.
+    /// Order matters: the columns are checked before the term is inserted and saved, so no term
+    /// is created when no permitted column is found and the call fails.
     /// </summary>
     public async Task<Result<ApproveTermSuggestionsCommandResponse>> Handle(ApproveTermSuggestionsCommand request,
         CancellationToken cancellationToken)
@@ -115,15 +115,15 @@ internal sealed class ApproveTermSuggestionsCommandHandler(
                 Errors.TermSuggestionsErrors.notFound);
         }
 
-        var insertedTerm = await InsertGlossaryTerm(request, suggestion.Term, cancellationToken);
-
         var columnsWithEditPermissions = await GetColumnsToLink(request, suggestion.Term, cancellationToken);
-        // Failing with notFound here leaves the new term in place but the suggestion not approved.
+        // Failing with notFound here leaves no new term and the suggestion not approved.
         if (columnsWithEditPermissions.IsNullOrEmpty())
         {
             return Result<ApproveTermSuggestionsCommandResponse>.Failure(
                 Errors.TermSuggestionsErrors.notFound);
         }
+
+        var insertedTerm = await InsertGlossaryTerm(request, suggestion.Term, cancellationToken);
 
         await LinkTermToColumns(insertedTerm, columnsWithEditPermissions, cancellationToken);
 
