@@ -10,7 +10,9 @@ using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Common.Models.StewardHub;
 using Brivitro.Public.Models.Public.v1.Common;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Persistence.Features._Global.Cache;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Brivitro.Api.Tests;
@@ -69,7 +71,7 @@ public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
     }
 
     [Fact]
-    public async Task StewardHub_ApprovingATermSuggestionWithNoColumnTheUserMayEdit_SavesNoTerm()
+    public async Task StewardHub_ApprovingATermSuggestion_SavesTheTermOnlyWithAColumnTheUserMayEdit()
     {
         var glossary = new Databases { Name = "glossary", Title = "Glossary", Class = "GLOSSARY", Type = "GLOSSARY" };
         var termType = new GlossaryTermTypes { Code = "TERM", Title = "Term", ListName = "Terms", Sort = 1 };
@@ -89,5 +91,17 @@ public class LineageQualityStewardTests(SeedB api) : IClassFixture<SeedB>
         Assert.False(result.IsSuccess);
         using var check = api.Database.NewContext();
         Assert.False(await check.GlossaryTerms.AnyAsync(term => term.Title == "Order amount"));
+
+        // alice may edit the column: one term, linked to the column's table, and the suggestion approved. The server's
+        // UTC offset, read with T-SQL that the stand-in lacks, is given as zero.
+        await api.Send(services => services.GetRequiredService<IDatabaseUtcDateMemoryCache>().GetOrCreateAsync(() => Task.FromResult(TimeSpan.Zero)));
+        Assert.True((await api.Handle(new ApproveTermSuggestionsCommand
+        {
+            SuggestionId = suggestion.SuggestionId, GlossaryId = glossary.DatabaseId, TermTypeId = termType.TermTypeId, ColumnIdsToLink = new[] { 1003 }
+        })).IsSuccess);
+        var term = await check.GlossaryTerms.SingleAsync(term => term.Title == "Order amount");
+        var mapping = await check.GlossaryMappings.SingleAsync(mapping => mapping.TermId == term.TermId);
+        Assert.Equal((101, (int?)1003), (mapping.ObjectId, mapping.ElementId));
+        Assert.True((await check.SuggestionsGlossaryTerms.SingleAsync(s => s.SuggestionId == suggestion.SuggestionId)).Approved);
     }
 }

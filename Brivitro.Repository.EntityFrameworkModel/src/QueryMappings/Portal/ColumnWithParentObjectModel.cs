@@ -7,7 +7,7 @@ namespace Brivitro.Repository.EntityFrameworkModel.QueryMappings.Portal
     public class ColumnWithParentObjectModel
     {
         public Columns Column { get; set; }
-        public BaseAssetModel Parent { get; set; }
+        public BaseAssetModel Parent => ParentTable ?? ParentReport;
         public BaseAssetModel ParentReport { get; set; }
         public BaseAssetModel ParentTable { get; set; }
     }
