@@ -146,6 +146,22 @@ public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
         Assert.Equal(new[] { ("N", "New"), ("S", "Shipped") }, values.Select(x => ((string)x["valueName"], (string)x["title"])));
     }
 
+    // Bob may view database 1 but holds no source connection view right on it.
+    [Fact]
+    public async Task Viewer_GetsNoConnectionCredentialsOfADatabase()
+    {
+        using (var context = api.Database.NewContext())
+        {
+            var shop = context.Databases.Single(x => x.DatabaseId == 1);
+            (shop.User, shop.Password) = ("shop_reader", "secret");
+            context.SaveChanges();
+        }
+        Assert.Equal("shop_reader", (string)(await Get(api.Client(), "/api/Databases/1"))["username"]);
+        var detail = await Get(api.Client("bob", 2), "/api/Databases/1");
+        Assert.Equal("Shop DB", (string)detail["title"]);
+        Assert.Equal((null, null, null), ((string)detail["host"], (string)detail["username"], (string)detail["password"]));
+    }
+
     // Bob may view database 1 only.
     [Fact]
     public async Task Viewer_MayNotListTheObjectsOfADatabaseHeMayNotView()

@@ -63,8 +63,6 @@ public class BaseDatabaseDTOMapper
         result.NetworkAlias = data.NetworkAlias;
         result.WindowsAuthentication = data.WindowsAuthentication;
         result.ConnectionType = data.ConnectionType;
-        result.Username = data.User;
-        result.Password = data.Password;
         result.DbmsVersion = data.DbmsVersion;
         result.Filter = data.Filter;
         result.SslKeyPath = data.SslKeyPath;
@@ -81,6 +79,8 @@ public class BaseDatabaseDTOMapper
         {
             result.Host = data.Host;
             result.Port = data.Port;
+            result.Username = data.User;
+            result.Password = data.Password;
         }
 
         return this;

@@ -57,6 +57,8 @@ public class BaseDatabaseDTO : ILinkedContainersDTO
     {
         this.Host = string.Empty;
         this.Port = null;
+        this.Username = null;
+        this.Password = null;
     }
 
     private static DescriptionDTO GetEmptyDescription()
