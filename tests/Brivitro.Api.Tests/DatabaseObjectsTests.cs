@@ -1,6 +1,8 @@
 using System.Net;
 using System.Text.Json.Nodes;
+using Brivitro.MaterializedCacheRecalculator.CachePermissions;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using static Brivitro.Api.Tests.ApiFixture;
 
@@ -160,6 +162,29 @@ public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
         var detail = await Get(api.Client("bob", 2), "/api/Databases/1");
         Assert.Equal("Shop DB", (string)detail["title"]);
         Assert.Equal((null, null, null), ((string)detail["host"], (string)detail["username"], (string)detail["password"]));
+    }
+
+    // Carol may view every database and its source connection, but edit none.
+    [Fact]
+    public async Task SourceConnectionViewer_GetsTheConnectionOfADatabase()
+    {
+        int carol;
+        using (var context = api.Database.NewContext())
+        {
+            var user = new Licenses { Login = "carol", Name = "Carol", Source = "REPOSITORY", Guid = Guid.NewGuid(), CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
+            var role = new Roles { Name = "Connection viewer", Description = "views sources" };
+            foreach (var action in new[] { "WEB_ACCESS", "DOCUMENTATION_VIEW", "SOURCE_CONNECTION_VIEW" })
+                role.RoleActions.Add(new RoleActions { ActionCode = action });
+            context.AddRange(user, role);
+            context.SaveChanges();
+            context.Permissions.Add(new Permissions { ObjectType = "REPOSITORY", UserId = user.LicenseId, RoleId = role.RoleId, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now });
+            context.SaveChanges();
+            carol = user.LicenseId;
+        }
+        await api.Send(services => services.GetRequiredService<IPermissionRecalculationService>().RecalculateAll());
+
+        var detail = await Get(api.Client("carol", carol), "/api/Databases/1");
+        Assert.Equal(("db1.local", (int?)5432), ((string)detail["host"], (int?)detail["port"]));
     }
 
     // Bob may view database 1 only.

@@ -349,7 +349,7 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Databases.Services
             var rolesPermissions = permissionFull.GetValidActions();
 
             DatabaseDTO databaseDTO = result.SelectDatabaseDTO(
-                definitions, joinCFDefinitions: joinCFDefinitions, join: join, PermissionTools.IsPermittedToAction(Persistence.Common.Enums.RoleActionType.RoleAction.DocumentationEdit, rolesPermissions));
+                definitions, joinCFDefinitions: joinCFDefinitions, join: join, PermissionTools.IsPermittedToAction(Persistence.Common.Enums.RoleActionType.RoleAction.SourceConnectionView, rolesPermissions));
 
             return databaseDTO;
         }
