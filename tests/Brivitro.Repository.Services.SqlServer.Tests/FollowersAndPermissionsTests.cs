@@ -1,8 +1,10 @@
 using System.Reflection;
 using Brivitro.Application.Features.Permissions.Interfaces.Assets;
 using Brivitro.Repository.EntityFrameworkModel.Models;
+using Brivitro.Repository.Services.Features.DatabasesShared.DTO;
 using Brivitro.Repository.Services.Features.Permissions.UserGroups.DTO;
 using Brivitro.Repository.Services.Features.Permissions.UserGroups.Interfaces;
+using Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Tools;
 using Brivitro.Repository.Services.SqlServer.Features.Notifications.Services.FollowingUsers;
 using Brivitro.Repository.Services.SqlServer.Features.Permissions.Factories;
 using Brivitro.Shared.Enums;
@@ -77,6 +79,18 @@ public sealed class FollowersAndPermissionsTests(RepositoryDatabaseFixture datab
         var factory = new FeedbackPermissionServiceFactory(null, null, null, null, null, null, null, lookups, null, null);
 
         Assert.Same(lookups, factory.GetByLinkedObjectClass(FeedbackObjectType.Lookup));
+    }
+
+    [Fact]
+    public void GlobalDocumentationViewWithoutSourceConnectionViewKeepsTheDocumentationButNotTheConnectionOfADatabase()
+    {
+        var permissions = new[] { new PermissionsObjectFullModel { ObjectId = -1, DocumentationView = 1 } };
+        var shop = new BaseDatabaseDTO { Id = 7, Title = "shop", Host = "db.local", Port = 5432, Username = "reader", Password = "secret" };
+
+        DatabasePermissionTools.ClearRestrictedDatabasesData(permissions, new List<BaseDatabaseDTO> { shop });
+
+        Assert.False(shop.IsViewableOnly);
+        Assert.Equal((string.Empty, (int?)null, (string)null, (string)null), (shop.Host, shop.Port, shop.Username, shop.Password));
     }
 
     /// <summary>A permission service whose members are never called here.</summary>

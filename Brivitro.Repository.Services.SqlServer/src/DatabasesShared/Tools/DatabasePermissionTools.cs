@@ -17,16 +17,18 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Tools
     {
         public static void ClearRestrictedDatabasesData(IEnumerable<PermissionsObjectFullModel> permissions, List<BaseDatabaseDTO> objects)
         {
-            // An entry with object id -1 for DocumentationView means global access; such users get
-            // every database unchanged, so the loop is skipped.
-            if (permissions.HasRoleAction(-1, RoleActionType.RoleAction.DocumentationView))
+            // An entry with object id -1 means global access; users holding both DocumentationView
+            // and SourceConnectionView globally get every database unchanged, so the loop is skipped.
+            if (permissions.HasRoleAction(-1, RoleActionType.RoleAction.DocumentationView)
+                && permissions.HasRoleAction(-1, RoleActionType.RoleAction.SourceConnectionView))
                 return;
 
             foreach (var database in objects)
             {
                 // Documentation and source visibility are checked separately, so a database can
                 // keep its documentation while losing its connection details, or the reverse.
-                if (!permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.DocumentationView))
+                if (!permissions.HasRoleAction(-1, RoleActionType.RoleAction.DocumentationView)
+                    && !permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.DocumentationView))
                     database.ClearDocumentationViewData();
 
                 if (!permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.SourceConnectionView))
