@@ -54,6 +54,19 @@ public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
         Assert.Equal("alice", (string)auditors["metadata"]["createdBy"]);
     }
 
+    // A permission is given and taken on the domain of the route, whatever domain the form or the permission names.
+    [Fact]
+    public async Task DomainPermission_IsGivenOnTheDomainOfTheRoute()
+    {
+        var created = await api.Client().PostAsync("/api/Domains/1/create-user-permission", new FormUrlEncodedContent(new Dictionary<string, string>
+            { ["entityId"] = "1", ["roleId"] = "2", ["objectType"] = "DOMAIN", ["databaseId"] = "2" }));
+        Assert.Equal(HttpStatusCode.OK, created.StatusCode);
+        int id = int.Parse(await created.Content.ReadAsStringAsync());
+        using var context = api.Database.NewContext();
+        var permission = context.Permissions.Single(x => x.PermissionId == id);
+        Assert.Equal(("DOMAIN", (int?)1), (permission.ObjectType, permission.DatabaseId));
+    }
+
     [Fact]
     public async Task SystemSettings_SecurityBasicWebTrackingAndPermissionCacheRefresh()
     {

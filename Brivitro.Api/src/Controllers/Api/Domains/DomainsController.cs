@@ -347,6 +347,8 @@ namespace Brivitro.Api.Controllers.Api.Domains
         [ProducesResponseType(typeof(int), 200)]
         public async Task<IActionResult> CreateUserPermission(int id, [FromForm] PermissionCreateDTO permission)
         {
+            permission.DatabaseId = id;
+            permission.ObjectType = "DOMAIN";
             var result = await permissionsWriteService.AddUserPermissionAsync(permission);
             return Ok(result);
         }
