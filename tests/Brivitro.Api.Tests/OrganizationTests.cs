@@ -68,6 +68,20 @@ public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
     }
 
     [Fact]
+    public async Task DomainPermission_IsTakenOnlyThroughTheRouteOfItsDomain()
+    {
+        var finance = new Permissions { DatabaseId = 2, ObjectType = "DOMAIN", UserId = 1, RoleId = 2, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
+        using (var context = api.Database.NewContext())
+        {
+            context.Permissions.Add(finance);
+            context.SaveChanges();
+        }
+        var alice = api.Client();
+        Assert.Equal(HttpStatusCode.NotFound, (await alice.PostAsync($"/api/Domains/1/delete-user-permission/{finance.PermissionId}", null)).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync($"/api/Domains/2/delete-user-permission/{finance.PermissionId}", null)).StatusCode);
+    }
+
+    [Fact]
     public async Task SystemSettings_SecurityBasicWebTrackingAndPermissionCacheRefresh()
     {
         var anonymous = api.Server.CreateClient();

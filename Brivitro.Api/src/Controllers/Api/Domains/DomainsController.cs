@@ -19,6 +19,7 @@ using Brivitro.Repository.Services.Features.InformationArchitecture.Models.Comma
 using Brivitro.Repository.Services.Features.InformationArchitecture.Models.DTO;
 using Brivitro.Repository.Services.Features.Permissions.DTO;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
+using Brivitro.Repository.Services.Features.Permissions.Interfaces.Queries;
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.DTO;
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.Interfaces;
 using Brivitro.Repository.Services.Interfaces.Base;
@@ -40,6 +41,7 @@ using Brivitro.Repository.Services.Features.InformationArchitecture.Models.Reque
 using Brivitro.Repository.Services.Features.LinkedAssets.DTO;
 using Brivitro.Repository.Services.Features.Menus.DTO;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Microsoft.EntityFrameworkCore;
 
 namespace Brivitro.Api.Controllers.Api.Domains
 {
@@ -53,6 +55,7 @@ namespace Brivitro.Api.Controllers.Api.Domains
         private readonly IPermissionsReadService permissionsReadService;
         private readonly IMediator mediator;
         private readonly IPermissionsWriteService permissionsWriteService;
+        private readonly IPermissionsQueryService permissionsQueryService;
 
         public DomainsController(
             IDomainService domainsService,
@@ -60,13 +63,15 @@ namespace Brivitro.Api.Controllers.Api.Domains
             IDomainSchemaUpdatesService schemaUpdatesService,
             IPermissionsReadService permissionsReadService,
             IPermissionsWriteService permissionsWriteService,
-            IMediator mediator
+            IMediator mediator,
+            IPermissionsQueryService permissionsQueryService
         ) : base(domainsService, domainsWriteService)
         {
             this.schemaUpdatesService = schemaUpdatesService;
             this.permissionsReadService = permissionsReadService;
             this.permissionsWriteService = permissionsWriteService;
             this.mediator = mediator;
+            this.permissionsQueryService = permissionsQueryService;
         }
 
         /// <summary>
@@ -357,6 +362,8 @@ namespace Brivitro.Api.Controllers.Api.Domains
         [ProducesResponseType(typeof(void), 200)]
         public async Task<IActionResult> DeletePermission(int id, int permissionId)
         {
+            if (!await permissionsQueryService.GetPermissionsWithGroups().AnyAsync(x => x.PermissionId == permissionId && x.DatabaseId == id && x.ObjectType == "DOMAIN"))
+                return NotFound();
             await permissionsWriteService.DeleteAsync(permissionId);
             return Ok();
         }
