@@ -81,6 +81,34 @@ public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
         Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync($"/api/Domains/2/delete-user-permission/{finance.PermissionId}", null)).StatusCode);
     }
 
+    [Theory]
+    [InlineData("Areas", "AREA")]
+    [InlineData("Databases", "DATABASE")]
+    public async Task AreaOrDatabasePermission_IsGivenOnTheObjectOfTheRoute(string controller, string objectType)
+    {
+        var created = await api.Client().PostAsync($"/api/{controller}/1/create-user-permission", new FormUrlEncodedContent(new Dictionary<string, string>
+            { ["entityId"] = "1", ["roleId"] = "2", ["objectType"] = objectType, ["databaseId"] = "2" }));
+        Assert.Equal(HttpStatusCode.OK, created.StatusCode);
+        int id = int.Parse(await created.Content.ReadAsStringAsync());
+        using var context = api.Database.NewContext();
+        var permission = context.Permissions.Single(x => x.PermissionId == id);
+        Assert.Equal((objectType, (int?)1), (permission.ObjectType, permission.DatabaseId));
+    }
+
+    [Fact]
+    public async Task AreaPermission_IsTakenOnlyThroughTheRouteOfItsArea()
+    {
+        var customers = new Permissions { DatabaseId = 2, ObjectType = "AREA", UserId = 1, RoleId = 2, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
+        using (var context = api.Database.NewContext())
+        {
+            context.Permissions.Add(customers);
+            context.SaveChanges();
+        }
+        var alice = api.Client();
+        Assert.Equal(HttpStatusCode.NotFound, (await alice.PostAsync($"/api/Areas/1/delete-user-permission/{customers.PermissionId}", null)).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync($"/api/Areas/2/delete-user-permission/{customers.PermissionId}", null)).StatusCode);
+    }
+
     [Fact]
     public async Task SystemSettings_SecurityBasicWebTrackingAndPermissionCacheRefresh()
     {

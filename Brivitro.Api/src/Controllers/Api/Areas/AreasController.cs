@@ -30,6 +30,7 @@ using Brivitro.Repository.Services.Features.InformationArchitecture.Models.Reque
 using Brivitro.Repository.Services.Features.LinkedAssets.DTO;
 using Brivitro.Repository.Services.Features.Permissions.DTO;
 using Brivitro.Repository.Services.Features.Permissions.Interfaces;
+using Brivitro.Repository.Services.Features.Permissions.Interfaces.Queries;
 using Brivitro.Repository.Services.Features.Relationships.DTO;
 using Brivitro.Repository.Services.Features.Relationships.Enums;
 using Brivitro.Repository.Services.Features.SchemaChangeTracking.DTO;
@@ -41,6 +42,7 @@ using Brivitro.Shared.Enums;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
 using ResultExtensions = Brivitro.Api.Extensions.ResultExtensions;
 
 namespace Brivitro.Api.Controllers.Api.Areas
@@ -54,6 +56,7 @@ namespace Brivitro.Api.Controllers.Api.Areas
         private readonly IPermissionsReadService permissionsService;
         private readonly IMediator mediator;
         private readonly IPermissionsWriteService permissionsWriteService;
+        private readonly IPermissionsQueryService permissionsQueryService;
 
         public AreasController(
             IAreaService areaService,
@@ -61,7 +64,8 @@ namespace Brivitro.Api.Controllers.Api.Areas
             IAreaSchemaUpdatesService areaSchemaUpdatesService,
             IPermissionsReadService permissionsReadService,
             IPermissionsWriteService permissionsWriteService,
-            IMediator mediator
+            IMediator mediator,
+            IPermissionsQueryService permissionsQueryService
         )
             : base(areaService, areaWiteService)
         {
@@ -69,6 +73,7 @@ namespace Brivitro.Api.Controllers.Api.Areas
             this.permissionsService = permissionsReadService;
             this.permissionsWriteService = permissionsWriteService;
             this.mediator = mediator;
+            this.permissionsQueryService = permissionsQueryService;
         }
 
         IAreaService Service => base.Service as IAreaService;
@@ -383,6 +388,8 @@ namespace Brivitro.Api.Controllers.Api.Areas
         [ProducesResponseType(typeof(int), 200)]
         public async Task<IActionResult> CreateUserPermission(int areaId, [FromForm] PermissionCreateDTO permission)
         {
+            permission.DatabaseId = areaId;
+            permission.ObjectType = "AREA";
             var permissionId = await this.permissionsWriteService.AddUserPermissionAsync(permission);
 
             return Ok(permissionId);
@@ -393,6 +400,8 @@ namespace Brivitro.Api.Controllers.Api.Areas
         [ProducesResponseType(typeof(void), 200)]
         public async Task<IActionResult> Delete(int areaId, int permissionId)
         {
+            if (!await permissionsQueryService.GetPermissionsWithGroups().AnyAsync(x => x.PermissionId == permissionId && x.DatabaseId == areaId && x.ObjectType == "AREA"))
+                return NotFound();
             await this.permissionsWriteService.DeleteAsync(permissionId);
 
             return Ok();

@@ -171,6 +171,7 @@ namespace Brivitro.Api.Controllers.Api.Base
         [ServiceFilter(typeof(DatabaseAdminRoleAttribute))]
         public async Task<IActionResult> CreateUserPermission(int id, [FromForm] PermissionCreateDTO permission)
         {
+            permission.DatabaseId = id;
             var result = await permissionsWriteService.AddUserPermissionAsync(permission);
             return Ok(result);
         }
