@@ -54,37 +54,12 @@ public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
         Assert.Equal("alice", (string)auditors["metadata"]["createdBy"]);
     }
 
-    // A permission is given and taken on the domain of the route, whatever domain the form or the permission names.
-    [Fact]
-    public async Task DomainPermission_IsGivenOnTheDomainOfTheRoute()
-    {
-        var created = await api.Client().PostAsync("/api/Domains/1/create-user-permission", new FormUrlEncodedContent(new Dictionary<string, string>
-            { ["entityId"] = "1", ["roleId"] = "2", ["objectType"] = "DOMAIN", ["databaseId"] = "2" }));
-        Assert.Equal(HttpStatusCode.OK, created.StatusCode);
-        int id = int.Parse(await created.Content.ReadAsStringAsync());
-        using var context = api.Database.NewContext();
-        var permission = context.Permissions.Single(x => x.PermissionId == id);
-        Assert.Equal(("DOMAIN", (int?)1), (permission.ObjectType, permission.DatabaseId));
-    }
-
-    [Fact]
-    public async Task DomainPermission_IsTakenOnlyThroughTheRouteOfItsDomain()
-    {
-        var finance = new Permissions { DatabaseId = 2, ObjectType = "DOMAIN", UserId = 1, RoleId = 2, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
-        using (var context = api.Database.NewContext())
-        {
-            context.Permissions.Add(finance);
-            context.SaveChanges();
-        }
-        var alice = api.Client();
-        Assert.Equal(HttpStatusCode.NotFound, (await alice.PostAsync($"/api/Domains/1/delete-user-permission/{finance.PermissionId}", null)).StatusCode);
-        Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync($"/api/Domains/2/delete-user-permission/{finance.PermissionId}", null)).StatusCode);
-    }
-
+    // A permission is given and taken on the object of the route, whatever object the form or the permission names.
     [Theory]
+    [InlineData("Domains", "DOMAIN")]
     [InlineData("Areas", "AREA")]
     [InlineData("Databases", "DATABASE")]
-    public async Task AreaOrDatabasePermission_IsGivenOnTheObjectOfTheRoute(string controller, string objectType)
+    public async Task Permission_IsGivenOnTheObjectOfTheRoute(string controller, string objectType)
     {
         var created = await api.Client().PostAsync($"/api/{controller}/1/create-user-permission", new FormUrlEncodedContent(new Dictionary<string, string>
             { ["entityId"] = "1", ["roleId"] = "2", ["objectType"] = objectType, ["databaseId"] = "2" }));
@@ -95,18 +70,20 @@ public class OrganizationTests(SeedA api) : IClassFixture<SeedA>
         Assert.Equal((objectType, (int?)1), (permission.ObjectType, permission.DatabaseId));
     }
 
-    [Fact]
-    public async Task AreaPermission_IsTakenOnlyThroughTheRouteOfItsArea()
+    [Theory]
+    [InlineData("Domains", "DOMAIN")]
+    [InlineData("Areas", "AREA")]
+    public async Task Permission_IsTakenOnlyThroughTheRouteOfItsObject(string controller, string objectType)
     {
-        var customers = new Permissions { DatabaseId = 2, ObjectType = "AREA", UserId = 1, RoleId = 2, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
+        var permission = new Permissions { DatabaseId = 2, ObjectType = objectType, UserId = 1, RoleId = 2, UserType = "USER", CreationDate = DateTime.Now, LastModificationDate = DateTime.Now };
         using (var context = api.Database.NewContext())
         {
-            context.Permissions.Add(customers);
+            context.Permissions.Add(permission);
             context.SaveChanges();
         }
         var alice = api.Client();
-        Assert.Equal(HttpStatusCode.NotFound, (await alice.PostAsync($"/api/Areas/1/delete-user-permission/{customers.PermissionId}", null)).StatusCode);
-        Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync($"/api/Areas/2/delete-user-permission/{customers.PermissionId}", null)).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await alice.PostAsync($"/api/{controller}/1/delete-user-permission/{permission.PermissionId}", null)).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await alice.PostAsync($"/api/{controller}/2/delete-user-permission/{permission.PermissionId}", null)).StatusCode);
     }
 
     [Fact]
