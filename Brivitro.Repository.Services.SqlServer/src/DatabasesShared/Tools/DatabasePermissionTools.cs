@@ -19,16 +19,15 @@ namespace Brivitro.Repository.Services.SqlServer.Features.DatabasesShared.Tools
         {
             // An entry with object id -1 means global access; users holding both DocumentationView
             // and SourceConnectionView globally get every database unchanged, so the loop is skipped.
-            if (permissions.HasRoleAction(-1, RoleActionType.RoleAction.DocumentationView)
-                && permissions.HasRoleAction(-1, RoleActionType.RoleAction.SourceConnectionView))
+            bool globalDocumentationView = permissions.HasRoleAction(-1, RoleActionType.RoleAction.DocumentationView);
+            if (globalDocumentationView && permissions.HasRoleAction(-1, RoleActionType.RoleAction.SourceConnectionView))
                 return;
 
             foreach (var database in objects)
             {
                 // Documentation and source visibility are checked separately, so a database can
                 // keep its documentation while losing its connection details, or the reverse.
-                if (!permissions.HasRoleAction(-1, RoleActionType.RoleAction.DocumentationView)
-                    && !permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.DocumentationView))
+                if (!globalDocumentationView && !permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.DocumentationView))
                     database.ClearDocumentationViewData();
 
                 if (!permissions.HasRoleAction(database.Id, RoleActionType.RoleAction.SourceConnectionView))
