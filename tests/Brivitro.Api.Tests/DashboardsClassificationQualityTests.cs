@@ -39,11 +39,15 @@ public class DashboardsClassificationQualityTests(SeedB api) : IClassFixture<See
         {
             var objects = (await client.GetFromJsonAsync<JsonElement>(route)).GetProperty("objects").EnumerateArray().ToList();
             Assert.Equal(new[] { 1012, 2012 }, objects.Select(o => o.GetProperty("id").GetInt32()).Order());
+            Assert.Equal(2, await client.GetFromJsonAsync<int>(route + "/count"));
             Assert.Equal(new[] { "Customer dimension", "Customers" }, objects.Select(o => o.GetProperty("parent").GetProperty("title").GetString()).Order());
             var value = Assert.Single(objects[0].GetProperty("customFields").EnumerateArray());
             Assert.Equal((1, "PII"), (value.GetProperty("customFieldDefinitionId").GetInt32(), value.GetProperty("value")[0].GetString()));
         }
         Assert.Empty((await client.GetFromJsonAsync<JsonElement>("/api/DataClassification/1/value/Public")).GetProperty("objects").EnumerateArray());
+        // Field 2 is not one of the classifier's fields: its listing and its count are both empty.
+        Assert.Empty((await client.GetFromJsonAsync<JsonElement>("/api/DataClassification/1/field/2")).GetProperty("objects").EnumerateArray());
+        Assert.Equal(0, await client.GetFromJsonAsync<int>("/api/DataClassification/1/field/2/count"));
     }
 
     [Fact]

@@ -53,17 +53,16 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Classification.Service
                 .SelectDTO(definitions), []);
         }
 
-        public async Task<int> GetClassifiedDataByFieldCount(int classificatorId, SieveModel sieveModel,
+        public async Task<int> GetClassifiedDataByFieldCount(int classificatorId, int fieldId, SieveModel sieveModel,
             CancellationToken cancellationToken = default)
         {
             var classificator = await classificatorService.GetClassificator(classificatorId, cancellationToken);
 
             var definitions = await GetDefinitions(classificator, cancellationToken);
-            // Unlike the list call, this count matches rows that carry a value for any classifier
-            // field and ignores fieldId, so the total can differ from what
-            // GetClassifiedDataByField returns.
+            // The same predicate as in GetClassifiedDataByField, so the count agrees with the
+            // listed rows.
             var definitionExpressions = definitions.Select(cf => new Func<EntityFrameworkModel.Models.CustomFields, Expression<Func<ClassifiedData, bool>>>
-            (cf => classifiedData => classifiedData.CustomFields.Any(x => x.CustomFieldId == cf.CustomFieldId))(cf))
+            (cf => classifiedData => classifiedData.CustomFieldCategories.Any(x => x.CustomFieldCategoryId == cf.CustomFieldId && x.CustomFieldId == fieldId))(cf))
                 .ToArray();
             var baseSource = await GetClassificationBaseSource(definitionExpressions, cancellationToken);
 

@@ -63,10 +63,9 @@ namespace Brivitro.Api.Controllers.Api.DataClassification
             [FromQuery] SieveModel sieveModel,
             CancellationToken cancellationToken = default)
         {
-            // Only the classifier id and the query reach the count; fieldId is bound from the
-            // route but does not narrow this count, so it may differ from the size of the
-            // GetByField list.
-            var count = await service.GetClassifiedDataByFieldCount(id, sieveModel, cancellationToken);
+            // Pass the same fieldId and SieveModel used for GetByField so the count matches that
+            // filtered result set.
+            var count = await service.GetClassifiedDataByFieldCount(id, fieldId, sieveModel, cancellationToken);
             return Ok(count);
         }
 

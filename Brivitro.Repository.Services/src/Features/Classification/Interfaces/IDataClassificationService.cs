@@ -13,10 +13,9 @@ public interface IDataClassificationService
 {
     Task<CollectionDTO<ClassifiedDataDTO>> GetClassifiedDataByField(int classificatorId, int fieldId, SieveModel sieveModel, CancellationToken cancellationToken = default);
     /// <summary>
-    /// Takes the same Sieve model as the paged query so the total matches the filtered list, but it
-    /// has no field id.
+    /// Takes the same field id and Sieve model as the paged query so the total matches the filtered list.
     /// </summary>
-    Task<int> GetClassifiedDataByFieldCount(int classificatorId, SieveModel sieveModel, CancellationToken cancellationToken = default);
+    Task<int> GetClassifiedDataByFieldCount(int classificatorId, int fieldId, SieveModel sieveModel, CancellationToken cancellationToken = default);
     Task<CollectionDTO<ClassifiedDataDTO>> GetClassifiedDataByValue(int classificatorId, string value, SieveModel sieveModel, CancellationToken cancellationToken = default);
     /// <summary>
     /// Gives the total for the value query with the same filters, for paging.
