@@ -73,6 +73,24 @@ public sealed class RepositoryServicesTests(RepositoryDatabaseFixture database) 
     }
 
     [Fact]
+    public async Task MetadataOfALookupValueIsThatOfTheValueItself()
+    {
+        await using var context = database.NewContext();
+        var db = await AddDatabase(context, "lookup_metadata");
+        var lookup = new Lookups { DatabaseId = db.DatabaseId, Name = "status", CreatedBy = "lookup maker", CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        context.Lookups.Add(lookup);
+        await context.SaveChangesAsync();
+        var value = new LookupsValues { LookupId = lookup.LookupId, Value = "N", Title = "New", Status = Actual, CreatedBy = "value maker", CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        context.LookupsValues.Add(value);
+        await context.SaveChangesAsync();
+
+        var metadata = await new Features.Metadata.Services.MetadataService(context)
+            .GetMetadata(value.ValueId, SharedObjectTypeEnum.ObjectType.LookupValue, "LOOKUP_VALUE").FirstOrDefaultAsync();
+
+        Assert.Equal("value maker", metadata?.CreatedBy);
+    }
+
+    [Fact]
     public async Task EditedTableDescriptionIsStoredWithItsPlainTextAndAChangeHistoryRow()
     {
         int tableId;

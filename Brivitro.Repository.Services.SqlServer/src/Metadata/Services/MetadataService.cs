@@ -153,10 +153,8 @@ namespace Brivitro.Repository.Services.SqlServer.Features.Metadata.Services
                             LastModificationDate = x.LastModificationDate,
                             CreationDate = x.CreationDate
                         });
-                    // LookupValue queries the Lookups set by LookupId but projects into
-                    // LookupsValues; both names are kept as the code has them.
                     case SharedObjectTypeEnum.ObjectType.LookupValue:
-                        return RepositoryContext.Lookups.Where(x => x.LookupId == id).Select(x => new LookupsValues()
+                        return RepositoryContext.LookupsValues.Where(x => x.ValueId == id).Select(x => new LookupsValues()
                         {
                             ModifiedBy = x.ModifiedBy,
                             CreatedBy = x.CreatedBy,
