@@ -2,6 +2,10 @@ using Brivitro.Repository.EntityFrameworkModel.Context;
 using Brivitro.Repository.EntityFrameworkModel.Models;
 using Brivitro.Repository.Services.Features.Lookups.Interfaces;
 using Brivitro.Repository.Services.Interfaces;
+using Brivitro.Repository.Services.Interfaces.Validation;
+using Brivitro.Repository.Services.SqlServer.Features.LinkedAssets.Validation;
+using Brivitro.Repository.EntityFrameworkModel.Customization.Interfaces;
+using Brivitro.Repository.EntityFrameworkModel.Models.Query;
 using Brivitro.Repository.Services.SqlServer.Extensions;
 using static Brivitro.Repository.Services.Features.DatabaseObjects.Columns.ColumnFiltersEnum;
 using static Brivitro.Repository.Services.Features.Menus.Enums.DataDictionaryFiltersEnum;
@@ -88,6 +92,27 @@ public sealed class RepositoryServicesTests(RepositoryDatabaseFixture database) 
             .GetMetadata(value.ValueId, SharedObjectTypeEnum.ObjectType.LookupValue, "LOOKUP_VALUE").FirstOrDefaultAsync();
 
         Assert.Equal("value maker", metadata?.CreatedBy);
+    }
+
+    [Fact]
+    public async Task ALinkWhoseTypeCannotBeLinkedIsInvalidAndNotValid()
+    {
+        var table = new ContainerLink { ObjectType = "TABLE", ObjectId = 1 };
+        var column = new ContainerLink { ObjectType = "COLUMN", ObjectId = 2 };
+        var validation = new LinksValidationService(new AllExist());
+
+        var result = await validation.ValidateLinks(new[] { table, column }, support => support.IsDomainLinkable == true);
+
+        Assert.Equal(new ILink[] { table }, result.ValidLinks);
+        Assert.Equal(new ILink[] { column }, result.InvalidLinks);
+    }
+
+    /// <summary>Every object asked about exists.</summary>
+    private sealed class AllExist : IObjectValidationServiceFactory, IObjectValidationService
+    {
+        public IObjectValidationService Get(string objectClass) => this;
+        public IObjectValidationService Get(SharedObjectTypeEnum.ObjectType objectType) => this;
+        public Task<List<int>> Exists(IEnumerable<int> ids, CancellationToken cancellationToken = default) => Task.FromResult(ids.ToList());
     }
 
     [Fact]

@@ -25,13 +25,18 @@ namespace Brivitro.Repository.Services.SqlServer.Features.LinkedAssets.Validatio
 		public async Task<LinksValidationResult> ValidateLinks(IEnumerable<ILink> objectsToLink, Func<IObjectTypeSupportShared, bool> supportPredicate = null)
 		{
 			List<ILink> invalidLinks = new List<ILink>();
-			// Every link starts as valid; links found missing are removed group by group.
+			// Every link starts as valid; links rejected by the predicate, then links found missing
+			// group by group, are removed.
 			IEnumerable<ILink> validLinks = new List<ILink>(objectsToLink);
 
 			Dictionary<ObjectType, List<ILink>> linkGrouppedByObjectType = new Dictionary<ObjectType, List<ILink>>();
 			// Links rejected by the predicate go straight to the invalid list and are never
 			// checked for existence.
 			GroupLinksByObjectType(objectsToLink, linkGrouppedByObjectType, invalidLinks, supportPredicate);
+			if (invalidLinks.Any())
+			{
+				validLinks = validLinks.Except(invalidLinks.ToList());
+			}
 
 			foreach (var group in linkGrouppedByObjectType)
 			{
