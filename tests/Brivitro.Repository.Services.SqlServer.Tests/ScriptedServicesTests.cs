@@ -107,6 +107,23 @@ public sealed class ScriptedServicesTests(RepositoryDatabaseFixture database) : 
     }
 
     [Fact]
+    public async Task ARelationAmongTheDependenciesOfATableCarriesItsCardinalities()
+    {
+        await using var context = database.NewContext();
+        var (db, lines, orders, _, userId) = await Warehouse(context, "relation_cardinality");
+        context.TablesRelations.Add(new TablesRelations { PkTableId = orders.TableId, FkTableId = lines.TableId, Name = "fk_lines", FkType = "MANY", PkType = "ONE", Status = "A", Source = "DBMS", CreationDate = Now, LastModificationDate = Now });
+        await context.SaveChangesAsync();
+
+        await using var services = RepositoryServices.For(database.ConnectionString, userId);
+        using var scope = services.CreateScope();
+        var info = new DependencyInformation { Server = "srv", Database = db.Name, Schema = "dbo", Name = lines.Name, ObjectType = "TABLE", DatabaseId = db.DatabaseId, ObjectId = lines.TableId };
+        var uses = await scope.ServiceProvider.GetRequiredService<IDependenciesService>().GetUsesDependencies(db.DatabaseId, info, [DependencyJoinsEnum.DependencyJoins.Relationships]);
+
+        var relation = Assert.Single(uses);
+        Assert.Equal(("RELATION", "ONE", "MANY", "TABLE"), (relation.Class, relation.DependencyTypeDetails?.PkCardinality, relation.DependencyTypeDetails?.FkCardinality, relation.DependencyTypeDetails?.ObjectClass));
+    }
+
+    [Fact]
     public async Task UserAddedToAGroupGainsTheDocumentationViewOfItsTablesInThePermissionCache()
     {
         int userId, groupId, databaseId, tableId;

@@ -58,12 +58,12 @@ public class DependencyObjectDTOCollectionMapper
     }
 
     /// <summary>
-    /// Details are returned only for rows whose type equals the string for DATABASE; all other rows
+    /// Details are returned only for rows whose type equals the string for RELATION; all other rows
     /// get null.
     /// </summary>
     public DependencyTypeDetailsDTO GetDependencyDetails(DependencyQueryModel model)
     {
-        if (!model.Type.Equals(Shared.Enums.SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Database)))
+        if (!model.Type.Equals(Shared.Enums.SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.Relation)))
         {
             return null;
         }
