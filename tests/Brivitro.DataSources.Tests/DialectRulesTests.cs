@@ -134,5 +134,13 @@ namespace Brivitro.DataSources.Tests
                 CultureInfo.CurrentCulture = culture;
             }
         }
+
+        [Fact]
+        public void An_output_string_that_comes_back_as_a_database_null_reads_as_null()
+        {
+            var parameter = new Npgsql.NpgsqlParameter { Direction = System.Data.ParameterDirection.Output, Value = DBNull.Value };
+
+            Assert.Null(parameter.GetStringValue());
+        }
     }
 }

@@ -14,8 +14,9 @@ namespace Brivitro.DataSources.DbConnection.Support.Extensions
 
         public static string GetStringValue(this DbParameter parameter)
         {
-            // Only a null reference yields null; any other value goes through Convert.ToString.
-            return parameter.Value != null
+            // A null reference or DBNull (a database NULL) yields null; any other value goes
+            // through Convert.ToString.
+            return parameter.Value != null && !(parameter.Value is DBNull)
                 ? Convert.ToString(parameter.Value)
                 : null;
         }
