@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Classificator;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Tables;
+using Brivitro.Data.Sql.Base.Support.Extensions;
 using Microsoft.Data.SqlClient;
 using Xunit;
 
@@ -55,6 +56,14 @@ WHERE classificator_id = @classificator_id"), database.ConnectionString);
             }
 
             Assert.Equal(4, Scalar("SELECT custom_field1_id FROM dbo.classificators WHERE classificator_id = 1"));
+        }
+
+        [Fact]
+        public void OutputString_ReturnedAsDatabaseNull_ReadsAsNull()
+        {
+            var parameter = new SqlParameter { Direction = System.Data.ParameterDirection.Output, Value = DBNull.Value };
+
+            Assert.Null(parameter.GetStringValue());
         }
 
         private int Scalar(string sql) => Convert.ToInt32(database.Scalar(sql));

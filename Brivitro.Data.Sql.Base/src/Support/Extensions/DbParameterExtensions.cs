@@ -15,8 +15,8 @@ namespace Brivitro.Data.Sql.Base.Support.Extensions
 
         public static string GetStringValue(this DbParameter parameter)
         {
-            // DBNull is not checked, so it becomes an empty string, not null.
-            if (parameter.Value == null)
+            // DBNull (a database NULL) gives null like a null Value, not an empty string.
+            if (parameter.Value == null || parameter.Value == DBNull.Value)
                 return null;
             return Convert.ToString(parameter.Value);
         }
