@@ -55,6 +55,20 @@ namespace Brivitro.Data.Tests
         }
 
         [Fact]
+        public void Domain_or_area_row_is_for_adding_or_removing_as_its_selection_changes()
+        {
+            var unlinked = new Brivitro.Model.Data.Common.Objects.DomainsAreasLinkSelectable { Id = 3 };
+            var linked = new Brivitro.Model.Data.Common.Objects.DomainsAreasLinkSelectable { Id = 4, LinkId = 7, IsSelected = true };
+
+            unlinked.IsSelected = true;
+            linked.IsSelected = false;
+
+            Assert.True(unlinked.IsForAdding);
+            Assert.True(linked.IsForRemoving);
+            Assert.False(linked.IsForAdding || unlinked.IsForRemoving);
+        }
+
+        [Fact]
         public void Relationship_type_shows_the_title_of_its_direction()
         {
             var glossary = new Brivitro.Model.Data.Glossary.TermRelationshipTypeObject { TypeId = 1, Title = "contains", TitleReverse = "is part of" };

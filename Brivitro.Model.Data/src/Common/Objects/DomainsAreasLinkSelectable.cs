@@ -4,8 +4,8 @@ using Brivitro.Shared.Enums;
 namespace Brivitro.Model.Data.Common.Objects
 {
     /// <summary>
-    /// Selection state for a domain or area; IsForAdding and IsForRemoving are fixed at creation,
-    /// while IsSelected and Id may change later.
+    /// Selection state for a domain or area; IsForAdding and IsForRemoving follow IsSelected as it
+    /// changes.
     /// </summary>
     public sealed class DomainsAreasLinkSelectable: IDomainsAreasLinkSelectable
     {
@@ -14,7 +14,7 @@ namespace Brivitro.Model.Data.Common.Objects
         public SharedObjectTypeEnum.ObjectType ObjectType { get; init; }
         public int Id { get; set; }
         public int? LinkId { get; init; }
-        public bool IsForRemoving { get; init; }
-        public bool IsForAdding { get; init; }
+        public bool IsForRemoving => !IsSelected && LinkId.HasValue;
+        public bool IsForAdding => IsSelected && !LinkId.HasValue;
     }
 }
