@@ -69,6 +69,14 @@ namespace Brivitro.Data.Tests
         }
 
         [Fact]
+        public void Elasticsearch_index_keeps_the_database_it_was_read_from()
+        {
+            var index = new Brivitro.Model.Data.Object.ObjectSynchronizationForElasticsearchObject("orders", "cluster1");
+
+            Assert.Equal("cluster1", index.DatabaseName);
+        }
+
+        [Fact]
         public void Relationship_type_shows_the_title_of_its_direction()
         {
             var glossary = new Brivitro.Model.Data.Glossary.TermRelationshipTypeObject { TypeId = 1, Title = "contains", TitleReverse = "is part of" };

@@ -13,13 +13,12 @@ namespace Brivitro.Model.Data.Object
 
         /// <summary>
         /// Index objects take their name from the string and are always typed INDEX with subtype
-        /// TABLE. DatabaseName is reset to null, overriding the constructor argument.
+        /// TABLE. DatabaseName keeps the constructor argument.
         /// </summary>
         public void Initialize(string data)
         {
             Name = data;
             Schema = "";
-            DatabaseName = null;
             Type = SharedObjectTypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.SearchIndex);
             Subtype = SharedObjectSubtypeEnum.TypeToString(SharedObjectTypeEnum.ObjectType.SearchIndex, SharedObjectSubtypeEnum.ObjectSubtype.Table);
             Description = null;
