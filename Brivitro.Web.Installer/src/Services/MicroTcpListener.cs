@@ -133,7 +133,7 @@ namespace Brivitro.Web.Installer.Services
             Request response = null;
             EventHandler<Request> handler = (s, request) =>
             {
-                if (request.Method.ToUpper() == method && request.Url.Contains(urlPart))
+                if (request.Method?.ToUpper() == method && request.Url.Contains(urlPart))
                 {
                     response = request;
                     canContinue.Set();
