@@ -10,6 +10,7 @@ namespace Brivitro.Web.Installer.Tests
     public class MicroTcpListenerTests
     {
         [Theory]
+        [InlineData(null)]
         [InlineData("hello\r\n\r\n")]
         public async Task Conditional_wait_gets_the_probe_sent_after_another_client(string first)
         {

@@ -63,12 +63,17 @@ namespace Brivitro.Web.Installer.Services
                 {
                     var readBuffer = new byte[1024];
                     int numberOfBytesRead = 0;
-                    do
+                    // A client that sends nothing within a second is taken as a bad request, so it
+                    // cannot hold this single loop, and Stop, forever.
+                    if (client.Client.Poll(1000000, SelectMode.SelectRead))
                     {
-                        numberOfBytesRead = stream.Read(readBuffer, 0, readBuffer.Length);
-                        httpRequest.AppendFormat("{0}", Encoding.ASCII.GetString(readBuffer, 0, numberOfBytesRead));
+                        do
+                        {
+                            numberOfBytesRead = stream.Read(readBuffer, 0, readBuffer.Length);
+                            httpRequest.AppendFormat("{0}", Encoding.ASCII.GetString(readBuffer, 0, numberOfBytesRead));
+                        }
+                        while (stream.DataAvailable);
                     }
-                    while (stream.DataAvailable);
                 }
 
                 var request = httpRequest.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
