@@ -44,6 +44,20 @@ namespace Brivitro.OpenAI.Tests
         }
 
         [Fact]
+        public void Prompt_KeepsQuotesBackslashesAndLineBreaksOfTheMetadata()
+        {
+            var parameters = new OpenAIParameters("key", OpenAIModelEnum.OpenAIModel.gpt_4);
+            var column = new ColumnInputModel("c2", "st\"ate", "varchar(10)", true, "Orders", "Table", defaultValue: "'\"new\"'", calculationFormula: "a\\b\r\nc");
+
+            var messages = (JArray)JObject.Parse(parameters.GetPrompt(column))["messages"];
+
+            Assert.EndsWith("Default value of column is '\"new\"'; Column value is calculated with formula: a\\b\r\nc; ", (string)messages[1]["content"]);
+            Assert.Equal("The st\"ate column in the Orders table stores", (string)messages[2]["content"]);
+            var table = JObject.Parse(parameters.GetPrompt(new BaseInputModel("t2", "Order \"Lines\"", "Table")));
+            Assert.Equal("The Order \"Lines\" table stores information about", (string)table["messages"][2]["content"]);
+        }
+
+        [Fact]
         public void Prompt_TooLongForTheModel_FallsBackToTheShortQuestion()
         {
             var parameters = new OpenAIParameters("key", OpenAIModelEnum.OpenAIModel.gpt3_5);

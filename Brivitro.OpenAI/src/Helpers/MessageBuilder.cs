@@ -1,4 +1,5 @@
 using Brivitro.OpenAI.Enums;
+using Newtonsoft.Json;
 
 namespace Brivitro.OpenAI.Helpers;
 
@@ -18,16 +19,16 @@ public class MessageBuilder
 
     /// <summary>
     /// Returns three messages in this order: system instructions, the user's object details, then
-    /// an unfinished assistant sentence for the model to continue. Values are inserted into the
-    /// JSON text as they are, with no escaping.
+    /// an unfinished assistant sentence for the model to continue. Each message text is written as
+    /// an escaped JSON string, so quotes, backslashes and line breaks in names keep the JSON valid.
     /// </summary>
     public static string GetMessage(BaseInputModel objectModel)
     {
         // The object type is lowercased and fills every {0} slot, so "Table" gives "...a
         // description for table...".
-        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.system)}\", \"content\": \"{string.Format(objectSystemMessage, objectModel.ObjectType.ToLower())}\"}}," +
-               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{objectModel.GetObjectMessage()}\"}}," +
-               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.assistant)}\", \"content\": \"{string.Format(assistantObjectMessage, objectModel.Name, objectModel.ObjectType.ToLower())}\"}}]";
+        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.system)}\", \"content\": {JsonConvert.ToString(string.Format(objectSystemMessage, objectModel.ObjectType.ToLower()))}}}," +
+               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": {JsonConvert.ToString(objectModel.GetObjectMessage())}}}," +
+               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.assistant)}\", \"content\": {JsonConvert.ToString(string.Format(assistantObjectMessage, objectModel.Name, objectModel.ObjectType.ToLower()))}}}]";
     }
     /// <summary>
     /// Column example: Name "email", ParentName "Users" and ParentObjectType "Table" give the
@@ -35,9 +36,9 @@ public class MessageBuilder
     /// </summary>
     public static string GetMessage(ColumnInputModel column)
     {
-        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.system)}\", \"content\": \"{string.Format(columnSystemMessage, column.ParentObjectType.ToLower())}\"}}," +
-               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{column.GetColumnMessage()}\"}}," +
-               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.assistant)}\", \"content\": \"{string.Format(assistantColumnMessage, column.Name, column.ParentName, column.ParentObjectType.ToLower())}\"}}]";
+        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.system)}\", \"content\": {JsonConvert.ToString(string.Format(columnSystemMessage, column.ParentObjectType.ToLower()))}}}," +
+               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": {JsonConvert.ToString(column.GetColumnMessage())}}}," +
+               $"{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.assistant)}\", \"content\": {JsonConvert.ToString(string.Format(assistantColumnMessage, column.Name, column.ParentName, column.ParentObjectType.ToLower()))}}}]";
     }
 
     /// <summary>
@@ -45,11 +46,11 @@ public class MessageBuilder
     /// </summary>
     public static string GetBackupMessage(BaseInputModel objectModel)
     {
-        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{objectModel.GetObjectBackupMessage()}\"}}]";
+        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": {JsonConvert.ToString(objectModel.GetObjectBackupMessage())}}}]";
     }
 
     public static string GetBackupMessage(ColumnInputModel column)
     {
-        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": \"{column.GetColumnBackupMessage()}\"}}]";
+        return $"[{{\"role\": \"{OpenAIRoleEnum.GetRole(OpenAIRoleEnum.OpenAIRole.user)}\", \"content\": {JsonConvert.ToString(column.GetColumnBackupMessage())}}}]";
     }
 }
