@@ -117,6 +117,7 @@ public class DatabaseObjectsTests(SeedA api) : IClassFixture<SeedA>
         var metadata = await Get(api.Client(), "/api/Metadata?id=2&objectClass=TABLE");
         Assert.Equal("DBMS", (string)metadata["source"]);
         Assert.NotNull(metadata["importDate"]);
+        Assert.Equal("DBMS", (string)(await Get(api.Client(), "/api/Metadata?id=1&objectClass=COLUMN"))["source"]);
     }
 
     [Fact]

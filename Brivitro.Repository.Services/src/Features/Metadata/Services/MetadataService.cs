@@ -47,9 +47,9 @@ public class MetadataService : IMetadataService
                 .FirstOrDefaultAsync(ct));
         }
         
-        // Reached only when the previous branch did not match. The special class names continue to
-        // the generic query.
-        if (databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.Table) || databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.View))
+        // Columns and triggers carry their source; the special class names continue to the generic
+        // query.
+        if (databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.Column) || databaseObjectType.Equals(SharedObjectTypeEnum.ObjectType.Trigger))
         {
             return new DatabaseObjectMetadataDTO(await this.metadataQueryService.GetMetadataWithSource(id, databaseObjectType).FirstOrDefaultAsync(ct));
         }
