@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Classificator;
+using Brivitro.Data.Sql.Base.Commands.Manipulation.Community;
 using Brivitro.Data.Sql.Base.Commands.Manipulation.Tables;
 using Brivitro.Data.Sql.Base.Support.Extensions;
+using Brivitro.Model.Data.Community;
 using Microsoft.Data.SqlClient;
 using Xunit;
 
@@ -64,6 +66,27 @@ WHERE classificator_id = @classificator_id"), database.ConnectionString);
             var parameter = new SqlParameter { Direction = System.Data.ParameterDirection.Output, Value = DBNull.Value };
 
             Assert.Null(parameter.GetStringValue());
+        }
+
+        [Fact]
+        public void InsertFollowingDataToFollowingTable_InACallerTransaction_IsRolledBackWithIt()
+        {
+            database.Execute(@"CREATE TABLE dbo.following (user_id int, object_type text, object_id int, created_by text, modified_by text);");
+            var commands = new CommunityCommandsBase<SqlConnection>(Scripts("Manipulation.Community.InsertFollowingDataToFollowingTable",
+                @"INSERT INTO dbo.following (user_id, object_type, object_id, created_by, modified_by)
+VALUES (@user_id, @object_type, @object_id, @created_by, @modified_by)"), database.ConnectionString);
+
+            using (var connection = new SqlConnection(database.ConnectionString))
+            {
+                connection.Open();
+                using (var transaction = connection.BeginTransaction())
+                {
+                    commands.InsertFollowingDataToFollowingTable(new FollowingObjectDataObject(3, "TABLE", 7), transaction);
+                    transaction.Rollback();
+                }
+            }
+
+            Assert.Equal(0, Scalar("SELECT count(*) FROM dbo.following"));
         }
 
         private int Scalar(string sql) => Convert.ToInt32(database.Scalar(sql));

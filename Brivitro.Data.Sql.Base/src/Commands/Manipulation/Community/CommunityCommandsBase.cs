@@ -29,7 +29,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Manipulation.Community
         {
             // The command is looked up by the name of the current method, so renaming this method
             // breaks the lookup.
-            GetCommand(MethodBase.GetCurrentMethod())
+            GetCommand(MethodBase.GetCurrentMethod(), transaction)
                 .AddParameter("user_id", followingObjectDataObject.LastLicenseId)
                 .AddParameter("object_type", followingObjectDataObject.ObjectType)
                 .AddParameter("object_id", followingObjectDataObject.ObjectId)
