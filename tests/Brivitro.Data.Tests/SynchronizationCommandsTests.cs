@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using Brivitro.Data.Base.Commands.Parameters.Types;
 using Brivitro.Data.Sql.Base.Commands.Synchronization.Dependencies;
+using Brivitro.Data.Sql.Base.Commands.Synchronization.Tables;
 using Microsoft.Data.SqlClient;
 using Xunit;
 
@@ -45,6 +47,26 @@ INSERT INTO dbo.dependencies (dependency_id, referencing_server, referencing_dat
                     Assert.Equal("A", command.ExecuteScalar());
                 }
             }
+        }
+
+        [Fact]
+        public void SynchronizeUniqueConstraintColumns_WithNoneLeftOnAnExistingTable_MarksTheStoredOnesDeleted()
+        {
+            database.Execute(@"CREATE TABLE dbo.unique_constraints_columns (table_id int, status text, update_id int, modified_by text);
+INSERT INTO dbo.unique_constraints_columns (table_id, status) VALUES (4, 'A');");
+            var configuration = new ScriptsConfiguration(database.ConnectionString, new Dictionary<string, string>
+            {
+                ["Synchronization.Tables.Tables.GetTableId"] = "SELECT 4 WHERE @name = 'orders' AND @schema = 'sales' AND @database_id = 1",
+                ["Synchronization.Tables.Constraints.Columns.SetUniqueConstraintsColumnsSynchronizationStatus"] =
+                    "UPDATE dbo.unique_constraints_columns SET status = 'S', modified_by = @modified_by WHERE table_id = @table_id",
+                ["Synchronization.Tables.Constraints.Columns.SetUniqueConstraintsColumnsAsDeleted"] =
+                    "UPDATE dbo.unique_constraints_columns SET status = 'D', update_id = @update_id, modified_by = @modified_by WHERE table_id = @table_id AND status = 'S'",
+            });
+            var commands = new ConstraintsColumnsCommandsBase<SqlConnection>(configuration, database.ConnectionString);
+
+            commands.SynchronizeUniqueConstraintColumns(new UniqueConstraintColumnForSynchronization[0], "orders", "sales", 1, false, 9);
+
+            Assert.Equal("D", database.Scalar("SELECT status FROM dbo.unique_constraints_columns WHERE table_id = 4"));
         }
     }
 }

@@ -28,11 +28,11 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
 
         /// <summary>
         /// Returns -2 when the table is not found and 0 otherwise; an empty or null items array
-        /// returns 0 without touching the database, so nothing is marked deleted.
+        /// still runs the flag and delete steps, so on an existing database every constraint
+        /// column row of the table is marked deleted.
         /// </summary>
         public int SynchronizeUniqueConstraintColumns(UniqueConstraintColumnForSynchronization[] items, string tableName, string schema, int databaseId, bool isDbAdded, int updateId, DbTransaction transaction = null)
         {
-            if (items?.Length > 0)
                 return RunTransactionally(internalTransacton =>
                 {
 
@@ -71,8 +71,6 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
 
                     return 0;
                 }, transaction);
-
-            return 0;
         }
 
         #region Unique constraints columns manipulation
