@@ -26,7 +26,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2.Definition
             // again.
             if (!CheckIfTableExists(DatatypesDefinition.ObjectName, transaction))
             {
-                GetCommand().ExecuteNonQueryManaged();
+                GetCommand(System.Reflection.MethodBase.GetCurrentMethod(), transaction).ExecuteNonQueryManaged();
             }
         }
 
