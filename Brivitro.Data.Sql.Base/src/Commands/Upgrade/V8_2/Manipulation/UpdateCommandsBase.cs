@@ -22,7 +22,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2.Manipulation
 
         public void UpdateGlossaryTermRelationshipTypesTable(DbTransaction transaction = null)
         {
-            GetCommand()
+            GetCommand(System.Reflection.MethodBase.GetCurrentMethod(), transaction)
                 .ExecuteNonQueryManaged();
         }
 
@@ -67,7 +67,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2.Manipulation
 
         public void InsertDatatypesValues(DbTransaction transaction = null)
         {
-            GetCommand().ExecuteNonQueryManaged();
+            GetCommand(System.Reflection.MethodBase.GetCurrentMethod(), transaction).ExecuteNonQueryManaged();
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2.Manipulation
 
         public void UpdateDatabasesTableForClasses(DbTransaction transaction = null)
         {
-            GetCommand()
+            GetCommand(System.Reflection.MethodBase.GetCurrentMethod(), transaction)
                 .ExecuteNonQueryManaged();
         }
 
@@ -112,7 +112,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V8_2.Manipulation
 
         public void UpdateGlossaryTermTypesTable(DbTransaction transaction = null)
         {
-            GetCommand().ExecuteNonQueryManaged();
+            GetCommand(System.Reflection.MethodBase.GetCurrentMethod(), transaction).ExecuteNonQueryManaged();
         }
 
         public void SetVersionWithReleaseAsStable(DbTransaction transaction)
