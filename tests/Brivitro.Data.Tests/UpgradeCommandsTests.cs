@@ -78,6 +78,21 @@ INSERT INTO dbo.upgrade_databases (database_id, description) VALUES (1, 'Sales <
             Assert.Equal(0, Count(upgrade.CreateCommand("SELECT count(*) FROM dbo.upgrade_databases WHERE description_search IS NOT NULL")));
         }
 
+        [Theory]
+        [InlineData("module")]
+        public void V5_1_UpgradeModulesTablesProcedures_WriteTheSearchTextOfTheirOwnRows(string kind)
+        {
+            database.Execute($@"CREATE TABLE dbo.upgrade_{kind}s ({kind}_id int PRIMARY KEY, description text, description_search text);
+INSERT INTO dbo.upgrade_{kind}s ({kind}_id, description) VALUES (1, 'Sales <b>orders</b>');");
+            var upgrade = new Upgrade5_1(configuration, database.ConnectionString) { UpgradeDescriptionFunction = d => d.Replace("<b>", "").Replace("</b>", "") };
+
+            if (kind == "module") upgrade.UpgradeModules();
+            else if (kind == "table") upgrade.UpgradeTables();
+            else upgrade.UpgradeProcedures();
+
+            Assert.Equal("Sales orders", database.Scalar($"SELECT description_search FROM dbo.upgrade_{kind}s WHERE {kind}_id = 1"));
+        }
+
         private static int Count(DbCommand command) => Convert.ToInt32(command.ExecuteScalarManaged());
 
         /// <summary>The 10.2 step with a version-row command set over dbo.version and no schema changes.</summary>
@@ -118,7 +133,7 @@ INSERT INTO dbo.upgrade_databases (database_id, description) VALUES (1, 'Sales <
             }
         }
 
-        /// <summary>The 5.1 step with description commands over dbo.upgrade_databases.</summary>
+        /// <summary>The 5.1 step with description commands over dbo.upgrade_databases, dbo.upgrade_modules, dbo.upgrade_tables and dbo.upgrade_procedures.</summary>
         private sealed class Upgrade5_1 : V5_1.UpgradeCommandsBase<SqlConnection>
         {
             public Upgrade5_1(ConfigurationDataBase configuration, string cs)
@@ -150,14 +165,26 @@ INSERT INTO dbo.upgrade_databases (database_id, description) VALUES (1, 'Sales <
                         .AddParameter("description_search", descriptionSearch)
                         .ExecuteNonQueryManaged();
 
-                public DataTable GetModulesDescriptions(DbTransaction transaction = null) => throw new NotSupportedException();
-                public DataTable GetTablesDescriptions(DbTransaction transaction = null) => throw new NotSupportedException();
-                public DataTable GetProceduresDescriptions(DbTransaction transaction = null) => throw new NotSupportedException();
+                public DataTable GetModulesDescriptions(DbTransaction transaction = null) => Select("module", transaction);
+                public DataTable GetTablesDescriptions(DbTransaction transaction = null) => Select("table", transaction);
+                public DataTable GetProceduresDescriptions(DbTransaction transaction = null) => Select("procedure", transaction);
                 public void AddVersionRow(DbTransaction transaction) => throw new NotSupportedException();
                 public void SetVersionAsStable(DbTransaction transaction) => throw new NotSupportedException();
-                public void UpdateModuleDescriptionSearch(int moduleId, string descriptionSearch, DbTransaction transaction = null, bool useSuffix = false) => throw new NotSupportedException();
-                public void UpdateTableDescriptionSearch(int tableId, string descriptionSearch, DbTransaction transaction = null, bool useSuffix = false) => throw new NotSupportedException();
-                public void UpdateProcedureDescriptionSearch(int procedureId, string descriptionSearch, DbTransaction transaction = null, bool useSuffix = false) => throw new NotSupportedException();
+                public void UpdateModuleDescriptionSearch(int moduleId, string descriptionSearch, DbTransaction transaction = null, bool useSuffix = false) =>
+                    Update("module", moduleId, descriptionSearch, transaction);
+                public void UpdateTableDescriptionSearch(int tableId, string descriptionSearch, DbTransaction transaction = null, bool useSuffix = false) =>
+                    Update("table", tableId, descriptionSearch, transaction);
+                public void UpdateProcedureDescriptionSearch(int procedureId, string descriptionSearch, DbTransaction transaction = null, bool useSuffix = false) =>
+                    Update("procedure", procedureId, descriptionSearch, transaction);
+
+                private DataTable Select(string kind, DbTransaction transaction) => commands.CreateCommand(
+                    $"SELECT {kind}_id, description FROM dbo.upgrade_{kind}s ORDER BY {kind}_id", transaction).Execute();
+
+                private void Update(string kind, int id, string descriptionSearch, DbTransaction transaction) =>
+                    commands.CreateCommand($"UPDATE dbo.upgrade_{kind}s SET description_search = @description_search WHERE {kind}_id = @id", transaction)
+                        .AddParameter("id", id)
+                        .AddParameter("description_search", descriptionSearch)
+                        .ExecuteNonQueryManaged();
             }
         }
     }

@@ -81,10 +81,9 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
 
         public void UpgradeModules(DbTransaction transaction = null)
         {
-            // Modules, tables and procedures are all written through the documentation update, not
-            // through their own update methods.
+            // Each module's search text is written back through the module update, by module id.
             this.UpgradeElements("module_id", GetCommands.GetModulesDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateModuleDescriptionSearch(x, y, z, true), transaction);
         }
 
         public void UpgradeTables(DbTransaction transaction = null)
