@@ -89,7 +89,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
         public void UpgradeTables(DbTransaction transaction = null)
         {
             this.UpgradeElements("table_id", GetCommands.GetTablesDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateTableDescriptionSearch(x, y, z, true), transaction);
         }
 
         public void UpgradeProcedures(DbTransaction transaction = null)
