@@ -81,6 +81,7 @@ INSERT INTO dbo.upgrade_databases (database_id, description) VALUES (1, 'Sales <
         [Theory]
         [InlineData("module")]
         [InlineData("table")]
+        [InlineData("procedure")]
         public void V5_1_UpgradeModulesTablesProcedures_WriteTheSearchTextOfTheirOwnRows(string kind)
         {
             database.Execute($@"CREATE TABLE dbo.upgrade_{kind}s ({kind}_id int PRIMARY KEY, description text, description_search text);

@@ -95,7 +95,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Upgrade.V5_1
         public void UpgradeProcedures(DbTransaction transaction = null)
         {
             this.UpgradeElements("procedure_id", GetCommands.GetProceduresDescriptions,
-                (x, y, z) => UpdateCommands.UpdateDocumentationDescriptionSearch(x, y, z, true), transaction);
+                (x, y, z) => UpdateCommands.UpdateProcedureDescriptionSearch(x, y, z, true), transaction);
         }
 
         /// <summary>
