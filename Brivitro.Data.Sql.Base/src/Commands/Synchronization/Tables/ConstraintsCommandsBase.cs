@@ -24,7 +24,7 @@ namespace Brivitro.Data.Sql.Base.Commands.Synchronization.Tables
         }
 
         /// <summary>
-        /// Unlike the columns variant, this always opens a transaction, so with no items every
+        /// Like the columns variant, this always opens a transaction, so with no items every
         /// earlier constraint of an existing database is marked deleted; it returns -2 when the
         /// table is missing.
         /// </summary>
