@@ -1,4 +1,6 @@
 using Brivitro.Application.Features.Menus.Enums;
+using Brivitro.Application.Features.Workflows.Interfaces.Commands;
+using Brivitro.Application.Features.Workflows.Models.Commands;
 using Brivitro.Application.Features.Workflows.Models.DTO;
 using Brivitro.Application.Features.Workflows.Queries.GetDefaultWorkflow;
 using Brivitro.Repository.EntityFrameworkModel.Models;
@@ -7,6 +9,7 @@ using Brivitro.Application.Features.WorkflowStatuses.Queries.GetAssetsInStatusCo
 using Brivitro.Persistence.Common.Models;
 using Brivitro.Persistence.Features.Workflows.Models;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using static Brivitro.Application.Features.Workflows.Models.Enums.WorkflowRuleTypeEnum;
 using static Brivitro.Application.Features.Workflows.Models.Enums.WorkflowRuleTargetEnum;
@@ -80,5 +83,23 @@ public class WorkflowJobsTests(SeedB api) : IClassFixture<SeedB>
         Assert.True(result.IsSuccess);
         using var check = api.Database.NewContext();
         Assert.Equal(approver.RoleId, (await check.WorkflowRules.SingleAsync(r => r.WorkflowStatusId == status.WorkflowStatusId)).RoleId);
+    }
+
+    [Fact]
+    public async Task DeletingAStatusThatNoAssetHoldsRemovesIt()
+    {
+        var unused = new WorkflowStatuses { Name = "Unused", CtaText = "", Sort = 1 };
+        var kept = new WorkflowStatuses { Name = "Kept", CtaText = "", Sort = 2 };
+        using (var context = api.Database.NewContext())
+        {
+            context.Add(new Workflows { Name = "Lookups review", WorkflowStatuses = { unused, kept } });
+            await context.SaveChangesAsync();
+        }
+
+        await api.Send(services => services.GetRequiredService<IWorkflowStatusDeleteCommandService>()
+            .DeleteStatus(new DeleteStatusCommand { StatusIdToDelete = unused.WorkflowStatusId, StatusIdToMap = kept.WorkflowStatusId }, default));
+
+        using var check = api.Database.NewContext();
+        Assert.False(await check.WorkflowStatuses.AnyAsync(s => s.WorkflowStatusId == unused.WorkflowStatusId));
     }
 }

@@ -48,9 +48,9 @@ public class WorkflowStatusDeleteCommandService : IWorkflowStatusDeleteCommandSe
         await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
         
         // Objects
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Table);
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Lookup);
         // Glossary terms are moved too, so deleting a status also relabels terms held in it.
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Glossary);
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Term);
         
         // The cache is cleared only after the delete, so it does not keep serving the removed
         // status.
@@ -82,7 +82,7 @@ public class WorkflowStatusDeleteCommandService : IWorkflowStatusDeleteCommandSe
     }
     
     /// <summary>
-    /// objectSubType is left null for kinds that have no subtype, namely Object and Glossary here.
+    /// objectSubType is left null for kinds that have no subtype, namely Lookup and Term here.
     /// </summary>
     private async Task ChangeObjectsStatus(int statusIdToMap, IEnumerable<int> objectIds, ObjectType objectType, string objectSubType = null)
     {
