@@ -102,4 +102,36 @@ public class WorkflowJobsTests(SeedB api) : IClassFixture<SeedB>
         using var check = api.Database.NewContext();
         Assert.False(await check.WorkflowStatuses.AnyAsync(s => s.WorkflowStatusId == unused.WorkflowStatusId));
     }
+
+    [Fact]
+    public async Task DeletingAStatusMovesTheBusinessDomainAndItsAreaToTheReplacementStatus()
+    {
+        var draft = new WorkflowStatuses { Name = "Drafted", CtaText = "", Sort = 1 };
+        // The replacement status may be given by the repository's administrators (alice).
+        var ready = new WorkflowStatuses
+        {
+            Name = "Ready", CtaText = "", Sort = 2,
+            WorkflowRules = { new WorkflowRules { RuleTarget = TypeToString(WorkflowRuleTarget.Availability), RuleType = TypeToString(WorkflowRuleType.ROLE), RoleId = 1 } }
+        };
+        var workflow = new Workflows
+        {
+            Name = "Domains review", WorkflowStatuses = { draft, ready },
+            WorkflowsCategoryTypes = { new WorkflowsCategoryTypes { CategoryType = "BUSINESS_DOMAIN", CategoryName = "Business domains" } }
+        };
+        var domain = new Domains { Type = "BUSINESS", Title = "Finance", WorkflowStatus = draft, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        var area = new Areas { Domain = domain, Title = "Costs", WorkflowStatus = draft, CreationDate = DateTime.UtcNow, LastModificationDate = DateTime.UtcNow };
+        using (var context = api.Database.NewContext())
+        {
+            context.AddRange(workflow, domain, area);
+            await context.SaveChangesAsync();
+        }
+
+        await api.Send(services => services.GetRequiredService<IWorkflowStatusDeleteCommandService>()
+            .DeleteStatus(new DeleteStatusCommand { StatusIdToDelete = draft.WorkflowStatusId, StatusIdToMap = ready.WorkflowStatusId }, default));
+
+        using var check = api.Database.NewContext();
+        Assert.Equal(ready.WorkflowStatusId, (await check.Domains.SingleAsync(d => d.DomainId == domain.DomainId)).WorkflowStatusId);
+        Assert.Equal(ready.WorkflowStatusId, (await check.Areas.SingleAsync(a => a.AreaId == area.AreaId)).WorkflowStatusId);
+        Assert.False(await check.WorkflowStatuses.AnyAsync(s => s.WorkflowStatusId == draft.WorkflowStatusId));
+    }
 }

@@ -40,12 +40,12 @@ public class WorkflowStatusDeleteCommandService : IWorkflowStatusDeleteCommandSe
     public async Task DeleteStatus(DeleteStatusCommand deleteStatusCommand, CancellationToken ct)
     {
         // Domain Table
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Domain, DomainType.TypeToString(DomainType.DomainTypeEnum.Text));
-        // Domain tables and fields are handled once for each subtype, Text and Html, because the
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Domain, DomainType.TypeToString(DomainType.DomainTypeEnum.Business));
+        // Domains and areas are handled once for each subtype, Business and Data, because the
         // lookup request carries the subtype.
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Domain, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Text));
-        await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Html));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Domain, DomainType.TypeToString(DomainType.DomainTypeEnum.Data));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Business));
+        await MapObjectsStatus(deleteStatusCommand, ObjectType.Area, DomainType.TypeToString(DomainType.DomainTypeEnum.Data));
         
         // Objects
         await MapObjectsStatus(deleteStatusCommand, ObjectType.Lookup);
