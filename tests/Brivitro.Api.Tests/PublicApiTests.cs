@@ -1,4 +1,7 @@
+using System.Net;
 using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using Brivitro.Repository.EntityFrameworkModel.Models;
 using System.Text.Json.Nodes;
 using Xunit;
 
@@ -33,5 +36,25 @@ public class PublicApiTests(SeedB api) : IClassFixture<SeedB>
         var column = await Get("columns/1003/detailed");
         Assert.Equal("col amount", column["descriptionPlain"]["plain"].GetValue<string>());
         Assert.Equal("numeric", column["properties"]["dataType"].GetValue<string>());
+    }
+
+    [Fact]
+    public async Task PublicApi_AUrlCustomFieldValueOfADataSetIsStored()
+    {
+        using (var context = api.Database.NewContext())
+        {
+            context.Add(new CustomFields { FieldName = "field3", Type = "URL", Title = "Docs", Code = "docs", OrdinalPosition = 3, LastModificationDate = DateTime.UtcNow });
+            await context.SaveChangesAsync();
+        }
+        string token = (await api.Client().GetStringAsync("/api/system-settings/generate-api-token")).Trim('"');
+        using var client = api.Server.CreateClient();
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+
+        var response = await client.PostAsJsonAsync("/public/v1/data-sets/102/put-custom-field-values",
+            new { fields = new[] { new { name = "field3", value = "https://docs.local/customers" } } });
+
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        using var check = api.Database.NewContext();
+        Assert.Equal("https://docs.local/customers", check.Tables.Single(table => table.TableId == 102).Field3);
     }
 }

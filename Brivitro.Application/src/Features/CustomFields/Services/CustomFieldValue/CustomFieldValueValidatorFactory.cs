@@ -34,6 +34,7 @@ namespace Brivitro.Application.Features.CustomFields.Services.CustomFieldValue
                 CustomFieldType.Date => new DateCustomFieldValidator(),
                 CustomFieldType.TagsOpen => new MaxSizeCustomFieldOpenValidator(),
                 CustomFieldType.ListOpen => new MaxSizeCustomFieldOpenValidator(),
+                CustomFieldType.Hyperlink => new AlwaysValidCustomFieldValidator(),
                 CustomFieldType.User => new UserCustomFieldValidator(_unitOfWork.UsersRepository),
                 CustomFieldType.Format => new AlwaysValidCustomFieldValidator(),
                 _ => throw new CustomFieldValidationException($"Unknown custom field type: {type}")
