@@ -12,7 +12,6 @@ namespace Parsers.Domain
         Postgre,
         DataMySQL,
         DB2,
-        Db2,
         SqLite
     }
 }

@@ -51,7 +51,7 @@ namespace Brivitro.Shared.DatabasesSupport.DatabaseTypes
         public bool CanShowObjectCounter => false;
         public bool HasEnabledProfiling => false;
         public bool SupportsDataQuality => false;
-        public SqlLanguage? SqlDialect => SqlLanguage.Db2;
+        public SqlLanguage? SqlDialect => SqlLanguage.DB2;
 
         /// <summary>
         /// Tables, views, procedures and functions can all be filtered.
